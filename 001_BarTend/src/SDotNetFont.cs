@@ -1,0 +1,245 @@
+using Microsoft.VisualC;
+using Microsoft.VisualC.MFC;
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+internal partial class SDotNetFont : IEquatable<SDotNetFont>
+{
+	/// <summary>
+	/// Height in device units, LOGFONT style; the sign is dropped when converting to points.
+	/// </summary>
+	public int lfHeight;
+
+	public int lfWidth;
+
+	public int lfEscapement;
+
+	public int lfOrientation;
+
+	public int lfWeight;
+
+	public byte lfItalic;
+
+	public byte lfUnderline;
+
+	public byte lfStrikeOut;
+
+	public byte lfCharSet;
+
+	public byte lfOutPrecision;
+
+	public byte lfClipPrecision;
+
+	public byte lfQuality;
+
+	public byte lfPitchAndFamily;
+
+	/// <summary>
+	/// Face name is marshalled as a fixed 32-character buffer, so longer names do not fit.
+	/// </summary>
+	[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+	public string lfFaceName;
+
+	public unsafe SDotNetFont(tagLOGFONTW* source)
+	{
+		FromLOGFONT(source);
+	}
+
+	public SDotNetFont()
+	{
+	}
+
+	/// <summary>
+	/// Hashing only the face name keeps equal fonts in the same bucket, including when FieldsMatch
+	/// treats "Microsoft" and "MS" as the same. Fonts without a face name fall back to reference
+	/// identity.
+	/// </summary>
+	public override int GetHashCode()
+	{
+		if (!string.IsNullOrEmpty(lfFaceName))
+		{
+			return lfFaceName.GetHashCode();
+		}
+		return base.GetHashCode();
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public virtual bool Equals(SDotNetFont rhs)
+	{
+		if (object.ReferenceEquals(this, rhs))
+		{
+			return true;
+		}
+		if (object.ReferenceEquals(rhs, null))
+		{
+			return false;
+		}
+		// Two fonts with empty face names never compare equal unless they are the same object.
+		return FieldsMatch(rhs);
+	}
+
+	/// <summary>
+	/// Converts to a WinForms font in points using the control's DC. Returns null on any failure.
+	/// </summary>
+	public unsafe Font ToFont(nk* pControl)
+	{
+		try
+		{
+			int num = 0;
+			// Used only when no DC is available.
+			float emSize = 10f;
+			CDC* dC = Module1.zin((CWnd*)pControl);
+			if (dC != null)
+			{
+				// Points = |height| × 72 / the value zim returns for index 90. Example: height -16
+				// with a returned value of 96 gives 16 × 72 / 96 = 12 pt.
+				double num2 = (double)Math.Abs(lfHeight) * 72.0;
+				CDC* info = dC;
+				double num3 = num2 / (double)Module1.zim(info, 90);
+				emSize = (float)num3;
+				// The DC is handed back to the same control that supplied it.
+				Module1.zil((CWnd*)pControl, dC);
+				dC = null;
+			}
+			// Weights from 700 up count as bold; lighter weights give a regular face.
+			if (lfWeight >= 700)
+			{
+				num = 1;
+			}
+			if (lfItalic != 0)
+			{
+				// Italic 2, underline 4 and strikeout 8 combine with bold 1 into a single style
+				// mask.
+				num |= 2;
+			}
+			if (lfStrikeOut != 0)
+			{
+				num |= 8;
+			}
+			if (lfUnderline != 0)
+			{
+				num |= 4;
+			}
+			// The Font constructor can throw on a bad face name or size, and the catch below turns
+			// that into null.
+			return new Font(lfFaceName, emSize, (FontStyle)num, GraphicsUnit.Point, lfCharSet, false);
+		}
+		catch (Exception)
+		{
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Compares every field that affects the rendered font except the precision, quality and pitch
+	/// fields. Both face names must be non-empty.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	protected bool FieldsMatch(SDotNetFont rhs)
+	{
+		if (!string.IsNullOrEmpty(lfFaceName) && !string.IsNullOrEmpty(rhs.lfFaceName) && lfCharSet == rhs.lfCharSet && lfEscapement == rhs.lfEscapement && lfHeight == rhs.lfHeight && lfItalic == rhs.lfItalic && lfOrientation == rhs.lfOrientation && lfStrikeOut == rhs.lfStrikeOut && lfUnderline == rhs.lfUnderline && lfWeight == rhs.lfWeight && lfWidth == rhs.lfWidth)
+		{
+			if (string.Equals(lfFaceName, rhs.lfFaceName))
+			{
+				return true;
+			}
+			// Swaps "Microsoft" for "MS" in both names, so an abbreviated face name matches the
+			// full one, e.g. "Microsoft Sans Serif" and "MS Sans Serif".
+			string value = lfFaceName.Replace("Microsoft", "MS");
+			string value2 = rhs.lfFaceName.Replace("Microsoft", "MS");
+			if (string.Equals(value, value2))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Same conversion as the other ToFont overloads, for a different control type.
+	/// </summary>
+	public unsafe Font ToFont(ta* pControl)
+	{
+		try
+		{
+			int num = 0;
+			float emSize = 10f;
+			CDC* dC = Module1.zin((CWnd*)pControl);
+			if (dC != null)
+			{
+				double num2 = (double)Math.Abs(lfHeight) * 72.0;
+				CDC* info = dC;
+				double num3 = num2 / (double)Module1.zim(info, 90);
+				emSize = (float)num3;
+				Module1.zil((CWnd*)pControl, dC);
+				dC = null;
+			}
+			if (lfWeight >= 700)
+			{
+				num = 1;
+			}
+			if (lfItalic != 0)
+			{
+				num |= 2;
+			}
+			if (lfStrikeOut != 0)
+			{
+				num |= 8;
+			}
+			if (lfUnderline != 0)
+			{
+				num |= 4;
+			}
+			return new Font(lfFaceName, emSize, (FontStyle)num, GraphicsUnit.Point, lfCharSet, false);
+		}
+		catch (Exception)
+		{
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Same conversion again, for a WinForms control reference.
+	/// </summary>
+	public unsafe Font ToFont(WinFormsControlRef* pControl)
+	{
+		try
+		{
+			int num = 0;
+			float emSize = 10f;
+			CDC* dC = Module1.zin((CWnd*)pControl);
+			if (dC != null)
+			{
+				double num2 = (double)Math.Abs(lfHeight) * 72.0;
+				CDC* info = dC;
+				double num3 = num2 / (double)Module1.zim(info, 90);
+				emSize = (float)num3;
+				Module1.zil((CWnd*)pControl, dC);
+				dC = null;
+			}
+			if (lfWeight >= 700)
+			{
+				num = 1;
+			}
+			if (lfItalic != 0)
+			{
+				num |= 2;
+			}
+			if (lfStrikeOut != 0)
+			{
+				num |= 8;
+			}
+			if (lfUnderline != 0)
+			{
+				num |= 4;
+			}
+			return new Font(lfFaceName, emSize, (FontStyle)num, GraphicsUnit.Point, lfCharSet, false);
+		}
+		catch (Exception)
+		{
+			return null;
+		}
+	}
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Runtime.CompilerServices;
+using Seagull.BtSystem;
+using Seagull.BtSystem.Client;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+
+/// <summary>
+/// Every static member shares one server connection, created when the type is first used.
+/// </summary>
+class SMsgDataServices : IDisposable
+{
+    static ServerStatelessConnection _ssc = new ServerStatelessConnection();
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static unsafe bool LogMessageXml(char* xml)
+    {
+        string xmlStr;
+        var xmlPtr = new IntPtr((void*)xml);
+        xmlStr = Marshal.PtrToStringUni(xmlPtr);
+        return _ssc.LogMessageXml(xmlStr);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool LogMessageXml(string xml)
+    {
+        return _ssc.LogMessageXml (xml);
+    }
+
+    public static void LogLabelImage(Guid printJobGuid, Byte[] image, string imageFormatType, int pageNumber, int labelNumber, [MarshalAs(UnmanagedType.U1)] bool labelBack)
+    {
+        IBtPrintJob printJobService = null;
+        try
+        {
+            printJobService = _ssc.GetDataService_IBtPrintJob();
+            if (printJobService == null)
+            {
+                return;
+            }
+            printJobService.LogLabelImage(printJobGuid, image, imageFormatType, pageNumber, labelNumber, labelBack, null);
+            return;
+        }
+        catch (System.Exception)
+        {
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static bool IsEnabled()
+    {
+        IBtPrintJob service= null;
+        try
+        {
+            service = _ssc.GetDataService_IBtPrintJob();
+            if (service != null)
+            {
+                return true;
+            }
+        }
+        catch (System.Exception)
+        {
+            return false;
+        }
+        return false;
+    }
+
+    public static XmlDataService GetServerProperties()
+    {
+        IServerProperties sp = _ssc.GetDataService_IServerProperties();
+        // Returns null when the server provides no properties service.
+        if (sp == null)
+            return null;
+        XmlDataService d = XmlDataService.Deserialize(sp.GetServiceProperties(false, 0, null));
+        return d;
+    }
+
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
+    {
+    }
+
+    public void Dispose()
+    {
+        this.Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+}

@@ -1,0 +1,84 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Seagull.Scales.Configuration;
+using Seagull.Scales;
+
+public static partial class ScaleSupport
+{
+	/// <summary>
+	/// Every entry point calls Initialize first, so the depots are ready no matter which call comes
+	/// first.
+	/// </summary>
+	public static unsafe void SetScalesDepotFileLocation(char* scalesDepotFileLocation)
+	{
+		ScaleSupport.Initialize();
+		// The native string must be null-terminated.
+		ScalesDepot.FileName = new string(scalesDepotFileLocation);
+	}
+
+	public static unsafe void SetScaleModelsDepotFileLocation(char* scaleModelsDepotFileLocation)
+	{
+		ScaleSupport.Initialize();
+		ScaleModelsDepot.FileName = new string(scaleModelsDepotFileLocation);
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static bool GetScaleProperties(string scaleName, ref ScaleDefinition scaleDefinition, ref ScaleModel scaleModel, ref IScale protocol)
+	{
+		ScaleSupport.Initialize();
+		ScalesDepot scalesDepot = ScaleSupport.GetScalesDepot();
+		// Returns false if either depot cannot be loaded, and leaves the ref arguments unchanged.
+		if (scalesDepot != null)
+		{
+			ScaleModelsDepot scaleModelsDepot = ScaleSupport.GetScaleModelsDepot();
+			if (scaleModelsDepot != null)
+			{
+				return ScaleSupport.GetScaleProperties(scaleName, scalesDepot, scaleModelsDepot, ref scaleDefinition, ref scaleModel, ref protocol);
+			}
+		}
+		return false;
+	}
+
+	public static void SetDefaultScaleName(ScaleSettings scaleSettings)
+	{
+		ScaleSupport.Initialize();
+		ScalesDepot scalesDepot = ScaleSupport.GetScalesDepot();
+		// The first scale in the depot becomes the default; with no scales, the settings are left
+		// as they were.
+		if (scalesDepot != null && scalesDepot.Scales.Count > 0)
+		{
+			scaleSettings.ScaleName = scalesDepot.Scales[0].ScaleName;
+		}
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static unsafe bool HasInputControls(char* sXmlData)
+	{
+		ScaleSupport.Initialize();
+		// A null or empty string returns false without deserializing.
+		if (sXmlData != null && *sXmlData != '\0')
+		{
+			ScaleSettings scaleSettings = ScaleSettings.Deserialize(new string(sXmlData));
+			if (scaleSettings != null && scaleSettings.ScaleAppearanceSettings != null)
+			{
+				// Any one of the capture, tare or clear-tare buttons is enough to count as having
+				// input controls.
+				return scaleSettings.ScaleAppearanceSettings.ShowCaptureButton || scaleSettings.ScaleAppearanceSettings.ShowTareButton || scaleSettings.ScaleAppearanceSettings.ShowClearTareWeightButton;
+			}
+		}
+		return false;
+	}
+
+	private static void ValidateScalesDepot()
+	{
+		ScaleSupport.Initialize();
+		ScalesDepot scalesDepot = ScaleSupport.GetScalesDepot();
+		ScaleModelsDepot scaleModelsDepot = ScaleSupport.GetScaleModelsDepot();
+		// The depot is saved only when validation against the models reports a change.
+		if (!scalesDepot.Validate(scaleModelsDepot))
+		{
+			ScaleSupport.SaveScalesDepot(scalesDepot);
+		}
+	}
+
+	private static bool m_bInitialized = false;
+}

@@ -1,0 +1,2688 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using WindowsFormsApplication2;
+using WindowsFormsApplication3;
+using Font = System.Drawing.Font;
+using FontStyle = System.Drawing.FontStyle;
+
+namespace LabelConnector;
+
+public partial class clsTemplateLabelXmlwork
+{
+	/// <summary>
+	/// Builds one PDF page the size of the template at %appdata%\QuickBooks Label
+	/// Connector\ZPLPrint\&lt;Templatename&gt;.pdf. It draws every field in objtemplatedetailslist
+	/// with values taken from objdatasource, then passes the page to ConvertPdfToPrintImage for
+	/// PrinterName. Exceptions outside the per-barcode try blocks end the whole print.
+	/// </summary>
+	public string PrintTemplateForItems(string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, string pstrlotno, string Entry2, string pstrqtyonlable, int IdenticalCopyofLabel, List<clsTemplateLabelXmlwork> objtemplatedetailslist, ArrayList objdatasource, string PrinterName)
+	{
+		float num = 48f;
+		float num2 = 48f;
+		float num7 = 0.010416f;
+		double num19 = 0.0;
+		string pstrData = string.Empty;
+		string pstrPrintfun = string.Empty;
+		string src = string.Empty;
+		string pstrExepath = string.Empty;
+		List<string> pn = null;
+		float single2 = 48f;
+		float single3 = 48f;
+		string text = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfPrintImagesList\\" + Templatename + "\\" + Templatename + ".Tiff");
+		string text2 = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint\\" + Templatename + ".pdf");
+		QBConfiguration qBConfiguration = new QBConfiguration();
+		if (File.Exists(text2))
+		{
+			// Running pending finalizers first lets any finalizable object that still holds the
+			// file release it. File.Delete throws IOException on a file in use.
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			File.Delete(text2);
+		}
+		if (File.Exists(text))
+		{
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			File.Delete(text);
+		}
+		clsItemDetails itemDetails = null;
+		Type type;
+		object objValue = null;
+		itemDetails = new clsItemDetails();
+		type = itemDetails.GetType();
+		pstrData = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint\\" + Templatename + ".pdf");
+		// FileStream below throws DirectoryNotFoundException if this folder is missing, so it is
+		// created first.
+		if (!Directory.Exists(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint")))
+		{
+			Directory.CreateDirectory(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint"));
+		}
+		// The page size is the header value times 96, parsed in the current culture: width "2" and
+		// height "1" give a 192 by 96 page. A non-numeric string throws before any drawing.
+		num = Convert.ToSingle(templateheaderwidth) * 96f;
+		num2 = Convert.ToSingle(templateheaderheight) * 96f;
+		// Zero margins make the whole page drawable, so field positions are measured from the page
+		// edge.
+		Document document = new Document(new iTextSharp.text.Rectangle(num, num2), 0f, 0f, 0f, 0f);
+		PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(pstrData, FileMode.Create));
+		document.Open();
+		PdfContentByte pcb = pdfWriter.DirectContent;
+		iTextSharp.text.Rectangle rectangle = new iTextSharp.text.Rectangle(document.PageSize);
+		rectangle.Left += document.LeftMargin;
+		rectangle.Right -= document.RightMargin;
+		rectangle.Top -= document.TopMargin;
+		rectangle.Bottom += document.BottomMargin;
+		if (objtemplatedetailslist.Count > 0)
+		{
+			foreach (clsTemplateLabelXmlwork objtemplatedetail in objtemplatedetailslist)
+			{
+				// Dividing by num7 multiplies by about 96.006, close to the page-size factor: "1"
+				// gives about 96.01. PDF coordinates start at the bottom-left corner, so y counts
+				// up from the bottom edge.
+				float x = Convert.ToSingle(objtemplatedetail.xposition) / num7;
+				float y = Convert.ToSingle(objtemplatedetail.yposition) / num7;
+				// An empty fontsize becomes 0, which hides barcode text and gives text fields a
+				// zero-size font.
+				float fontsize = ((objtemplatedetail.fontsize != "") ? Convert.ToSingle(objtemplatedetail.fontsize) : 0f);
+				// An empty imgheight gives a height of 0; "0.5" gives about 48.
+				float? num8 = ((objtemplatedetail.imgheight != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgheight) / num7) : new float?(0f));
+				float? num9 = ((objtemplatedetail.imgwidth != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgwidth) / num7) : new float?(0f));
+				float? num10 = ((objtemplatedetail.imgnewwidth != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgnewwidth) / num7) : new float?(0f));
+				// Line fields are drawn through the same image path as image fields.
+				if (objtemplatedetail.fieldtype.ToLower().Trim() == "image" || objtemplatedetail.fieldtype.ToLower().Trim() == "line")
+				{
+					// A datasourcetext of "0" or blank means the image is fixed in the template
+					// rather than looked up per item.
+					if (objtemplatedetail.datasourcetext == "0" || string.IsNullOrWhiteSpace(objtemplatedetail.datasourcetext))
+					{
+						if (!string.IsNullOrWhiteSpace(objtemplatedetail.imagestring))
+						{
+							// Invalid Base64 throws FormatException here, and nothing in this
+							// method catches it.
+							byte[] imageBytes = Convert.FromBase64String(objtemplatedetail.imagestring);
+							iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(imageBytes);
+							// ScaleAbsolute sets the final size outright, so the image becomes
+							// exactly half of imgwidth by half of imgheight, whatever its aspect
+							// ratio: "200" wide gives 100.
+							image.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
+							image.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
+							image.SetAbsolutePosition(x, y);
+							image.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+							pcb.AddImage(image);
+						}
+						else
+						{
+							// The placeholder image is sized at the full imgwidth and imgheight,
+							// not halved like the other images.
+							iTextSharp.text.Image image2 = iTextSharp.text.Image.GetInstance(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\Images\\default.png"));
+							image2.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth), Convert.ToSingle(objtemplatedetail.imgheight));
+							image2.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth), Convert.ToSingle(objtemplatedetail.imgheight));
+							image2.SetAbsolutePosition(x, y);
+							image2.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+							pcb.AddImage(image2);
+						}
+					}
+					else
+					{
+						try
+						{
+							objValue = string.Empty;
+							try
+							{
+								string pstrvalue12 = string.Empty;
+								// Every item is visited and each pass overwrites objValue, so the
+								// last item in objdatasource decides the image name. If that item
+								// has neither key, objValue ends empty even when an earlier item
+								// had one.
+								foreach (clsItemDetails item15 in objdatasource)
+								{
+									if (item15.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+									{
+										item15.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue12);
+										objValue = pstrvalue12;
+									}
+									else if (item15.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+									{
+										item15.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue12);
+										objValue = pstrvalue12;
+									}
+									else
+									{
+										objValue = string.Empty;
+									}
+								}
+							}
+							catch (Exception)
+							{
+								objValue = string.Empty;
+							}
+						}
+						catch (Exception)
+						{
+							objValue = string.Empty;
+						}
+						// The image file name is the field value, placed inside the configured
+						// custom image directory.
+						string imageDirectory = qBConfiguration.GetLabelConfigSettings("SelectedCustomImageDirectoryPath").ToString();
+						string imagePath = imageDirectory + "\\" + Convert.ToString(objValue);
+						// With Excel sync on, GetDirectoryName drops the last path segment, so
+						// images are looked up beside the configured Excel path. Example:
+						// X\items.xlsx gives X.
+						if (qBConfiguration.GetLabelConfigSettings("SOSyncExcelData").ToString() == "1" && qBConfiguration.GetLabelConfigSettings("SelectedExcelDirectoryPath").ToString() != "")
+						{
+							imageDirectory = qBConfiguration.GetLabelConfigSettings("SelectedExcelDirectoryPath").ToString();
+							if (imageDirectory != null && imageDirectory != "")
+							{
+								string directoryName = Path.GetDirectoryName(imageDirectory);
+								imagePath = directoryName + "\\" + Convert.ToString(objValue);
+							}
+						}
+						// If no file exists at this path, the field is left off without any
+						// message.
+						if (File.Exists(imagePath))
+						{
+							iTextSharp.text.Image image3 = iTextSharp.text.Image.GetInstance(Environment.ExpandEnvironmentVariables(imagePath));
+							image3.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
+							image3.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
+							image3.SetAbsolutePosition(x, y);
+							image3.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+							pcb.AddImage(image3);
+						}
+					}
+				}
+				else if (objtemplatedetail.fieldtype.ToLower().Trim() == "barcode")
+				{
+					// barcodetype is matched in lower case but not trimmed, so surrounding spaces
+					// leave the field undrawn.
+					if (objtemplatedetail.barcodetype.ToString().ToLower() == "code128")
+					{
+						Barcode128 barcode = new Barcode128();
+						int num17 = 0;
+						// One Barcode128 serves every item, and each pass replaces barcode.Code.
+						// Only the value from the last item in objdatasource is drawn.
+						while (num17 < objdatasource.Count)
+						{
+							// The builder is fresh for each item, so parts from different items
+							// are never joined in Code 128.
+							StringBuilder stringBuilder2 = new StringBuilder();
+							if (!string.IsNullOrEmpty(objtemplatedetail.delimiter))
+							{
+								pn = new List<string>();
+								int num18 = 0;
+								string value5 = objtemplatedetail.delimiter;
+								// Every delimiter becomes '~' before the split, so a '~' already
+								// in datasource also splits a token. Example: delimiter "," and
+								// datasource "itemname,salesprice" give the tokens itemname and
+								// salesprice.
+								string value6 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								pn = value6.Split('~').ToList();
+								foreach (string text58 in pn)
+								{
+									// Type.GetProperty is case-sensitive, so the lowercase token
+									// is tried first and the token as typed second. If both miss,
+									// property3 stays null and GetValue below throws
+									// NullReferenceException. The catch then falls back to the
+									// CustomItem dictionaries, which is how custom fields are
+									// reached.
+									PropertyInfo property3 = type.GetProperty(text58.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property3 == null)
+									{
+										property3 = type.GetProperty(text58.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									}
+									try
+									{
+										if (text58.ToString().ToLower() == "static")
+										{
+											objValue = objtemplatedetail.testdata.ToString();
+										}
+										else if (text58.ToString().ToLower() == "Static1".ToLower())
+										{
+											// Each Static1 token takes the next piece of
+											// datasourcetext that contains a ∬, and uses the text
+											// after the first ∬. num18 counts the Static1 tokens
+											// already served. Example with delimiter "|":
+											// datasourcetext "a∬Hello|b∬World" yields Hello for
+											// the first Static1 and World for the second.
+											string value7 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> list2 = value7.Split('~').ToList();
+											int num19b = 0;
+											foreach (string item2 in list2)
+											{
+												string[] array12 = item2.Split('∬');
+												if (array12.Length > 1)
+												{
+													if (num19b == num18)
+													{
+														objValue = array12[1];
+														num18++;
+														break;
+													}
+													num19b++;
+												}
+											}
+										}
+										else if (text58.ToString().ToLower() == "TimeStamp".ToLower())
+										{
+											// This is the local time, formatted with
+											// ModGlobal.TimeStamp.
+											DateTime now = DateTime.Now;
+											objValue = now.ToString(ModGlobal.TimeStamp);
+										}
+										else if (text58.ToString().ToLower() == "DateStamp".ToLower())
+										{
+											// This is today's date shifted by ModGlobal.DateShift
+											// days and formatted with ModGlobal.DataStamp: a shift
+											// of 30 prints the date 30 days ahead.
+											DateTime now = DateTime.Now;
+											now = now.AddDays(ModGlobal.DateShift);
+											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+										{
+											// These branches test the whole datasourcetext, not
+											// the current token. Numeric prices are reformatted
+											// with "N2", which follows the current culture and
+											// adds group separators: 1234.5 becomes "1,234.50"
+											// under en-US. A null property value throws on
+											// ToString and drops into the catch.
+											objValue = property3.GetValue((clsItemDetails)objdatasource[num17]);
+											bool num61 = double.TryParse(objValue.ToString(), out var _);
+											objValue = ((!num61) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+										{
+											objValue = pstrlotno;
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+										{
+											objValue = Entry2;
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+										{
+											objValue = pstrqtyonlable;
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num17]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										{
+											// When SubItemOfBarcode is "1" and the item has a
+											// parent, the value becomes parent:name. Example:
+											// "Parts" and "Bolt" give "Parts:Bolt".
+											objValue = ((clsItemDetails)objdatasource[num17]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num17]).itemname.ToString();
+										}
+										else
+										{
+											objValue = property3.GetValue((clsItemDetails)objdatasource[num17]);
+										}
+									}
+									catch (Exception)
+									{
+										// This fallback is for tokens that are not properties of
+										// clsItemDetails. It looks up the upper-cased token, then
+										// the whole upper-cased datasource, as CustomItem keys.
+										// The last item again decides the result.
+										objValue = string.Empty;
+										try
+										{
+											string pstrvalue3 = string.Empty;
+											foreach (clsItemDetails item3 in objdatasource)
+											{
+												if (item3.CustomItem.ContainsKey(text58.ToString().Trim().ToUpper()))
+												{
+													item3.CustomItem.TryGetValue(text58.ToString().Trim().ToUpper(), out pstrvalue3);
+													objValue = pstrvalue3;
+												}
+												else if (item3.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+												{
+													item3.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue3);
+													objValue = pstrvalue3;
+												}
+												else
+												{
+													objValue = string.Empty;
+												}
+											}
+										}
+										catch (Exception)
+										{
+											objValue = string.Empty;
+										}
+									}
+									// Empty values are skipped, so a missing field never leaves
+									// two delimiters side by side. Each kept value is followed by
+									// one delimiter, and the last one is removed below.
+									if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+									{
+										stringBuilder2.Append(objValue);
+										stringBuilder2.Append(value5);
+									}
+								}
+								if (stringBuilder2.Length != 0)
+								{
+									// This removes the trailing delimiter: "A" and "B" with
+									// delimiter "|" build "A|B|", which becomes "A|B". Then "∬∬"
+									// is dropped and "--" becomes one space, so "X--Y" prints as
+									// "X Y".
+									objValue = stringBuilder2.ToString().Remove(stringBuilder2.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
+									objValue = objValue.ToString().Replace("∬∬", "");
+									objValue = objValue.ToString().Replace("--", " ");
+								}
+							}
+							else
+							{
+								PropertyInfo property4 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property4 == null)
+								{
+									property4 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								}
+								try
+								{
+									if (objtemplatedetail.datasourcetext.ToString().ToLower() == "static")
+									{
+										objValue = objtemplatedetail.testdata.ToString();
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										objValue = now.ToString(ModGlobal.TimeStamp);
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "DateStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										now = now.AddDays(ModGlobal.DateShift);
+										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+									{
+										objValue = property4.GetValue((clsItemDetails)objdatasource[num17]);
+										bool num62 = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!num62) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+									{
+										objValue = pstrlotno;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+									{
+										objValue = Entry2;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+									{
+										objValue = pstrqtyonlable;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num17]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									{
+										objValue = ((clsItemDetails)objdatasource[num17]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num17]).itemname.ToString();
+									}
+									else
+									{
+										objValue = property4.GetValue((clsItemDetails)objdatasource[num17]);
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+									try
+									{
+										string pstrvalue4 = string.Empty;
+										foreach (clsItemDetails item4 in objdatasource)
+										{
+											if (item4.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											{
+												item4.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue4);
+												objValue = pstrvalue4;
+											}
+											else if (item4.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											{
+												item4.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue4);
+												objValue = pstrvalue4;
+											}
+											else
+											{
+												objValue = string.Empty;
+											}
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+									}
+								}
+							}
+							// A null value becomes empty. Every Code assignment below therefore
+							// leaves Code at string.Empty rather than null, and the empty case
+							// skips drawing.
+							if (objValue == null)
+							{
+								objValue = string.Empty;
+							}
+							// Code is set once more: the price is formatted again, and lotno,
+							// entry2 and qtyonlabel come straight from the call arguments. An
+							// empty string here means nothing is drawn for this field.
+							if (objtemplatedetail.datasourcetext.ToLower().Trim() == "salesprice" && objValue != null)
+							{
+								bool num14 = double.TryParse(objValue.ToString().Trim(), out var _);
+								barcode.Code = ((!num14) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+							}
+							else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+							{
+								barcode.Code = ((!(pstrlotno != "")) ? string.Empty : pstrlotno);
+							}
+							else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+							{
+								barcode.Code = ((!(Entry2 != "")) ? string.Empty : Entry2);
+							}
+							else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+							{
+								barcode.Code = ((!(pstrqtyonlable != "")) ? string.Empty : pstrqtyonlable);
+							}
+							else
+							{
+								barcode.Code = ((objValue != null) ? objValue.ToString() : string.Empty);
+							}
+							num17++;
+						}
+						barcode.StartStopText = false;
+						barcode.CodeType = Barcode.EAN13;
+						barcode.ChecksumText = true;
+						barcode.GenerateChecksum = true;
+						barcode.Extended = true;
+						// The empty catch drops only this barcode on any failure. That includes an
+						// orientation, DataCharView, DataCharAlign or imgwidth string that does
+						// not parse. Other fields still print and no message is shown.
+						try
+						{
+							if (barcode.Code != null && barcode.Code != string.Empty)
+							{
+								// Human-readable text is left off when fontsize is 0 or
+								// barcharvisible converts to false.
+								if (fontsize == 0f || !Convert.ToBoolean(objtemplatedetail.barcharvisible))
+								{
+									barcode.Font = null;
+								}
+								else
+								{
+									// iTextSharp puts the text that many points under the bars
+									// when Baseline is positive, and above them when it is zero or
+									// negative. DataCharView 0 therefore puts it above. The
+									// division is on integers: fontsize 10 gives -(10 / 4) = -2,
+									// and 7 gives -1.
+									barcode.Baseline = ((Convert.ToInt32(objtemplatedetail.DataCharView) != 0) ? Convert.ToSingle(fontsize) : Convert.ToSingle(-(Convert.ToInt32(fontsize) / 4)));
+									// 0, 1 and 2 are iTextSharp's left, centre and right
+									// alignment; any other value centres the text.
+									switch (Convert.ToInt32(objtemplatedetail.DataCharAlign))
+									{
+									case 0:
+										barcode.TextAlignment = 0;
+										break;
+									case 1:
+										barcode.TextAlignment = 1;
+										break;
+									case 2:
+										barcode.TextAlignment = 2;
+										break;
+									default:
+										barcode.TextAlignment = 1;
+										break;
+									}
+									barcode.Font = BaseFont.CreateFont("Helvetica", "Cp1252", false);
+									barcode.Size = fontsize;
+								}
+								// X is the width of the narrowest bar, so imgwidth sets the bar
+								// module width in points, not the total width. The image width
+								// then follows from the length of Code.
+								barcode.X = Convert.ToSingle(objtemplatedetail.imgwidth);
+								iTextSharp.text.Image image7 = barcode.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
+								// This keeps the generated width and forces the height to
+								// imgheight divided by num7. An empty imgheight gives a height of
+								// 0.
+								image7.ScaleAbsolute(image7.Width, num8.Value);
+								// With LabelAlign "1" the image is centred on the page: across the
+								// width for 0 and 180 degrees, and along the height for 90 and
+								// 270, using the unrotated image width. Example: page width 192
+								// and image width 80 give x = 96 - 40 = 56. An empty orientation
+								// throws in Convert.ToSingle here and the barcode is left off,
+								// while the RotationDegrees line below treats empty as 0.
+								if (objtemplatedetail.LabelAlign == "1")
+								{
+									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+									{
+										image7.SetAbsolutePosition(num / 2f - image7.Width / 2f, y);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+									{
+										image7.SetAbsolutePosition(x, num2 / 2f - image7.Width / 2f);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+									{
+										image7.SetAbsolutePosition(num / 2f - image7.Width / 2f, y);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+									{
+										image7.SetAbsolutePosition(x, num2 / 2f - image7.Width / 2f);
+									}
+									else
+									{
+										image7.SetAbsolutePosition(x, y);
+									}
+								}
+								else
+								{
+									image7.SetAbsolutePosition(x, y);
+								}
+								// Rotation is applied around the image after positioning, so the
+								// centred positions above refer to the unrotated size.
+								image7.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.AddImage(image7);
+							}
+						}
+						catch (Exception)
+						{
+						}
+					}
+					else if (objtemplatedetail.barcodetype.ToString().ToLower() == "qrcode")
+					{
+						string text59 = string.Empty;
+						// This builder is created once, outside the per-item loop. With several
+						// items the QR payload therefore joins the parts of every item. The Code
+						// 128 and Code 39 branches start a fresh builder for each item.
+						StringBuilder stringBuilder3 = new StringBuilder();
+						int num71 = 0;
+						while (num71 < objdatasource.Count)
+						{
+							if (!string.IsNullOrWhiteSpace(objtemplatedetail.delimiter))
+							{
+								pn = new List<string>();
+								int num72 = 0;
+								string value8 = objtemplatedetail.delimiter;
+								string value9 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								pn = value9.Split('~').ToList();
+								foreach (string text61 in pn)
+								{
+									PropertyInfo property5 = type.GetProperty(text61.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property5 == null)
+									{
+										property5 = type.GetProperty(text61.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									}
+									try
+									{
+										if (text61.ToString().ToLower() == "static")
+										{
+											objValue = objtemplatedetail.testdata.ToString();
+										}
+										else if (text61.ToString().ToLower() == "Static1".ToLower())
+										{
+											string value10 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> list3 = value10.Split('~').ToList();
+											int num19b = 0;
+											foreach (string item5 in list3)
+											{
+												string[] array15 = item5.Split('∬');
+												if (array15.Length > 1)
+												{
+													if (num19b == num72)
+													{
+														objValue = array15[1];
+														num72++;
+														break;
+													}
+													num19b++;
+												}
+											}
+										}
+										else if (text61.ToString().ToLower() == "DateStamp".ToLower())
+										{
+											DateTime now = DateTime.Now;
+											now = now.AddDays(ModGlobal.DateShift);
+											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num71]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										{
+											objValue = ((clsItemDetails)objdatasource[num71]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num71]).itemname.ToString();
+										}
+										else
+										{
+											objValue = property5.GetValue((clsItemDetails)objdatasource[num71]);
+										}
+										if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+										{
+											stringBuilder3.Append(objValue);
+											stringBuilder3.Append(value8);
+										}
+									}
+									catch (Exception)
+									{
+										// This fallback appends the value from every item that
+										// holds the token as a key, not just the last item's.
+										try
+										{
+											string pstrvalue5 = string.Empty;
+											foreach (clsItemDetails item6 in objdatasource)
+											{
+												if (item6.CustomItem.ContainsKey(text61.ToString().Trim().ToUpper()))
+												{
+													item6.CustomItem.TryGetValue(text61.ToString().Trim().ToUpper(), out pstrvalue5);
+													objValue = pstrvalue5;
+													if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+													{
+														stringBuilder3.Append(objValue);
+														stringBuilder3.Append(value8);
+													}
+												}
+											}
+										}
+										catch (Exception)
+										{
+											objValue = string.Empty;
+										}
+									}
+								}
+								if (stringBuilder3.Length != 0)
+								{
+									// This removes the trailing delimiter exactly as in the Code
+									// 128 branch: "A|B|" becomes "A|B".
+									text59 = stringBuilder3.ToString().Remove(stringBuilder3.Length - value8.Length, value8.Length);
+									text59 = text59.Replace("∬∬", "");
+									text59 = text59.Replace("--", " ");
+								}
+							}
+							else
+							{
+								PropertyInfo property6 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property6 == null)
+								{
+									property6 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								}
+								try
+								{
+									if (objtemplatedetail.datasourcetext.ToString().ToLower() == "static")
+									{
+										objValue = objtemplatedetail.testdata.ToString();
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										objValue = now.ToString(ModGlobal.TimeStamp);
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "DateStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										now = now.AddDays(ModGlobal.DateShift);
+										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+									{
+										objValue = property6.GetValue((clsItemDetails)objdatasource[num71]);
+										bool num63 = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!num63) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+									{
+										objValue = pstrlotno;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+									{
+										objValue = Entry2;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+									{
+										objValue = pstrqtyonlable;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num71]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									{
+										objValue = ((clsItemDetails)objdatasource[num71]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num71]).itemname.ToString();
+									}
+									else
+									{
+										objValue = property6.GetValue((clsItemDetails)objdatasource[num71]);
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+									try
+									{
+										string pstrvalue6 = string.Empty;
+										foreach (clsItemDetails item7 in objdatasource)
+										{
+											if (item7.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											{
+												item7.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue6);
+												objValue = pstrvalue6;
+											}
+											else if (item7.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											{
+												item7.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue6);
+												objValue = pstrvalue6;
+											}
+											else
+											{
+												objValue = string.Empty;
+											}
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+									}
+								}
+								text59 = Convert.ToString(objValue);
+							}
+							num71++;
+						}
+						try
+						{
+							if (!string.IsNullOrWhiteSpace(text59))
+							{
+								num19 = Convert.ToDouble(objtemplatedetail.imgwidth) + 0.25;
+								double? num21 = ((objtemplatedetail.imgwidth != "") ? new double?(num19 / num7) : new double?(0.0));
+								int num20 = (int)Math.Round(Convert.ToDecimal(num21.Value));
+								// The path without a delimiter reaches here uncleaned, so these
+								// replacements also cover plain values.
+								text59 = text59.Replace("∬∬", "");
+								text59 = text59.Replace("--", " ");
+								BarcodeQRCode barcodeQRCode = new BarcodeQRCode(text59, num20, num20, null);
+								iTextSharp.text.Image image8 = barcodeQRCode.GetImage();
+								if (objtemplatedetail.LabelAlign == "1")
+								{
+									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+									{
+										image8.SetAbsolutePosition(num / 2f - image8.Width / 2f, y);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+									{
+										image8.SetAbsolutePosition(x, num2 / 2f - image8.Width / 2f);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+									{
+										image8.SetAbsolutePosition(num / 2f - image8.Width / 2f, y);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+									{
+										image8.SetAbsolutePosition(x, num2 / 2f - image8.Width / 2f);
+									}
+									else
+									{
+										image8.SetAbsolutePosition(x, y);
+									}
+								}
+								else
+								{
+									image8.SetAbsolutePosition(x, y);
+								}
+								image8.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.AddImage(image8);
+							}
+						}
+						catch (Exception)
+						{
+						}
+					}
+					else if (objtemplatedetail.barcodetype.ToString().ToLower() == "datamatrix")
+					{
+						string pstrData2 = string.Empty;
+						// Like the QR branch, this builder lives outside the item loop, so a
+						// delimited Data Matrix joins the parts of every item.
+						StringBuilder stringBuilder4 = new StringBuilder();
+						int num74 = 0;
+						while (num74 < objdatasource.Count)
+						{
+							if (!string.IsNullOrWhiteSpace(objtemplatedetail.delimiter))
+							{
+								pn = new List<string>();
+								int num72 = 0;
+								string value11 = objtemplatedetail.delimiter;
+								string value12 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								pn = value12.Split('~').ToList();
+								foreach (string text63 in pn)
+								{
+									PropertyInfo property7 = type.GetProperty(text63.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property7 == null)
+									{
+										property7 = type.GetProperty(text63.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									}
+									try
+									{
+										if (text63.ToString().ToLower() == "static")
+										{
+											objValue = objtemplatedetail.testdata.ToString();
+										}
+										else if (text63.ToString().ToLower() == "Static1".ToLower())
+										{
+											string value13 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> list4 = value13.Split('~').ToList();
+											int num19b = 0;
+											foreach (string item8 in list4)
+											{
+												string[] array18 = item8.Split('∬');
+												if (array18.Length > 1)
+												{
+													if (num19b == num72)
+													{
+														objValue = array18[1];
+														num72++;
+														break;
+													}
+													num19b++;
+												}
+											}
+										}
+										else if (text63.ToString().ToLower() == "DateStamp".ToLower())
+										{
+											DateTime now = DateTime.Now;
+											now = now.AddDays(ModGlobal.DateShift);
+											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num74]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										{
+											objValue = ((clsItemDetails)objdatasource[num74]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num74]).itemname.ToString();
+										}
+										else
+										{
+											objValue = property7.GetValue((clsItemDetails)objdatasource[num74]);
+										}
+										if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+										{
+											stringBuilder4.Append(objValue);
+											stringBuilder4.Append(value11);
+										}
+									}
+									catch (Exception)
+									{
+										try
+										{
+											string pstrvalue7 = string.Empty;
+											foreach (clsItemDetails item9 in objdatasource)
+											{
+												if (item9.CustomItem.ContainsKey(text63.ToString().Trim().ToUpper()))
+												{
+													item9.CustomItem.TryGetValue(text63.ToString().Trim().ToUpper(), out pstrvalue7);
+													objValue = pstrvalue7;
+													if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+													{
+														stringBuilder4.Append(objValue);
+														stringBuilder4.Append(value11);
+													}
+												}
+											}
+										}
+										catch (Exception)
+										{
+											objValue = string.Empty;
+										}
+									}
+								}
+								if (stringBuilder4.Length != 0)
+								{
+									pstrData2 = stringBuilder4.ToString().Remove(stringBuilder4.Length - value11.Length, value11.Length);
+									pstrData2 = pstrData2.Replace("∬∬", "");
+									pstrData2 = pstrData2.Replace("--", " ");
+								}
+							}
+							else
+							{
+								PropertyInfo property8 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property8 == null)
+								{
+									property8 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								}
+								try
+								{
+									if (objtemplatedetail.datasourcetext.ToString().ToLower() == "static")
+									{
+										objValue = objtemplatedetail.testdata.ToString();
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										objValue = now.ToString(ModGlobal.TimeStamp);
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "DateStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										now = now.AddDays(ModGlobal.DateShift);
+										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+									{
+										objValue = property8.GetValue((clsItemDetails)objdatasource[num74]);
+										bool num64 = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!num64) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+									{
+										objValue = pstrlotno;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+									{
+										objValue = Entry2;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+									{
+										objValue = pstrqtyonlable;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num74]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									{
+										objValue = ((clsItemDetails)objdatasource[num74]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num74]).itemname.ToString();
+									}
+									else
+									{
+										objValue = property8.GetValue((clsItemDetails)objdatasource[num74]);
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+									try
+									{
+										string pstrvalue8 = string.Empty;
+										foreach (clsItemDetails item10 in objdatasource)
+										{
+											if (item10.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											{
+												item10.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue8);
+												objValue = pstrvalue8;
+											}
+											else if (item10.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											{
+												item10.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue8);
+												objValue = pstrvalue8;
+											}
+											else
+											{
+												objValue = string.Empty;
+											}
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+									}
+								}
+								pstrData2 = Convert.ToString(objValue);
+							}
+							num74++;
+						}
+						try
+						{
+							if (!string.IsNullOrWhiteSpace(pstrData2))
+							{
+								// ZXing takes Width and Height in pixels. Both come from imgwidth,
+								// so a square symbol is requested and imgheight is not read.
+								// Convert.ToInt32 throws on a string such as "1.5", and the catch
+								// leaves the symbol off.
+								int num21 = Convert.ToInt32(objtemplatedetail.imgwidth);
+								int num22 = Convert.ToInt32(objtemplatedetail.imgwidth);
+								int num23 = 0;
+								// Only Width, Height and Margin of these options are set. Margin 0
+								// leaves no quiet zone around the symbol, so the template must
+								// provide the spacing.
+								ZXing.BarcodeWriterPixelData barcodeWriterPixelData = new ZXing.BarcodeWriterPixelData
+								{
+									Format = ZXing.BarcodeFormat.DATA_MATRIX,
+									Options = new ZXing.QrCode.QrCodeEncodingOptions
+									{
+										Height = num22,
+										Width = num21,
+										Margin = num23
+									}
+								};
+								ZXing.Rendering.PixelData pixelData = barcodeWriterPixelData.Write(pstrData2);
+								iTextSharp.text.Image image9 = iTextSharp.text.Image.GetInstance((System.Drawing.Image)pixelData.ToBitmap(), BaseColor.BLACK);
+								if (image9 != null)
+								{
+									if (objtemplatedetail.LabelAlign == "1")
+									{
+										if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+										{
+											image9.SetAbsolutePosition(num / 2f - image9.Width / 2f, y);
+										}
+										else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+										{
+											image9.SetAbsolutePosition(x, num2 / 2f - image9.Width / 2f);
+										}
+										else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+										{
+											image9.SetAbsolutePosition(num / 2f - image9.Width / 2f, y);
+										}
+										else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+										{
+											image9.SetAbsolutePosition(x, num2 / 2f - image9.Width / 2f);
+										}
+										else
+										{
+											image9.SetAbsolutePosition(x, y);
+										}
+									}
+									else
+									{
+										image9.SetAbsolutePosition(x, y);
+									}
+									image9.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									pcb.AddImage(image9);
+								}
+							}
+						}
+						catch (Exception)
+						{
+						}
+					}
+					else if (objtemplatedetail.barcodetype.ToString().ToLower() == "upc-a")
+					{
+						// The digit from GetUPCDigit is appended to testdata on the template
+						// object itself, so the change stays in objtemplatedetailslist after this
+						// call. The barcode is drawn only if the extended testdata passes
+						// ValidateChecksumDigit or openWith["Digit"] is true; otherwise this field
+						// prints nothing.
+						objtemplatedetail.testdata = objtemplatedetail.testdata + GetUPCDigit(Convert.ToString(objtemplatedetail.testdata.Trim()), openWith);
+						if (ValidateChecksumDigit(objtemplatedetail.testdata.Trim()) || openWith["Digit"])
+						{
+							BarcodeEAN barcodeEAN = new BarcodeEAN();
+							int num75 = 0;
+							// UPC-A reads datasourcetext only; the delimiter is not consulted.
+							// Each pass overwrites Code, so the last item wins.
+							while (num75 < objdatasource.Count)
+							{
+								PropertyInfo property9 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property9 == null)
+								{
+									property9 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								}
+								try
+								{
+									if (objtemplatedetail.datasourcetext.ToString().ToLower() == "static")
+									{
+										objValue = objtemplatedetail.testdata.ToString();
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										objValue = now.ToString(ModGlobal.TimeStamp);
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "DateStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										now = now.AddDays(ModGlobal.DateShift);
+										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+									{
+										objValue = property9.GetValue((clsItemDetails)objdatasource[num75]);
+										bool num65 = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!num65) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+									{
+										objValue = pstrlotno;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+									{
+										objValue = Entry2;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+									{
+										objValue = pstrqtyonlable;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num75]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									{
+										objValue = ((clsItemDetails)objdatasource[num75]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num75]).itemname.ToString();
+									}
+									else
+									{
+										objValue = property9.GetValue((clsItemDetails)objdatasource[num75]);
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+									try
+									{
+										string pstrvalue9 = string.Empty;
+										foreach (clsItemDetails item11 in objdatasource)
+										{
+											if (item11.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											{
+												item11.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue9);
+												objValue = pstrvalue9;
+											}
+											else if (item11.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											{
+												item11.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue9);
+												objValue = pstrvalue9;
+											}
+											else
+											{
+												objValue = string.Empty;
+											}
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+									}
+								}
+								// A numeric price becomes an "N2" string here too, for example
+								// "12.50".
+								if (objtemplatedetail.datasourcetext.ToLower().Trim() == "salesprice")
+								{
+									bool num14 = double.TryParse(Convert.ToString(objValue).Trim(), out var _);
+									barcodeEAN.Code = ((!num14) ? Convert.ToString(objValue) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+								}
+								else
+								{
+									barcodeEAN.Code = Convert.ToString(objValue);
+								}
+								num75++;
+							}
+							// UPC-A is built through BarcodeEAN. A Code that iTextSharp cannot
+							// encode as UPC-A, such as one with non-digits, makes
+							// CreateImageWithBarcode throw, and the empty catch leaves this
+							// barcode off.
+							barcodeEAN.StartStopText = false;
+							barcodeEAN.CodeType = Barcode.UPCA;
+							barcodeEAN.Extended = true;
+							try
+							{
+								if (barcodeEAN.Code != null && barcodeEAN.Code != string.Empty)
+								{
+									if (fontsize == 0f || !Convert.ToBoolean(objtemplatedetail.barcharvisible) || !Convert.ToBoolean(objtemplatedetail.barcharvisible))
+									{
+										barcodeEAN.Font = null;
+									}
+									else
+									{
+										barcodeEAN.Baseline = ((Convert.ToInt32(objtemplatedetail.DataCharView) != 0) ? Convert.ToSingle(fontsize) : Convert.ToSingle(-(Convert.ToInt32(fontsize) / 4)));
+										switch (Convert.ToInt32(objtemplatedetail.DataCharAlign))
+										{
+										case 0:
+											barcodeEAN.TextAlignment = 0;
+											break;
+										case 1:
+											barcodeEAN.TextAlignment = 1;
+											break;
+										case 2:
+											barcodeEAN.TextAlignment = 2;
+											break;
+										default:
+											barcodeEAN.TextAlignment = 1;
+											break;
+										}
+										barcodeEAN.Font = BaseFont.CreateFont("Helvetica", "Cp1252", false);
+										barcodeEAN.Size = fontsize;
+									}
+									barcodeEAN.X = Convert.ToSingle(objtemplatedetail.imgwidth);
+									iTextSharp.text.Image image10 = barcodeEAN.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
+									image10.ScaleAbsolute(image10.Width, num8.Value);
+									if (objtemplatedetail.LabelAlign == "1")
+									{
+										if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+										{
+											image10.SetAbsolutePosition(num / 2f - image10.Width / 2f, y);
+										}
+										else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+										{
+											image10.SetAbsolutePosition(x, num2 / 2f - image10.Width / 2f);
+										}
+										else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+										{
+											image10.SetAbsolutePosition(num / 2f - image10.Width / 2f, y);
+										}
+										else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+										{
+											image10.SetAbsolutePosition(x, num2 / 2f - image10.Width / 2f);
+										}
+										else
+										{
+											image10.SetAbsolutePosition(x, y);
+										}
+									}
+									else
+									{
+										image10.SetAbsolutePosition(x, y);
+									}
+									image10.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									pcb.AddImage(image10);
+								}
+							}
+							catch (Exception)
+							{
+							}
+						}
+					}
+					else if (objtemplatedetail.barcodetype.ToString().ToLower() == "code39")
+					{
+						// One Barcode39 serves every item and each pass replaces its Code, so only
+						// the last item's value is drawn.
+						Barcode39 barcode2 = new Barcode39();
+						int num76 = 0;
+						while (num76 < objdatasource.Count)
+						{
+							StringBuilder stringBuilder5 = new StringBuilder();
+							if (!string.IsNullOrEmpty(objtemplatedetail.delimiter))
+							{
+								pn = new List<string>();
+								int num77 = 0;
+								string value14 = objtemplatedetail.delimiter;
+								string value15 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								pn = value15.Split('~').ToList();
+								foreach (string text65 in pn)
+								{
+									PropertyInfo property10 = type.GetProperty(text65.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property10 == null)
+									{
+										property10 = type.GetProperty(text65.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									}
+									try
+									{
+										if (text65.ToString().ToLower() == "static")
+										{
+											objValue = objtemplatedetail.testdata.ToString();
+										}
+										else if (text65.ToString().ToLower() == "Static1".ToLower())
+										{
+											string value16 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> list5 = value16.Split('~').ToList();
+											int num19b = 0;
+											foreach (string item12 in list5)
+											{
+												string[] array21 = item12.Split('∬');
+												if (array21.Length > 1)
+												{
+													if (num19b == num77)
+													{
+														objValue = array21[1];
+														num77++;
+														break;
+													}
+													num19b++;
+												}
+											}
+										}
+										else if (text65.ToString().ToLower() == "TimeStamp".ToLower())
+										{
+											DateTime now = DateTime.Now;
+											objValue = now.ToString(ModGlobal.TimeStamp);
+										}
+										else if (text65.ToString().ToLower() == "DateStamp".ToLower())
+										{
+											DateTime now = DateTime.Now;
+											now = now.AddDays(ModGlobal.DateShift);
+											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+										}
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num76]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										{
+											objValue = ((clsItemDetails)objdatasource[num76]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num76]).itemname.ToString();
+										}
+										else
+										{
+											objValue = property10.GetValue((clsItemDetails)objdatasource[num76]);
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+										try
+										{
+											string pstrvalue10 = string.Empty;
+											foreach (clsItemDetails item13 in objdatasource)
+											{
+												if (item13.CustomItem.ContainsKey(text65.ToString().Trim().ToUpper()))
+												{
+													item13.CustomItem.TryGetValue(text65.ToString().Trim().ToUpper(), out pstrvalue10);
+													objValue = pstrvalue10;
+												}
+												else if (item13.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+												{
+													item13.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue10);
+													objValue = pstrvalue10;
+												}
+												else
+												{
+													objValue = string.Empty;
+												}
+											}
+										}
+										catch (Exception)
+										{
+											objValue = string.Empty;
+										}
+									}
+									if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+									{
+										stringBuilder5.Append(objValue);
+										stringBuilder5.Append(value14);
+									}
+								}
+								if (stringBuilder5.Length != 0)
+								{
+									objValue = stringBuilder5.ToString().Remove(stringBuilder5.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
+									objValue = objValue.ToString().Replace("∬∬", "");
+									objValue = objValue.ToString().Replace("--", " ");
+								}
+							}
+							else
+							{
+								PropertyInfo property11 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property11 == null)
+								{
+									property11 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								}
+								try
+								{
+									if (objtemplatedetail.datasourcetext.ToString().ToLower() == "static")
+									{
+										objValue = objtemplatedetail.testdata.ToString();
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										objValue = now.ToString(ModGlobal.TimeStamp);
+									}
+									else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "DateStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										now = now.AddDays(ModGlobal.DateShift);
+										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+									{
+										objValue = property11.GetValue((clsItemDetails)objdatasource[num76]);
+										bool num66 = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!num66) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+									{
+										objValue = pstrlotno;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+									{
+										objValue = Entry2;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+									{
+										objValue = pstrqtyonlable;
+									}
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num76]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									{
+										objValue = ((clsItemDetails)objdatasource[num76]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num76]).itemname.ToString();
+									}
+									else
+									{
+										objValue = property11.GetValue((clsItemDetails)objdatasource[num76]);
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+									try
+									{
+										string pstrvalue11 = string.Empty;
+										foreach (clsItemDetails item14 in objdatasource)
+										{
+											if (item14.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											{
+												item14.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue11);
+												objValue = pstrvalue11;
+											}
+											else if (item14.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											{
+												item14.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue11);
+												objValue = pstrvalue11;
+											}
+											else
+											{
+												objValue = string.Empty;
+											}
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+									}
+								}
+							}
+							// A numeric price is reformatted with "N2", so its group separator and
+							// decimal point become part of the Code 39 data.
+							if (objtemplatedetail.datasourcetext.ToLower() == "salesprice" && objValue != null)
+							{
+								bool num14 = double.TryParse(objValue.ToString(), out var _);
+								barcode2.Code = ((!num14) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+							}
+							else
+							{
+								barcode2.Code = ((objValue != null) ? objValue.ToString() : string.Empty);
+							}
+							num76++;
+						}
+						// StartStopText false keeps the * start and stop characters out of the
+						// printed text. Extended true lets Code 39 carry full ASCII rather than
+						// only its base character set.
+						barcode2.StartStopText = false;
+						barcode2.Extended = true;
+						try
+						{
+							if (barcode2.Code != null && barcode2.Code != string.Empty)
+							{
+								if (fontsize == 0f || !Convert.ToBoolean(objtemplatedetail.barcharvisible))
+								{
+									barcode2.Font = null;
+								}
+								else
+								{
+									barcode2.Baseline = ((Convert.ToInt32(objtemplatedetail.DataCharView) != 0) ? Convert.ToSingle(fontsize) : Convert.ToSingle(-(Convert.ToInt32(fontsize) / 4)));
+									switch (Convert.ToInt32(objtemplatedetail.DataCharAlign))
+									{
+									case 0:
+										barcode2.TextAlignment = 0;
+										break;
+									case 1:
+										barcode2.TextAlignment = 1;
+										break;
+									case 2:
+										barcode2.TextAlignment = 2;
+										break;
+									default:
+										barcode2.TextAlignment = 1;
+										break;
+									}
+									barcode2.Font = BaseFont.CreateFont("Helvetica", "Cp1252", false);
+									barcode2.Size = fontsize;
+								}
+								barcode2.X = Convert.ToSingle(objtemplatedetail.imgwidth);
+								iTextSharp.text.Image image11 = barcode2.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
+								image11.ScaleAbsolute(image11.Width, num8.Value);
+								if (objtemplatedetail.LabelAlign == "1")
+								{
+									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+									{
+										image11.SetAbsolutePosition(num / 2f - image11.Width / 2f, y);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+									{
+										image11.SetAbsolutePosition(x, num2 / 2f - image11.Width / 2f);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+									{
+										image11.SetAbsolutePosition(num / 2f - image11.Width / 2f, y);
+									}
+									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+									{
+										image11.SetAbsolutePosition(x, num2 / 2f - image11.Width / 2f);
+									}
+									else
+									{
+										image11.SetAbsolutePosition(x, y);
+									}
+								}
+								else
+								{
+									image11.SetAbsolutePosition(x, y);
+								}
+								image11.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.AddImage(image11);
+							}
+						}
+						catch (Exception)
+						{
+						}
+					}
+				}
+				else
+				{
+					// flag records the LineBreakEnable setting. flag2 marks a field whose
+					// datasource or datasourcetext contains "desc". Both must be set before
+					// embedded newlines split the text.
+					bool flag = false;
+					bool flag2 = false;
+					string resourceName = "Helvetica";
+					string text3 = objtemplatedetail.FontType;
+					// A null FontType or FontColor falls back to "0", which is Helvetica in black.
+					// Unknown codes get the same defaults from the switch below.
+					if (text3 == null)
+					{
+						text3 = "0";
+					}
+					BaseColor baseColor = BaseColor.BLACK;
+					string text4 = objtemplatedetail.FontColor;
+					if (text4 == null)
+					{
+						text4 = "0";
+					}
+					switch (text3)
+					{
+					case "0":
+						resourceName = "Helvetica";
+						break;
+					case "1":
+						resourceName = "Helvetica-Bold";
+						break;
+					case "2":
+						resourceName = "Helvetica-BoldOblique";
+						break;
+					case "3":
+						resourceName = "Helvetica-Oblique";
+						break;
+					case "4":
+						resourceName = "Courier";
+						break;
+					case "5":
+						resourceName = "Courier-Bold";
+						break;
+					case "6":
+						resourceName = "Courier-BoldOblique";
+						break;
+					case "7":
+						resourceName = "Courier-Oblique";
+						break;
+					case "8":
+						resourceName = "Times-Roman";
+						break;
+					case "9":
+						resourceName = "Times-Bold";
+						break;
+					case "10":
+						resourceName = "Times-BoldItalic";
+						break;
+					case "11":
+						resourceName = "Times-Italic";
+						break;
+					case "12":
+						resourceName = "Symbol";
+						break;
+					case "13":
+						resourceName = "ZapfDingbats";
+						break;
+					default:
+						resourceName = "Helvetica";
+						break;
+					}
+					switch (text4)
+					{
+					case "0":
+						baseColor = BaseColor.BLACK;
+						break;
+					case "1":
+						baseColor = BaseColor.GREEN;
+						break;
+					case "2":
+						baseColor = BaseColor.WHITE;
+						break;
+					case "3":
+						baseColor = BaseColor.MAGENTA;
+						break;
+					case "4":
+						baseColor = BaseColor.PINK;
+						break;
+					case "5":
+						baseColor = BaseColor.GRAY;
+						break;
+					case "6":
+						baseColor = BaseColor.BLUE;
+						break;
+					case "7":
+						baseColor = BaseColor.CYAN;
+						break;
+					case "8":
+						baseColor = BaseColor.DARK_GRAY;
+						break;
+					case "9":
+						baseColor = BaseColor.LIGHT_GRAY;
+						break;
+					case "10":
+						baseColor = BaseColor.ORANGE;
+						break;
+					case "11":
+						baseColor = BaseColor.RED;
+						break;
+					case "12":
+						baseColor = BaseColor.YELLOW;
+						break;
+					default:
+						baseColor = BaseColor.BLACK;
+						break;
+					}
+					pcb.SetColorFill(baseColor);
+					// Every ShowTextAligned call for this field must stay between this BeginText
+					// and the EndText after the item loop. The font and size must be set before
+					// any text is shown.
+					pcb.BeginText();
+					// These are the standard PDF base fonts, so iTextSharp needs no font file and
+					// embeds nothing.
+					pcb.SetFontAndSize(FontFactory.GetFont(resourceName).BaseFont, fontsize);
+					pcb.SetTextMatrix(x, y);
+					int num11 = 0;
+					// Each item in objdatasource is drawn from the same x and y, so several items
+					// print over one another on the single page. x and y are not reset between
+					// items, so the alignment shifts below add up from one item to the next.
+					while (num11 < objdatasource.Count)
+					{
+						StringBuilder stringBuilder = new StringBuilder();
+						if (!string.IsNullOrEmpty(objtemplatedetail.delimiter))
+						{
+							pn = new List<string>();
+							int num12 = 0;
+							string value = objtemplatedetail.delimiter;
+							string value2 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+							pn = value2.Split('~').ToList();
+							foreach (string text5 in pn)
+							{
+								PropertyInfo property = type.GetProperty(text5.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property == null)
+								{
+									property = type.GetProperty(text5.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								}
+								try
+								{
+									if (text5.ToString().ToLower() == "static")
+									{
+										objValue = objtemplatedetail.testdata.ToString();
+									}
+									else if (text5.ToString().ToLower() == "Static1".ToLower())
+									{
+										string value3 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+										List<string> list = value3.Split('~').ToList();
+										int num13 = 0;
+										foreach (string item in list)
+										{
+											string[] array = item.Split('∬');
+											if (array.Length > 1)
+											{
+												if (num13 == num12)
+												{
+													objValue = array[1];
+													num12++;
+													break;
+												}
+												num13++;
+											}
+										}
+									}
+									else if (text5.ToString().ToLower() == "TimeStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										objValue = now.ToString(ModGlobal.TimeStamp);
+									}
+									else if (text5.ToString().ToLower() == "DateStamp".ToLower())
+									{
+										DateTime now = DateTime.Now;
+										now = now.AddDays(ModGlobal.DateShift);
+										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+									}
+									else if (text5.ToString().ToLower() == "description" || text5.ToString().ToLower() == "purchasedesc")
+									{
+										// description and purchasedesc can be cut at
+										// trimTextValue, or at trimTextValue1 when the first does
+										// not occur. trimafter keeps the piece after the first
+										// match and trimbefore the piece before it; with no match,
+										// the whole text is kept. Example: "Red - Large" with " -
+										// " gives "Large" or "Red". A null property value with no
+										// trim text throws on ToString and goes to the CustomItem
+										// fallback.
+										object trimSource = property.GetValue((clsItemDetails)objdatasource[num11]);
+										if (objtemplatedetail.trimTextValue != null && objtemplatedetail.trimTextValue != "")
+										{
+											string trimText = objtemplatedetail.trimTextValue;
+											string trimText1 = ((objtemplatedetail.trimTextValue1 != null) ? objtemplatedetail.trimTextValue1 : "");
+											string selection = objtemplatedetail.trimSelection;
+											if (trimSource != null && trimSource.ToString() != "")
+											{
+												// StringSplitOptions.None cuts at every match, so
+												// trimafter keeps only the text between the first
+												// and second match: "Red - Large - X" gives "Large".
+												string[] trimParts = trimSource.ToString().Split(new string[1] { trimText }, StringSplitOptions.None);
+												if (trimParts.Length <= 1 && trimText1 != "")
+												{
+													trimParts = trimSource.ToString().Split(new string[1] { trimText1 }, StringSplitOptions.None);
+												}
+												if (trimParts.Length > 1 && selection == "trimafter")
+												{
+													objValue = trimParts[1].ToString();
+												}
+												else if (trimParts.Length > 1 && selection == "trimbefore")
+												{
+													objValue = trimParts[0].ToString();
+												}
+												else
+												{
+													objValue = trimSource.ToString();
+												}
+											}
+											else
+											{
+												objValue = "";
+											}
+										}
+										else
+										{
+											objValue = trimSource.ToString();
+										}
+									}
+									else
+									{
+										objValue = property.GetValue((clsItemDetails)objdatasource[num11]);
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+									try
+									{
+										string pstrvalue = string.Empty;
+										foreach (clsItemDetails current19 in objdatasource)
+										{
+											if (current19.CustomItem.ContainsKey(text5.ToString().Trim().ToUpper()))
+											{
+												current19.CustomItem.TryGetValue(text5.ToString().Trim().ToUpper(), out pstrvalue);
+												objValue = pstrvalue;
+											}
+											else if (current19.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											{
+												current19.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue);
+												objValue = pstrvalue;
+											}
+											else
+											{
+												objValue = string.Empty;
+											}
+										}
+									}
+									catch (Exception)
+									{
+										objValue = string.Empty;
+									}
+								}
+								if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
+								{
+									stringBuilder.Append(objValue);
+									stringBuilder.Append(value);
+								}
+							}
+							if (stringBuilder.Length != 0)
+							{
+								objValue = stringBuilder.ToString().Remove(stringBuilder.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
+								objValue = objValue.ToString().Replace("∬∬", "");
+								objValue = objValue.ToString().Replace("--", " ");
+							}
+						}
+						else
+						{
+							PropertyInfo property2 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+							if (property2 == null)
+							{
+								property2 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+							}
+							try
+							{
+								if (objtemplatedetail.datasourcetext.ToString().ToLower() == "static")
+								{
+									objValue = objtemplatedetail.testdata.ToString();
+								}
+								else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
+								{
+									DateTime now = DateTime.Now;
+									objValue = now.ToString(ModGlobal.TimeStamp);
+								}
+								else if (objtemplatedetail.datasourcetext.ToString().ToLower() == "DateStamp".ToLower())
+								{
+									DateTime now = DateTime.Now;
+									now = now.AddDays(ModGlobal.DateShift);
+									objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
+								}
+								else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
+								{
+									objValue = property2.GetValue((clsItemDetails)objdatasource[num11]);
+									bool num15 = double.TryParse(objValue.ToString(), out var _);
+									objValue = ((!num15) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+								}
+								else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
+								{
+									objValue = pstrlotno;
+								}
+								else if (objtemplatedetail.datasourcetext.ToLower() == "entry2")
+								{
+									objValue = Entry2;
+								}
+								else if (objtemplatedetail.datasourcetext.ToLower() == "qtyonlabel")
+								{
+									objValue = pstrqtyonlable;
+								}
+								else if (objtemplatedetail.datasourcetext.ToLower() == "description" || objtemplatedetail.datasourcetext.ToLower() == "purchasedesc")
+								{
+									object trimSource2 = property2.GetValue((clsItemDetails)objdatasource[num11]);
+									if (objtemplatedetail.trimTextValue != null && objtemplatedetail.trimTextValue != "")
+									{
+										string trimText2 = objtemplatedetail.trimTextValue;
+										string trimText3 = ((objtemplatedetail.trimTextValue1 != null) ? objtemplatedetail.trimTextValue1 : "");
+										string selection2 = objtemplatedetail.trimSelection;
+										if (trimSource2 != null && trimSource2.ToString() != "")
+										{
+											string[] trimParts2 = trimSource2.ToString().Split(new string[1] { trimText2 }, StringSplitOptions.None);
+											if (trimParts2.Length <= 1 && trimText3 != "")
+											{
+												trimParts2 = trimSource2.ToString().Split(new string[1] { trimText3 }, StringSplitOptions.None);
+											}
+											if (trimParts2.Length > 1 && selection2 == "trimafter")
+											{
+												objValue = trimParts2[1].ToString();
+											}
+											else if (trimParts2.Length > 1 && selection2 == "trimbefore")
+											{
+												objValue = trimParts2[0].ToString();
+											}
+											else
+											{
+												objValue = trimSource2.ToString();
+											}
+										}
+										else
+										{
+											objValue = "";
+										}
+									}
+									else
+									{
+										objValue = trimSource2.ToString();
+									}
+								}
+								else
+								{
+									objValue = property2.GetValue((clsItemDetails)objdatasource[num11]);
+								}
+							}
+							catch (Exception)
+							{
+								objValue = string.Empty;
+								try
+								{
+									string pstrvalue2 = string.Empty;
+									foreach (clsItemDetails current20 in objdatasource)
+									{
+										if (current20.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+										{
+											current20.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue2);
+											objValue = pstrvalue2;
+										}
+										else if (current20.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+										{
+											current20.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue2);
+											objValue = pstrvalue2;
+										}
+										else
+										{
+											objValue = string.Empty;
+										}
+									}
+								}
+								catch (Exception)
+								{
+									objValue = string.Empty;
+								}
+							}
+						}
+						// Any datasource containing "desc" counts as a description, including
+						// custom names that merely contain those letters.
+						if (objtemplatedetail.datasource.ToString().ToLower().Contains("desc") || objtemplatedetail.datasourcetext.ToString().ToLower().Contains("desc"))
+						{
+							flag2 = true;
+						}
+						if (qBConfiguration.GetLabelConfigSettings("LineBreakEnable").ToString() == "1")
+						{
+							flag = true;
+						}
+						// A null value becomes an empty string, so the ToString calls below cannot
+						// fail on it.
+						if (objValue == null)
+						{
+							objValue = "";
+						}
+						int num53 = 0;
+						// The layout mode is chosen by the first condition that matches. 1 splits
+						// the WordWrap result into lines, 2 splits the LineBreakByChar result, and
+						// 0 draws the value on one line. wordwrap and orientation must parse as
+						// integers here. An empty or decimal string throws FormatException outside
+						// any try, which aborts the whole print.
+						if (Convert.ToInt32(objtemplatedetail.wordwrap) > 0 && objValue != null)
+						{
+							src = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							// pstrExepath keeps the wrapped testdata; the centring blocks below
+							// measure it instead of the item's own value.
+							pstrExepath = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							num53 = 1;
+						}
+						else if (flag2 && flag && objValue != null && objValue.ToString().Contains("\n"))
+						{
+							src = LineBreakByChar(Convert.ToString(objValue), "\n", fontsize);
+							num53 = 2;
+						}
+						else if (Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null)
+						{
+							src = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							pstrExepath = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							num53 = 1;
+						}
+						else if (!string.IsNullOrWhiteSpace(objtemplatedetail.linebreak) || (Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null))
+						{
+							// All whitespace is stripped before the text is split at linebreak, so
+							// "A B" is handled as "AB".
+							src = LineBreakByChar(Regex.Replace(Convert.ToString(objValue), "\\s", ""), Convert.ToString(objtemplatedetail.linebreak), fontsize);
+							num53 = 2;
+						}
+						if (num53 == 1)
+						{
+							// Lines are separated only by "\r\n"; a lone "\n" stays inside a line.
+							string[] array2 = src.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
+							// For 30, 60 and 45 degrees each following line is shifted by fixed
+							// steps in points: 30 uses +5 in x and -8 in y, 60 uses +8 and -6, 45
+							// uses +7 and -7. Blank lines are not drawn but still advance the
+							// step.
+							if (Convert.ToSingle(objtemplatedetail.orientation) == 30f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array2.Length != 0)
+								{
+									// This finds the index of the longest line. OrderBy is stable
+									// and Last takes the final entry, so on a tie the later line
+									// is used. Its valH from frmgetsize must parse as Int16, and
+									// dividing by 3.5 gives the shift in x: valH "70" moves x
+									// right by 20.
+									int index2 = array2.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize2 = new frmgetsize(array2[index2].ToString(), objtemplatedetail.fontsize);
+									frmgetsize2.Show();
+									frmgetsize2.Hide();
+									x += Convert.ToInt16(frmgetsize2.valH) / 3.5f;
+								}
+								foreach (string line in array2)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += 5f;
+									single3 += 8f;
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 60f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array2.Length != 0)
+								{
+									int index2 = array2.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize2 = new frmgetsize(array2[index2].ToString(), objtemplatedetail.fontsize);
+									frmgetsize2.Show();
+									frmgetsize2.Hide();
+									x += Convert.ToInt16(frmgetsize2.valH) / 3.5f;
+								}
+								foreach (string line in array2)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += 8f;
+									single3 += 6f;
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+							{
+								// At 90 degrees the lines step along x by fontsize, starting one
+								// fontsize in. fontsize goes through Convert.ToInt16 here, so
+								// "10.5" throws FormatException even though it parsed as a float
+								// above.
+								single2 = Convert.ToInt16(objtemplatedetail.fontsize);
+								single3 = 0f;
+								// At most one of the three drawing blocks that follow runs. This
+								// one handles textAlign 3 or LabelAlign 1. The next handles
+								// LabelAlign 0 with textAlign 1, and the last handles the rest.
+								// textAlign 3 centres every line on half the page height.
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
+								{
+									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+									{
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(1, line, x + single2, num2 / 2f, 90f);
+											}
+											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									{
+										Form form = new Form();
+										System.Drawing.Graphics graphics = form.CreateGraphics();
+										Font font = new Font("Arial", fontsize, FontStyle.Bold);
+										// The width is measured with GDI+ in Arial Bold at
+										// fontsize, not with the PDF font. ToSize truncates and
+										// Width / 2 is integer division, so 101.7 becomes 101 and
+										// then 50.
+										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										// This is the start point that centres the measured text
+										// on the page height. Example: height 144 and half width
+										// 30 give 72 - 30 = 42.
+										float num40 = size.Width / 2;
+										num40 = num2 / 2f - num40;
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(0, line, x + single2, num40, 90f);
+											}
+											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+								}
+								// Each line is centred on x plus half the measured width, that is,
+								// within a box of that width starting at x.
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
+								{
+									Form form = new Form();
+									System.Drawing.Graphics graphics = form.CreateGraphics();
+									Font font = new Font("Arial", fontsize, FontStyle.Bold);
+									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									float num41 = size.Width / 2;
+									num41 = y + num41;
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											pcb.ShowTextAligned(1, line, x + single2, num41, 90f);
+										}
+										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+								// Unlike the two checks above, this one parses textAlign and
+								// LabelAlign with no blank guard, so an empty string throws
+								// FormatException and ends the print.
+								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								{
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											int alignment = 0;
+											if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+											{
+												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+											}
+											pcb.ShowTextAligned(alignment, line, x + single2, y + single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										}
+										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+							{
+								// At 180 degrees the lines step down by fontsize; the -2 moves x
+								// only in the last block, which is the only one that reads
+								// single2.
+								single2 = -2f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
+								{
+									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+									{
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(1, line, num / 2f, y - single3, 180f);
+											}
+											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									{
+										Form form = new Form();
+										System.Drawing.Graphics graphics = form.CreateGraphics();
+										Font font = new Font("Arial", fontsize, FontStyle.Bold);
+										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										float num42 = size.Width / 2;
+										num42 = num / 2f + num42;
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(0, line, num42, y - single3, 180f);
+											}
+											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+								}
+								// The blocks above draw the lines in their original order; the two
+								// below see them reversed.
+								Array.Reverse(array2);
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
+								{
+									Form form = new Form();
+									System.Drawing.Graphics graphics = form.CreateGraphics();
+									Font font = new Font("Arial", fontsize, FontStyle.Bold);
+									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									float num43 = size.Width / 2;
+									num43 = x - num43;
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											pcb.ShowTextAligned(1, line, num43, y - single3, 180f);
+										}
+										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								{
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											int alignment = 0;
+											if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+											{
+												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+											}
+											pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										}
+										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+							{
+								// At 270 degrees the lines step left from x, starting 18 points in
+								// and moving one fontsize per line.
+								single2 = 18f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
+								{
+									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+									{
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(1, line, x - single2, num2 / 2f, 270f);
+											}
+											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									{
+										Form form = new Form();
+										System.Drawing.Graphics graphics = form.CreateGraphics();
+										Font font = new Font("Arial", fontsize, FontStyle.Bold);
+										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										float num44 = size.Width / 2;
+										num44 = num2 / 2f + num44;
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(0, line, x - single2, num44, 270f);
+											}
+											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+								}
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
+								{
+									Form form = new Form();
+									System.Drawing.Graphics graphics = form.CreateGraphics();
+									Font font = new Font("Arial", fontsize, FontStyle.Bold);
+									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									float num45 = size.Width / 2;
+									num45 = y - num45;
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											pcb.ShowTextAligned(1, line, x - single2, num45, 270f);
+										}
+										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								{
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											int alignment = 0;
+											if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+											{
+												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+											}
+											pcb.ShowTextAligned(alignment, line, x - single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										}
+										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 45f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array2.Length != 0)
+								{
+									int index2 = array2.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize2 = new frmgetsize(array2[index2].ToString(), objtemplatedetail.fontsize);
+									frmgetsize2.Show();
+									frmgetsize2.Hide();
+									x += Convert.ToInt16(frmgetsize2.valH) / 3.5f;
+								}
+								foreach (string line in array2)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += 7f;
+									single3 += 7f;
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 360f || Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
+								{
+									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+									{
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(1, line, num / 2f, y - single3, 0f);
+											}
+											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									{
+										Form form = new Form();
+										System.Drawing.Graphics graphics = form.CreateGraphics();
+										Font font = new Font("Arial", fontsize, FontStyle.Bold);
+										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										int num50 = size.Width / 2;
+										float num51 = num / 2f - num50;
+										foreach (string line in array2)
+										{
+											if (!string.IsNullOrWhiteSpace(line))
+											{
+												pcb.ShowTextAligned(0, line, num51, y - single3, 0f);
+											}
+											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										}
+									}
+								}
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
+								{
+									Form form = new Form();
+									System.Drawing.Graphics graphics = form.CreateGraphics();
+									Font font = new Font("Arial", fontsize, FontStyle.Bold);
+									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									float num52 = size.Width / 2;
+									num52 = x + num52;
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											pcb.ShowTextAligned(1, line, num52, y - single3, 0f);
+										}
+										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								{
+									foreach (string line in array2)
+									{
+										if (!string.IsNullOrWhiteSpace(line))
+										{
+											int alignment = 0;
+											if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+											{
+												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+											}
+											pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										}
+										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+									}
+								}
+							}
+						}
+						else if (num53 == 2)
+						{
+							string[] array4 = src.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
+							if (Convert.ToSingle(objtemplatedetail.orientation) == 30f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index5 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize5 = new frmgetsize(array4[index5].ToString(), objtemplatedetail.fontsize);
+									frmgetsize5.Show();
+									frmgetsize5.Hide();
+									x += Convert.ToInt16(frmgetsize5.valH) / 3.5f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += 5f;
+									single3 += 8f;
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 60f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index5 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize5 = new frmgetsize(array4[index5].ToString(), objtemplatedetail.fontsize);
+									frmgetsize5.Show();
+									frmgetsize5.Hide();
+									x += Convert.ToInt16(frmgetsize5.valH) / 3.5f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += 8f;
+									single3 += 6f;
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
+							{
+								single2 = Convert.ToInt16(objtemplatedetail.fontsize);
+								single3 = 0f;
+								// In mode 2 at 90 degrees with textAlign 3, y moves up by a
+								// quarter of valH for the whole text: "80" gives 20. If LabelAlign
+								// is also 1, the next block adds a second shift from the longest
+								// line, and the two shifts add up.
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+								{
+									frmgetsize frmgetsize7 = new frmgetsize(src, objtemplatedetail.fontsize);
+									frmgetsize7.Show();
+									frmgetsize7.Hide();
+									string valH = frmgetsize7.valH;
+									y += Convert.ToInt16(valH) / 4f;
+									frmgetsize7.Close();
+									single3 = 0f;
+								}
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index7 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize8 = new frmgetsize(array4[index7].ToString(), objtemplatedetail.fontsize);
+									frmgetsize8.Show();
+									frmgetsize8.Hide();
+									string valH2 = frmgetsize8.valH;
+									y += Convert.ToInt16(valH2) / 4f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
+							{
+								single2 = -2f;
+								single3 = 0f;
+								// The same two-step shift applies at 180 degrees, but it moves x
+								// left by a quarter of valH.
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+								{
+									frmgetsize frmgetsize9 = new frmgetsize(src, objtemplatedetail.fontsize);
+									frmgetsize9.Show();
+									frmgetsize9.Hide();
+									x -= Convert.ToInt16(frmgetsize9.valH) / 4f;
+									frmgetsize9.Close();
+									single3 = 0f;
+								}
+								// In this mode the lines are reversed before any of them is drawn.
+								Array.Reverse(array4);
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index8 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize10 = new frmgetsize(array4[index8].ToString(), objtemplatedetail.fontsize);
+									frmgetsize10.Show();
+									frmgetsize10.Hide();
+									x -= Convert.ToInt16(frmgetsize10.valH) / 4f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
+							{
+								single2 = 18f;
+								single3 = 0f;
+								// With textAlign 3, y moves down by a quarter of valH, and the
+								// next block can move it again when LabelAlign is 1.
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+								{
+									single2 = 18f;
+									frmgetsize frmgetsize11 = new frmgetsize(src, objtemplatedetail.fontsize);
+									frmgetsize11.Show();
+									frmgetsize11.Hide();
+									string valH3 = frmgetsize11.valH;
+									y -= Convert.ToInt16(valH3) / 4f;
+									frmgetsize11.Close();
+									// For textAlign 3 every line at 270 degrees is drawn 5 points
+									// lower.
+									single3 = 5f;
+								}
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index9 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize12 = new frmgetsize(array4[index9].ToString(), objtemplatedetail.fontsize);
+									frmgetsize12.Show();
+									frmgetsize12.Hide();
+									string valH4 = frmgetsize12.valH;
+									y -= Convert.ToInt16(valH4) / 4f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x - single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 45f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index10 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize13 = new frmgetsize(array4[index10].ToString(), objtemplatedetail.fontsize);
+									frmgetsize13.Show();
+									frmgetsize13.Hide();
+									x += Convert.ToInt16(frmgetsize13.valH) / 3.5f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single2 += 7f;
+									single3 += 7f;
+								}
+							}
+							else if (Convert.ToSingle(objtemplatedetail.orientation) == 360f || Convert.ToSingle(objtemplatedetail.orientation) == 0f)
+							{
+								single2 = 0f;
+								single3 = 0f;
+								// At 0 degrees with textAlign 3, x moves right by valH / 3.5 for
+								// the whole text, and again for the longest line when LabelAlign
+								// is 1.
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+								{
+									frmgetsize frmgetsize14 = new frmgetsize(src, objtemplatedetail.fontsize);
+									frmgetsize14.Show();
+									frmgetsize14.Hide();
+									x += Convert.ToInt16(frmgetsize14.valH) / 3.5f;
+									frmgetsize14.Close();
+									// This starts each line 3 points higher than y.
+									single3 = -3f;
+								}
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								{
+									int index11 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize frmgetsize15 = new frmgetsize(array4[index11].ToString(), objtemplatedetail.fontsize);
+									frmgetsize15.Show();
+									frmgetsize15.Hide();
+									x += Convert.ToInt16(frmgetsize15.valH) / 3.5f;
+								}
+								foreach (string line in array4)
+								{
+									if (!string.IsNullOrWhiteSpace(line))
+									{
+										int alignment = 0;
+										if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+										{
+											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
+										}
+										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									}
+									single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+								}
+							}
+						}
+						else
+						{
+							// Mode 0 draws a single line. The centred forms always draw
+							// horizontally; only the last block applies orientation.
+							if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
+							{
+								if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
+								{
+									pcb.ShowTextAligned(1, objValue.ToString(), num / 2f, y, 0f);
+								}
+								else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+								{
+									Form form9 = new Form();
+									System.Drawing.Graphics graphics9 = form9.CreateGraphics();
+									Font font9 = new Font("Arial", fontsize, FontStyle.Bold);
+									// testdata is measured, not objValue, so the centring fits the
+									// template's sample text.
+									System.Drawing.Size size9 = graphics9.MeasureString(objtemplatedetail.testdata.ToString(), font9).ToSize();
+									float num58 = size9.Width / 2;
+									float num59 = num / 2f - num58;
+									pcb.ShowTextAligned(0, objValue.ToString(), num59, y, 0f);
+								}
+							}
+							// There is no blank guard here: an empty LabelAlign or textAlign
+							// throws FormatException.
+							if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
+							{
+								Form form10 = new Form();
+								System.Drawing.Graphics graphics10 = form10.CreateGraphics();
+								Font font10 = new Font("Arial", fontsize, FontStyle.Bold);
+								System.Drawing.Size size10 = graphics10.MeasureString(objtemplatedetail.testdata.ToString(), font10).ToSize();
+								float num60 = size10.Width / 2;
+								num60 = x + num60;
+								pcb.ShowTextAligned(1, objValue.ToString(), num60, y, 0f);
+							}
+							if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+							{
+								int alignment23 = 0;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
+								{
+									alignment23 = Convert.ToInt16(objtemplatedetail.textAlign);
+								}
+								pcb.ShowTextAligned(alignment23, objValue.ToString(), x, y, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+							}
+						}
+						num11++;
+					}
+					pcb.EndText();
+				}
+			}
+		}
+		// Closing the document finishes the PDF and its file stream. It must happen before
+		// ConvertPdfToPrintImage reads the file.
+		document.Close();
+		pdfWriter.Close();
+		// An empty field list leaves a blank page and skips conversion.
+		if (objtemplatedetailslist.Count > 0)
+		{
+			float num48 = Convert.ToSingle(templateheaderwidth) * 96f;
+			float num49 = Convert.ToSingle(templateheaderheight) * 96f;
+			ConvertPdfToPrintImage(Templatename, num48, num49, PrinterName, "");
+		}
+		// This is always string.Empty; the output is the PDF at text2 and whatever
+		// ConvertPdfToPrintImage makes from it.
+		return pstrPrintfun;
+	}
+}
