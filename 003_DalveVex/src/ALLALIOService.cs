@@ -19,14 +19,13 @@ namespace DalveVex
 
             // Credentials and postal code are concatenated without URL encoding, so reserved
             // characters change the query. DownloadString throws WebException on a failed request.
-            string result = client.DownloadString("https://api.aerisapi.com/forecasts/" + zipCode + "?from=today&to=+2day&limit=2&filter=day&client_id=" + CustomerID + "&client_secret=" + ConsumerSecret);
+            string baseAddress = System.Configuration.ConfigurationManager.AppSettings["ForecastApiBaseAddress"] ?? "https://api.aerisapi.com/forecasts/";
+            string result = client.DownloadString(baseAddress + zipCode + "?from=today&to=+2day&limit=2&filter=day&client_id=" + CustomerID + "&client_secret=" + ConsumerSecret);
 
             string minTemp = string.Empty;
             string maxTemp = string.Empty;
             string todaysDate = string.Empty;
             string oneDayAfterDate = string.Empty;
-            // The two date values are never assigned by GetMinMaxTemp, so they are returned as
-            // empty strings.
             GetMinMaxTemp(result, ref minTemp, ref maxTemp, ref todaysDate, ref oneDayAfterDate);
 
             return new Dictionary<string, string>
@@ -64,12 +63,14 @@ namespace DalveVex
                     // Value<string> yields the number as text with no unit conversion; a missing
                     // field throws because the indexer returns null.
                     minTodaysTemp = dayOneMinTempToken.Value<string>();
+                    todaysDatestr = dateToken.Value<string>();
                     i++;
                 }
                 else if (i == 1)
                 {
                     var dayOneMinTempToken = period["maxTempF"];
                     maxDayoneTemp = dayOneMinTempToken.Value<string>();
+                    oneDayAfterstr = dateToken.Value<string>();
                 }
             }
         }
