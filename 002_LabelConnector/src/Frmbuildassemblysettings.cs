@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Linq;
-using System.Management;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 using System.Collections;
-using Telerik.WinControls.UI;
 using System.Drawing.Printing;
 using ALLALIO;
 namespace LabelConnector

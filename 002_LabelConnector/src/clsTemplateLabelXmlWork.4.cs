@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Telerik.WinControls.UI;
 using System.Text.RegularExpressions;
 using Interop.QBXMLRP2;
 

@@ -8,67 +8,8 @@ namespace LabelConnector
     /// The property names mirror the child elements of a field element in the template file. The
     /// methods load that file, edit field elements in memory and write the whole file back.
     /// </summary>
-    public class clsTemplateLabelXmlwork
+    public partial class clsTemplateLabelXmlwork
     {
-        public string TemplateName { get; set; }
-        public string Id { get; set; }
-        /// <summary>
-        /// Compared lower-cased and trimmed against "text", "barcode", "image" and "line" when
-        /// updating.
-        /// </summary>
-        public string fieldtype { get; set; }
-        public string fieldname { get; set; }
-        public string datasource { get; set; }
-        public string datasourcetext { get; set; }
-        public string testdata { get; set; }
-        public string barcodetype { get; set; }
-        /// <summary>
-        /// An empty value is saved as "0".
-        /// </summary>
-        public string wordwrap { get; set; }
-        /// <summary>
-        /// Saved only for description fields when the transaction type is item list, and trimmed
-        /// first.
-        /// </summary>
-        public string linebreak { get; set; }
-        public string delimiter { get; set; }
-        public string orientation { get; set; }
-        public string xposition { get; set; }
-        public string yposition { get; set; }
-        public string imgwidth { get; set; }
-        public string imgheight { get; set; }
-        public string imgnewwidth { get; set; }
-        public string fontsize { get; set; }
-        /// <summary>
-        /// Not read when updating, because the imgpath element is written from originimgpath.
-        /// </summary>
-        public string imgpath { get; set; }
-        public string resizeimgpath { get; set; }
-        public string originimgpath { get; set; }
-        public string xoriginalposition { get; set; }
-        public string yoriginalposition { get; set; }
-        public string barcodestring { get; set; }
-        public string barcharvisible { get; set; }
-        public string DataCharView { get; set; }
-        public string DataCharAlign { get; set; }
-        public string fontbold { get; set; }
-        public string textAlign { get; set; }
-        public string imagestring { get; set; }
-        public string aspectratio { get; set; }
-        /// <summary>
-        /// When the template has no such element yet, these three are ignored and fixed defaults
-        /// are written instead.
-        /// </summary>
-        public string UseFixedImage { get; set; }
-        public string UseVariableImage { get; set; }
-        public string UseDynamicImage { get; set; }
-        public string LabelAlign { get; set; }
-        public string FontType { get; set; }
-        public string FontColor { get; set; }
-        public string OtherPrintQty { get; set; }
-        public string trimTextValue { get; set; }
-        public string trimTextValue1 { get; set; }
-        public string trimSelection { get; set; }
 
         /// <summary>
         /// Adds an empty linebreak element to the first field whose datasource matches either name

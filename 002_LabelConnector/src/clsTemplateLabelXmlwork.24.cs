@@ -6,11 +6,10 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Web;
 
-using DevExpress.XtraReports.UI;
 
 namespace LabelConnector
 {
-    public class clsTemplateLabelXmlwork
+    public partial class clsTemplateLabelXmlwork
     {
         /// <summary>
         /// Queries QuickBooks for the sites and bins of one item, with the quantity on hand in

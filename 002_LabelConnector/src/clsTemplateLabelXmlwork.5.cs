@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.XtraReports.UI;
 using System.IO;
 using System.Xml;
 using System.Windows.Forms;

@@ -368,7 +368,7 @@ namespace LabelConnector
                     {
                         XmlElement field = doc.CreateElement("field");
                         XmlElement fieldId = doc.CreateElement("Id");
-                        fieldId.InnerText = this.AutoIncrement();
+                        fieldId.InnerText = AutoIncrement();
                         field.AppendChild(fieldId);
 
                         XmlElement fieldtype = doc.CreateElement("fieldtype");
@@ -583,7 +583,7 @@ namespace LabelConnector
                     {
                         XmlElement field = doc.CreateElement("field");
                         XmlElement fieldId = doc.CreateElement("Id");
-                        fieldId.InnerText = this.AutoIncrement();
+                        fieldId.InnerText = AutoIncrement();
                         field.AppendChild(fieldId);
 
                         XmlElement fieldtype = doc.CreateElement("fieldtype");
@@ -743,7 +743,7 @@ namespace LabelConnector
                     {
                         XmlElement field = doc.CreateElement("field");
                         XmlElement fieldId = doc.CreateElement("Id");
-                        fieldId.InnerText = this.AutoIncrement();
+                        fieldId.InnerText = AutoIncrement();
                         field.AppendChild(fieldId);
 
                         XmlElement fieldtype = doc.CreateElement("fieldtype");
