@@ -419,14 +419,17 @@ namespace LabelConnector
             String filepath = string.Empty;
             filepath = Environment.ExpandEnvironmentVariables("%appdata%" + "\\" + "QuickBooks Label Connector" + "\\" + "ZPLFormat" + "\\" + TemplateName + ".pdf");
 
-            if (!System.IO.Directory.Exists("ZPLFormat"))
-                System.IO.Directory.CreateDirectory("ZPLFormat");
+            if (!System.IO.Directory.Exists(Path.GetDirectoryName(filepath)))
+                System.IO.Directory.CreateDirectory(Path.GetDirectoryName(filepath));
 
             iTextSharp.text.Document doc = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 0, 0, 0, 0);
             doc.SetMargins(0, 0, 0, 0);
 
             // FileMode.Create overwrites an existing PDF of the same name.
             iTextSharp.text.pdf.PdfWriter wri = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, new FileStream(filepath, FileMode.Create));
+            doc.Open();
+            wri.PageEmpty = false;
+            doc.Close();
 
             return TemplateName;
         }

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("LabelConnector.Tests")]
+
 namespace LabelConnector
 {
     static class Program

@@ -11,7 +11,7 @@ namespace LabelConnector
     /// </summary>
     public class QBConfiguration
     {
-        private static readonly string settingsPath = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\LabelConfigSettings.xml");
+        private string settingsPath => Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\LabelConfigSettings.xml");
 
         private XmlDocument LoadSettings()
         {
