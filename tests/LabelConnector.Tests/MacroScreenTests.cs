@@ -44,6 +44,18 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void Start_WithNoTemplateFolderSaved_AsksForIt()
+        {
+            using (var data = new AppData())
+            {
+                new QBConfiguration().SaveLabelFilePathSettings("", "groupOrderdate");
+                var form = Start(out _);
+                Assert.Equal(new[] { "Please save the template path in general settings." }, data.Messages);
+                Assert.Empty(Get<ListBox>(form, "LstTemplateavailable").Items);
+            }
+        }
+
+        [Fact]
         public void Macro_SaveChooseUpdateDelete()
         {
             using (var data = new AppData())
