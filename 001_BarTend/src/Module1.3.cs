@@ -6,7 +6,6 @@ using Seagull.Data.Configuration.ConnectionDialog.Utility;
 using Seagull.Data.Configuration.Model.Transformers;
 using Seagull.Data.Core;
 using Seagull.Data.Databases;
-using Seagull.Data.Spartan;
 using Seagull.Data.TextFileClient;
 using Seagull.Data.XmlSerialization.XmlSerializationUtility;
 using Seagull.BtSystem.Client;

@@ -242,4 +242,7 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 			return null;
 		}
 	}
+
+	// Declared for the build; its logic comes with the next issue.
+	private unsafe void FromLOGFONT(tagLOGFONTW* source) { }
 }

@@ -84,4 +84,8 @@ public partial class SLicense : Seagull.Framework.License.LicenseBase, System.ID
 		Dispose(true);
 		System.GC.SuppressFinalize(this);
 	}
+
+	// Declared for the build; their logic comes with the next issue.
+	private unsafe void SetLicense(ProductKeyCodeData pkcData, ATL.bi* pkcString, bool bRelease, int licenseStatus) { }
+	private int GetTrialDaysRemaining() => 0;
 }

@@ -83,4 +83,7 @@ class SMsgDataServices : IDisposable
         this.Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    // Declared for the build; its logic comes with the next issue.
+    public static unsafe void StartPrintJobMonitor(long originalPrintId, _GUID printJobGuid, char* printerName, char* realPrinterName, char* hostName, char* portName, char* modelName, char* printerComment, int spoolerId, _GUID formatGuid, char* formatPath, uint formatChecksum, char* dataServicesXml, bool bPrintToFile, char* printToFileFilename, bool bSendFormat) { }
 }

@@ -168,4 +168,10 @@ using BarTender.Managed;
         private const string m_globalDataFieldStub = "%BarTender_GlobalDataFieldStub%";
         private const string m_referenceGlobalDataFieldStub = "%BarTender_ReferenceGlobalDataFieldStub%";
         private const string m_TemplateObjectsStub = "%BarTender_TemplateObjectsStub%";
+
+        // Declared for the build; their logic comes with the next issue.
+        private void ReplaceDatabaseFields() { }
+        private void ReplaceSharedDataSources() { }
+        private void ReplaceGlobalDataFields() { }
+        private void ReplaceTemplateObjects() { }
     }

@@ -221,4 +221,7 @@ public partial class BTScriptEditor_ScriptLibraryFile : IScriptLibraryFile, IDis
         this.Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    // Declared for the build; its logic comes with the next issue.
+    private bool IsVault(string fileName) => false;
 }

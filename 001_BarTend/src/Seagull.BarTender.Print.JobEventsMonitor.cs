@@ -239,4 +239,8 @@ internal partial class JobEventsMonitor : IDisposable
         this.Dispose(true);
         GC.SuppressFinalize(this);
     }
+
+    // Declared for the build; their logic comes with the next issue.
+    public static void Initialize(string printerName, uint spoolerId) { }
+    public static void Reset() { }
 }

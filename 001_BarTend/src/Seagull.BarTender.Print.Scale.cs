@@ -81,4 +81,14 @@ public static partial class ScaleSupport
 	}
 
 	private static bool m_bInitialized = false;
+
+	// Declared for the build; their logic comes with the next issue.
+	private static void Initialize() { m_bInitialized = true; }
+	private static ScalesDepot GetScalesDepot() => null;
+	private static ScaleModelsDepot GetScaleModelsDepot() => null;
+	private static void SaveScalesDepot(ScalesDepot scalesDepot) { }
+	private static bool GetScaleProperties(string scaleName, ScalesDepot scalesDepot, ScaleModelsDepot scaleModelsDepot, ref ScaleDefinition scaleDefinition, ref ScaleModel scaleModel, ref IScale protocol) => false;
+	public static unsafe bool ShowScaleSetupDialog(HWND__* parent, NativeStringRef* selectedScaleName) => false;
+	public static unsafe void GetDefaultControlXmlData(NativeStringRef* sXmlData) { }
+	public static unsafe bool AutoSelectScale(NativeStringRef* sXmlData) => false;
 }

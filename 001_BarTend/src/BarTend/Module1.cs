@@ -17,8 +17,6 @@ using Seagull.Librarian.LocationSetup;
 using Seagull.Scales.Configuration;
 using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 
-namespace BarTend
-{
 	internal partial class Module1
 	{
 		/// <summary>
@@ -965,4 +963,3 @@ namespace BarTend
 			sdz = RegisterWindowMessageW(skh);
 		}
 	}
-}

@@ -752,7 +752,7 @@ public struct NativeStringRef
 [StructLayout(LayoutKind.Sequential, Size = 96)]
 [Microsoft.VisualC.MiscellaneousBits(65)]
 [System.Runtime.CompilerServices.NativeCppClass]
-internal struct ProductKeyCodeData
+public struct ProductKeyCodeData
 {
     [System.Runtime.CompilerServices.SpecialName]
     public unsafe static void AssignProductKeyCodeData(ProductKeyCodeData* dest, ProductKeyCodeData* orig)

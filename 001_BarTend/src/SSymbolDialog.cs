@@ -1,0 +1,35 @@
+using Microsoft.VisualC;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Native symbol dialog, seen from managed code only through pointers.
+/// </summary>
+[UnsafeValueType]
+[NativeCppClass]
+[DebugInfoInPDB]
+[MiscellaneousBits(64)]
+[StructLayout(LayoutKind.Sequential)]
+internal struct SSymbolDialog
+{
+	private long nativeData;
+
+	/// <summary>
+	/// Event sink proxy; the native object owns its lifetime and must call detach before it goes
+	/// away.
+	/// </summary>
+	public class delegate_proxy_type
+	{
+		private unsafe SSymbolDialog* m_p_native_target;
+
+		public unsafe delegate_proxy_type(SSymbolDialog* pNativeTarget)
+		{
+			m_p_native_target = pNativeTarget;
+		}
+
+		public unsafe void detach()
+		{
+			m_p_native_target = null;
+		}
+	}
+}
