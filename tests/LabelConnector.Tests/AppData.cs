@@ -50,6 +50,9 @@ namespace LabelConnector.Tests
             return path;
         }
 
+        /// <summary>A field list as "id:name" entries.</summary>
+        public static string[] Names(List<QuickBooksField> fields) => fields.Select(f => f.ItemFieldID + ":" + f.ItemFieldName).ToArray();
+
         public static void Pump()
         {
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }

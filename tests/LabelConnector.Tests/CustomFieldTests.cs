@@ -9,8 +9,6 @@ namespace LabelConnector.Tests
     {
         private readonly clsTemplateLabelXmlwork work = new clsTemplateLabelXmlwork();
 
-        private static string[] Names(List<QuickBooksField> fields) => fields.Select(f => f.ItemFieldID + ":" + f.ItemFieldName).ToArray();
-
         private static string Csv(AppData data)
         {
             string csv = Path.Combine(data.Root, "items.csv");
@@ -24,7 +22,7 @@ namespace LabelConnector.Tests
             using (var data = new AppData())
             {
                 var fields = work.GetItemCustomFieldsFromCSV(Csv(data), new List<QuickBooksField> { new QuickBooksField(1, "Size") });
-                Assert.Equal(new[] { "1:Color", "2:Bin Loc/Shelf #2" }, Names(fields));
+                Assert.Equal(new[] { "1:Color", "2:Bin Loc/Shelf #2" }, AppData.Names(fields));
 
                 string template = data.Template("Box");
                 work.ItemFieldList(fields, template);
@@ -33,11 +31,11 @@ namespace LabelConnector.Tests
 
                 string[] stored = { "Color:Color", "BinLocShelf2:Bin Loc/Shelf #2" };
                 string[] header = { "transtype:item list", "width:4", "height:2" };
-                Assert.Equal(new[] { "0:---Select field---" }.Concat(stored), Names(work.GetItemCustomFieldListfromxml(template)));
-                Assert.Equal(new[] { "0:---Select field---" }.Concat(header).Concat(stored), Names(work.GetItemFieldListfromxml(template)));
-                Assert.Equal(header.Concat(stored), Names(work.GetMultiItemFieldListfromxml(template)));
-                Assert.Equal(new[] { " : " }.Concat(header).Concat(stored), Names(work.FillCustomfieldListfromxml(template)));
-                Assert.Equal(new[] { " : " }.Concat(header).Concat(stored), Names(work.FillCustomfieldListSingleInvoice(template)));
+                Assert.Equal(new[] { "0:---Select field---" }.Concat(stored), AppData.Names(work.GetItemCustomFieldListfromxml(template)));
+                Assert.Equal(new[] { "0:---Select field---" }.Concat(header).Concat(stored), AppData.Names(work.GetItemFieldListfromxml(template)));
+                Assert.Equal(header.Concat(stored), AppData.Names(work.GetMultiItemFieldListfromxml(template)));
+                Assert.Equal(new[] { " : " }.Concat(header).Concat(stored), AppData.Names(work.FillCustomfieldListfromxml(template)));
+                Assert.Equal(new[] { " : " }.Concat(header).Concat(stored), AppData.Names(work.FillCustomfieldListSingleInvoice(template)));
             }
         }
 

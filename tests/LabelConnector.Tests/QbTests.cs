@@ -63,17 +63,15 @@ namespace LabelConnector.Tests
             File.Delete(file);
         }
 
-        static string[] Names(List<QuickBooksField> fields) => fields.Select(f => f.ItemFieldID + ":" + f.ItemFieldName).ToArray();
-
         static string Date(string text) => Convert.ToDateTime(text).ToString(ModGlobal.DataStamp);
 
         [Fact]
         public void CustomFieldsFromTheAccountingProgramKeepTheirObjectsAndSkipLeadingDigits()
         {
             var work = new clsTemplateLabelXmlwork();
-            Assert.Equal(new[] { "1:Color", "2:Route", "3:Batch Code" }, Names(work.GetItemCustomFieldsList()));
-            Assert.Equal(new[] { "1:Color", "2:Batch Code" }, Names(work.GetItemCustomForInvoiceSetting()));
-            Assert.Equal(new[] { "1:Route", "2:Batch Code" }, Names(work.GetCustomCustomForInvoiceSetting()));
+            Assert.Equal(new[] { "1:Color", "2:Route", "3:Batch Code" }, AppData.Names(work.GetItemCustomFieldsList()));
+            Assert.Equal(new[] { "1:Color", "2:Batch Code" }, AppData.Names(work.GetItemCustomForInvoiceSetting()));
+            Assert.Equal(new[] { "1:Route", "2:Batch Code" }, AppData.Names(work.GetCustomCustomForInvoiceSetting()));
         }
 
         [Fact]

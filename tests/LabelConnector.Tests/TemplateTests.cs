@@ -107,7 +107,7 @@ namespace LabelConnector.Tests
             {
                 Header("Box", "Box");
                 System.IO.File.Copy(File(data, "Box"), File(data, "Copy"));
-                Assert.Equal(new[] { "1:Box", "2:item list", "3:4", "4:2" }, work.CheckImportXmlFormat("Copy").Select(f => f.ItemFieldID + ":" + f.ItemFieldName));
+                Assert.Equal(new[] { "1:Box", "2:item list", "3:4", "4:2" }, AppData.Names(work.CheckImportXmlFormat("Copy")));
                 Assert.True(work.UpdateTemplateAttribute("Copy"));
                 Assert.Equal("Copy", work.CheckImportXmlFormat("Copy")[0].ItemFieldName);
 
