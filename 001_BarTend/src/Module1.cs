@@ -7,6 +7,9 @@ using Seagull.PrinterSetup.PrinterSettingsConfiguration;
 using Seagull.Services.SecuritySettings.Client;
 using Seagull.Services.SecuritySettings.Contracts;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BarTendExample")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("BarTend.Tests")]
+
 internal partial class Module1
 {
     internal static unsafe void DisposeObjectList(ObjectListHandle* list)

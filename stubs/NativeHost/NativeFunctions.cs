@@ -1,6 +1,11 @@
-// Stand-in for the native host's functions that Module1 calls: default results only (nothing decrypts, nothing is licensed).
+// Stand-in for the native host's functions that Module1 calls: default results only (nothing decrypts, nothing is licensed),
+// except the native strings, which hold their text.
 internal unsafe partial class Module1
 {
+    // A native string (NativeStringRef, NativeCharBuffer, SStringW: 8 bytes) holds one pointer to a zero-terminated
+    // UTF-16 buffer from the process heap, or null when it is empty.
+    static readonly char* EmptyNativeChars = (char*)System.Runtime.InteropServices.Marshal.StringToHGlobalUni("");
+    static char* NativeStringChars(void* native) => *(char**)native != null ? *(char**)native : EmptyNativeChars;
     internal static void* @new(ulong a0) => default;
     internal static void ActivateSymbolButton(BTSymbolButton* a0) { }
     internal static __POSITION* AddTailToList(CPtrList* a0, void* a1) => default;
@@ -13,7 +18,12 @@ internal unsafe partial class Module1
     internal static void AfxWriteStringLength(CArchive* a0, ulong a1, int a2) { }
     internal static void ApplyColumnNameTypeToRecordSet(Seagull.Data.XmlSerialization.DatabaseSetupData a0, Seagull.Data.RecordSetData a1, ClrDatabaseConversionSupport.ColumnNameType a2) { }
     internal static System.DateTime ApplyDateTimeOffset(System.ValueType a0, double a1, int a2, bool a3) => default;
-    internal static void AssignNativeString(NativeStringRef* a0, char* a1) { }
+    internal static void AssignNativeString(NativeStringRef* a0, char* a1)
+    {
+        char* copy = (char*)System.Runtime.InteropServices.Marshal.StringToHGlobalUni(a1 == null ? "" : new string(a1));
+        aedh(a0);
+        *(char**)a0 = copy;
+    }
     internal static void AssignSObject(SObject* a0, SObject* a1) { }
     internal static AFX_MSGMAP* BTSymbolButtonMessageMap() => default;
     internal static void BitmapButtonOnLButtonUp(SBitmapButton* a0, uint a1, CPoint a2) { }
@@ -26,7 +36,7 @@ internal unsafe partial class Module1
     internal static void CollectTableRecordFieldNames(TableRecordData* a0, FieldNameVector* a1) { }
     internal static CRuntimeClass* ColumnManagerRuntimeClass() => default;
     internal static BarTender.Managed.ColumnPropertiesPage ColumnPropertiesPageOf(Microsoft.VisualC.MFC.ColumnPageWindow* a0) => default;
-    internal static int CompareNativeString(NativeStringRef* a0, char* a1) => default;
+    internal static int CompareNativeString(NativeStringRef* a0, char* a1) => System.Math.Sign(string.CompareOrdinal(new string(NativeStringChars(a0)), new string(a1)));
     internal static void CompleteConfigurationUpdate() { }
     internal static void* ConstructCalendarControl(CalendarControlData* a0) => default;
     internal static void* ConstructCheckboxControl(CheckboxControlData* a0) => default;
@@ -126,8 +136,8 @@ internal unsafe partial class Module1
     internal static Seagull.Wpf.DataEntryItemValuesPropertyPage GetManagedPropertyPage(MfcWindowRef* a0) => default;
     internal static NativeStringRef* GetMapEntry(CMapStringToString* a0, char* a1) => default;
     internal static System.Collections.Generic.List<string> GetNamedDataSourceNames() => default;
-    internal static char* GetNativeChars(ATL.NativeCharBuffer* a0) => default;
-    internal static char* GetNativeStringBuffer(void* a0) => default;
+    internal static char* GetNativeChars(ATL.NativeCharBuffer* a0) => NativeStringChars(a0);
+    internal static char* GetNativeStringBuffer(void* a0) => NativeStringChars(a0);
     internal static Seagull.Services.Licensing.ClientExtensions.SRepositorySupport.PathType GetPathType(char* a0) => default;
     internal static PerformancePublisher* GetPerformancePublisher() => default;
     internal static int GetProductVersion() => default;
@@ -157,10 +167,10 @@ internal unsafe partial class Module1
     internal static void MRecipient_Destroy(MRecipient* a0) { }
     internal static int ModifyPropertyPageOnPageEnd(ModifyPropertyPage* a0, bool a1) => default;
     internal static bool MoveColumn(ColumnManager* a0, ColumnInfo* a1, int a2) => default;
-    internal static int NativeString_Find(NativeStringRef* a0, char a1, int a2) => default;
-    internal static char NativeString_GetAt(NativeCharBuffer* a0, int a1) => default;
-    internal static int NativeString_GetLength(NativeCharBuffer* a0) => default;
-    internal static char* NativeString_GetString(NativeCharBuffer* a0) => default;
+    internal static int NativeString_Find(NativeStringRef* a0, char a1, int a2) => new string(NativeStringChars(a0)).IndexOf(a1, a2);
+    internal static char NativeString_GetAt(NativeCharBuffer* a0, int a1) => NativeStringChars(a0)[a1];
+    internal static int NativeString_GetLength(NativeCharBuffer* a0) => new string(NativeStringChars(a0)).Length;
+    internal static char* NativeString_GetString(NativeCharBuffer* a0) => NativeStringChars(a0);
     internal static AFX_MSGMAP* NumericRangeDialogMessageMap() => default;
     internal static bool OnCornerTypeClicked(CornersPage* a0) => default;
     internal static void OnDataSourceTypeChanged(DataSourceDataTypePage* a0) { }
@@ -295,17 +305,21 @@ internal unsafe partial class Module1
     internal static void aebs() { }
     internal static void aecf(SArchive* a0) { }
     internal static uint aecg(SArchive* a0) => default;
-    internal static void aedh(NativeStringRef* a0) { }
-    internal static char* aedi(NativeCharBuffer* a0) => default;
-    internal static bool aedp(NativeCharBuffer* a0) => default;
-    internal static void aedq(NativeStringRef* a0, NativeStringRef* a1) { }
+    internal static void aedh(NativeStringRef* a0)
+    {
+        System.Runtime.InteropServices.Marshal.FreeHGlobal((System.IntPtr)(*(char**)a0));
+        *(char**)a0 = null;
+    }
+    internal static char* aedi(NativeCharBuffer* a0) => NativeStringChars(a0);
+    internal static bool aedp(NativeCharBuffer* a0) => *NativeStringChars(a0) == '\0';
+    internal static void aedq(NativeStringRef* a0, NativeStringRef* a1) => AssignNativeString(a0, NativeStringChars(a1));
     internal static void aeej(SObject* a0) { }
     internal static void aeet(DbFieldName* a0, DbFieldName* a1) { }
     internal static void aegi(DbFieldName* a0) { }
     internal static void aeln(CWnd* a0) { }
     internal static void aeni(SDecimal* a0, SDecimal* a1) { }
     internal static void aeoz(SStringW* a0, SStringW* a1) { }
-    internal static int aepy(NativeStringRef* a0, char* a1) => default;
+    internal static int aepy(NativeStringRef* a0, char* a1) => CompareNativeString(a0, a1);
     internal static bool afdd(TrialFeaturesManager.FeatureId a0, uint a1) => default;
     internal static int afnk(CWnd* a0) => default;
     internal static CRuntimeClass* afvd() => default;
