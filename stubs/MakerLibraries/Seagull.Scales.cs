@@ -2,6 +2,15 @@
 namespace Seagull.Scales
 {
     public interface IScale { }
-    public class ScaleDefinition { }
-    public class ScaleModel { }
+    public class ScaleDefinition
+    {
+        public string ScaleName { get; set; }
+        public string ModelName { get; set; }
+    }
+    public class ScaleModel
+    {
+        public string ModelName { get; set; }
+        // The protocol talks to the scale device, which these machines lack.
+        public IScale CreateProtocol() => default;
+    }
 }

@@ -8,7 +8,7 @@ namespace Seagull.Security
         public static bool InteractiveSession { get; set; }
         public Seagull.Security.EncryptionKey GetActiveFormatEncryptionKey() => default;
         public bool GetEncryptLabelFormats() => default;
-        public bool AllowLoginOverride { get; set; }
+        public bool AllowLoginOverride { get; }
         public System.Collections.ObjectModel.ReadOnlyCollection<Seagull.Security.EncryptionKey> GetFormatEncryptionKeys() => default;
         public bool HasPotentialPermission(Seagull.Security.SecurityPermission a0, bool a1) => default;
         public nint ParentWindow { get; set; }

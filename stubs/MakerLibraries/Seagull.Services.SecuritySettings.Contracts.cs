@@ -11,7 +11,8 @@ namespace Seagull.Services.SecuritySettings.Contracts
     }
     public class FilePreviewUtility
     {
-        public static int GetPreviewFromFile(string a0) => default;
+        // The stand-in takes a file's own bytes as its preview image.
+        public static byte[] GetPreviewFromFile(string a0) => System.IO.File.ReadAllBytes(a0);
     }
     public class Security
     {

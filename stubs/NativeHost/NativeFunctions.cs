@@ -159,7 +159,7 @@ internal unsafe partial class Module1
     internal static bool IsLicenseAcceptable(object a0) => default;
     internal static bool IsNativeStringEmpty(void* a0) => default;
     internal static bool IsPromptEntryLicensedEdition(PromptEntryControlData* a0, uint a1) => default;
-    internal static bool IsPromptEntryLocked(PromptEntryControlData* a0) => default;
+    internal static bool IsPromptEntryLocked(PromptEntryControlData* a0) => true;
     internal static bool IsWizardForced(ActivationWizardDialog* a0) => default;
     internal static int LoadCursorW(long a0, long a1) => default;
     internal static NativeStringRef* LookupValueForKey(ValueMap* a0, int a1) => default;
@@ -327,7 +327,7 @@ internal unsafe partial class Module1
     internal static bool afvm(ObjectDisplayProperties* a0) => default;
     internal static void afvn(ObjectData* a0, ObjectDisplayProperties* a1) { }
     internal static bool afvo(PromptEntryControlData* a0, uint a1) => default;
-    internal static bool afvp(PromptEntryControlData* a0) => default;
+    internal static bool afvp(PromptEntryControlData* a0) => true;
     internal static void afvy(PromptEntryControlData* a0, SArchive* a1) { }
     internal static void agdl(LayoutView* a0) { }
     internal static int ageo(LineStyleData* a0) => default;

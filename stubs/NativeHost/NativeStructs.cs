@@ -254,7 +254,13 @@ public unsafe struct TablePaginatorBridge { fixed byte _[8]; }
 public unsafe struct TableRecordData { fixed byte _[8]; }
 public unsafe struct TableView { fixed byte _[8]; }
 public unsafe struct tagCREATESTRUCTW { fixed byte _[8]; }
-public unsafe struct tagLOGFONTW { fixed byte _[8]; }
+[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Unicode)]
+public unsafe struct tagLOGFONTW
+{
+    public int lfHeight, lfWidth, lfEscapement, lfOrientation, lfWeight;
+    public byte lfItalic, lfUnderline, lfStrikeOut, lfCharSet, lfOutPrecision, lfClipPrecision, lfQuality, lfPitchAndFamily;
+    public fixed char lfFaceName[32];
+}
 public unsafe struct tagMSG { fixed byte _[8]; }
 public unsafe struct tagPOINT { fixed byte _[8]; }
 public unsafe struct tagRECT { fixed byte _[8]; }
