@@ -240,7 +240,40 @@ internal partial class JobEventsMonitor : IDisposable
         GC.SuppressFinalize(this);
     }
 
-    // Declared for the build; their logic comes with the next issue.
-    public static void Initialize(string printerName, uint spoolerId) { }
-    public static void Reset() { }
+    public static void Initialize(string printerName, uint spoolerId)
+    {
+        m_printerName = printerName;
+        m_spoolerId = spoolerId;
+        m_eventMonitor.JobStarted += OnJobStarted;
+        m_eventMonitor.JobSent += OnJobSent;
+        m_eventMonitor.JobPrinted += OnJobPrinted;
+        m_eventMonitor.JobPaused += OnJobPaused;
+        m_eventMonitor.JobResumed += OnJobResumed;
+        m_eventMonitor.JobSpooled += OnJobSpooled;
+        m_eventMonitor.JobError += OnJobError;
+        m_eventMonitor.JobCompleted += OnJobCompleted;
+        m_eventMonitor.JobCancelled += OnJobCancelled;
+        m_eventMonitor.ErrorHandler = ErrorHandler;
+        m_initialized = true;
+        m_wasInitialized = true;
+    }
+
+    /// <summary>
+    /// Back to the state of a new monitor, so the next job is tracked from the start.
+    /// </summary>
+    public static unsafe void Reset()
+    {
+        if (m_initialized)
+        {
+            UnsubscribeEvents();
+        }
+        m_initialized = false;
+        m_wasInitialized = false;
+        m_completed = false;
+        m_spoolerId = 0;
+        m_printedPages = 0;
+        m_completedEvent.Reset();
+        m_lastStatus = string.Empty;
+        m_lastStatusDescription = Marshal.PtrToStringUni(new IntPtr(Module1.GetStringPointer(Module1.GetString(34149))));
+    }
 }

@@ -82,13 +82,113 @@ public static partial class ScaleSupport
 
 	private static bool m_bInitialized = false;
 
-	// Declared for the build; their logic comes with the next issue.
 	private static void Initialize() { m_bInitialized = true; }
-	private static ScalesDepot GetScalesDepot() => null;
-	private static ScaleModelsDepot GetScaleModelsDepot() => null;
-	private static void SaveScalesDepot(ScalesDepot scalesDepot) { }
-	private static bool GetScaleProperties(string scaleName, ScalesDepot scalesDepot, ScaleModelsDepot scaleModelsDepot, ref ScaleDefinition scaleDefinition, ref ScaleModel scaleModel, ref IScale protocol) => false;
-	public static unsafe bool ShowScaleSetupDialog(HWND__* parent, NativeStringRef* selectedScaleName) => false;
-	public static unsafe void GetDefaultControlXmlData(NativeStringRef* sXmlData) { }
-	public static unsafe bool AutoSelectScale(NativeStringRef* sXmlData) => false;
+
+	/// <summary>
+	/// Read from the depot file on each call; null when the file cannot be read.
+	/// </summary>
+	private static ScalesDepot GetScalesDepot()
+	{
+		try
+		{
+			return ScalesDepot.Load(ScalesDepot.FileName);
+		}
+		catch (System.Exception)
+		{
+			return null;
+		}
+	}
+
+	private static ScaleModelsDepot GetScaleModelsDepot()
+	{
+		try
+		{
+			return ScaleModelsDepot.Load(ScaleModelsDepot.FileName);
+		}
+		catch (System.Exception)
+		{
+			return null;
+		}
+	}
+
+	private static void SaveScalesDepot(ScalesDepot scalesDepot)
+	{
+		scalesDepot.Save(ScalesDepot.FileName);
+	}
+
+	private static bool GetScaleProperties(string scaleName, ScalesDepot scalesDepot, ScaleModelsDepot scaleModelsDepot, ref ScaleDefinition scaleDefinition, ref ScaleModel scaleModel, ref IScale protocol)
+	{
+		ScaleDefinition definition = scalesDepot.Scales.Find(scale => scale.ScaleName == scaleName);
+		ScaleModel model = definition == null ? null : scaleModelsDepot.Models.Find(candidate => candidate.ModelName == definition.ModelName);
+		if (model == null)
+		{
+			return false;
+		}
+		scaleDefinition = definition;
+		scaleModel = model;
+		protocol = model.CreateProtocol();
+		return true;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static unsafe bool ShowScaleSetupDialog(HWND__* parent, NativeStringRef* selectedScaleName)
+	{
+		ScaleSupport.Initialize();
+		ScaleSetupDialog dialog = new ScaleSetupDialog();
+		dialog.SelectedScaleName = new string(Module1.GetNativeStringBuffer(selectedScaleName));
+		if (!dialog.ShowDialog(new System.IntPtr(parent)))
+		{
+			return false;
+		}
+		ScaleSupport.AssignNativeString(selectedScaleName, dialog.SelectedScaleName);
+		return true;
+	}
+
+	/// <summary>
+	/// The settings XML of a new scale control: default appearance, the depot's first scale.
+	/// </summary>
+	public static unsafe void GetDefaultControlXmlData(NativeStringRef* sXmlData)
+	{
+		ScaleSupport.Initialize();
+		ScaleSettings scaleSettings = new ScaleSettings();
+		scaleSettings.ScaleAppearanceSettings = new ScaleAppearanceSettings();
+		ScaleSupport.SetDefaultScaleName(scaleSettings);
+		ScaleSupport.AssignNativeString(sXmlData, scaleSettings.Serialize());
+	}
+
+	/// <summary>
+	/// A control whose scale is not in the depot is pointed at the default scale; true when the
+	/// settings XML changed.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static unsafe bool AutoSelectScale(NativeStringRef* sXmlData)
+	{
+		ScaleSupport.Initialize();
+		ScalesDepot scalesDepot = ScaleSupport.GetScalesDepot();
+		if (Module1.aedp((NativeCharBuffer*)sXmlData) || scalesDepot == null)
+		{
+			return false;
+		}
+		ScaleSettings scaleSettings = ScaleSettings.Deserialize(new string(Module1.GetNativeStringBuffer(sXmlData)));
+		string scaleName = scaleSettings.ScaleName;
+		if (scalesDepot.Scales.Exists(scale => scale.ScaleName == scaleName))
+		{
+			return false;
+		}
+		ScaleSupport.SetDefaultScaleName(scaleSettings);
+		if (scaleSettings.ScaleName == scaleName)
+		{
+			return false;
+		}
+		ScaleSupport.AssignNativeString(sXmlData, scaleSettings.Serialize());
+		return true;
+	}
+
+	private static unsafe void AssignNativeString(NativeStringRef* target, string text)
+	{
+		fixed (char* chars = text)
+		{
+			Module1.AssignNativeString(target, chars);
+		}
+	}
 }
