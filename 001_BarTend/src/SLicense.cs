@@ -85,7 +85,21 @@ public partial class SLicense : Seagull.Framework.License.LicenseBase, System.ID
 		System.GC.SuppressFinalize(this);
 	}
 
-	// Declared for the build; their logic comes with the next issue.
-	private unsafe void SetLicense(ProductKeyCodeData pkcData, ATL.bi* pkcString, bool bRelease, int licenseStatus) { }
-	private int GetTrialDaysRemaining() => 0;
+	/// <summary>
+	/// A licensed key counts no trial days. Its serial number is the key string without dashes
+	/// until the registry's is read.
+	/// </summary>
+	private unsafe void SetLicense(ProductKeyCodeData pkcData, ATL.bi* pkcString, bool bRelease, int licenseStatus)
+	{
+		TrialDaysRemaining = 0;
+		SerialNumber = Module1.ProductKeyToString((ATL.NativeStringRef*)pkcString);
+	}
+
+	/// <summary>
+	/// The host counts the trial days left.
+	/// </summary>
+	private int GetTrialDaysRemaining()
+	{
+		return Module1.GetTrialDaysRemaining();
+	}
 }

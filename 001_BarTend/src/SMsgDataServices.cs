@@ -84,6 +84,28 @@ class SMsgDataServices : IDisposable
         GC.SuppressFinalize(this);
     }
 
-    // Declared for the build; its logic comes with the next issue.
-    public static unsafe void StartPrintJobMonitor(long originalPrintId, _GUID printJobGuid, char* printerName, char* realPrinterName, char* hostName, char* portName, char* modelName, char* printerComment, int spoolerId, _GUID formatGuid, char* formatPath, uint formatChecksum, char* dataServicesXml, bool bPrintToFile, char* printToFileFilename, bool bSendFormat) { }
+    /// <summary>
+    /// Hands the job to the print job service to follow; like LogLabelImage, it does nothing when
+    /// the service is not there.
+    /// </summary>
+    public static unsafe void StartPrintJobMonitor(long originalPrintId, _GUID printJobGuid, char* printerName, char* realPrinterName, char* hostName, char* portName, char* modelName, char* printerComment, int spoolerId, _GUID formatGuid, char* formatPath, uint formatChecksum, char* dataServicesXml, [MarshalAs(UnmanagedType.U1)] bool bPrintToFile, char* printToFileFilename, [MarshalAs(UnmanagedType.U1)] bool bSendFormat)
+    {
+        try
+        {
+            IBtPrintJob printJobService = _ssc.GetDataService_IBtPrintJob();
+            if (printJobService == null)
+            {
+                return;
+            }
+            printJobService.StartPrintJobMonitor(originalPrintId, *(Guid*)&printJobGuid, NativeToString(printerName), NativeToString(realPrinterName), NativeToString(hostName), NativeToString(portName), NativeToString(modelName), NativeToString(printerComment), spoolerId, *(Guid*)&formatGuid, NativeToString(formatPath), formatChecksum, NativeToString(dataServicesXml), bPrintToFile, NativeToString(printToFileFilename), bSendFormat);
+        }
+        catch (System.Exception)
+        {
+        }
+    }
+
+    static unsafe string NativeToString(char* text)
+    {
+        return Marshal.PtrToStringUni(new IntPtr((void*)text));
+    }
 }

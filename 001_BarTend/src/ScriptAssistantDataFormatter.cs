@@ -169,9 +169,53 @@ using BarTender.Managed;
         private const string m_referenceGlobalDataFieldStub = "%BarTender_ReferenceGlobalDataFieldStub%";
         private const string m_TemplateObjectsStub = "%BarTender_TemplateObjectsStub%";
 
-        // Declared for the build; their logic comes with the next issue.
-        private void ReplaceDatabaseFields() { }
-        private void ReplaceSharedDataSources() { }
-        private void ReplaceGlobalDataFields() { }
-        private void ReplaceTemplateObjects() { }
+        /// <summary>
+        /// Each stub pair is filled with the document's names, one a line, as the host lists them.
+        /// </summary>
+        private void ReplaceDatabaseFields()
+        {
+            List<string> fieldNames = null;
+            List<string> fieldTypes = null;
+            Module1.GetDatabaseFieldNames(ref fieldNames, ref fieldTypes);
+            this.ReplaceStubs(m_dbFieldStub, m_referenceFieldStub, fieldNames);
+        }
+
+        private void ReplaceSharedDataSources()
+        {
+            this.ReplaceStubs(m_sharedDSStub, m_referenceShareDSStub, Module1.GetNamedDataSourceNames());
+        }
+
+        private unsafe void ReplaceGlobalDataFields()
+        {
+            this.ReplaceStubs(m_globalDataFieldStub, m_referenceGlobalDataFieldStub, Module1.GetGlobalDataFieldNames(this._pFormatDoc));
+        }
+
+        /// <summary>
+        /// One line for each property of each template object, with the property's description as
+        /// a $key$ token that ReplaceResourceStrings localizes afterwards.
+        /// </summary>
+        private unsafe void ReplaceTemplateObjects()
+        {
+            List<string> lines = new List<string>();
+            Dictionary<string, int> templateObjects = Module1.GetTemplateObjects(this._pFormatDoc);
+            if (templateObjects != null)
+            {
+                foreach (KeyValuePair<string, int> templateObject in templateObjects)
+                {
+                    this.InitializeObjectPropertiesList(templateObject.Value);
+                    foreach (DictionaryEntry property in this._objectPropertiesList)
+                    {
+                        lines.Add(templateObject.Key + "." + property.Key + ": $" + property.Value + "$");
+                    }
+                }
+            }
+            this._data = this._data.Replace(m_TemplateObjectsStub, string.Join(Environment.NewLine, lines));
+        }
+
+        private void ReplaceStubs(string stub, string referenceStub, List<string> names)
+        {
+            string text = (names == null) ? string.Empty : string.Join(Environment.NewLine, names);
+            this._data = this._data.Replace(stub, text);
+            this._data = this._data.Replace(referenceStub, text);
+        }
     }

@@ -222,6 +222,12 @@ public partial class BTScriptEditor_ScriptLibraryFile : IScriptLibraryFile, IDis
         GC.SuppressFinalize(this);
     }
 
-    // Declared for the build; its logic comes with the next issue.
-    private bool IsVault(string fileName) => false;
+    /// <summary>
+    /// A vault file is named by a URI other than a file path; any other name is a file-system path.
+    /// </summary>
+    private bool IsVault(string fileName)
+    {
+        Uri uri;
+        return Uri.TryCreate(fileName, UriKind.Absolute, out uri) && !uri.IsFile;
+    }
 }

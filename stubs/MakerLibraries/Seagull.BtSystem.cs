@@ -5,6 +5,7 @@ namespace Seagull.BtSystem
     public interface IBtPrintJob
     {
         void LogLabelImage(System.Guid a0, byte[] a1, string a2, int a3, int a4, bool a5, object a6);
+        void StartPrintJobMonitor(long a0, System.Guid a1, string a2, string a3, string a4, string a5, string a6, string a7, int a8, System.Guid a9, string a10, uint a11, string a12, bool a13, string a14, bool a15);
     }
     public interface IDataServices
     {

@@ -136,6 +136,8 @@ internal unsafe partial class Module1
     internal static Seagull.Wpf.DataEntryItemValuesPropertyPage GetManagedPropertyPage(MfcWindowRef* a0) => default;
     internal static NativeStringRef* GetMapEntry(CMapStringToString* a0, char* a1) => default;
     internal static System.Collections.Generic.List<string> GetNamedDataSourceNames() => default;
+    internal static System.Collections.Generic.List<string> GetGlobalDataFieldNames(FormatDoc* a0) => default;
+    internal static System.Collections.Generic.Dictionary<string, int> GetTemplateObjects(FormatDoc* a0) => default;
     internal static char* GetNativeChars(ATL.NativeCharBuffer* a0) => NativeStringChars(a0);
     internal static char* GetNativeStringBuffer(void* a0) => NativeStringChars(a0);
     internal static Seagull.Services.Licensing.ClientExtensions.SRepositorySupport.PathType GetPathType(char* a0) => default;
@@ -149,6 +151,7 @@ internal unsafe partial class Module1
     internal static void* GetStringBuffer(ATL.NativeCharBuffer* a0) => default;
     internal static ulong GetStringLength(ATL.NativeCharBuffer* a0) => default;
     internal static int GetStringPointer(void* a0) => default;
+    internal static int GetTrialDaysRemaining() => default;
     internal static int GetWizardLicenseInfo(ActivationWizardDialog* a0) => default;
     internal static void HandleDbFieldNameCommand(DbFieldNamePage* a0) { }
     internal static void HandleScreenDataCommand(ScreenDataPage* a0) { }
