@@ -19,7 +19,9 @@ namespace BarTender.Managed
     public class LayoutRowsPropertyPage { }
     public class ManagedStrings
     {
-        public static System.Collections.Generic.Dictionary<string, string> GetAllStrings() => new System.Collections.Generic.Dictionary<string, string>();
+        // The program's string table: empty until the host loads its strings into it.
+        public static System.Collections.Generic.Dictionary<string, string> GetAllStrings() => strings;
+        static readonly System.Collections.Generic.Dictionary<string, string> strings = new System.Collections.Generic.Dictionary<string, string>();
     }
     public class RichTextViewManager
     {
