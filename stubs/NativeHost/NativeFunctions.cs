@@ -54,9 +54,9 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* DataEntryPageMessageMap() => default;
     internal static BarTender.Managed.DataEntryPropertyPage DataEntryPropertyPageOf(Microsoft.VisualC.MFC.DataEntryPageWindow* a0) => default;
     internal static AFX_MSGMAP* DataSourcePageMessageMap() => default;
-    internal static void DatabaseConfigurationProxy_OnEditQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, Seagull.Data.Configuration.QueryPromptEventArgs a2) { }
-    internal static void DatabaseConfigurationProxy_OnListSegmentDescriptions(DatabaseConfigurationProxy* a0, object a1, Seagull.Data.Configuration.SAPIDocSegmentDescriptionEventArgs a2) { }
-    internal static void DatabaseConfigurationProxy_OnPromptQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, ref System.Collections.Generic.List<Seagull.Data.Configuration.FilterVariableInfo> a2) { }
+    internal static void DatabaseConfigurationProxy_OnEditQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, Seagull.Data.Configuration.QueryPromptEventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void DatabaseConfigurationProxy_OnListSegmentDescriptions(DatabaseConfigurationProxy* a0, object a1, Seagull.Data.Configuration.SAPIDocSegmentDescriptionEventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void DatabaseConfigurationProxy_OnPromptQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, ref System.Collections.Generic.List<Seagull.Data.Configuration.FilterVariableInfo> a2) => ReceivePageEvent(a0, a1, a2);
     internal static Seagull.Data.XmlSerialization.DatabaseSetupData DatabaseSetupData_GetFromFormat(FormatDoc* a0) => default;
     internal static void DatabaseSetupData_Save(FormatDoc* a0, Seagull.Data.XmlSerialization.DatabaseSetupData a1, object a2) { }
     internal static bool DateTimeOffsetData_get_IsEnabled(DateTimeOffsetData* a0) => default;
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
     internal static void DragObjectSelection(ObjectView* a0, CPoint* a1, CPoint* a2) { }
     internal static void DragObjectView(ObjectView* a0, CPoint* a1, CPoint* a2) { }
     internal static CRuntimeClass* DropdownRecordPickerRuntimeClass() => default;
-    internal static void DynamicLayoutPage_OnPropertiesChanged(DynamicLayoutPage* a0, object a1, BarTender.Managed.LayoutEventArgs a2) { }
+    internal static void DynamicLayoutPage_OnPropertiesChanged(DynamicLayoutPage* a0, object a1, BarTender.Managed.LayoutEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void* EncodePointer(void* a0) => default;
     internal static void ExecuteLayerCommand(LayerListCtrl* a0, int a1) { }
     internal static CArchive* ExtractIntFromArchive(CArchive* a0, int* a1) => default;
@@ -250,22 +250,22 @@ internal unsafe partial class Module1
     internal static long _time64(long a0) => default;
     internal static int _wcslwr_s(char* a0, ulong a1) => default;
     internal static int _wcsnicmp(char* a0, char* a1, ulong a2) => default;
-    internal static void aacs(PrinterNameGeneralPage* a0, object a1, System.EventArgs a2) { }
-    internal static void aact(PrinterNameGeneralPage* a0, object a1, System.EventArgs a2) { }
-    internal static void aaim(RecordPickerPage* a0, object a1, System.EventArgs a2) { }
-    internal static void aaop(ScriptPage* a0, object a1, System.EventArgs a2) { }
-    internal static void aaoq(ScriptPage* a0, object a1, Seagull.Editors.Script.ScriptEditorEventArgs a2) { }
-    internal static bool abie(DataSourceDataTypePage* a0, object a1, bool a2) => default;
-    internal static string abif(DataSourceDataTypePage* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
-    internal static Seagull.Data.Formatting.DateTimePatternList abig(DataSourceDataTypePage* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
+    internal static void aacs(PrinterNameGeneralPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void aact(PrinterNameGeneralPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void aaim(RecordPickerPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void aaop(ScriptPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void aaoq(ScriptPage* a0, object a1, Seagull.Editors.Script.ScriptEditorEventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static bool abie(DataSourceDataTypePage* a0, object a1, bool a2) { ReceivePageEvent(a0, a1, a2); return default; }
+    internal static string abif(DataSourceDataTypePage* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) { ReceivePageEvent(a0, a1, a2); return default; }
+    internal static Seagull.Data.Formatting.DateTimePatternList abig(DataSourceDataTypePage* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) { ReceivePageEvent(a0, a1, a2); return default; }
     internal static BarTender.Managed.DataTypes.DataTypePropertiesPage abiz(su* a0) => default;
     internal static BtFillOptionsPageManaged* abjc(BtFillOptionsPageManaged* a0) => default;
     internal static void abjd(BtFillOptionsPageManaged* a0) { }
     internal static void abji(BtFillOptionsPageManaged* a0, FillStyleData* a1) { }
     internal static FillStyleData* abjj(BtFillOptionsPageManaged* a0) => default;
     internal static AFX_MSGMAP* abki() => default;
-    internal static void abmn(ListBoxPage* a0, object a1, System.EventArgs a2) { }
-    internal static void abmo(ListBoxPage* a0, object a1, System.EventArgs a2) { }
+    internal static void abmn(ListBoxPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void abmo(ListBoxPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static AFX_MSGMAP* abmx() => default;
     internal static void abnd(ScalePage* a0) { }
     internal static void abnj(ScalePage* a0) { }
@@ -332,8 +332,8 @@ internal unsafe partial class Module1
     internal static void saveInCollection(XMLReturnPrintDataSingleton* a0, int a1, int a2) { }
     internal static int wcsncmp(char* a0, char* a1, ulong a2) => default;
     internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => default;
-    internal static void xmt(LayoutColumnsPage* a0, object a1, BarTender.Managed.LayoutColumnsEventArgs a2) { }
-    internal static void xnt(LayoutRowsPage* a0, object a1, BarTender.Managed.LayoutRowsEventArgs a2) { }
+    internal static void xmt(LayoutColumnsPage* a0, object a1, BarTender.Managed.LayoutColumnsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void xnt(LayoutRowsPage* a0, object a1, BarTender.Managed.LayoutRowsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static bool xox(DataSourceDataTypeForm* a0, object a1, bool a2) => default;
     internal static string xoz(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
     internal static Seagull.Data.Formatting.DateTimePatternList xpa(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
@@ -342,9 +342,9 @@ internal unsafe partial class Module1
     internal static int ynh(CStringList* a0) => default;
     internal static void yon(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) { }
     internal static void yoo(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) { }
-    internal static void ytj(DataEntryColumnPage* a0, object a1, Seagull.Forms.Controls.ColumnMovedEventArgs a2) { }
-    internal static void ytk(DataEntryColumnPage* a0, object a1, object a2) { }
-    internal static void ywt(DataEntryPage* a0, object a1, System.EventArgs a2) { }
+    internal static void ytj(DataEntryColumnPage* a0, object a1, Seagull.Forms.Controls.ColumnMovedEventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void ytk(DataEntryColumnPage* a0, object a1, object a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void ywt(DataEntryPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void zfs(DotNetPathAwareDropDown* a0, object a1, BarTender.Managed.Controls.DropDownSelectionChangedEventArgs a2) { }
     internal static void zil(CWnd* a0, CDC* a1) { }
     internal static double zim(CDC* a0, int a1) => default;
@@ -352,8 +352,8 @@ internal unsafe partial class Module1
     internal static void zjj(DropdownRecordPickerControlData* a0, SArchive* a1) { }
     internal static void zjk(DropdownRecordPickerControlData* a0, SArchive* a1) { }
     internal static bool zjw(ATL.bp* a0) => default;
-    internal static void zlw(DropdownRecordPickerPage* a0, object a1, System.EventArgs a2) { }
-    internal static void zng(ErrorHandlingPage* a0, object a1, System.EventArgs a2) { }
+    internal static void zlw(DropdownRecordPickerPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void zng(ErrorHandlingPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static BarTender.Managed.GlobalData.ErrorHandlingPropertyPage zoc(MfcWindowTwo* a0) => default;
     internal static int zqu(uint a0, long a1, NativeStringRef* a2, BarTender.Managed.GlobalData.EGlobalDataResult a3, bool a4) => default;
     internal static AFX_MSGMAP* zsa() => default;
