@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using msclr.interop;
+using Xunit;
+
+public class InteropTests
+{
+    [Fact]
+    public void MatchEvaluatorsKeepEachMatchInPlace()
+    {
+        Assert.Equal("a1b22", Regex.Replace("a1b22", @"\d+", RegexMatchEvaluator.InsertBefore));
+        Assert.Equal("a1b22", Regex.Replace("a1b22", @"\d+", RegexMatchEvaluator.InsertAfter));
+    }
+
+    [Fact]
+    public void HasherIsOneSharedSha1()
+    {
+        Assert.Same(Hasher.Instance, Hasher.Instance);
+        byte[] hash = Hasher.Instance.ComputeHash(Encoding.ASCII.GetBytes("abc"));
+        Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", string.Concat(hash.Select(b => b.ToString("x2"))));
+    }
+
+    [Fact]
+    public unsafe void MarshalContextHandsANativeCopyOfTheStringAndFreesItWithTheContext()
+    {
+        char* native;
+        using (var context = new marshal_context())
+        {
+            var marshaler = new UnicodeStringMarshaler(&native, "Label 1");
+            context._clean_up_list.AddLast(marshaler);
+            Assert.Equal("Label 1", new string(native));
+        }
+    }
+}
