@@ -243,6 +243,27 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 		}
 	}
 
-	// Declared for the build; its logic comes with the next issue.
-	private unsafe void FromLOGFONT(tagLOGFONTW* source) { }
+	private unsafe void FromLOGFONT(tagLOGFONTW* source)
+	{
+		lfHeight = source->lfHeight;
+		lfWidth = source->lfWidth;
+		lfEscapement = source->lfEscapement;
+		lfOrientation = source->lfOrientation;
+		lfWeight = source->lfWeight;
+		lfItalic = source->lfItalic;
+		lfUnderline = source->lfUnderline;
+		lfStrikeOut = source->lfStrikeOut;
+		lfCharSet = source->lfCharSet;
+		lfOutPrecision = source->lfOutPrecision;
+		lfClipPrecision = source->lfClipPrecision;
+		lfQuality = source->lfQuality;
+		lfPitchAndFamily = source->lfPitchAndFamily;
+		char* faceName = source->lfFaceName;
+		int length = 0;
+		while (length < 32 && faceName[length] != '\0')
+		{
+			length++;
+		}
+		lfFaceName = new string(faceName, 0, length);
+	}
 }
