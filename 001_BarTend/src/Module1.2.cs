@@ -544,9 +544,8 @@ internal partial class Module1
 				DatabaseConnectionData databaseConnectionData = FindConnectionByName(recordSetData, databaseConnections);
 				if (databaseConnectionData == null)
 				{
-					// A record set with no resolvable connection stops the whole loop, so later
-					// record sets at this level are left unconverted.
-					break;
+					// A record set with no resolvable connection is left as it is.
+					continue;
 				}
 				DatabaseInterface databaseInterface = DatabaseInterfaceFactory.CreateDatabaseInterface(databaseConnectionData, recordSetData);
 				if (databaseInterface.HasError)

@@ -357,15 +357,15 @@ internal partial class Module1
             if (enumerator.MoveNext())
             {
                 // Skips over printer-based entries. If the list runs out first, every license was
-                // printer-based. If a non-printer-based entry stops the loop, true follows.
+                // printer-based. A non-printer-based entry stops the loop.
                 while (enumerator.Current.IsPrinterBasedLicense)
                 {
                     if (!enumerator.MoveNext())
                     {
-                        return false;
+                        return true;
                     }
                 }
-                return true;
+                return false;
             }
         }
         return false;

@@ -3,6 +3,7 @@ namespace Seagull.Data.Configuration.ConnectionDialog.Utility
 {
     public class NamedConnectionManager
     {
-        public static void ReadNamedConnections(ref System.Collections.Generic.List<Seagull.Data.XmlSerialization.DatabaseConnectionData> a0) { }
+        // No shared named connections are stored on this machine.
+        public static void ReadNamedConnections(ref System.Collections.Generic.List<Seagull.Data.XmlSerialization.DatabaseConnectionData> connections) { connections = new System.Collections.Generic.List<Seagull.Data.XmlSerialization.DatabaseConnectionData>(); }
     }
 }

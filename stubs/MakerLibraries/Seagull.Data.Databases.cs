@@ -16,11 +16,14 @@ namespace Seagull.Data.Databases
     }
     public class DatabaseInterfaceFactory
     {
-        public static Seagull.Data.Databases.DatabaseInterface CreateDatabaseInterface(Seagull.Data.XmlSerialization.DatabaseConnectionData a0, Seagull.Data.RecordSetData a1) => default;
+        // No database engine runs here: a connection gets an interface that reports an error and quotes fields with brackets.
+        public static Seagull.Data.Databases.DatabaseInterface CreateDatabaseInterface(Seagull.Data.XmlSerialization.DatabaseConnectionData connection, Seagull.Data.RecordSetData recordSet) =>
+            connection == null ? null : new DatabaseInterface { HasError = true, FieldStartQuoteChar = "[", FieldEndQuoteChar = "]" };
     }
     public class DatabaseSetupDataExtension
     {
-        public static Seagull.Data.RecordSetData GetPrimaryRecordSetData(Seagull.Data.XmlSerialization.DatabaseSetupData a0) => default;
+        public static Seagull.Data.RecordSetData GetPrimaryRecordSetData(Seagull.Data.XmlSerialization.DatabaseSetupData setup) =>
+            setup?.RecordSets != null && setup.RecordSets.Count > 0 ? setup.RecordSets[0] : null;
     }
     public class DataBuilderDatabaseService
     {

@@ -3,6 +3,12 @@ namespace Seagull.Data.XmlSerialization.XmlSerializationUtility
 {
     public class XmlSerializationUtility
     {
-        public static Seagull.Data.XmlSerialization.DatabaseConnectionData GetDatabaseConnectionData(string a0, System.Collections.Generic.List<Seagull.Data.XmlSerialization.DatabaseConnectionData> a1, out Seagull.Data.DatabaseErrorCode a2, out string a3) { a2 = default; a3 = default; return default; }
+        // The connection of that name in the list, or null.
+        public static Seagull.Data.XmlSerialization.DatabaseConnectionData GetDatabaseConnectionData(string name, System.Collections.Generic.List<Seagull.Data.XmlSerialization.DatabaseConnectionData> connections, out Seagull.Data.DatabaseErrorCode errorCode, out string errorContext)
+        {
+            errorCode = null;
+            errorContext = "";
+            return connections?.Find(c => c.Name == name);
+        }
     }
 }

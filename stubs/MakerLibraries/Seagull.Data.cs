@@ -28,8 +28,10 @@ namespace Seagull.Data
     {
         public int Max { get; set; }
     }
+    [System.Xml.Serialization.XmlInclude(typeof(MultiRecordSetData))]
     public class RecordSetData
     {
+        public string Name { get; set; }
         public RecordsPerItemData RecordsPerItemData { get; set; }
         public System.Collections.Generic.List<Seagull.Data.FieldData> LastKnownSchemaFieldList { get; set; }
         public string Connection { get; set; }

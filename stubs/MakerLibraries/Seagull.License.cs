@@ -5,16 +5,16 @@ namespace Seagull.License
     {
         public static bool TryConvertToSupportedEdition(ref int a0) => default;
     }
-    // A licence as the licensing service reports it (read-only; the stand-in service reports none).
+    // A licence as a licensing service reports it (the stand-in service reports none; only a caller's own data fills one).
     public class LicenseInfo
     {
-        public bool IsValid { get; }
-        public int KeyStatus { get; }
-        public bool IsPrinterBasedLicense { get; }
-        public int Edition { get; }
-        public int Version { get; }
-        public bool IsProvisional { get; }
-        public int ProductKeyCode { get; }
+        public bool IsValid { get; set; }
+        public int KeyStatus { get; set; }
+        public bool IsPrinterBasedLicense { get; set; }
+        public int Edition { get; set; }
+        public int Version { get; set; }
+        public bool IsProvisional { get; set; }
+        public int ProductKeyCode { get; set; }
     }
     public class VerifierInterop { }
 }

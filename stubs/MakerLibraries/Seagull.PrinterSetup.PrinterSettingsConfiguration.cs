@@ -7,7 +7,7 @@ namespace Seagull.PrinterSetup.PrinterSettingsConfiguration
     }
     public class PrinterSettingsPrinter
     {
-        public Seagull.PrinterSetup.PrinterSettingsConfiguration.RedirectionSettings RedirectionSettings { get; set; }
+        public Seagull.PrinterSetup.PrinterSettingsConfiguration.RedirectionSettings RedirectionSettings { get; set; } = new Seagull.PrinterSetup.PrinterSettingsConfiguration.RedirectionSettings();
     }
     public class PrintingFeaturesDatabase
     {
@@ -26,7 +26,7 @@ namespace Seagull.PrinterSetup.PrinterSettingsConfiguration
         public static bool GetDotSizeNeedsResIndex(string a0) => default;
         public static int GetVerifierInstanceID(string a0) => default;
         public static bool IsPrinterMarkedAsPreventUsage(string a0) => default;
-        public static Seagull.PrinterSetup.PrinterSettingsConfiguration.PrinterSettings PrinterSettings { get; set; }
+        public static Seagull.PrinterSetup.PrinterSettingsConfiguration.PrinterSettings PrinterSettings { get; set; } = new Seagull.PrinterSetup.PrinterSettingsConfiguration.PrinterSettings();
     }
     public class RedirectionSettings
     {

@@ -15,7 +15,8 @@ namespace Seagull.Services.Licensing
         public static Seagull.Services.Licensing.LicensingServiceInfoCollector Instance { get; } = new Seagull.Services.Licensing.LicensingServiceInfoCollector();
         public void Start() { }
         public void UpdateKnownServices(int a0) { }
-        public System.Collections.Generic.List<Seagull.Services.Licensing.LicensingServiceInfoEx> GetKnownLicensingServices() => default;
+        // No licensing service answers here, so none is known.
+        public System.Collections.Generic.List<Seagull.Services.Licensing.LicensingServiceInfoEx> GetKnownLicensingServices() => new System.Collections.Generic.List<Seagull.Services.Licensing.LicensingServiceInfoEx>();
         public void Stop() { }
         public void UpdateKnownService(string a0) { }
     }

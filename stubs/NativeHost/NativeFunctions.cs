@@ -7,9 +7,9 @@ internal unsafe partial class Module1
     internal static __POSITION* AddTailToPtrList(CPtrList* a0, void* a1) => default;
     internal static void AfxGetModuleState() { }
     internal static void AfxThrowArchiveException(int a0, long a1) { }
-    internal static void AfxThrowInvalidArgException() { }
-    internal static void AfxThrowMemoryException() { }
-    internal static void AfxThrowOleException(int a0) { }
+    internal static void AfxThrowInvalidArgException() => throw new System.ArgumentException();
+    internal static void AfxThrowMemoryException() => throw new System.OutOfMemoryException();
+    internal static void AfxThrowOleException(int a0) => throw new System.Runtime.InteropServices.COMException(null, a0);
     internal static void AfxWriteStringLength(CArchive* a0, ulong a1, int a2) { }
     internal static void ApplyColumnNameTypeToRecordSet(Seagull.Data.XmlSerialization.DatabaseSetupData a0, Seagull.Data.RecordSetData a1, ClrDatabaseConversionSupport.ColumnNameType a2) { }
     internal static System.DateTime ApplyDateTimeOffset(System.ValueType a0, double a1, int a2, bool a3) => default;
@@ -57,22 +57,24 @@ internal unsafe partial class Module1
     internal static void DatabaseConfigurationProxy_OnEditQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, Seagull.Data.Configuration.QueryPromptEventArgs a2) { }
     internal static void DatabaseConfigurationProxy_OnListSegmentDescriptions(DatabaseConfigurationProxy* a0, object a1, Seagull.Data.Configuration.SAPIDocSegmentDescriptionEventArgs a2) { }
     internal static void DatabaseConfigurationProxy_OnPromptQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, ref System.Collections.Generic.List<Seagull.Data.Configuration.FilterVariableInfo> a2) { }
-    internal static Seagull.Data.XmlSerialization.DatabaseSetupData DatabaseSetupData_GetFromFormat(FormatDoc* a0) => default;
-    internal static void DatabaseSetupData_Save(FormatDoc* a0, Seagull.Data.XmlSerialization.DatabaseSetupData a1, object a2) { }
+    // A document keeps the database setup last saved to it.
+    static readonly System.Collections.Generic.Dictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData> formatDocDatabaseSetups = new System.Collections.Generic.Dictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData>();
+    internal static Seagull.Data.XmlSerialization.DatabaseSetupData DatabaseSetupData_GetFromFormat(FormatDoc* a0) => formatDocDatabaseSetups.TryGetValue((System.IntPtr)a0, out var setup) ? setup : null;
+    internal static void DatabaseSetupData_Save(FormatDoc* a0, Seagull.Data.XmlSerialization.DatabaseSetupData a1, object a2) => formatDocDatabaseSetups[(System.IntPtr)a0] = a1;
     internal static bool DateTimeOffsetData_get_IsEnabled(DateTimeOffsetData* a0) => default;
     internal static int DateTimeOffsetData_get_OffsetUnit(DateTimeOffsetData* a0) => default;
     internal static double DateTimeOffsetData_get_OffsetValue(DateTimeOffsetData* a0) => default;
-    internal static void DbConfigurationInfoEx_SetAllowLiteralPages(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetAllowSimplifiedXPath(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetDynamicFieldGeneration(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetFieldNamesLocalizable(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetHasCustomCommand(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetHasMultipleTableMap(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetIsMultiRecordSet(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetIsStatic(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetRecordsPerLabelMin(DbConfigurationInfo* a0, int a1) { }
-    internal static void DbConfigurationInfoEx_SetReliesOnDatabaseCredentials(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetSupportSubItems(DbConfigurationInfo* a0, bool a1) { }
+    internal static void DbConfigurationInfoEx_SetAllowLiteralPages(DbConfigurationInfo* a0, bool a1) => a0->AllowLiteralPages = a1;
+    internal static void DbConfigurationInfoEx_SetAllowSimplifiedXPath(DbConfigurationInfo* a0, bool a1) => a0->AllowSimplifiedXPath = a1;
+    internal static void DbConfigurationInfoEx_SetDynamicFieldGeneration(DbConfigurationInfo* a0, bool a1) => a0->DynamicFieldGeneration = a1;
+    internal static void DbConfigurationInfoEx_SetFieldNamesLocalizable(DbConfigurationInfo* a0, bool a1) => a0->FieldNamesLocalizable = a1;
+    internal static void DbConfigurationInfoEx_SetHasCustomCommand(DbConfigurationInfo* a0, bool a1) => a0->HasCustomCommand = a1;
+    internal static void DbConfigurationInfoEx_SetHasMultipleTableMap(DbConfigurationInfo* a0, bool a1) => a0->HasMultipleTableMap = a1;
+    internal static void DbConfigurationInfoEx_SetIsMultiRecordSet(DbConfigurationInfo* a0, bool a1) => a0->IsMultiRecordSet = a1;
+    internal static void DbConfigurationInfoEx_SetIsStatic(DbConfigurationInfo* a0, bool a1) => a0->IsStatic = a1;
+    internal static void DbConfigurationInfoEx_SetRecordsPerLabelMin(DbConfigurationInfo* a0, int a1) => a0->RecordsPerLabelMin = a1;
+    internal static void DbConfigurationInfoEx_SetReliesOnDatabaseCredentials(DbConfigurationInfo* a0, bool a1) => a0->ReliesOnDatabaseCredentials = a1;
+    internal static void DbConfigurationInfoEx_SetSupportSubItems(DbConfigurationInfo* a0, bool a1) => a0->SupportSubItems = a1;
     internal static AFX_MSGMAP* DbFieldNamePageMessageMap() => default;
     internal static void DbFieldName_set_HasPrimaryKey(DbFieldName* a0, object a1) { }
     internal static void DbFieldName_set_HasWritePermissions(DbFieldName* a0, object a1) { }
@@ -327,8 +329,23 @@ internal unsafe partial class Module1
     internal static bool hasData(XMLReturnPrintDataSingleton* a0) => default;
     internal static int lstrlenW(char* a0) => default;
     internal static void* malloc(ulong a0) => default;
-    internal static int memcpy_s(void* a0, ulong a1, void* a2, ulong a3) => default;
-    internal static int memmove_s(void* a0, ulong a1, void* a2, ulong a3) => default;
+    // The C runtime's checked copies: 0, or 22 (EINVAL) for a missing buffer, or 34 (ERANGE) when the destination is too small.
+    internal static int memcpy_s(void* a0, ulong a1, void* a2, ulong a3)
+    {
+        if (a3 == 0) return 0;
+        if (a0 == null) return 22;
+        if (a2 == null || a1 < a3) { for (ulong i = 0; i < a1; i++) ((byte*)a0)[i] = 0; return a2 == null ? 22 : 34; }
+        System.Buffer.MemoryCopy(a2, a0, a1, a3);
+        return 0;
+    }
+    internal static int memmove_s(void* a0, ulong a1, void* a2, ulong a3)
+    {
+        if (a3 == 0) return 0;
+        if (a0 == null || a2 == null) return 22;
+        if (a1 < a3) return 34;
+        System.Buffer.MemoryCopy(a2, a0, a1, a3);
+        return 0;
+    }
     internal static void saveInCollection(XMLReturnPrintDataSingleton* a0, int a1, int a2) { }
     internal static int wcsncmp(char* a0, char* a1, ulong a2) => default;
     internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => default;

@@ -92,7 +92,13 @@ public unsafe struct DataValuesHandle { fixed byte _[8]; }
 public unsafe struct DatePickerControlData { fixed byte _[8]; }
 public unsafe struct DateTimeFormatterHandle { fixed byte _[8]; }
 public unsafe struct DateTimeOffsetData { fixed byte _[8]; }
-public unsafe struct DbConfigurationInfo { fixed byte _[8]; }
+// The host's database configuration flags, as the DbConfigurationInfoEx_Set* functions write them.
+public struct DbConfigurationInfo
+{
+    public bool IsStatic, IsMultiRecordSet, ReliesOnDatabaseCredentials, AllowLiteralPages, FieldNamesLocalizable, AllowSimplifiedXPath;
+    public bool SupportSubItems, HasCustomCommand, DynamicFieldGeneration, HasMultipleTableMap;
+    public int RecordsPerLabelMin;
+}
 public unsafe struct DbFieldData { fixed byte _[8]; }
 public unsafe struct DbFieldNamePage { fixed byte _[8]; }
 public unsafe struct DesignLayerData { fixed byte _[8]; }
