@@ -114,7 +114,17 @@ internal unsafe partial class Module1
     internal static void ExecuteLayerCommand(LayerListCtrl* a0, int a1) { }
     internal static CArchive* ExtractIntFromArchive(CArchive* a0, int* a1) => default;
     internal static bool FilterControlMessage(tagMSG* a0) => default;
-    internal static Seagull.Data.RecordSetData FindRecordSetByName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, NativeStringRef* a1) => default;
+    // The record set of that name in the list or in its multiple record sets, or null.
+    internal static Seagull.Data.RecordSetData FindRecordSetByName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, NativeStringRef* a1)
+    {
+        string name = new string(NativeStringChars(a1));
+        foreach (Seagull.Data.RecordSetData recordSet in a0 ?? new System.Collections.Generic.List<Seagull.Data.RecordSetData>())
+        {
+            Seagull.Data.RecordSetData found = recordSet.Name == name ? recordSet : recordSet is Seagull.Data.MultiRecordSetData multi ? FindRecordSetByName(multi.RecordSets, a1) : null;
+            if (found != null) return found;
+        }
+        return null;
+    }
     internal static AFX_MSGMAP* FormatOptionsPageMessageMap() => default;
     internal static void FreeMarshalledHandle(long a0) { }
     internal static void FreeNativeBuffer(sbyte* a0) { }
@@ -143,7 +153,7 @@ internal unsafe partial class Module1
     internal static Seagull.Services.Licensing.ClientExtensions.SRepositorySupport.PathType GetPathType(char* a0) => default;
     internal static PerformancePublisher* GetPerformancePublisher() => default;
     internal static int GetProductVersion() => default;
-    internal static Seagull.Data.RecordSetData GetRecordSetDataFromRecordSetName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, ATL.NativeStringRef* a1) => default;
+    internal static Seagull.Data.RecordSetData GetRecordSetDataFromRecordSetName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, ATL.NativeStringRef* a1) => FindRecordSetByName(a0, (NativeStringRef*)a1);
     internal static AFX_MSGMAP* GetRegistrationInfoBaseMessageMap() => default;
     internal static BarTender.Managed.LayoutRowsPropertyPage GetRowsPageControl(Microsoft.VisualC.MFC.RowsPageHost* a0) => default;
     internal static AFX_MSGMAP* GetSelectLicensingBaseMessageMap() => default;
@@ -159,7 +169,7 @@ internal unsafe partial class Module1
     internal static int IsEqualGUID(_GUID* a0, _GUID* a1) => default;
     internal static bool IsFeatureInEdition(TrialFeaturesManager.FeatureId a0, uint a1) => default;
     internal static bool IsLicenseAcceptable(object a0) => default;
-    internal static bool IsNativeStringEmpty(void* a0) => default;
+    internal static bool IsNativeStringEmpty(void* a0) => *NativeStringChars(a0) == '\0';
     internal static bool IsPromptEntryLicensedEdition(PromptEntryControlData* a0, uint a1) => default;
     internal static bool IsPromptEntryLocked(PromptEntryControlData* a0) => default;
     internal static bool IsWizardForced(ActivationWizardDialog* a0) => default;
@@ -208,7 +218,7 @@ internal unsafe partial class Module1
     internal static int QueryPropertyPageState(SPropertyPage* a0) => default;
     internal static uint ReadArchiveBytes(CArchive* a0, tagPOINT* a1, uint a2) => default;
     internal static CRuntimeClass* RecordPickerRuntimeClass() => default;
-    internal static Seagull.Data.RecordSetData RecordSetDataFromFormat(FormatDoc* a0, ATL.NativeStringRef* a1) => default;
+    internal static Seagull.Data.RecordSetData RecordSetDataFromFormat(FormatDoc* a0, ATL.NativeStringRef* a1) => FindRecordSetByName(DatabaseSetupData_GetFromFormat(a0)?.RecordSets, (NativeStringRef*)a1);
     internal static void RefreshButton(CButton* a0) { }
     internal static void RefreshEdit(SEdit* a0) { }
     internal static void RegisterPerformanceCountersNative() { }
