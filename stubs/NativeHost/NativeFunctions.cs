@@ -148,6 +148,8 @@ internal unsafe partial class Module1
     internal static Seagull.Wpf.DataEntryItemValuesPropertyPage GetManagedPropertyPage(MfcWindowRef* a0) => default;
     internal static NativeStringRef* GetMapEntry(CMapStringToString* a0, char* a1) => default;
     internal static System.Collections.Generic.List<string> GetNamedDataSourceNames() => default;
+    internal static System.Collections.Generic.List<string> GetGlobalDataFieldNames(FormatDoc* a0) => default;
+    internal static System.Collections.Generic.Dictionary<string, int> GetTemplateObjects(FormatDoc* a0) => default;
     internal static char* GetNativeChars(ATL.NativeCharBuffer* a0) => NativeStringChars(a0);
     internal static char* GetNativeStringBuffer(void* a0) => NativeStringChars(a0);
     internal static Seagull.Services.Licensing.ClientExtensions.SRepositorySupport.PathType GetPathType(char* a0) => default;
@@ -161,6 +163,7 @@ internal unsafe partial class Module1
     internal static void* GetStringBuffer(ATL.NativeCharBuffer* a0) => default;
     internal static ulong GetStringLength(ATL.NativeCharBuffer* a0) => default;
     internal static int GetStringPointer(void* a0) => default;
+    internal static int GetTrialDaysRemaining() => default;
     internal static int GetWizardLicenseInfo(ActivationWizardDialog* a0) => default;
     internal static void HandleDbFieldNameCommand(DbFieldNamePage* a0) { }
     internal static void HandleScreenDataCommand(ScreenDataPage* a0) { }
@@ -171,7 +174,7 @@ internal unsafe partial class Module1
     internal static bool IsLicenseAcceptable(object a0) => default;
     internal static bool IsNativeStringEmpty(void* a0) => *NativeStringChars(a0) == '\0';
     internal static bool IsPromptEntryLicensedEdition(PromptEntryControlData* a0, uint a1) => default;
-    internal static bool IsPromptEntryLocked(PromptEntryControlData* a0) => default;
+    internal static bool IsPromptEntryLocked(PromptEntryControlData* a0) => true;
     internal static bool IsWizardForced(ActivationWizardDialog* a0) => default;
     internal static int LoadCursorW(long a0, long a1) => default;
     internal static NativeStringRef* LookupValueForKey(ValueMap* a0, int a1) => default;
@@ -339,7 +342,7 @@ internal unsafe partial class Module1
     internal static bool afvm(ObjectDisplayProperties* a0) => default;
     internal static void afvn(ObjectData* a0, ObjectDisplayProperties* a1) { }
     internal static bool afvo(PromptEntryControlData* a0, uint a1) => default;
-    internal static bool afvp(PromptEntryControlData* a0) => default;
+    internal static bool afvp(PromptEntryControlData* a0) => true;
     internal static void afvy(PromptEntryControlData* a0, SArchive* a1) { }
     internal static void agdl(LayoutView* a0) { }
     internal static int ageo(LineStyleData* a0) => default;
