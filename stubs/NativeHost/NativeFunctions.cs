@@ -370,7 +370,10 @@ internal unsafe partial class Module1
         if (a3 == 0) return 0;
         if (a0 == null || a2 == null) return 22;
         if (a1 < a3) return 34;
-        System.Buffer.MemoryCopy(a2, a0, a1, a3);
+        // Overlap: copy from the end when the destination lies after the source.
+        byte* to = (byte*)a0, from = (byte*)a2;
+        if (to > from) for (ulong i = a3; i-- > 0;) to[i] = from[i];
+        else for (ulong i = 0; i < a3; i++) to[i] = from[i];
         return 0;
     }
     internal static void saveInCollection(XMLReturnPrintDataSingleton* a0, int a1, int a2) { }
