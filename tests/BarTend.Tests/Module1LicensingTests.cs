@@ -57,9 +57,11 @@ public unsafe class Module1LicensingTests
     [Fact]
     public void TheTrialEditionFeatureAndPermissionGatesAnswerDenied()
     {
-        // The prompt controls' lock and trial restriction are in GateTests.
         DropdownRecordPickerControlData dropdown = default;
+        RecordPickerControlData picker = default;
+        Assert.True(Module1.IsRestrictedByTrial(&dropdown));
         Assert.False(Module1.IsEnabledForEdition(&dropdown, uint.MaxValue));
+        Assert.True(Module1.IsRecordPickerLocked(&picker));
         Assert.Equal(-1, (int)Module1.GetFeatureEditionLevel(TrialFeaturesManager.FeatureId.DatafileReadOnly));
         Assert.False(Module1.HasLicensedFeature(TrialFeaturesManager.FeatureId.Connections_All));
         Assert.False(Module1.IsOemLicenseValid());
