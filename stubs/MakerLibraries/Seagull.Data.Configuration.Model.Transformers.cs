@@ -1,4 +1,4 @@
-// Stand-in for the maker's managed library namespace Seagull.Data.Configuration.Model.Transformers: plain shapes of what 001 calls; host-side answers return defaults.
+// Stand-in for the maker's managed library namespace Seagull.Data.Configuration.Model.Transformers: plain shapes of what 001 calls; host-side answers return defaults; a setup is read from its XML and generated column names are split for real.
 namespace Seagull.Data.Configuration.Model.Transformers
 {
     public class DbDataTransformer

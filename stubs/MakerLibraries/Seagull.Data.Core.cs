@@ -1,4 +1,4 @@
-// Stand-in for the maker's managed library namespace Seagull.Data.Core: plain shapes of what 001 calls; host-side answers return defaults.
+// Stand-in for the maker's managed library namespace Seagull.Data.Core: plain shapes of what 001 calls; host-side answers return defaults; field names are split and joined for real.
 namespace Seagull.Data.Core
 {
     public enum AliasType { Table, Column, Field }
