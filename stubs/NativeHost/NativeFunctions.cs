@@ -68,7 +68,7 @@ internal unsafe partial class Module1
     internal static void DatabaseConfigurationProxy_OnListSegmentDescriptions(DatabaseConfigurationProxy* a0, object a1, Seagull.Data.Configuration.SAPIDocSegmentDescriptionEventArgs a2) { }
     internal static void DatabaseConfigurationProxy_OnPromptQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, ref System.Collections.Generic.List<Seagull.Data.Configuration.FilterVariableInfo> a2) { }
     // A document keeps the database setup last saved to it.
-    static readonly System.Collections.Generic.Dictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData> formatDocDatabaseSetups = new System.Collections.Generic.Dictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData>();
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData> formatDocDatabaseSetups = new System.Collections.Concurrent.ConcurrentDictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData>();
     internal static Seagull.Data.XmlSerialization.DatabaseSetupData DatabaseSetupData_GetFromFormat(FormatDoc* a0) => formatDocDatabaseSetups.TryGetValue((System.IntPtr)a0, out var setup) ? setup : null;
     internal static void DatabaseSetupData_Save(FormatDoc* a0, Seagull.Data.XmlSerialization.DatabaseSetupData a1, object a2) => formatDocDatabaseSetups[(System.IntPtr)a0] = a1;
     internal static bool DateTimeOffsetData_get_IsEnabled(DateTimeOffsetData* a0) => default;
