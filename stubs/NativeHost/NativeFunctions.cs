@@ -12,9 +12,9 @@ internal unsafe partial class Module1
     internal static __POSITION* AddTailToPtrList(CPtrList* a0, void* a1) => default;
     internal static void AfxGetModuleState() { }
     internal static void AfxThrowArchiveException(int a0, long a1) { }
-    internal static void AfxThrowInvalidArgException() { }
-    internal static void AfxThrowMemoryException() { }
-    internal static void AfxThrowOleException(int a0) { }
+    internal static void AfxThrowInvalidArgException() => throw new System.ArgumentException();
+    internal static void AfxThrowMemoryException() => throw new System.OutOfMemoryException();
+    internal static void AfxThrowOleException(int a0) => throw new System.Runtime.InteropServices.COMException(null, a0);
     internal static void AfxWriteStringLength(CArchive* a0, ulong a1, int a2) { }
     internal static void ApplyColumnNameTypeToRecordSet(Seagull.Data.XmlSerialization.DatabaseSetupData a0, Seagull.Data.RecordSetData a1, ClrDatabaseConversionSupport.ColumnNameType a2) { }
     internal static System.DateTime ApplyDateTimeOffset(System.ValueType a0, double a1, int a2, bool a3) => default;
@@ -67,22 +67,24 @@ internal unsafe partial class Module1
     internal static void DatabaseConfigurationProxy_OnEditQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, Seagull.Data.Configuration.QueryPromptEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void DatabaseConfigurationProxy_OnListSegmentDescriptions(DatabaseConfigurationProxy* a0, object a1, Seagull.Data.Configuration.SAPIDocSegmentDescriptionEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void DatabaseConfigurationProxy_OnPromptQueryPrompts(DatabaseConfigurationProxy* a0, System.IntPtr a1, ref System.Collections.Generic.List<Seagull.Data.Configuration.FilterVariableInfo> a2) => ReceivePageEvent(a0, a1, a2);
-    internal static Seagull.Data.XmlSerialization.DatabaseSetupData DatabaseSetupData_GetFromFormat(FormatDoc* a0) => default;
-    internal static void DatabaseSetupData_Save(FormatDoc* a0, Seagull.Data.XmlSerialization.DatabaseSetupData a1, object a2) { }
+    // A document keeps the database setup last saved to it.
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData> formatDocDatabaseSetups = new System.Collections.Concurrent.ConcurrentDictionary<System.IntPtr, Seagull.Data.XmlSerialization.DatabaseSetupData>();
+    internal static Seagull.Data.XmlSerialization.DatabaseSetupData DatabaseSetupData_GetFromFormat(FormatDoc* a0) => formatDocDatabaseSetups.TryGetValue((System.IntPtr)a0, out var setup) ? setup : null;
+    internal static void DatabaseSetupData_Save(FormatDoc* a0, Seagull.Data.XmlSerialization.DatabaseSetupData a1, object a2) => formatDocDatabaseSetups[(System.IntPtr)a0] = a1;
     internal static bool DateTimeOffsetData_get_IsEnabled(DateTimeOffsetData* a0) => default;
     internal static int DateTimeOffsetData_get_OffsetUnit(DateTimeOffsetData* a0) => default;
     internal static double DateTimeOffsetData_get_OffsetValue(DateTimeOffsetData* a0) => default;
-    internal static void DbConfigurationInfoEx_SetAllowLiteralPages(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetAllowSimplifiedXPath(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetDynamicFieldGeneration(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetFieldNamesLocalizable(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetHasCustomCommand(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetHasMultipleTableMap(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetIsMultiRecordSet(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetIsStatic(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetRecordsPerLabelMin(DbConfigurationInfo* a0, int a1) { }
-    internal static void DbConfigurationInfoEx_SetReliesOnDatabaseCredentials(DbConfigurationInfo* a0, bool a1) { }
-    internal static void DbConfigurationInfoEx_SetSupportSubItems(DbConfigurationInfo* a0, bool a1) { }
+    internal static void DbConfigurationInfoEx_SetAllowLiteralPages(DbConfigurationInfo* a0, bool a1) => a0->AllowLiteralPages = a1;
+    internal static void DbConfigurationInfoEx_SetAllowSimplifiedXPath(DbConfigurationInfo* a0, bool a1) => a0->AllowSimplifiedXPath = a1;
+    internal static void DbConfigurationInfoEx_SetDynamicFieldGeneration(DbConfigurationInfo* a0, bool a1) => a0->DynamicFieldGeneration = a1;
+    internal static void DbConfigurationInfoEx_SetFieldNamesLocalizable(DbConfigurationInfo* a0, bool a1) => a0->FieldNamesLocalizable = a1;
+    internal static void DbConfigurationInfoEx_SetHasCustomCommand(DbConfigurationInfo* a0, bool a1) => a0->HasCustomCommand = a1;
+    internal static void DbConfigurationInfoEx_SetHasMultipleTableMap(DbConfigurationInfo* a0, bool a1) => a0->HasMultipleTableMap = a1;
+    internal static void DbConfigurationInfoEx_SetIsMultiRecordSet(DbConfigurationInfo* a0, bool a1) => a0->IsMultiRecordSet = a1;
+    internal static void DbConfigurationInfoEx_SetIsStatic(DbConfigurationInfo* a0, bool a1) => a0->IsStatic = a1;
+    internal static void DbConfigurationInfoEx_SetRecordsPerLabelMin(DbConfigurationInfo* a0, int a1) => a0->RecordsPerLabelMin = a1;
+    internal static void DbConfigurationInfoEx_SetReliesOnDatabaseCredentials(DbConfigurationInfo* a0, bool a1) => a0->ReliesOnDatabaseCredentials = a1;
+    internal static void DbConfigurationInfoEx_SetSupportSubItems(DbConfigurationInfo* a0, bool a1) => a0->SupportSubItems = a1;
     internal static AFX_MSGMAP* DbFieldNamePageMessageMap() => default;
     internal static void DbFieldName_set_HasPrimaryKey(DbFieldName* a0, object a1) { }
     internal static void DbFieldName_set_HasWritePermissions(DbFieldName* a0, object a1) { }
@@ -112,7 +114,17 @@ internal unsafe partial class Module1
     internal static void ExecuteLayerCommand(LayerListCtrl* a0, int a1) { }
     internal static CArchive* ExtractIntFromArchive(CArchive* a0, int* a1) => default;
     internal static bool FilterControlMessage(tagMSG* a0) => default;
-    internal static Seagull.Data.RecordSetData FindRecordSetByName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, NativeStringRef* a1) => default;
+    // The record set of that name in the list or in its multiple record sets, or null.
+    internal static Seagull.Data.RecordSetData FindRecordSetByName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, NativeStringRef* a1)
+    {
+        string name = new string(NativeStringChars(a1));
+        foreach (Seagull.Data.RecordSetData recordSet in a0 ?? new System.Collections.Generic.List<Seagull.Data.RecordSetData>())
+        {
+            Seagull.Data.RecordSetData found = recordSet.Name == name ? recordSet : recordSet is Seagull.Data.MultiRecordSetData multi ? FindRecordSetByName(multi.RecordSets, a1) : null;
+            if (found != null) return found;
+        }
+        return null;
+    }
     internal static AFX_MSGMAP* FormatOptionsPageMessageMap() => default;
     internal static void FreeMarshalledHandle(long a0) { }
     internal static void FreeNativeBuffer(sbyte* a0) { }
@@ -143,7 +155,7 @@ internal unsafe partial class Module1
     internal static Seagull.Services.Licensing.ClientExtensions.SRepositorySupport.PathType GetPathType(char* a0) => default;
     internal static PerformancePublisher* GetPerformancePublisher() => default;
     internal static int GetProductVersion() => default;
-    internal static Seagull.Data.RecordSetData GetRecordSetDataFromRecordSetName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, ATL.NativeStringRef* a1) => default;
+    internal static Seagull.Data.RecordSetData GetRecordSetDataFromRecordSetName(System.Collections.Generic.List<Seagull.Data.RecordSetData> a0, ATL.NativeStringRef* a1) => FindRecordSetByName(a0, (NativeStringRef*)a1);
     internal static AFX_MSGMAP* GetRegistrationInfoBaseMessageMap() => default;
     internal static BarTender.Managed.LayoutRowsPropertyPage GetRowsPageControl(Microsoft.VisualC.MFC.RowsPageHost* a0) => default;
     internal static AFX_MSGMAP* GetSelectLicensingBaseMessageMap() => default;
@@ -160,7 +172,7 @@ internal unsafe partial class Module1
     internal static int IsEqualGUID(_GUID* a0, _GUID* a1) => default;
     internal static bool IsFeatureInEdition(TrialFeaturesManager.FeatureId a0, uint a1) => default;
     internal static bool IsLicenseAcceptable(object a0) => default;
-    internal static bool IsNativeStringEmpty(void* a0) => default;
+    internal static bool IsNativeStringEmpty(void* a0) => *NativeStringChars(a0) == '\0';
     internal static bool IsPromptEntryLicensedEdition(PromptEntryControlData* a0, uint a1) => default;
     internal static bool IsPromptEntryLocked(PromptEntryControlData* a0) => true;
     internal static bool IsWizardForced(ActivationWizardDialog* a0) => default;
@@ -209,7 +221,7 @@ internal unsafe partial class Module1
     internal static int QueryPropertyPageState(SPropertyPage* a0) => default;
     internal static uint ReadArchiveBytes(CArchive* a0, tagPOINT* a1, uint a2) => default;
     internal static CRuntimeClass* RecordPickerRuntimeClass() => default;
-    internal static Seagull.Data.RecordSetData RecordSetDataFromFormat(FormatDoc* a0, ATL.NativeStringRef* a1) => default;
+    internal static Seagull.Data.RecordSetData RecordSetDataFromFormat(FormatDoc* a0, ATL.NativeStringRef* a1) => FindRecordSetByName(DatabaseSetupData_GetFromFormat(a0)?.RecordSets, (NativeStringRef*)a1);
     internal static void RefreshButton(CButton* a0) { }
     internal static void RefreshEdit(SEdit* a0) { }
     internal static void RegisterPerformanceCountersNative() { }
@@ -344,8 +356,26 @@ internal unsafe partial class Module1
     internal static bool hasData(XMLReturnPrintDataSingleton* a0) => default;
     internal static int lstrlenW(char* a0) => default;
     internal static void* malloc(ulong a0) => default;
-    internal static int memcpy_s(void* a0, ulong a1, void* a2, ulong a3) => default;
-    internal static int memmove_s(void* a0, ulong a1, void* a2, ulong a3) => default;
+    // The C runtime's checked copies: 0, or 22 (EINVAL) for a missing buffer, or 34 (ERANGE) when the destination is too small.
+    internal static int memcpy_s(void* a0, ulong a1, void* a2, ulong a3)
+    {
+        if (a3 == 0) return 0;
+        if (a0 == null) return 22;
+        if (a2 == null || a1 < a3) { for (ulong i = 0; i < a1; i++) ((byte*)a0)[i] = 0; return a2 == null ? 22 : 34; }
+        System.Buffer.MemoryCopy(a2, a0, a1, a3);
+        return 0;
+    }
+    internal static int memmove_s(void* a0, ulong a1, void* a2, ulong a3)
+    {
+        if (a3 == 0) return 0;
+        if (a0 == null || a2 == null) return 22;
+        if (a1 < a3) return 34;
+        // Overlap: copy from the end when the destination lies after the source.
+        byte* to = (byte*)a0, from = (byte*)a2;
+        if (to > from) for (ulong i = a3; i-- > 0;) to[i] = from[i];
+        else for (ulong i = 0; i < a3; i++) to[i] = from[i];
+        return 0;
+    }
     internal static void saveInCollection(XMLReturnPrintDataSingleton* a0, int a1, int a2) { }
     internal static int wcsncmp(char* a0, char* a1, ulong a2) => default;
     internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => default;
