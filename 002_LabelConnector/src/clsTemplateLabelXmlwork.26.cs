@@ -18,8 +18,6 @@ using ZXing;
 using ZXing.Rendering;
 using ZXing.QrCode;
 using System.Reflection;
-using static ALLALIO.clsAppConfig;
-using static ALLALIO.Serial;
 
 namespace LabelConnector
 {
