@@ -37,7 +37,11 @@ namespace NReco.PdfRenderer
             try
             {
                 using (var loaded = Image.FromFile(file))
-                    return new Bitmap(loaded);
+                {
+                    var copy = new Bitmap(loaded);
+                    copy.SetResolution(loaded.HorizontalResolution, loaded.VerticalResolution);
+                    return copy;
+                }
             }
             finally { File.Delete(file); }
         }

@@ -9,8 +9,8 @@ using ZXing;
 namespace LabelConnector.Tests
 {
     /// <summary>
-    /// Label templates stored through the program's own add methods (positions in inches, sizes in
-    /// points, as the designer stores them), and what a label PDF holds, read with poppler.
+    /// Label templates stored through the program's own add methods (positions and barcode sizes in
+    /// inches, image sizes in points, as the designer stores them), and what a label PDF holds, read with poppler.
     /// </summary>
     public static class LabelPdf
     {
@@ -40,8 +40,8 @@ namespace LabelConnector.Tests
                 x, y, fontsize, "", x, y, "", "", "", "", "false", "0", "0", "0", "1", "", "", "", "0");
         }
 
-        /// <summary>A barcode field of type code128, qrcode, datamatrix, upc-a or code39; width and height in points.</summary>
-        public static clsTemplateLabelXmlwork Barcode(string name, string type, string source, string testdata, string x, string y, string width = "150", string height = "40")
+        /// <summary>A barcode field of type code128, qrcode, datamatrix, upc-a or code39; width and height in inches.</summary>
+        public static clsTemplateLabelXmlwork Barcode(string name, string type, string source, string testdata, string x, string y, string width = "1.5", string height = "0.5")
         {
             return new clsTemplateLabelXmlwork("", "", "barcode", name, source, source, testdata, type, "0", "", "0", width, height, width,
                 x, y, "8", "", x, y, "", "true", "0", "1", "false", "0", "0");
@@ -99,12 +99,18 @@ namespace LabelConnector.Tests
             }
         }
 
-        /// <summary>The texts of every barcode ZXing finds on the first page.</summary>
-        public static string[] Barcodes(string pdf)
+        /// <summary>
+        /// The texts of every barcode ZXing finds on the first page, or only in an area of it (in points from the
+        /// lower-left corner, as the template places fields), drawn at 4 pixels a point, where a Data Matrix's
+        /// modules come out whole (ZXing finds one only in an area around it).
+        /// </summary>
+        public static string[] Barcodes(string pdf, RectangleF area = default(RectangleF))
         {
-            var reader = new BarcodeReader { AutoRotate = true, Options = { TryHarder = true } };
-            using (Bitmap page = Png(pdf))
-                return (reader.DecodeMultiple(page) ?? new Result[0]).Select(r => r.Text).OrderBy(t => t).ToArray();
+            var formats = new[] { BarcodeFormat.CODE_128, BarcodeFormat.CODE_39, BarcodeFormat.UPC_A, BarcodeFormat.QR_CODE, BarcodeFormat.DATA_MATRIX };
+            using (Bitmap page = Png(pdf, 288))
+            using (Bitmap part = area.IsEmpty ? new Bitmap(page) : page.Clone(new Rectangle((int)(area.X * 4), page.Height - (int)(area.Bottom * 4), (int)(area.Width * 4), (int)(area.Height * 4)), page.PixelFormat))
+                return formats.SelectMany(format => new BarcodeReader { AutoRotate = true, Options = { TryHarder = true, PossibleFormats = new[] { format } } }
+                    .DecodeMultiple(part) ?? new Result[0]).Select(r => r.Text).OrderBy(t => t).ToArray();
         }
 
         private static string Info(string pdf, string key)
