@@ -1711,11 +1711,9 @@ namespace LabelConnector
                                                                 }
                                                                 else if (key.ToLower() == "AssemblyDesc".ToLower())
                                                                 {
-                                                                    // The record is cast to clsBuildAssembly here, while
-                                                                    // info came from clsBuildAssemblyLine. If the cast
-                                                                    // or GetValue throws, the key goes to the
+                                                                    // If GetValue throws, the key goes to the
                                                                     // custom-field lookup in the catch.
-                                                                    var obt = info.GetValue((ALLALIO.clsBuildAssembly)objdatasource[release], null);
+                                                                    var obt = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                                     // Trimming applies only when trimTextValue is set;
                                                                     // otherwise the whole description is used. In that
                                                                     // case a null description throws on ToString, and
@@ -1791,7 +1789,7 @@ namespace LabelConnector
                                                                 }
                                                                 else if (key.ToLower() == "LineItemDesc".ToLower())
                                                                 {
-                                                                    var obt = info.GetValue((ALLALIO.clsBuildAssembly)objdatasource[release], null);
+                                                                    var obt = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                                     if (item.trimTextValue != null && item.trimTextValue != "")
                                                                     {
                                                                         string trimTextValue = item.trimTextValue;
@@ -1931,7 +1929,7 @@ namespace LabelConnector
                                                         {
                                                             // The trimming rules are the same as for a delimited
                                                             // description key.
-                                                            var obt = info.GetValue((ALLALIO.clsBuildAssembly)objdatasource[release], null);
+                                                            var obt = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                             if (item.trimTextValue != null && item.trimTextValue != "")
                                                             {
                                                                 string trimTextValue = item.trimTextValue;
@@ -1994,7 +1992,7 @@ namespace LabelConnector
                                                         }
                                                         else if (item.datasource.ToString().ToLower() == "LineItemDesc".ToLower())
                                                         {
-                                                            var obt = info.GetValue((ALLALIO.clsBuildAssembly)objdatasource[release], null);
+                                                            var obt = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                             if (item.trimTextValue != null && item.trimTextValue != "")
                                                             {
                                                                 string trimTextValue = item.trimTextValue;

@@ -242,7 +242,9 @@ namespace LabelConnector
 
                 var resimg = pdfToImg.GenerateImage(pdfFileName, 1);
                 var changedrImg = ResizeImage(resimg, Convert.ToInt32(Math.Ceiling(pfltImgWidth)), Convert.ToInt32(Math.Ceiling(pfltImgHeight)));
-                changedrImg.Save(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfImagesList\\" + pstrTemplatename + "\\" + pstrTemplatename + ".Tiff"), System.Drawing.Imaging.ImageFormat.Tiff);
+                // Saved through a FileStream, whose path Mono maps like every other file path here.
+                using (FileStream tiff = File.Create(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfImagesList\\" + pstrTemplatename + "\\" + pstrTemplatename + ".Tiff")))
+                    changedrImg.Save(tiff, System.Drawing.Imaging.ImageFormat.Tiff);
 
                 resimg.Dispose();
                 changedrImg.Dispose();
