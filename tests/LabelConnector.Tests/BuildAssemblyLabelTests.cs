@@ -51,23 +51,22 @@ namespace LabelConnector.Tests
 
         private string Output(string folder, string name) => Path.Combine(data.Data, folder, name);
 
-        private static string[] Matrix(string pdf) => LabelPdf.Barcodes(pdf, new RectangleF(290, 0, 94, 90));
-
-        /// <summary>The line (y 2.4 in, 150 points long) and the logo's frame (x 3.3 in) are black where the template puts them.</summary>
-        private static void AssertPictures(string pdf)
+        /// <summary>
+        /// The barcodes decode to their texts (the Data Matrix in its corner), the line (y 2.4 in, 150 points
+        /// long) and the logo's frame (x 3.3 in) are black where the template puts them, and the TIFF has the size.
+        /// </summary>
+        private void AssertLabel(string pdf, string[] barcodes, string matrix, string tiff, int width, int height)
         {
+            Assert.Equal(barcodes, LabelPdf.Barcodes(pdf));
+            Assert.Equal(new[] { matrix }, LabelPdf.Barcodes(pdf, new RectangleF(290, 0, 94, 90)));
             using (Bitmap page = LabelPdf.Png(pdf, 72))
             {
                 Func<int, int, bool> black = (x, y) => page.GetPixel(x, 288 - y).R < 100;
                 Assert.True(black(5, 231) && black(145, 231) && !black(155, 231) && !black(5, 235));
                 Assert.True(black(318, 164) && !black(336, 164));
             }
-        }
-
-        private void AssertTiff(string file, int width, int height)
-        {
-            using (var tiff = new Bitmap(file))
-                Assert.Equal(new Size(width, height), tiff.Size);
+            using (var image = new Bitmap(tiff))
+                Assert.Equal(new Size(width, height), image.Size);
         }
 
         [Fact]
@@ -82,11 +81,8 @@ namespace LabelConnector.Tests
             Assert.Contains("Fixed text", lines);
             Assert.Contains(lines, l => l.EndsWith("Mounti"));
             Assert.Contains("ng kit", lines);
-            Assert.Equal(new[] { "036000291452", "KIT-001", "KIT-001", "Parts:Bolt" }, LabelPdf.Barcodes(pdf));
-            Assert.Equal(new[] { "First run" }, Matrix(pdf));
-            AssertPictures(pdf);
-            // a 384 by 288 point page at the renderer's 150 dpi when no printer is named
-            AssertTiff(Output("PdfPrintImagesList", "Bolt/Bolt.Tiff"), 800, 600);
+            // the TIFF: a 384 by 288 point page at the renderer's 150 dpi when no printer is named
+            AssertLabel(pdf, new[] { "036000291452", "KIT-001", "KIT-001", "Parts:Bolt" }, "First run", Output("PdfPrintImagesList", "Bolt/Bolt.Tiff"), 800, 600);
         }
 
         [Fact]
@@ -100,10 +96,7 @@ namespace LabelConnector.Tests
             Assert.Equal("Kit", lines[0]);
             Assert.Contains("Fixed text", lines);
             Assert.Contains(lines, l => l.EndsWith("Mounti"));
-            Assert.Equal(new[] { "036000291452", "Kit", "KIT-001", "KIT-001" }, LabelPdf.Barcodes(pdf));
-            Assert.Equal(new[] { "First run" }, Matrix(pdf));
-            AssertPictures(pdf);
-            AssertTiff(Output("PdfPrintImagesList", "Kit/Kit.Tiff"), 800, 600);
+            AssertLabel(pdf, new[] { "036000291452", "Kit", "KIT-001", "KIT-001" }, "First run", Output("PdfPrintImagesList", "Kit/Kit.Tiff"), 800, 600);
         }
 
         [Fact]
@@ -117,11 +110,8 @@ namespace LabelConnector.Tests
             string[] lines = LabelPdf.Text(pdf).Split('\n').Select(l => l.Trim()).ToArray();
             Assert.Contains(lines, l => l.StartsWith("Widget") && l.EndsWith("Red"));
             Assert.Equal(new[] { "Long", "text", "here" }, lines.SkipWhile(l => l != "Long").Take(3));
-            Assert.Equal(new[] { "036000291452", "Q", "W1", "W-1" }, LabelPdf.Barcodes(pdf));
-            Assert.Equal(new[] { "D" }, Matrix(pdf));
-            AssertPictures(pdf);
-            // twice 96 pixels an inch
-            AssertTiff(Output("PdfImagesList", "Design/Design.Tiff"), 768, 576);
+            // the TIFF: twice 96 pixels an inch
+            AssertLabel(pdf, new[] { "036000291452", "Q", "W1", "W-1" }, "D", Output("PdfImagesList", "Design/Design.Tiff"), 768, 576);
         }
 
         /// <summary>

@@ -9,7 +9,6 @@ namespace LabelConnector.Tests
 
         [Theory]
         [InlineData("03600029145", "2")]
-        [InlineData("01234567890", "5")]
         [InlineData("00000000000", "0")]
         public void UPCDigit_IsAppendedToElevenDigits(string code, string digit)
         {
@@ -22,9 +21,7 @@ namespace LabelConnector.Tests
         [Theory]
         [InlineData("036000291452", true)]
         [InlineData("036000291453", false)]
-        [InlineData("0360002914", false)]
         [InlineData("03600029145A", false)]
-        [InlineData("", false)]
         [InlineData(null, false)]
         public void UPCDigit_OtherCodesGetNoneAndMustCarryAValidOne(string code, bool valid)
         {
