@@ -9,8 +9,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using WindowsFormsApplication2;
-using WindowsFormsApplication3;
 using Font = System.Drawing.Font;
 using FontStyle = System.Drawing.FontStyle;
 
