@@ -1965,9 +1965,8 @@ namespace LabelConnector
                                 {
 
                                   
-                                    // result holds the value only in the single-field path. The
-                                    // delimited path leaves it empty and keeps the joined text in
-                                    // propVal.
+                                    // result and propVal both get the value: the wrap and
+                                    // rotated layouts draw result, the plain layout propVal.
                                     result = string.Empty;
                                     StringBuilder strData = new System.Text.StringBuilder();
                                     if (!string.IsNullOrEmpty(item.delimiter))
@@ -2211,7 +2210,7 @@ namespace LabelConnector
                                             // Cuts the trailing delimiter and applies the same
                                             // "∬∬" and "--" cleanup as the barcode branches.
                                             propVal = strData.ToString().Remove(strData.Length - item.delimiter.Length, item.delimiter.Length);
-                                            result = result.ToString().Replace("∬∬", "");
+                                            result = propVal.ToString().Replace("∬∬", "");
                                             result = result.ToString().Replace("--", " ");
                                             propVal = propVal.ToString().Replace("∬∬", "");
                                             propVal = propVal.ToString().Replace("--", " ");
