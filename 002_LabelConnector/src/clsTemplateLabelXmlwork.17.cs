@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Telerik.WinControls.UI.Docking;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Printing;
-using Microsoft.Office.PDF2Image;
 using System.Xml.Serialization;
 using ZXing;
 using System.Reflection;
-using MSAPPFOXLib;
 using System.Collections;
 using System.Data.SqlClient;
 using System.Data;
@@ -20,9 +16,7 @@ using ZXing.Common;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.Web.Hosting;
-using DevExpress.XtraReports.Service;
 using System.Drawing.Drawing2D;
-using PdfProcessing;
 using System.Text.RegularExpressions;
 using ALLALIO;
 
@@ -1971,9 +1965,8 @@ namespace LabelConnector
                                 {
 
                                   
-                                    // result holds the value only in the single-field path. The
-                                    // delimited path leaves it empty and keeps the joined text in
-                                    // propVal.
+                                    // result and propVal both get the value: the wrap and
+                                    // rotated layouts draw result, the plain layout propVal.
                                     result = string.Empty;
                                     StringBuilder strData = new System.Text.StringBuilder();
                                     if (!string.IsNullOrEmpty(item.delimiter))
@@ -2217,7 +2210,7 @@ namespace LabelConnector
                                             // Cuts the trailing delimiter and applies the same
                                             // "∬∬" and "--" cleanup as the barcode branches.
                                             propVal = strData.ToString().Remove(strData.Length - item.delimiter.Length, item.delimiter.Length);
-                                            result = result.ToString().Replace("∬∬", "");
+                                            result = propVal.ToString().Replace("∬∬", "");
                                             result = result.ToString().Replace("--", " ");
                                             propVal = propVal.ToString().Replace("∬∬", "");
                                             propVal = propVal.ToString().Replace("--", " ");
