@@ -21,7 +21,7 @@ namespace LabelConnector
         /// data source and styling. PrintTemplateForSalesOrderMultiple draws a list of these fields
         /// onto one page.
         /// </summary>
-        public class clsTemplateLabelXmlwork
+        public partial class clsTemplateLabelXmlwork
         {
             /// <summary>
             /// Renders one label as a PDF from a list of template fields and converts it into a

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using iTextSharp.text.util;
 using System.IO;
 using System.Management;
 using System.Collections;

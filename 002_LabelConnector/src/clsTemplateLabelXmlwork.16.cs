@@ -1,5 +1,3 @@
-using LabelConnector.QuickBook;
-using LabelConnector.RpcDataType;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,8 +8,6 @@ using LabelConnector;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Drawing;
-using LabelConnector.RegistrationData;
-using GenerateRuntimeReports;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
