@@ -39,27 +39,26 @@ namespace iTextSharp.text.pdf
     }
 }
 
-namespace iTextSharp.text
+// Declared in the global namespace (as BaseColorCompat) so that iTextSharp.text.Image.GetInstance(bitmap,
+// colour) resolves also in files that do not import iTextSharp.text.
+public static class ImageCompat
 {
-    public static class ImageCompat
+    extension(iTextSharp.text.Image)
     {
-        extension(Image)
+        /// <summary>The image as PNG, its transparent pixels painted in the given colour.</summary>
+        public static iTextSharp.text.Image GetInstance(System.Drawing.Image image, iTextSharp.text.BaseColor color)
         {
-            /// <summary>The image as PNG, its transparent pixels painted in the given colour.</summary>
-            public static Image GetInstance(System.Drawing.Image image, BaseColor color)
+            using (var flat = new Bitmap(image.Width, image.Height))
+            using (var stream = new MemoryStream())
             {
-                using (var flat = new Bitmap(image.Width, image.Height))
-                using (var stream = new MemoryStream())
+                using (Graphics graphics = Graphics.FromImage(flat))
                 {
-                    using (Graphics graphics = Graphics.FromImage(flat))
-                    {
-                        if (color != null)
-                            graphics.Clear(Color.FromArgb(color.R, color.G, color.B));
-                        graphics.DrawImage(image, 0, 0, image.Width, image.Height);
-                    }
-                    flat.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-                    return Image.GetInstance(stream.ToArray());
+                    if (color != null)
+                        graphics.Clear(Color.FromArgb(color.R, color.G, color.B));
+                    graphics.DrawImage(image, 0, 0, image.Width, image.Height);
                 }
+                flat.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                return iTextSharp.text.Image.GetInstance(stream.ToArray());
             }
         }
     }
