@@ -385,7 +385,7 @@ namespace LabelConnector
                                                                     // unchanged.
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
@@ -742,7 +742,7 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
@@ -1010,7 +1010,7 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
@@ -1502,7 +1502,7 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }

@@ -1,0 +1,143 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using ALLALIO;
+using Xunit;
+
+namespace LabelConnector.Tests
+{
+    /// <summary>
+    /// Label PDFs of purchase orders, sales orders and sales receipts: one page of all rows, and
+    /// one page per copy.
+    /// </summary>
+    public class OrderLabelTests
+    {
+        private readonly clsTemplateLabelXmlwork work = new clsTemplateLabelXmlwork();
+        private static readonly Dictionary<string, string> NoExtension = new Dictionary<string, string>();
+
+        /// <summary>The row's item name and description as text, the item name as Code 128, and extra fields.</summary>
+        private static List<clsTemplateLabelXmlwork> Label(string name, string item, string desc, params clsTemplateLabelXmlwork[] more)
+        {
+            var fields = new List<clsTemplateLabelXmlwork> { LabelPdf.Text("Item", item, "Sample item", "0.2", "1.6"),
+                LabelPdf.Text("Desc", desc, "Sample description", "0.2", "1.3"), LabelPdf.Barcode("Code", "code128", item, "Sample", "0.2", "0.3", "1", "0.4") };
+            return LabelPdf.Template(name, "", "4", "2", fields.Concat(more).ToArray());
+        }
+
+        /// <summary>A text field joining sources with "|".</summary>
+        private static clsTemplateLabelXmlwork Joined(string name, string sources, string y)
+        {
+            var field = LabelPdf.Text(name, sources, "Sample", "2.2", y);
+            field.delimiter = "|";
+            return field;
+        }
+
+        private static string Pdf(AppData data, string template) => Path.Combine(data.Data, "ZPLPrint", template + ".pdf");
+
+        private static string[] PageTexts(string pdf) => LabelPdf.Text(pdf).Split('\f').Take(LabelPdf.Pages(pdf)).ToArray();
+
+        private static void AssertOnePage(AppData data, string template)
+        {
+            string pdf = Pdf(data, template);
+            Assert.Equal(1, LabelPdf.Pages(pdf));
+            string text = LabelPdf.Text(pdf);
+            Assert.Contains("Bolt-10", text);
+            Assert.Contains("Steel bolt", text);
+            Assert.Contains("Nut-20", text);
+            Assert.Contains("Brass nut", text);
+            Assert.Equal(new[] { "Nut-20" }, LabelPdf.Barcodes(pdf));
+            Assert.True(File.Exists(Path.Combine(data.Data, "PdfPrintImagesList", template, template + ".Tiff")));
+        }
+
+        private static void AssertCopies(AppData data, string template, params string[] counters)
+        {
+            string[] pages = PageTexts(Pdf(data, template));
+            Assert.Equal(counters.Length, pages.Length);
+            for (int page = 0; page < pages.Length; page++)
+            {
+                Assert.Contains("Bolt-10", pages[page]);
+                Assert.Contains(counters[page], pages[page]);
+            }
+            Assert.Equal(counters.Length, Directory.GetFiles(Path.Combine(data.Data, "PdfPrintImagesList", template), "*.tiff").Length);
+        }
+
+        [Fact]
+        public void PurchaseOrder_OnePageOfAllRows()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10", PurchaseOrderLineDesc = "Steel bolt" },
+                    new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Nut-20", PurchaseOrderLineDesc = "Brass nut" } };
+                work.PrintTemplateForPOMultiple("PO", "4", "2", "PO", 1, Label("PO", "PurchaseOrderLineItemRefFullName", "PurchaseOrderLineDesc"), rows, NoExtension, null, "");
+                AssertOnePage(data, "PO");
+            }
+        }
+
+        [Fact]
+        public void PurchaseOrder_PagePerCopy_CountsTheCopies()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10", PurchaseOrderLineDesc = "Steel bolt" } };
+                var fields = Label("PO", "PurchaseOrderLineItemRefFullName", "PurchaseOrderLineDesc", Joined("Copy", "static|itemincrement", "1.6"));
+                work.PrintTemplateForPOIncrementCounter("PO", "4", "2", "PO", 3, 3, fields, rows, NoExtension, null, "");
+                AssertCopies(data, "PO", "Sample|1", "Sample|2", "Sample|3");
+            }
+        }
+
+        [Fact]
+        public void SalesOrder_OnePageOfAllRows()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Bolt-10", SalesOrderLineDesc = "Steel bolt" },
+                    new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Nut-20", SalesOrderLineDesc = "Brass nut" } };
+                work.PrintTemplateForSalesOrderMultiple("SO", "4", "2", "SO", 1, Label("SO", "SalesOrderLineItemRefFullName", "SalesOrderLineDesc"), rows,
+                    "0", "", "", "", "", NoExtension, null, "");
+                AssertOnePage(data, "SO");
+            }
+        }
+
+        [Fact]
+        public void SalesOrder_PagePerCopy_TakesOneSerialNumberEach()
+        {
+            using (var data = new AppData())
+            {
+                var row = new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Bolt-10", SalesOrderLineDesc = "Steel bolt", SerialNumber = "S-1,S-2,S-3" };
+                var fields = Label("SO", "SalesOrderLineItemRefFullName", "SalesOrderLineDesc", LabelPdf.Text("Serial", "SerialNumber", "S-0", "2.2", "1.6"),
+                    Joined("Copy", "static|itemincrement", "1.3"));
+                work.PrintTemplateForSalesOrderIncrementCounter("SO", "4", "2", "SO", 3, 3, fields, new ArrayList { row }, "0", "", "", "", "", NoExtension, null, "");
+                AssertCopies(data, "SO", "S-1", "S-2", "S-3");
+                AssertCopies(data, "SO", "Sample|1", "Sample|2", "Sample|3");
+                Assert.Equal("S-3", row.SerialNumber);
+            }
+        }
+
+        [Fact]
+        public void SalesReceipt_OnePageOfAllRows()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsSalesReceiptLineItems { SalesReceiptLineItemRefFullName = "Bolt-10", SalesReceiptLineDesc = "Steel bolt" },
+                    new clsSalesReceiptLineItems { SalesReceiptLineItemRefFullName = "Nut-20", SalesReceiptLineDesc = "Brass nut" } };
+                work.PrintTemplateForSalesReceiptMultiple("SR", "4", "2", "SR", 1, 1, Label("SR", "SalesReceiptLineItemRefFullName", "SalesReceiptLineDesc"), rows,
+                    "0", "", "", "", "", NoExtension, null, "");
+                AssertOnePage(data, "SR");
+            }
+        }
+
+        [Fact]
+        public void SalesReceipt_PagePerCopy_CountsOnlyAssemblies()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsSalesReceiptLineItems { SalesReceiptLineItemRefFullName = "Bolt-10", SalesReceiptLineDesc = "Steel bolt" } };
+                var fields = Label("SR", "SalesReceiptLineItemRefFullName", "SalesReceiptLineDesc", Joined("Copy", "static|itemincrement", "1.6"));
+                work.PrintTemplateForSalesReceiptIncrementCounter("SR", "4", "2", "SR", 3, 3, fields, rows, "0", "", "", "", "", NoExtension, null, 1, 1, 1, "Assembly", "");
+                AssertCopies(data, "SR", "Sample|1", "Sample|2", "Sample|3");
+                work.PrintTemplateForSalesReceiptIncrementCounter("SR", "4", "2", "SR", 2, 2, fields, rows, "0", "", "", "", "", NoExtension, null, 1, 1, 1, "Inventory", "");
+                AssertCopies(data, "SR", "Sample|1", "Sample|1");
+            }
+        }
+    }
+}
