@@ -139,5 +139,25 @@ namespace LabelConnector.Tests
                 AssertCopies(data, "SR", "Sample|1", "Sample|1");
             }
         }
+
+        [Fact]
+        public void SubItems_PrintTheirOwnNameInBarcodes()
+        {
+            using (var data = new AppData())
+            {
+                new QBConfiguration().SaveLabelFilePathSettings("1", "SubItemOfBarcode");
+                var order = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Hardware:Bolt-10", PurchaseOrderLineDesc = "Steel bolt",
+                    SubItemOf = "Hardware", purchaseordercombineItem = "Bolt-10" } };
+                work.PrintTemplateForPOMultiple("PO", "4", "2", "PO", 1, Label("PO", "PurchaseOrderLineItemRefFullName", "PurchaseOrderLineDesc"), order, NoExtension, null, "");
+                Assert.Contains("Hardware:Bolt-10", LabelPdf.Text(Pdf(data, "PO")));
+                Assert.Equal(new[] { "Bolt-10" }, LabelPdf.Barcodes(Pdf(data, "PO")));
+
+                var token = LabelPdf.Barcode("Code", "code128", "Item Name/Number", "Sample", "0.2", "0.3", "1", "0.4");
+                token.delimiter = "|";
+                var sale = new ArrayList { new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Hardware:Bolt-10", SubItemof = "Hardware", SalesORderItemName = "Bolt-10" } };
+                work.PrintTemplateForSalesOrderMultiple("SO", "4", "2", "SO", 1, LabelPdf.Template("SO", "", "4", "2", token), sale, "0", "", "", "", "", NoExtension, null, "");
+                Assert.Equal(new[] { "Bolt-10" }, LabelPdf.Barcodes(Pdf(data, "SO")));
+            }
+        }
     }
 }
