@@ -2603,7 +2603,7 @@ namespace LabelConnector
                                                 }
                                             }
                                         }
-                                        else if (isWrapText)
+                                        else if (isWrapText && enablebit && result != null && result.ToString().Contains("\n"))
                                         {
                                             #region IsWrapText
 
@@ -2906,12 +2906,12 @@ namespace LabelConnector
                                             }
                                             #endregion
                                         }
-                                        // This if is not part of the wordwrap/isWrapText chain
-                                        // above, and its else is the single-line path taken when
-                                        // orientation is 0 or less. orientation must be an integer
-                                        // string here, because Convert.ToInt32 rejects "45.5" and
-                                        // "", and that exception goes to the method-level catch.
-                                        if (Convert.ToInt32(objtemplatedetails.orientation) > 0 && result != null)
+                                        // A positive orientation without wrapping goes through the
+                                        // wrap layout, and the else is the single-line path.
+                                        // orientation must be an integer string here, because
+                                        // Convert.ToInt32 rejects "45.5" and "", and that exception
+                                        // goes to the method-level catch.
+                                        else if (Convert.ToInt32(objtemplatedetails.orientation) > 0 && result != null)
                                         {
                                             // wordwrap may be 0 on this path, and the wrap width
                                             // passed to WordWrap then is 0.

@@ -127,6 +127,18 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void SalesReceipt_WrappedDescription_PrintsOnlyItsLines()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsSalesReceiptLineItems { SalesReceiptLineItemRefFullName = "Bolt-10", SalesReceiptLineDesc = "Long steel bolt with hex head" } };
+                var fields = LabelPdf.Template("SR", "", "4", "2", LabelPdf.Text("Desc", "SalesReceiptLineDesc", "Sample", "0.2", "1.6", "10", "0", "15"));
+                work.PrintTemplateForSalesReceiptMultiple("SR", "4", "2", "SR", 1, 1, fields, rows, "0", "", "", "", "", NoExtension, null, "");
+                Assert.Equal(new[] { "Long steel bolt", "with hex head" }, LabelPdf.Text(Pdf(data, "SR")).Split('\n').Select(l => l.Trim()).Where(l => l != "").ToArray());
+            }
+        }
+
+        [Fact]
         public void SalesReceipt_PagePerCopy_CountsOnlyAssemblies()
         {
             using (var data = new AppData())
