@@ -738,7 +738,7 @@ namespace LabelConnector
                                                                     value = value.AddDays(ModGlobal.DateShift);
                                                                     datasurceval = value.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (objclsTemplateLabelXmlwork.datasourcetext.ToString().ToLower() == "barcodevalue")
+                                                                else if (str.ToString().ToLower() == "barcodevalue")
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
@@ -1006,7 +1006,7 @@ namespace LabelConnector
                                                                     value = value.AddDays(ModGlobal.DateShift);
                                                                     datasurceval = value.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (objclsTemplateLabelXmlwork.datasourcetext.ToString().ToLower() == "barcodevalue")
+                                                                else if (str.ToString().ToLower() == "barcodevalue")
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }

@@ -114,6 +114,20 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void SalesOrder_CallerValues_JoinInQrCode()
+        {
+            using (var data = new AppData())
+            {
+                var qr = LabelPdf.Barcode("QR", "qrcode", "static|barcodevalue|entryone|entrytwo", "Box", "0.5", "0.3", "1.2", "1.2");
+                qr.delimiter = "|";
+                var rows = new ArrayList { new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Bolt-10" } };
+                work.PrintTemplateForSalesOrderMultiple("SO", "4", "2", "SO", 1, LabelPdf.Template("SO", "", "4", "2", qr), rows, "0", "12", "", "PO-77", "Freight",
+                    NoExtension, null, "");
+                Assert.Equal(new[] { "Box|PO-77|12|Freight" }, LabelPdf.Barcodes(Pdf(data, "SO")));
+            }
+        }
+
+        [Fact]
         public void SalesReceipt_OnePageOfAllRows()
         {
             using (var data = new AppData())
