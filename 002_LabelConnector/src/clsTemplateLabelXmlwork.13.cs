@@ -21,7 +21,7 @@ namespace LabelConnector
         /// data source and styling. PrintTemplateForSalesOrderMultiple draws a list of these fields
         /// onto one page.
         /// </summary>
-        public class clsTemplateLabelXmlwork
+        public partial class clsTemplateLabelXmlwork
         {
             /// <summary>
             /// Renders one label as a PDF from a list of template fields and converts it into a
@@ -385,7 +385,7 @@ namespace LabelConnector
                                                                     // unchanged.
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
@@ -738,11 +738,11 @@ namespace LabelConnector
                                                                     value = value.AddDays(ModGlobal.DateShift);
                                                                     datasurceval = value.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (objclsTemplateLabelXmlwork.datasourcetext.ToString().ToLower() == "barcodevalue")
+                                                                else if (str.ToString().ToLower() == "barcodevalue")
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
@@ -1006,11 +1006,11 @@ namespace LabelConnector
                                                                     value = value.AddDays(ModGlobal.DateShift);
                                                                     datasurceval = value.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (objclsTemplateLabelXmlwork.datasourcetext.ToString().ToLower() == "barcodevalue")
+                                                                else if (str.ToString().ToLower() == "barcodevalue")
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
@@ -1502,7 +1502,7 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number" && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
                                                                 {
                                                                     datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
                                                                 }
