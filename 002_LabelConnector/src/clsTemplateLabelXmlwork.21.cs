@@ -1,13 +1,10 @@
 #region using
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Printing;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using ZXing;
 #endregion
 
 namespace LabelConnector
@@ -35,7 +32,7 @@ namespace LabelConnector
             {
                 int intQuantity = 1;
                 int countinvoices = 0;
-                string[] imagefilepaths = Directory.GetFiles((string)pstrimagepath, "*.tiff");
+                string[] imagefilepaths = Array.FindAll(Directory.GetFiles((string)pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
                 if (imagefilepaths != null)
                 {
 
@@ -104,7 +101,7 @@ namespace LabelConnector
                 //Invoice tiff file deletion            
                 if (System.IO.Directory.Exists(pstrimagepath))
                 {
-                  string[] files = Directory.GetFiles((string)pstrimagepath, "*.tiff");
+                  string[] files = Array.FindAll(Directory.GetFiles((string)pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
                     if (files.Length>0)
                     {
                         // Images opened during printing keep their files locked until they are
