@@ -165,9 +165,10 @@ namespace LabelConnector
 
                 pd.PrintPage += new PrintPageEventHandler(delegate (object sndr, PrintPageEventArgs args)
                 {
-                    // Disposed after each page, because Image.FromFile keeps the file locked until
-                    // disposal.
-                    using (var pic = System.Drawing.Image.FromFile(FileName))
+                    // Disposed after each page, so the file is not kept locked. Read through a
+                    // stream, which takes the same paths as the code's other file calls.
+                    using (var stream = File.OpenRead(FileName))
+                    using (var pic = System.Drawing.Image.FromStream(stream))
                     {
                         Rectangle area = args.MarginBounds;
 

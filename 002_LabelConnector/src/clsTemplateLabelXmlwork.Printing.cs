@@ -24,7 +24,8 @@ namespace LabelConnector
                 pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
                 pd.PrintPage += (sndr, args) =>
                 {
-                    using (var img = System.Drawing.Image.FromFile(tiffPath))
+                    using (var stream = System.IO.File.OpenRead(tiffPath))
+                    using (var img = System.Drawing.Image.FromStream(stream))
                     {
                         System.Drawing.Rectangle area = args.MarginBounds;
                         if ((double)img.Width / img.Height > (double)area.Width / area.Height)
