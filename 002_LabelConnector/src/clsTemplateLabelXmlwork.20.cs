@@ -1,7 +1,6 @@
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using LabelConnector;
-using LabelConnector.Forms;
 using System;
 using System.Collections;
 using System.Collections.Generic;

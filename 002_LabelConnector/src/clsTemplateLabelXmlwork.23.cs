@@ -1,6 +1,5 @@
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using LabelConnector.LabelCreator;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +12,6 @@ using ZXing.QrCode;
 using System.Windows.Forms;
 using Font = System.Drawing.Font;
 using FontStyle = System.Drawing.FontStyle;
-using LabelConnector.Commop;
 
 namespace LabelConnector
 {
