@@ -153,9 +153,10 @@ namespace LabelConnector
                                 // coordinates start at the bottom-left corner, so template y
                                 // values are measured upward from the bottom edge of the label.
                                 var doc = new iTextSharp.text.Document(new Rectangle(HeaderWidth, Headerheight), 00f, 00f, 00f, 00f);
-                                // FileMode.Create truncates the previous line's PDF. The stream
-                                // belongs to the writer and is closed when the writer closes.
-                                var convertpdf = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, new FileStream(sFileName, FileMode.Create));
+                                // FileMode.Create truncates the previous line's PDF. The stream is
+                                // closed after the writer, which leaves it open.
+                                var pdfStream = new FileStream(sFileName, FileMode.Create);
+                                var convertpdf = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, pdfStream);
                                 doc.Open();
                                 var pdfCB = convertpdf.DirectContent;
                                 objpagesize = new iTextSharp.text.Rectangle(doc.PageSize) { Left = doc.PageSize.Left + doc.LeftMargin, Right = doc.PageSize.Right - doc.RightMargin, Top = doc.PageSize.Top - doc.TopMargin, Bottom = doc.PageSize.Bottom + doc.BottomMargin };
@@ -3206,12 +3207,13 @@ namespace LabelConnector
                                     }
                                 }
 
-                                // Closing the document and then the writer flushes the PDF and
-                                // closes the FileStream the writer owns. This has to happen before
+                                // Closing the document, the writer and the stream flushes the PDF
+                                // and frees the path for the next line. This has to happen before
                                 // ConvertPdfToPrintImage reads the same path. Moving the
                                 // conversion above these calls would read an unfinished file.
                                 doc.Close();
                                 convertpdf.Close();
+                                pdfStream.Close();
                                 if (objtemplatedetailslist.Count > 0)
                                 {
                                     // The same 96 scaling as the page size, so the conversion gets
@@ -3222,8 +3224,8 @@ namespace LabelConnector
                                     // from the PDF written for this line.
                                     ConvertPdfToPrintImage(Templatename, Headerx, Headery, printerName, "");
                                 }
-                                // This is the same TIFF path that was cleared at the start, and it
-                                // is the one handed to the print helpers.
+                                // This is the same TIFF path that was cleared at the start. The
+                                // first helper prints it, the second every TIFF of its folder.
                                 TempFilepath = System.Environment.ExpandEnvironmentVariables(@"%appdata%\QuickBooks Label Connector\PdfPrintImagesList\" + Templatename + "\\" + Templatename + ".Tiff");
                                 // The MultiInvoiceMode setting must be exactly "M" to use the
                                 // first helper. The line's quantity is passed to either helper.
@@ -3233,7 +3235,7 @@ namespace LabelConnector
                                 }
                                 else
                                 {
-                                    PrintMultipleInvoices(TempFilepath, 1, 0, printerName, Convert.ToInt32(objiv.InvoiceLineQuantity));
+                                    PrintMultipleInvoices(System.Environment.ExpandEnvironmentVariables(@"%appdata%\QuickBooks Label Connector\PdfPrintImagesList\" + Templatename), 0, 0, printerName, Convert.ToInt32(objiv.InvoiceLineQuantity));
                                 }
                             }
                         }

@@ -66,7 +66,7 @@ namespace LabelConnector
                         pd.DefaultPageSettings.Landscape = false;
                         pd.PrintPage += new PrintPageEventHandler((object sndr, PrintPageEventArgs args) =>
                         {
-                            Image img = Image.FromFile(_imgpath.ToString());
+                            Image img = Image.FromStream(File.OpenRead(_imgpath.ToString()));
                             Rectangle m = args.MarginBounds;
                             // For example, a 1600x1000 image in an 800x1000 area is wider, so the
                             // area becomes 800x500 to keep the aspect ratio.

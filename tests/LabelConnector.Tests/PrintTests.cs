@@ -29,7 +29,7 @@ namespace LabelConnector.Tests
             for (int i = 0; i < 150 && Run("lpstat", "-o") != ""; i++) System.Threading.Thread.Sleep(200);
             System.Threading.Thread.Sleep(300);
             return Directory.GetFiles(folder).Where(f => !before.Contains(f)).OrderBy(File.GetLastWriteTimeUtc)
-                .Select(f => int.Parse(Run("pdfinfo", "\"" + f + "\"").Split('\n').First(l => l.StartsWith("Pages:")).Substring(6).Trim())).ToArray();
+                .Select(LabelPdf.Pages).ToArray();
         }
 
         private static string Run(string tool, string arguments)
@@ -141,6 +141,65 @@ namespace LabelConnector.Tests
                 Assert.Equal(1, warnings);
                 Assert.Equal(PrinterOut.Queue, new QBConfiguration().GetLabelConfigSettings("TestPrinter"));
                 Assert.Equal("1", new QBConfiguration().GetLabelConfigSettings("TestPrintText"));
+            }
+        }
+
+        private static List<clsTemplateLabelXmlwork> Label(string source) =>
+            LabelPdf.Template("Box", "invoice", "4", "2", LabelPdf.Text("Item", source, "Widget", "0.5", "1", "14"));
+
+        private static string Printed(AppData data) => LabelPdf.Text(Path.Combine(data.Data, "ZPLPrint", "Box.pdf"));
+
+        private static ALLALIO.clsInvoiceLine InvoiceLine(string invoice, string item, string quantity) =>
+            new ALLALIO.clsInvoiceLine { RefNumber = invoice, InvoiceLineTxnLineID = item, InvoiceLineItemRefFullName = item, InvoiceLineQuantity = quantity };
+
+        [Theory]
+        [InlineData("M")]
+        [InlineData("")]
+        public void InvoiceOrderFilter_PrintsEachMatchingLine_ItsQuantityOfTimes(string mode)
+        {
+            using (var data = new AppData())
+            {
+                new QBConfiguration().SaveLabelFilePathSettings(mode, "MultiInvoiceMode");
+                var rows = new System.Collections.ArrayList { InvoiceLine("1001", "Bolt", "2"), InvoiceLine("1002", "Nut", "4"), InvoiceLine("1001", "Washer", "3") };
+                var printer = new PrinterOut();
+                work.GetInvUDFFilterOrdersDefault("", new System.Collections.ArrayList { "1001 " }, new System.Collections.ArrayList(), "Box", "4", "2", "invoice",
+                    Label("InvoiceLineItemRefFullName"), rows, PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
+                Assert.Equal(new[] { 2, 3 }, printer.Jobs());
+                Assert.Contains("Washer", Printed(data));
+            }
+        }
+
+        private static clsSalesReceiptLineItems ReceiptLine(string receipt, string item, string quantity) =>
+            new clsSalesReceiptLineItems { RefNumber = receipt, SalesReceiptLineTxnLineID = item, SalesReceiptLineItemRefFullName = item, SalesReceiptQty = quantity };
+
+        [Theory]
+        [InlineData("S", new[] { 1, 1 })]
+        [InlineData("M", new[] { 2, 3 })]
+        public void SalesReceiptOrderFilter_PrintsEachMatchingLine_OnceOrItsQuantity(string mode, int[] jobs)
+        {
+            using (var data = new AppData())
+            {
+                new QBConfiguration().SaveLabelFilePathSettings(mode, "MultiSRMode");
+                var rows = new System.Collections.ArrayList { ReceiptLine("R1", "Bolt", "2"), ReceiptLine("R2", "Nut", "4"), ReceiptLine("R1", "Washer", "3") };
+                var printer = new PrinterOut();
+                work.GetSalesReceiptUDFFilterOrders(" R1", "Box", "4", "2", "sales receipt", Label("SalesReceiptLineItemRefFullName"), rows,
+                    PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
+                Assert.Equal(jobs, printer.Jobs());
+                Assert.Contains("Washer", Printed(data));
+            }
+        }
+
+        [Fact]
+        public void SalesReceiptEndOfJob_PrintsOneLabelPerMatchingReceipt()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new System.Collections.ArrayList { new clsSalesReceipt { RefNumber = "R1" }, new clsSalesReceipt { RefNumber = "R2" } };
+                var extension = new List<Dictionary<string, string>> { new Dictionary<string, string> { { "refnumber", "R1&" }, { "Customer", "Acme" } } };
+                var printer = new PrinterOut();
+                work.EndOfJobSalesReceiptOrdersPrint("R1", "Box", "4", "2", "sales receipt", Label("RefNumber"), rows, PrinterOut.Queue, extension, PrinterOut.Queue);
+                Assert.Equal(new[] { 1 }, printer.Jobs());
+                Assert.Contains("R1", Printed(data));
             }
         }
     }
