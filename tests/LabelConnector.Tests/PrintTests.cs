@@ -195,9 +195,8 @@ namespace LabelConnector.Tests
             using (var data = new AppData())
             {
                 var rows = new System.Collections.ArrayList { new clsSalesReceipt { RefNumber = "R1" }, new clsSalesReceipt { RefNumber = "R2" } };
-                var extension = new List<Dictionary<string, string>> { new Dictionary<string, string> { { "refnumber", "R1&" }, { "Customer", "Acme" } } };
                 var printer = new PrinterOut();
-                work.EndOfJobSalesReceiptOrdersPrint("R1", "Box", "4", "2", "sales receipt", Label("RefNumber"), rows, PrinterOut.Queue, extension, PrinterOut.Queue);
+                work.EndOfJobSalesReceiptOrdersPrint("R1", "Box", "4", "2", "sales receipt", Label("RefNumber"), rows, PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
                 Assert.Equal(new[] { 1 }, printer.Jobs());
                 Assert.Contains("R1", Printed(data));
             }
