@@ -138,6 +138,9 @@ namespace LabelConnector.Tests
                 work.CreateTestTemplate("Box", "4", "2");
                 answer.Stop();
                 Assert.Equal(new[] { 1, 1 }, printer.Jobs());
+                int dpi = new System.Drawing.Printing.PrinterSettings { PrinterName = PrinterOut.Queue }.DefaultPageSettings.PrinterResolution.X;
+                using (var tiff = new Bitmap(Path.Combine(data.Data, "TestPrint", "Box.Tiff")))
+                    Assert.Equal(Math.Ceiling(384 / 72.0 * dpi), tiff.Width); // the 384-point page at the printer's resolution
                 Assert.Equal(1, warnings);
                 Assert.Equal(PrinterOut.Queue, new QBConfiguration().GetLabelConfigSettings("TestPrinter"));
                 Assert.Equal("1", new QBConfiguration().GetLabelConfigSettings("TestPrintText"));
