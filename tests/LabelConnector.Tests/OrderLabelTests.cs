@@ -114,6 +114,20 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void SalesOrder_CallerValues_JoinInQrCode()
+        {
+            using (var data = new AppData())
+            {
+                var qr = LabelPdf.Barcode("QR", "qrcode", "static|barcodevalue|entryone|entrytwo", "Box", "0.5", "0.3", "1.2", "1.2");
+                qr.delimiter = "|";
+                var rows = new ArrayList { new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Bolt-10" } };
+                work.PrintTemplateForSalesOrderMultiple("SO", "4", "2", "SO", 1, LabelPdf.Template("SO", "", "4", "2", qr), rows, "0", "12", "", "PO-77", "Freight",
+                    NoExtension, null, "");
+                Assert.Equal(new[] { "Box|PO-77|12|Freight" }, LabelPdf.Barcodes(Pdf(data, "SO")));
+            }
+        }
+
+        [Fact]
         public void SalesReceipt_OnePageOfAllRows()
         {
             using (var data = new AppData())
@@ -123,6 +137,18 @@ namespace LabelConnector.Tests
                 work.PrintTemplateForSalesReceiptMultiple("SR", "4", "2", "SR", 1, 1, Label("SR", "SalesReceiptLineItemRefFullName", "SalesReceiptLineDesc"), rows,
                     "0", "", "", "", "", NoExtension, null, "");
                 AssertOnePage(data, "SR");
+            }
+        }
+
+        [Fact]
+        public void SalesReceipt_WrappedDescription_PrintsOnlyItsLines()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsSalesReceiptLineItems { SalesReceiptLineItemRefFullName = "Bolt-10", SalesReceiptLineDesc = "Long steel bolt with hex head" } };
+                var fields = LabelPdf.Template("SR", "", "4", "2", LabelPdf.Text("Desc", "SalesReceiptLineDesc", "Sample", "0.2", "1.6", "10", "0", "15"));
+                work.PrintTemplateForSalesReceiptMultiple("SR", "4", "2", "SR", 1, 1, fields, rows, "0", "", "", "", "", NoExtension, null, "");
+                Assert.Equal(new[] { "Long steel bolt", "with hex head" }, LabelPdf.Text(Pdf(data, "SR")).Split('\n').Select(l => l.Trim()).Where(l => l != "").ToArray());
             }
         }
 
