@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static LabelConnector.Tests.AppData;
+
+namespace LabelConnector.Tests
+{
+    /// <summary>
+    /// The printer stand-in's output: the PDFs (one a job, a page a copy) that reach the Out folder of
+    /// cups-pdf after this was made.
+    /// </summary>
+    public class PrinterOut
+    {
+        public const string Queue = "LabelPrinter";
+        private readonly string folder = File.ReadLines("/etc/cups/cups-pdf.conf").First(l => l.StartsWith("Out ")).Substring(4).Trim();
+        private readonly HashSet<string> before;
+
+        public PrinterOut() { before = new HashSet<string>(Directory.GetFiles(folder)); }
+
+        /// <summary>Waits for the queue to empty, then gives the page count of each new job in order.</summary>
+        public int[] Jobs()
+        {
+            for (int i = 0; i < 150 && Run("lpstat", "-o") != ""; i++) System.Threading.Thread.Sleep(200);
+            System.Threading.Thread.Sleep(300);
+            return Directory.GetFiles(folder).Where(f => !before.Contains(f)).OrderBy(File.GetLastWriteTimeUtc)
+                .Select(LabelPdf.Pages).ToArray();
+        }
+
+        private static string Run(string tool, string arguments)
+        {
+            using (var process = Process.Start(new ProcessStartInfo(tool, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output.Trim();
+            }
+        }
+
+        /// <summary>A label image as the print files write it.</summary>
+        public static void Tiff(string path)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var image = new Bitmap(400, 200))
+            {
+                using (Graphics graphics = Graphics.FromImage(image)) graphics.FillRectangle(Brushes.Black, 10, 10, 100, 50);
+                image.Save(path, ImageFormat.Tiff);
+            }
+        }
+    }
+
+    public class PrintTests
+    {
+        private readonly clsTemplateLabelXmlwork work = new clsTemplateLabelXmlwork();
+
+        [Fact]
+        public void PrintMultipleInvoices_PrintsEveryTiffOfTheFolder_ThenRemovesIt()
+        {
+            using (var data = new AppData())
+            {
+                string folder = Path.Combine(data.Data, "Invoices");
+                PrinterOut.Tiff(Path.Combine(folder, "1001.Tiff"));
+                PrinterOut.Tiff(Path.Combine(folder, "1002.tiff"));
+                var printer = new PrinterOut();
+                work.PrintMultipleInvoices(folder, 0, 0, PrinterOut.Queue, 3);
+                Assert.Equal(new[] { 3, 3 }, printer.Jobs());
+                Assert.False(Directory.Exists(folder));
+
+                PrinterOut.Tiff(Path.Combine(folder, "1003.tiff"));
+                work.PrintMultipleInvoices(folder, 2, 0, PrinterOut.Queue, 3);
+                Assert.Equal(new[] { 3, 3, 1 }, printer.Jobs());
+            }
+        }
+
+        [Fact]
+        public void PrintMultipleInvoices_EmptyFolder_PrintsNothing_AndRemovesIt()
+        {
+            using (var data = new AppData())
+            {
+                string folder = Directory.CreateDirectory(Path.Combine(data.Data, "Invoices")).FullName;
+                var printer = new PrinterOut();
+                work.PrintMultipleInvoices(folder, 0, 0, PrinterOut.Queue, 3);
+                Assert.Empty(printer.Jobs());
+                Assert.False(Directory.Exists(folder));
+            }
+        }
+
+        [Fact]
+        public void UnknownPrinter_PrintsNothing_AndHasNoModel()
+        {
+            using (var data = new AppData())
+            {
+                string tiff = Path.Combine(data.Data, "Label.Tiff");
+                PrinterOut.Tiff(tiff);
+                var printer = new PrinterOut();
+                work.PrintDateRangeUDFLabel(tiff, 2, "NoSuchPrinter");
+                work.PrintDateRangeUDFLabel(tiff, 2, PrinterOut.Queue);
+                Assert.Equal(new[] { 2 }, printer.Jobs());
+                Assert.Equal("", work.GetPrinterModel("NoSuchPrinter"));
+                Assert.Contains("CUPS-PDF", work.GetPrinterModel(PrinterOut.Queue));
+            }
+        }
+
+        [Fact]
+        public void UsageRecord_RefusedByTheLicenceService_IsSwallowed()
+        {
+            Call(work, "PrintUpdateforCustomers", 2, "Box", PrinterOut.Queue, "400 x 200", work.GetPrinterModel(PrinterOut.Queue));
+        }
+
+        [Fact]
+        public void TestPrint_PrintsTheTemplateOnTheChosenPrinter_AndWarnsOnce()
+        {
+            using (var data = new AppData())
+            {
+                int warnings = 0;
+                var answer = new Timer { Interval = 50 };
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.AcceptButton != null).ToList())
+                    {
+                        warnings += form is frmTestPrintCustomMsgBox ? 1 : 0;
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
+                };
+                var doc = new iTextSharp.text.Document(new iTextSharp.text.Rectangle(384, 192));
+                iTextSharp.text.pdf.PdfWriter.GetInstance(doc, new FileStream(Path.Combine(data.Data, "ZPLFormat", "Box.pdf"), FileMode.Create));
+                doc.Open();
+                doc.Add(new iTextSharp.text.Paragraph("Box 1001"));
+                doc.Close();
+                var printer = new PrinterOut();
+                answer.Start();
+                work.CreateTestTemplate("Box", "4", "2");
+                work.CreateTestTemplate("Box", "4", "2");
+                answer.Stop();
+                Assert.Equal(new[] { 1, 1 }, printer.Jobs());
+                int dpi = new System.Drawing.Printing.PrinterSettings { PrinterName = PrinterOut.Queue }.DefaultPageSettings.PrinterResolution.X;
+                using (var tiff = new Bitmap(Path.Combine(data.Data, "TestPrint", "Box.Tiff")))
+                    Assert.Equal(Math.Ceiling(384 / 72.0 * dpi), tiff.Width); // the 384-point page at the printer's resolution
+                Assert.Equal(1, warnings);
+                Assert.Equal(PrinterOut.Queue, new QBConfiguration().GetLabelConfigSettings("TestPrinter"));
+                Assert.Equal("1", new QBConfiguration().GetLabelConfigSettings("TestPrintText"));
+            }
+        }
+
+        private static List<clsTemplateLabelXmlwork> Label(string source) =>
+            LabelPdf.Template("Box", "invoice", "4", "2", LabelPdf.Text("Item", source, "Widget", "0.5", "1", "14"));
+
+        private static string Printed(AppData data) => LabelPdf.Text(Path.Combine(data.Data, "ZPLPrint", "Box.pdf"));
+
+        private static ALLALIO.clsInvoiceLine InvoiceLine(string invoice, string item, string quantity) =>
+            new ALLALIO.clsInvoiceLine { RefNumber = invoice, InvoiceLineTxnLineID = item, InvoiceLineItemRefFullName = item, InvoiceLineQuantity = quantity };
+
+        [Theory]
+        [InlineData("M")]
+        [InlineData("")]
+        public void InvoiceOrderFilter_PrintsEachMatchingLine_ItsQuantityOfTimes(string mode)
+        {
+            using (var data = new AppData())
+            {
+                new QBConfiguration().SaveLabelFilePathSettings(mode, "MultiInvoiceMode");
+                var rows = new System.Collections.ArrayList { InvoiceLine("1001", "Bolt", "2"), InvoiceLine("1002", "Nut", "4"), InvoiceLine("1001", "Washer", "3") };
+                var printer = new PrinterOut();
+                work.GetInvUDFFilterOrdersDefault("", new System.Collections.ArrayList { "1001 " }, new System.Collections.ArrayList(), "Box", "4", "2", "invoice",
+                    Label("InvoiceLineItemRefFullName"), rows, PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
+                Assert.Equal(new[] { 2, 3 }, printer.Jobs());
+                Assert.Contains("Washer", Printed(data));
+            }
+        }
+
+        private static clsSalesReceiptLineItems ReceiptLine(string receipt, string item, string quantity) =>
+            new clsSalesReceiptLineItems { RefNumber = receipt, SalesReceiptLineTxnLineID = item, SalesReceiptLineItemRefFullName = item, SalesReceiptQty = quantity };
+
+        [Theory]
+        [InlineData("S", new[] { 1, 1 })]
+        [InlineData("M", new[] { 2, 3 })]
+        public void SalesReceiptOrderFilter_PrintsEachMatchingLine_OnceOrItsQuantity(string mode, int[] jobs)
+        {
+            using (var data = new AppData())
+            {
+                new QBConfiguration().SaveLabelFilePathSettings(mode, "MultiSRMode");
+                var rows = new System.Collections.ArrayList { ReceiptLine("R1", "Bolt", "2"), ReceiptLine("R2", "Nut", "4"), ReceiptLine("R1", "Washer", "3") };
+                var printer = new PrinterOut();
+                work.GetSalesReceiptUDFFilterOrders(" R1", "Box", "4", "2", "sales receipt", Label("SalesReceiptLineItemRefFullName"), rows,
+                    PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
+                Assert.Equal(jobs, printer.Jobs());
+                Assert.Contains("Washer", Printed(data));
+            }
+        }
+
+        [Fact]
+        public void SalesReceiptEndOfJob_PrintsOneLabelPerMatchingReceipt()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new System.Collections.ArrayList { new clsSalesReceipt { RefNumber = "R1" }, new clsSalesReceipt { RefNumber = "R2" } };
+                var printer = new PrinterOut();
+                work.EndOfJobSalesReceiptOrdersPrint("R1", "Box", "4", "2", "sales receipt", Label("RefNumber"), rows, PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
+                Assert.Equal(new[] { 1 }, printer.Jobs());
+                Assert.Contains("R1", Printed(data));
+            }
+        }
+    }
+}
