@@ -372,16 +372,16 @@ namespace LabelConnector
                                                         date = date.AddDays(ModGlobal.DateShift);
                                                         item = date.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                     }
-                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                     {
 
                                                         // With the SubItemOfBarcode setting on and a
-                                                        // SubItemOf on the first row, the token "Item
-                                                        // Name/Number" takes purchaseordercombineItem from
-                                                        // row 0, whichever row is being processed. The token
+                                                        // SubItemOf on the current row, the token "Item
+                                                        // Name/Number" takes that row's
+                                                        // purchaseordercombineItem. The token
                                                         // is not a property name, so without that setting it
                                                         // is resolved through lobjDataExtension.
-                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
 
                                                     }
                                                     else
@@ -496,14 +496,14 @@ namespace LabelConnector
                                                         item = item.ToString();
                                                     }
                                                 }
-                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                 {
 
                                                     // Here the full property name
                                                     // PurchaseOrderLineItemRefFullName triggers the
                                                     // sub-item substitution; the delimited form uses the
                                                     // token "Item Name/Number" instead.
-                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {
@@ -755,10 +755,10 @@ namespace LabelConnector
                                                         date = date.AddDays(ModGlobal.DateShift);
                                                         item = date.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                     }
-                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                     {
 
-                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -844,9 +844,9 @@ namespace LabelConnector
                                                         item = item.ToString();
                                                     }
                                                 }
-                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                 {
-                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {
@@ -1026,10 +1026,10 @@ namespace LabelConnector
                                                         date = date.AddDays(ModGlobal.DateShift);
                                                         item = date.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                     }
-                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                     {
 
-                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -1110,9 +1110,9 @@ namespace LabelConnector
                                                         item = item.ToString();
                                                     }
                                                 }
-                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                 {
-                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {
@@ -1278,11 +1278,10 @@ namespace LabelConnector
                                                     item = item.ToString();
                                                 }
                                             }
-                                            else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                            else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                             {
 
-                                                // The sub-item substitution uses row 0 here as well.
-                                                item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                             }
                                             else
                                             {
@@ -1524,12 +1523,10 @@ namespace LabelConnector
                                                         date = date.AddDays(ModGlobal.DateShift);
                                                         item = date.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                     }
-                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (firstloop.ToString().ToLower() == "Item Name/Number".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                     {
 
-                                                        // The sub-item substitution takes row 0 whichever
-                                                        // row is being processed.
-                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -1605,13 +1602,13 @@ namespace LabelConnector
                                                     date = date.AddDays(ModGlobal.DateShift);
                                                     item = date.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                 }
-                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objTemplateInfo.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objQbConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).SubItemOf))
                                                 {
 
                                                     // Only the full property name
                                                     // PurchaseOrderLineItemRefFullName triggers the
                                                     // sub-item substitution here.
-                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    item = ((ALLALIO.clsPurchaseOrderLine)objdatasource[i]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {

@@ -353,13 +353,12 @@ namespace LabelConnector
                                                         // index j.
                                                         stringValue = i.ToString();
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                     {
                                                         // With SubItemOfBarcode "1" and a parent item set on
-                                                        // the first order line, this token prints
-                                                        // purchaseordercombineItem of line 0, whatever line
-                                                        // is being read.
-                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        // order line j, this token prints that line's
+                                                        // purchaseordercombineItem.
+                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -477,13 +476,13 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                 {
                                                     // As with "Item Name/Number", this token reads the
-                                                    // combined item from order line 0 when
-                                                    // SubItemOfBarcode is "1" and line 0 has a parent
+                                                    // combined item from order line j when
+                                                    // SubItemOfBarcode is "1" and line j has a parent
                                                     // item.
-                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {
@@ -733,9 +732,9 @@ namespace LabelConnector
                                                     {
                                                         stringValue = i.ToString();
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                     {
-                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -826,9 +825,9 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                 {
-                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {
@@ -994,9 +993,9 @@ namespace LabelConnector
                                                     {
                                                         stringValue = i.ToString();
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                     {
-                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -1080,9 +1079,9 @@ namespace LabelConnector
                                                         stringValue = stringValue.ToString();
                                                     }
                                                 }
-                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                 {
-                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {
@@ -1242,9 +1241,9 @@ namespace LabelConnector
                                                     stringValue = stringValue.ToString();
                                                 }
                                             }
-                                            else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                            else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                             {
-                                                stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                             }
                                             else
                                             {
@@ -1467,9 +1466,9 @@ namespace LabelConnector
                                                     {
                                                         stringValue = i.ToString();
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                     {
-                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                        stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                     }
                                                     else
                                                     {
@@ -1558,9 +1557,9 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[0]).SubItemOf))
+                                                else if (objdetailscollections.datasourcetext.ToString().ToLower() == "PurchaseOrderLineItemRefFullName".ToLower() && objconfigXml.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsPurchaseOrderLine)objdatasource[j]).SubItemOf))
                                                 {
-                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[0]).purchaseordercombineItem.ToString();
+                                                    stringValue = ((clsPurchaseOrderLine)objdatasource[j]).purchaseordercombineItem.ToString();
                                                 }
                                                 else
                                                 {

@@ -385,9 +385,9 @@ namespace LabelConnector
                                                                     // unchanged.
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                                 {
-                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -513,9 +513,9 @@ namespace LabelConnector
                                                                 datasurceval = datasurceval.ToString();
                                                             }
                                                         }
-                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                         {
-                                                            datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                            datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                         }
                                                         else
                                                         {
@@ -742,9 +742,9 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                                 {
-                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -840,9 +840,9 @@ namespace LabelConnector
                                                                 datasurceval = datasurceval.ToString();
                                                             }
                                                         }
-                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                         {
-                                                            datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                            datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                         }
                                                         else
                                                         {
@@ -1010,9 +1010,9 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                                 {
-                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -1103,9 +1103,9 @@ namespace LabelConnector
                                                                 datasurceval = datasurceval.ToString();
                                                             }
                                                         }
-                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                         {
-                                                            datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                            datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                         }
                                                         else
                                                         {
@@ -1262,9 +1262,9 @@ namespace LabelConnector
                                                             datasurceval = datasurceval.ToString();
                                                         }
                                                     }
-                                                    else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                    else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                     {
-                                                        datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                        datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -1502,9 +1502,9 @@ namespace LabelConnector
                                                                 {
                                                                     datasurceval = pstrbarcodevalue;
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                                 {
-                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                                    datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -1599,9 +1599,9 @@ namespace LabelConnector
                                                                 datasurceval = datasurceval.ToString();
                                                             }
                                                         }
-                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                        else if (objclsTemplateLabelXmlwork.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !String.IsNullOrEmpty(((clsSalesOrderLine)objdatasource[iCount]).SubItemof))
                                                         {
-                                                            datasurceval = ((clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                            datasurceval = ((clsSalesOrderLine)objdatasource[iCount]).SalesORderItemName.ToString();
                                                         }
                                                         else
                                                         {

@@ -466,12 +466,12 @@ namespace LabelConnector
                                                     {
                                                         testdata = pstrbarcodevalue;
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                     {
                                                         // With SubItemOfBarcode set to "1" and a sub-item on
-                                                        // the first row, the first row's SalesORderItemName
-                                                        // is used on every row, not the current row's value.
-                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                        // the current row, that row's SalesORderItemName
+                                                        // is used.
+                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -598,9 +598,9 @@ namespace LabelConnector
                                                         testdata = testdata.ToString();
                                                     }
                                                 }
-                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                 {
-                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
 
                                                 }
                                                 else
@@ -846,9 +846,9 @@ namespace LabelConnector
                                                     {
                                                         testdata = pstrbarcodevalue;
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                     {
-                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -950,9 +950,9 @@ namespace LabelConnector
                                                         testdata = testdata.ToString();
                                                     }
                                                 }
-                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                 {
-                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                 }
                                                 else
                                                 {
@@ -1122,9 +1122,9 @@ namespace LabelConnector
                                                     {
                                                         testdata = pstrbarcodevalue;
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                     {
-                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -1217,9 +1217,9 @@ namespace LabelConnector
                                                         testdata = testdata.ToString();
                                                     }
                                                 }
-                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                 {
-                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                 }
                                                 else
                                                 {
@@ -1386,9 +1386,9 @@ namespace LabelConnector
                                                     testdata = testdata.ToString();
                                                 }
                                             }
-                                            else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                            else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                             {
-                                                testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                             }
                                             else
                                             {
@@ -1610,9 +1610,9 @@ namespace LabelConnector
                                                     {
                                                         testdata = pstrbarcodevalue;
                                                     }
-                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                    else if (item.ToString().ToLower() == "Item Name/Number".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                     {
-                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                        testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -1710,9 +1710,9 @@ namespace LabelConnector
                                                         testdata = testdata.ToString();
                                                     }
                                                 }
-                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[0]).SubItemof))
+                                                else if (itemdetailslist.datasourcetext.ToLower() == "SalesOrderLineItemRefFullName".ToLower() && objQBc.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SubItemof))
                                                 {
-                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[0]).SalesORderItemName.ToString();
+                                                    testdata = ((ALLALIO.clsSalesOrderLine)objdatasource[introw]).SalesORderItemName.ToString();
                                                 }
                                                 else
                                                 {

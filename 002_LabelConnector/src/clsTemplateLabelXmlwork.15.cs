@@ -369,13 +369,12 @@ namespace LabelConnector
                                                             }
                                                             else if (datasourceConcat.ToString().ToLower() == "Item Name/Number".ToLower()
                                                             && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                             {
                                                                 // With SubItemOfBarcode set to "1", this entry takes
-                                                                // SalesReceiptItemName from the first line item
-                                                                // whenever that item has a SubItemof. That holds for
-                                                                // every row, not just the first.
-                                                                result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                // SalesReceiptItemName from the current line item
+                                                                // whenever that item has a SubItemof.
+                                                                result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -492,11 +491,11 @@ namespace LabelConnector
                                                     }
                                                     else if (objtemplatedetails.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower()
                                                         && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                     {
-                                                        // Same sub-item rule as above, using the first line
-                                                        // item for every row.
-                                                        result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                        // Same sub-item rule as above, on the current line
+                                                        // item.
+                                                        result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -711,9 +710,9 @@ namespace LabelConnector
                                                             }
                                                             else if (datasourceConcat.ToString().ToLower() == "Item Name/Number".ToLower()
                                                             && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                             {
-                                                                result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -812,9 +811,9 @@ namespace LabelConnector
                                                     }
                                                     else if (objtemplatedetails.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower()
                                                         && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                     {
-                                                        result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                        result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -980,9 +979,9 @@ namespace LabelConnector
                                                             }
                                                             else if (datasourceConcat.ToString().ToLower() == "Item Name/Number".ToLower()
                                                             && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                             {
-                                                                result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -1072,9 +1071,9 @@ namespace LabelConnector
                                                     }
                                                     else if (objtemplatedetails.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower()
                                                         && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                     {
-                                                        result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                        result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                     }
                                                     else
                                                     {
@@ -1229,9 +1228,9 @@ namespace LabelConnector
                                                 }
                                                 else if (objtemplatedetails.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower()
                                                     && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                    && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                    && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                 {
-                                                    result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                    result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                 }
                                                 else
                                                 {
@@ -1458,9 +1457,9 @@ namespace LabelConnector
                                                             }
                                                             else if (datasourceConcat.ToString().ToLower() == "Item Name/Number".ToLower()
                                                             && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                             {
-                                                                result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -1556,9 +1555,9 @@ namespace LabelConnector
                                                     }
                                                     else if (objtemplatedetails.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower()
                                                         && config.GetLabelConfigSettings("SubItemOfBarcode") == "1"
-                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SubItemof))
                                                     {
-                                                        result = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                        result = ((clsSalesReceiptLineItems)objdatasource[intitertemplatedetails]).SalesReceiptItemName.ToString();
                                                     }
                                                     else
                                                     {

@@ -372,13 +372,12 @@ namespace LabelConnector
                                                         {
                                                             val = QtyOnLabel;
                                                         }
-                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                         {
-                                                            // When SubItemOfBarcode is "1" and the first receipt
+                                                            // When SubItemOfBarcode is "1" and the current receipt
                                                             // line has a SubItemof value, the item name token
-                                                            // uses SalesReceiptItemName from the first line,
-                                                            // whatever row is being processed.
-                                                            val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                            // uses that line's SalesReceiptItemName.
+                                                            val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                         }
                                                         else
                                                             val = objProperty.GetValue((objdatasource[(int)i]), null);
@@ -506,9 +505,9 @@ namespace LabelConnector
                                                         val = val.ToString();
                                                     }
                                                 }
-                                                 else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                 else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                 {
-                                                    val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                    val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                 }
                                                 else
                                                     val = objProperty.GetValue((objdatasource[(int)i]), null);
@@ -779,9 +778,9 @@ namespace LabelConnector
                                                         {
                                                             val = Convert.ToInt32(prntlblqty);
                                                         }
-                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                         {
-                                                            val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                            val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                         }
                                                         else
                                                             val = objProperty.GetValue((objdatasource[(int)i]), null);
@@ -882,9 +881,9 @@ namespace LabelConnector
                                                         val = val.ToString();
                                                     }
                                                 }
-                                                else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                 {
-                                                    val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                    val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                 }
 
                                                 else
@@ -1069,9 +1068,9 @@ namespace LabelConnector
                                                         {
                                                             val = Convert.ToInt32(prntlblqty);
                                                         }
-                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                         {
-                                                            val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                            val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                         }
                                                         else
                                                             val = objProperty.GetValue((objdatasource[(int)i]), null);
@@ -1166,9 +1165,9 @@ namespace LabelConnector
                                                         val = val.ToString();
                                                     }
                                                 }
-                                                else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                 {
-                                                    val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                    val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                 }
 
                                                 else
@@ -1335,9 +1334,9 @@ namespace LabelConnector
                                                     val = val.ToString();
                                                 }
                                             }
-                                            else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                            else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                             {
-                                                val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                             }
 
                                             else
@@ -1569,9 +1568,9 @@ namespace LabelConnector
                                                                 val = printquantity.ToString();
                                                             }
                                                         }
-                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        else if ((split.ToString().ToLower()) == ("Item Name/Number".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                         {
-                                                            val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                            val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                         }
                                                         else
                                                             val = objProperty.GetValue((objdatasource[(int)i]), null);
@@ -1664,9 +1663,9 @@ namespace LabelConnector
                                                         val = val.ToString();
                                                     }
                                                 }
-                                                else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                else if ((objtemplateparameters.datasourcetext.ToLower()) == ("SalesReceiptLineItemRefFullName".ToLower()) && objQBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[(int)i]).SubItemof))
                                                 {
-                                                    val = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                    val = ((clsSalesReceiptLineItems)objdatasource[(int)i]).SalesReceiptItemName.ToString();
                                                 }
 
                                                 else

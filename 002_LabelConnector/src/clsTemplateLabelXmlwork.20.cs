@@ -429,9 +429,9 @@ namespace LabelConnector
                                                                     currentDate = currentDate.AddDays(ModGlobal.DateShift);
                                                                     testdataval = currentDate.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                                 {
-                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -550,9 +550,9 @@ namespace LabelConnector
                                                                 testdataval = testdataval.ToString();
                                                             }
                                                         }
-                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                         {
-                                                            testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                            testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                         }
                                                         else
                                                         {
@@ -796,9 +796,9 @@ namespace LabelConnector
                                                                     currentDate = currentDate.AddDays(ModGlobal.DateShift);
                                                                     testdataval = currentDate.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                                 {
-                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -883,9 +883,9 @@ namespace LabelConnector
                                                                 testdataval = testdataval.ToString();
                                                             }
                                                         }
-                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                         {
-                                                            testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                            testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                         }
                                                         else
                                                         {
@@ -1048,9 +1048,9 @@ namespace LabelConnector
                                                                     currentDate = currentDate.AddDays(ModGlobal.DateShift);
                                                                     testdataval = currentDate.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (datev.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                                else if (datev.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                                 {
-                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -1128,9 +1128,9 @@ namespace LabelConnector
                                                                 testdataval = testdataval.ToString();
                                                             }
                                                         }
-                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                         {
-                                                            testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                            testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                         }
                                                         else
                                                         {
@@ -1287,9 +1287,9 @@ namespace LabelConnector
                                                             testdataval = testdataval.ToString();
                                                         }
                                                     }
-                                                    else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                    else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                     {
-                                                        testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                        testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                     }
                                                     else
                                                     {
@@ -1505,9 +1505,9 @@ namespace LabelConnector
                                                                     currentDate = currentDate.AddDays(ModGlobal.DateShift);
                                                                     testdataval = currentDate.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                 }
-                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                                else if (str.ToString().ToLower() == "Item Name/Number".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                                 {
-                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                                    testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                                 }
                                                                 else
                                                                 {
@@ -1601,9 +1601,9 @@ namespace LabelConnector
                                                                 testdataval = testdataval.ToString();
                                                             }
                                                         }
-                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof))
+                                                        else if (objtempdetails.datasourcetext.ToString().ToLower() == "InvoiceLineItemRefFullName".ToLower() && objconfiglabel.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof))
                                                         {
-                                                            testdataval = ((ALLALIO.clsInvoiceLine)objdatasource[0]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objdatasource[0]).InvoiceLineItemRefFullName.ToString();
+                                                            testdataval = ((ALLALIO.clsInvoiceLine)objinvlist[i]).SubItemof.ToString() + ":" + ((ALLALIO.clsInvoiceLine)objinvlist[i]).InvoiceLineItemRefFullName.ToString();
                                                         }
                                                         else
                                                         {

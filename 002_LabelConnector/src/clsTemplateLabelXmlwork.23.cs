@@ -397,9 +397,9 @@ namespace LabelConnector
                                                                         dt = dt.AddDays(ModGlobal.DateShift);
                                                                         retstr = dt.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                     }
-                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                                     {
-                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                                     }
                                                                     else
                                                                     {
@@ -491,9 +491,9 @@ namespace LabelConnector
                                                             {
                                                                 retstr = propertyinfo.GetValue(objdatasource1[i], null);
                                                             }
-                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                             {
-                                                                retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -679,9 +679,9 @@ namespace LabelConnector
                                                                         dt = dt.AddDays(ModGlobal.DateShift);
                                                                         retstr = dt.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                     }
-                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                                     {
-                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                                     }
                                                                     else
                                                                     {
@@ -762,9 +762,9 @@ namespace LabelConnector
                                                             {
                                                                 retstr = propertyinfo.GetValue(objdatasource1[i], null);
                                                             }
-                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                             {
-                                                                retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -920,9 +920,9 @@ namespace LabelConnector
                                                                         dt = dt.AddDays(ModGlobal.DateShift);
                                                                         retstr = dt.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                     }
-                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                                     {
-                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                                     }
                                                                     else
                                                                     {
@@ -1001,9 +1001,9 @@ namespace LabelConnector
                                                             {
                                                                 retstr = propertyinfo.GetValue(objdatasource1[i], null);
                                                             }
-                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                             {
-                                                                retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {
@@ -1153,9 +1153,9 @@ namespace LabelConnector
                                                                 retstr = retstr.ToString();
                                                             }
                                                         }
-                                                        else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                        else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                         {
-                                                            retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                            retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                         }
                                                         else
                                                         {
@@ -1372,9 +1372,9 @@ namespace LabelConnector
                                                                         dt = dt.AddDays(ModGlobal.DateShift);
                                                                         retstr = dt.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                                     }
-                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                                    else if (dr.ToString().ToLower() == "Item Name/Number".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                                     {
-                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                        retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                                     }
                                                                     else
                                                                     {
@@ -1463,9 +1463,9 @@ namespace LabelConnector
                                                                     retstr = retstr.ToString();
                                                                 }
                                                             }
-                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource[0]).SubItemof))
+                                                            else if (nq.datasourcetext.ToLower() == "SalesReceiptLineItemRefFullName".ToLower() && qbconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsSalesReceiptLineItems)objdatasource1[i]).SubItemof))
                                                             {
-                                                                retstr = ((clsSalesReceiptLineItems)objdatasource[0]).SalesReceiptItemName.ToString();
+                                                                retstr = ((clsSalesReceiptLineItems)objdatasource1[i]).SalesReceiptItemName.ToString();
                                                             }
                                                             else
                                                             {

@@ -303,9 +303,8 @@ namespace LabelConnector
                                                                 // or the record's AssemblyItemName. After that come
                                                                 // Static1, CurrentDate, DateStamp, the "Assembly
                                                                 // ItemName" sub-item case, and finally the property
-                                                                // of the same name. The sub-item case reads
-                                                                // LineItemName from the first record, not the
-                                                                // current one. It applies only when the
+                                                                // of the same name. The sub-item case reads the
+                                                                // record's LineItemName. It applies only when the
                                                                 // SubItemOfBarcode setting is "1" and that record's
                                                                 // SubItemof is non-empty. A key spelled with the
                                                                 // space matches no property, so when the sub-item
@@ -373,8 +372,8 @@ namespace LabelConnector
                                                                         now = now.AddDays(DateShift);
                                                                         value = now.ToString(Convert.ToString(DataStamp));
                                                                     }
-                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-																		 value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+																		 value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
 																	else
                                                                         value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                                 }
@@ -468,8 +467,8 @@ namespace LabelConnector
                                                                 now = now.AddDays(DateShift);
                                                                 value = now.ToString(Convert.ToString(DataStamp));
                                                             }
-                                                            else if(item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                            else if(item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                             else
                                                                 value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                         }
@@ -709,8 +708,8 @@ namespace LabelConnector
                                                                         now = now.AddDays(DateShift);
                                                                         value = now.ToString(Convert.ToString(DataStamp));
                                                                     }
-                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                        value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                        value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                                     else
                                                                         value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
 
@@ -791,8 +790,8 @@ namespace LabelConnector
                                                                 now = now.AddDays(DateShift);
                                                                 value = now.ToString(Convert.ToString(DataStamp));
                                                             }
-                                                            else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                            else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                             else
                                                                 value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
 
@@ -964,8 +963,8 @@ namespace LabelConnector
                                                                         now = now.AddDays(DateShift);
                                                                         value = now.ToString(Convert.ToString(DataStamp));
                                                                     }
-                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                        value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                        value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                                     else
                                                                         value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                                 }
@@ -1034,8 +1033,8 @@ namespace LabelConnector
                                                                 now = now.AddDays(DateShift);
                                                                 value = now.ToString(Convert.ToString(DataStamp));
                                                             }
-                                                            else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                            else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                             else
                                                                 value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
 
@@ -1185,8 +1184,8 @@ namespace LabelConnector
                                                             now = now.AddDays(DateShift);
                                                             value = now.ToString(Convert.ToString(DataStamp));
                                                         }
-                                                        else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                            value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                        else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                            value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                         else
                                                             value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
 
@@ -1383,8 +1382,8 @@ namespace LabelConnector
                                                                         now = now.AddDays(DateShift);
                                                                         value = now.ToString(Convert.ToString(DataStamp));
                                                                     }
-                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                        value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                                    else if (key.ToLower() == "Assembly ItemName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                        value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                                     else
                                                                         value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
                                                                 }
@@ -1455,8 +1454,8 @@ namespace LabelConnector
                                                                 now = now.AddDays(DateShift);
                                                                 value = now.ToString(Convert.ToString(DataStamp));
                                                             }
-                                                            else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
-                                                                value = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                            else if (item.datasourcetext.ToLower() == "FullName".ToLower() && objconfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[release]).SubItemof))
+                                                                value = ((clsBuildAssemblyLine)objdatasource[release]).LineItemName.ToString();
                                                             else
                                                                 value = info.GetValue((clsBuildAssemblyLine)objdatasource[release], null);
 

@@ -390,14 +390,11 @@ namespace LabelConnector
                                                 else if (strtxt.ToLower() == "Assembly ItemName".ToLower())
                                                 {
                                                     // When the SubItemOfBarcode setting is "1" and the
-                                                    // first record has a SubItemof value, the first
-                                                    // record's LineItemName is used for every record. If
-                                                    // objdatasource[0] is not a clsBuildAssemblyLine,
-                                                    // the cast throws and the value comes from the catch
-                                                    // instead.
-                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                    // record has a SubItemof value, the record's
+                                                    // LineItemName is used.
+                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                     {
-                                                        val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                        val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                     }
                                                     else
                                                         val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -495,9 +492,9 @@ namespace LabelConnector
                                                 // In this single-field mode the keyword for the
                                                 // SubItemOfBarcode rule is "FullName"; in the
                                                 // delimited list it is "Assembly ItemName".
-                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                 {
-                                                    val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                    val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                 }
                                                 else
                                                     val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -744,12 +741,12 @@ namespace LabelConnector
                                                 }
                                                 else if (strtxt.ToLower() == "Assembly ItemName".ToLower())
                                                 {
-                                                    // The same SubItemOfBarcode rule applies: the first
+                                                    // The same SubItemOfBarcode rule applies: the
                                                     // record's LineItemName is used when the setting is
                                                     // "1" and SubItemof is set.
-                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                     {
-                                                        val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                        val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                     }
                                                     else
                                                         val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -829,9 +826,9 @@ namespace LabelConnector
                                             }
                                             else if (clsmain.datasourcetext.ToLower() == "FullName".ToLower())
                                             {
-                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                 {
-                                                    val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                    val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                 }
                                                 else
                                                     val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -1015,9 +1012,9 @@ namespace LabelConnector
                                                 {
                                                     // The same SubItemOfBarcode rule applies as in the
                                                     // other barcode branches.
-                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                     {
-                                                        val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                        val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                     }
                                                     else
                                                         val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -1090,9 +1087,9 @@ namespace LabelConnector
                                             }
                                             else if (clsmain.datasourcetext.ToLower() == "FullName".ToLower())
                                             {
-                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                 {
-                                                    val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                    val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                 }
                                                 else
                                                     val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -1241,9 +1238,9 @@ namespace LabelConnector
                                         {
                                             // The same SubItemOfBarcode rule applies with the
                                             // "FullName" keyword.
-                                            if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                            if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                             {
-                                                val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                             }
                                             else
                                                 val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -1476,9 +1473,9 @@ namespace LabelConnector
                                                 {
                                                     // The same SubItemOfBarcode rule applies with the
                                                     // "Assembly ItemName" keyword.
-                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                    if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                     {
-                                                        val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                        val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                     }
                                                     else
                                                         val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);
@@ -1559,9 +1556,9 @@ namespace LabelConnector
                                             }
                                             else if (clsmain.datasourcetext.ToLower() == "FullName".ToLower())
                                             {
-                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((clsBuildAssemblyLine)objdatasource[0]).SubItemof))
+                                                if (ObjQBConfig.GetLabelConfigSettings("SubItemOfBarcode") == "1" && !string.IsNullOrEmpty(((ALLALIO.clsBuildAssembly)objdatasource[i]).SubItemof))
                                                 {
-                                                    val = ((clsBuildAssemblyLine)objdatasource[0]).LineItemName.ToString();
+                                                    val = ((ALLALIO.clsBuildAssembly)objdatasource[i]).LineItemName.ToString();
                                                 }
                                                 else
                                                     val = rInfo.GetValue((ALLALIO.clsBuildAssembly)objdatasource[i], null);

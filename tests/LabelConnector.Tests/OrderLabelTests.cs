@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -166,23 +167,82 @@ namespace LabelConnector.Tests
             }
         }
 
-        [Fact]
-        public void SubItems_PrintTheirOwnNameInBarcodes()
+        /// <summary>
+        /// Row 0 without a parent item, row 1 a sub-item: with SubItemOfBarcode on, each family's barcodes, by the full-name
+        /// source (lower half) and by the item-name token (upper half), print the row's own name (an invoice line its parent and name), row 1 the last drawn.
+        /// </summary>
+        [Theory]
+        [InlineData("PO")]
+        [InlineData("PO counter")]
+        [InlineData("SO")]
+        [InlineData("SO counter")]
+        [InlineData("SR")]
+        [InlineData("SR counter")]
+        [InlineData("SR filter")]
+        [InlineData("Invoice filter")]
+        [InlineData("BA line")]
+        [InlineData("BA")]
+        public void SubItems_PrintTheirOwnNameInBarcodes(string family)
         {
             using (var data = new AppData())
             {
                 new QBConfiguration().SaveLabelFilePathSettings("1", "SubItemOfBarcode");
-                var order = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Hardware:Bolt-10", PurchaseOrderLineDesc = "Steel bolt",
-                    SubItemOf = "Hardware", purchaseordercombineItem = "Bolt-10" } };
-                work.PrintTemplateForPOMultiple("PO", "4", "2", "PO", 1, Label("PO", "PurchaseOrderLineItemRefFullName", "PurchaseOrderLineDesc"), order, NoExtension, null, "");
-                Assert.Contains("Hardware:Bolt-10", LabelPdf.Text(Pdf(data, "PO")));
-                Assert.Equal(new[] { "Bolt-10" }, LabelPdf.Barcodes(Pdf(data, "PO")));
-
-                var token = LabelPdf.Barcode("Code", "code128", "Item Name/Number", "Sample", "0.2", "0.3", "1", "0.4");
-                token.delimiter = "|";
-                var sale = new ArrayList { new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Hardware:Bolt-10", SubItemof = "Hardware", SalesORderItemName = "Bolt-10" } };
-                work.PrintTemplateForSalesOrderMultiple("SO", "4", "2", "SO", 1, LabelPdf.Template("SO", "", "4", "2", token), sale, "0", "", "", "", "", NoExtension, null, "");
-                Assert.Equal(new[] { "Bolt-10" }, LabelPdf.Barcodes(Pdf(data, "SO")));
+                Func<string, string, List<clsTemplateLabelXmlwork>> codes = (source, token) =>
+                {
+                    var joined = LabelPdf.Barcode("Token", "code128", token, "Sample", "0.2", "1.1", "1.5", "0.4");
+                    joined.delimiter = "|";
+                    return LabelPdf.Template("Sub", "", "4", "2", LabelPdf.Barcode("Code", "code128", source, "Sample", "0.2", "0.3", "1.5", "0.4"), joined);
+                };
+                string[] own = { "Nut-20", "Nut-20" };
+                var none = new List<Dictionary<string, string>>();
+                switch (family)
+                {
+                    case "PO":
+                    case "PO counter":
+                        var order = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10" },
+                            new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Hardware:Nut-20", SubItemOf = "Hardware", purchaseordercombineItem = "Nut-20" } };
+                        if (family == "PO") work.PrintTemplateForPOMultiple("Sub", "4", "2", "PO", 1, codes("PurchaseOrderLineItemRefFullName", "Item Name/Number"), order, NoExtension, null, "");
+                        else work.PrintTemplateForPOIncrementCounter("Sub", "4", "2", "PO", 2, 2, codes("PurchaseOrderLineItemRefFullName", "Item Name/Number"), order, NoExtension, null, "");
+                        break;
+                    case "SO":
+                    case "SO counter":
+                        var sale = new ArrayList { new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Bolt-10" },
+                            new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Hardware:Nut-20", SubItemof = "Hardware", SalesORderItemName = "Nut-20" } };
+                        var soFields = codes("SalesOrderLineItemRefFullName", "Item Name/Number");
+                        if (family == "SO") work.PrintTemplateForSalesOrderMultiple("Sub", "4", "2", "SO", 1, soFields, sale, "0", "", "", "", "", NoExtension, null, "");
+                        else work.PrintTemplateForSalesOrderIncrementCounter("Sub", "4", "2", "SO", 2, 2, soFields, sale, "0", "", "", "", "", NoExtension, null, "");
+                        break;
+                    case "SR":
+                    case "SR counter":
+                    case "SR filter":
+                        var receipt = new ArrayList { new clsSalesReceiptLineItems { RefNumber = "R1", SalesReceiptQty = "1", SalesReceiptLineItemRefFullName = "Bolt-10" },
+                            new clsSalesReceiptLineItems { RefNumber = "R1", SalesReceiptQty = "1", SalesReceiptLineItemRefFullName = "Hardware:Nut-20", SubItemof = "Hardware", SalesReceiptItemName = "Nut-20" } };
+                        var srFields = codes("SalesReceiptLineItemRefFullName", "Item Name/Number");
+                        if (family == "SR") work.PrintTemplateForSalesReceiptMultiple("Sub", "4", "2", "SR", 1, 1, srFields, receipt, "0", "", "", "", "", NoExtension, null, "");
+                        else if (family == "SR counter") work.PrintTemplateForSalesReceiptIncrementCounter("Sub", "4", "2", "SR", 2, 2, srFields, receipt, "0", "", "", "", "", NoExtension, null, 1, 1, 1, "Assembly", "");
+                        else work.GetSalesReceiptUDFFilterOrders("R1", "Sub", "4", "2", "sales receipt", srFields, receipt, "", none, "");
+                        break;
+                    case "Invoice filter":
+                        var invoice = new ArrayList { new clsInvoiceLine { RefNumber = "1001", InvoiceLineQuantity = "1", InvoiceLineItemRefFullName = "Bolt-10" },
+                            new clsInvoiceLine { RefNumber = "1001", InvoiceLineQuantity = "1", InvoiceLineItemRefFullName = "Nut-20", SubItemof = "Hardware" } };
+                        work.GetInvUDFFilterOrdersDefault("", new ArrayList { "1001" }, new ArrayList(), "Sub", "4", "2", "invoice", codes("InvoiceLineItemRefFullName", "Item Name/Number"),
+                            invoice, "", none, "");
+                        own = new[] { "Hardware:Nut-20", "Hardware:Nut-20" };
+                        break;
+                    case "BA line":
+                        var lines = new ArrayList { new clsBuildAssemblyLine { AssemblyItemName = "Kit", LineItemName = "Bolt-10" },
+                            new clsBuildAssemblyLine { AssemblyItemName = "Kit", LineItemName = "Nut-20", SubItemof = "Hardware:Nut-20" } };
+                        work.PrintTemplateForBALineItems("Sub", "4", "2", "build assembly", 1, codes("FullName", "Assembly ItemName"), lines, NoExtension, "");
+                        own = new[] { "Kit", "Nut-20" }; // the full-name source prints the assembly here
+                        break;
+                    case "BA":
+                        var builds = new ArrayList { new clsBuildAssembly { FullName = "Bolt-10" },
+                            new clsBuildAssembly { FullName = "Hardware:Nut-20", SubItemof = "Hardware:Nut-20", LineItemName = "Nut-20" } };
+                        work.PrintTemplateForBAMultiple("Sub", "4", "2", "build assembly", 1, codes("FullName", "Assembly ItemName"), builds, NoExtension, "");
+                        break;
+                }
+                var halves = new[] { new System.Drawing.RectangleF(0, 0, 384, 96), new System.Drawing.RectangleF(0, 96, 384, 96) };
+                Assert.Equal(own, halves.SelectMany(half => LabelPdf.Barcodes(Pdf(data, "Sub"), half)).ToArray());
             }
         }
     }
