@@ -802,7 +802,7 @@ namespace LabelConnector
                                                                 }
                                                                 else
                                                                 {
-                                                                    testdataval = propertyInfo1.GetValue((ALLALIO.clsInvoiceLine)objdatasource[i], null);
+                                                                    testdataval = propertyInfo1.GetValue((ALLALIO.clsInvoiceLine)objinvlist[i], null);
                                                                 }
                                                             }
                                                             // Values are appended inside the try. When GetValue
@@ -1054,7 +1054,7 @@ namespace LabelConnector
                                                                 }
                                                                 else
                                                                 {
-                                                                    testdataval = propertyInfo.GetValue((ALLALIO.clsInvoiceLine)objdatasource[i], null);
+                                                                    testdataval = propertyInfo.GetValue((ALLALIO.clsInvoiceLine)objinvlist[i], null);
                                                                 }
                                                             }
                                                             // As in QR, values are appended inside the try. The
