@@ -10,6 +10,7 @@ static partial class Program
     {
         string printer = args[0];
         uint spoolerId = uint.Parse(args[1]);
+        Module1.ReturnDataRequested = true; // the host asks for the print's XML return data
         StartJob(printer, spoolerId);
         foreach (string step in args)
         {
@@ -36,7 +37,8 @@ static partial class Program
             NativeStringRef status = default, description = default;
             Module1.CopyJobStatusToNative(&status, &description);
             Console.WriteLine($"{step}: status \"{new string(Module1.GetNativeStringBuffer(&status))}\" ({new string(Module1.GetNativeStringBuffer(&description))}), " +
-                $"following {Module1.IsJobEventsInitialized()}, completed {Module1.IsJobEventsCompleted()}, signalled {JobEventsMonitor.CompletedEvent.WaitOne(0)}");
+                $"following {Module1.IsJobEventsInitialized()}, completed {Module1.IsJobEventsCompleted()}, signalled {JobEventsMonitor.CompletedEvent.WaitOne(0)}, " +
+                $"pages in the return data {(Module1.ReturnData.TryGetValue(0, out int pages) ? pages.ToString() : "none")}");
             NativeText.Free(ref status);
             NativeText.Free(ref description);
         }

@@ -353,7 +353,12 @@ internal unsafe partial class Module1
     internal static CRuntimeClass* ahdt() => default;
     internal static void delete(void* a0) { }
     internal static void free(void* a0) { }
-    internal static bool hasData(XMLReturnPrintDataSingleton* a0) => default;
+    // The host's XML return data of a print: it has data once the host asks for it (ReturnDataRequested), and keeps
+    // each value saved into it by index (ReturnData).
+    internal static bool ReturnDataRequested;
+    internal static readonly System.Collections.Generic.Dictionary<int, int> ReturnData = new System.Collections.Generic.Dictionary<int, int>();
+    static readonly XMLReturnPrintDataSingleton* ReturnDataSingleton = (XMLReturnPrintDataSingleton*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(XMLReturnPrintDataSingleton));
+    internal static bool hasData(XMLReturnPrintDataSingleton* a0) => ReturnDataRequested;
     internal static int lstrlenW(char* a0) => default;
     internal static void* malloc(ulong a0) => default;
     // The C runtime's checked copies: 0, or 22 (EINVAL) for a missing buffer, or 34 (ERANGE) when the destination is too small.
@@ -376,9 +381,9 @@ internal unsafe partial class Module1
         else for (ulong i = 0; i < a3; i++) to[i] = from[i];
         return 0;
     }
-    internal static void saveInCollection(XMLReturnPrintDataSingleton* a0, int a1, int a2) { }
+    internal static void saveInCollection(XMLReturnPrintDataSingleton* a0, int a1, int a2) => ReturnData[a1] = a2;
     internal static int wcsncmp(char* a0, char* a1, ulong a2) => default;
-    internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => default;
+    internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => ReturnDataSingleton;
     internal static void xmt(LayoutColumnsPage* a0, object a1, BarTender.Managed.LayoutColumnsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void xnt(LayoutRowsPage* a0, object a1, BarTender.Managed.LayoutRowsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static bool xox(DataSourceDataTypeForm* a0, object a1, bool a2) => default;

@@ -25,6 +25,7 @@ public unsafe class PrintJobEventsTests
     [Fact]
     public void AJobIsFollowedToCompletion()
     {
+        Module1.ReturnDataRequested = true;
         StartJob(7);
         Assert.True(Module1.IsJobEventsInitialized());
         Assert.True(Module1.WasJobEventsInitialized());
@@ -45,6 +46,7 @@ public unsafe class PrintJobEventsTests
         Assert.True(Module1.IsJobEventsCompleted());
         Assert.False(Module1.IsJobEventsInitialized());
         Assert.True(JobEventsMonitor.CompletedEvent.WaitOne(0));
+        Assert.Equal(3, Module1.ReturnData[0]);
         // The finished job hears no more events.
         EventMonitor.RaiseJobStarted(new JobEventInfo());
         Assert.Equal("Sent (Printing Verified)", Status());
