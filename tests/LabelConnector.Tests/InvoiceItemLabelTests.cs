@@ -17,13 +17,6 @@ namespace LabelConnector.Tests
 
         private static Dictionary<string, string> Color() => new Dictionary<string, string> { { "COLOR", "Green" } };
 
-        private static clsTemplateLabelXmlwork Joined(string name, string sources, string y, string wordwrap = "0")
-        {
-            var field = LabelPdf.Text(name, sources, "Sample", "0.1", y, wordwrap: wordwrap);
-            field.delimiter = "|";
-            return field;
-        }
-
         /// <summary>Text fields of an invoice template, one line each from the top, and a Code 128 of the item.</summary>
         private static List<clsTemplateLabelXmlwork> InvoiceTemplate(params clsTemplateLabelXmlwork[] more)
         {
@@ -35,8 +28,6 @@ namespace LabelConnector.Tests
             };
             return LabelPdf.Template("Inv", "invoice", "4", "2", fields.Concat(more).ToArray());
         }
-
-        private static string[] Pages(string pdf) => LabelPdf.Text(pdf).Split('\f').Take(LabelPdf.Pages(pdf)).ToArray();
 
         private static string[] Words(string page) => Regex.Split(page.Trim(), @"\s+");
 
@@ -54,7 +45,7 @@ namespace LabelConnector.Tests
                 string pdf = Path.Combine(data.Data, "ZPLPrint", "Inv.pdf");
                 Assert.Equal(1, LabelPdf.Pages(pdf));
                 Assert.Equal(new System.Drawing.SizeF(384, 192), LabelPdf.PageSize(pdf));
-                Assert.Equal(new[] { "Widget", "Green", "1,234.50", "4", "Blue", "widget", "Parts:Widget" }, Words(Pages(pdf)[0]));
+                Assert.Equal(new[] { "Widget", "Green", "1,234.50", "4", "Blue", "widget", "Parts:Widget" }, Words(LabelPdf.PageTexts(pdf)[0]));
                 Assert.Equal(new[] { "Parts:Widget" }, LabelPdf.Barcodes(pdf));
                 Assert.Equal(new[] { "Inv.Tiff" }, Images(data, "Inv"));
             }
@@ -66,10 +57,10 @@ namespace LabelConnector.Tests
             using (var data = new AppData())
             {
                 var fields = InvoiceTemplate(LabelPdf.Text("Serial", "serialnumber", "SN", "2", "1.6"), LabelPdf.Text("Copy", "itemincrement", "1", "2", "1.4"),
-                    Joined("Wrapped", "InvoiceLineItemRefFullName|COLOR", "1.2", wordwrap: "30"));
+                    LabelPdf.Joined("Wrapped", "InvoiceLineItemRefFullName|COLOR", "0.1", "1.2", wordwrap: "30"));
                 work.PrintTemplateForInvoiceWithSerialNumbers("Inv", "4", "2", "invoice", 3, 3, fields, new ArrayList { Widget() }, new[] { "SN-1", "SN-2" }, Color(), null, "", "", "");
 
-                string[] pages = Pages(Path.Combine(data.Data, "ZPLPrint", "Inv.pdf"));
+                string[] pages = LabelPdf.PageTexts(Path.Combine(data.Data, "ZPLPrint", "Inv.pdf"));
                 Assert.Equal(new[] { "Widget", "Green", "1,234.50", "SN-1", "1", "Widget|Green", "Widget" }, Words(pages[0]));
                 Assert.Equal(new[] { "Widget", "Green", "1,234.50", "SN-2", "2", "Widget|Green", "Widget" }, Words(pages[1]));
                 Assert.Equal(new[] { "Widget", "Green", "1,234.50", "3", "Widget|Green", "Widget" }, Words(pages[2]));
@@ -87,7 +78,7 @@ namespace LabelConnector.Tests
                     LabelPdf.Text("Entry", "entryone", "E", "2", "1.2"));
                 work.PrintTemplateForInvoiceOrderIncrement("Inv", "4", "2", "invoice", 2, 5, fields, new ArrayList { Widget() }, Color(), null, "", "DEC-7", "");
 
-                string[] pages = Pages(Path.Combine(data.Data, "ZPLPrint", "Inv.pdf"));
+                string[] pages = LabelPdf.PageTexts(Path.Combine(data.Data, "ZPLPrint", "Inv.pdf"));
                 Assert.Equal(new[] { "Widget", "Green", "1,234.50", "1", "2", "DEC-7", "Widget" }, Words(pages[0]));
                 Assert.Equal(new[] { "Widget", "Green", "1,234.50", "2", "2", "DEC-7", "Widget" }, Words(pages[1]));
                 Assert.Equal(new[] { "1.tiff", "2.tiff" }, Images(data, "Inv"));
@@ -99,10 +90,10 @@ namespace LabelConnector.Tests
         {
             using (var data = new AppData())
             {
-                var fields = InvoiceTemplate(LabelPdf.Text("Copy", "itemincrement", "1", "2", "1.6"), Joined("Joined", "RefNumber|itemincrement", "1.4"));
+                var fields = InvoiceTemplate(LabelPdf.Text("Copy", "itemincrement", "1", "2", "1.6"), LabelPdf.Joined("Joined", "RefNumber|itemincrement", "0.1", "1.4"));
                 work.PrintTemplateForInvoiceIncrementCounter("Inv", "4", "2", "invoice", 3, 3, fields, new ArrayList { Widget() }, Color(), null, "", "", "");
 
-                string[] pages = Pages(Path.Combine(data.Data, "ZPLPrint", "Inv.pdf"));
+                string[] pages = LabelPdf.PageTexts(Path.Combine(data.Data, "ZPLPrint", "Inv.pdf"));
                 Assert.Equal(new[] { "1", "2", "3" }, pages.Select(p => Words(p)[3]));
                 Assert.Equal(new[] { "1001|1", "1001|2", "1001|3" }, pages.Select(p => Words(p)[4]));
                 Assert.Equal(new[] { "1.tiff", "2.tiff", "3.tiff" }, Images(data, "Inv"));
@@ -130,7 +121,7 @@ namespace LabelConnector.Tests
 
                 string pdf = Path.Combine(data.Data, "ZPLPrint", "Item.pdf");
                 Assert.Equal(1, LabelPdf.Pages(pdf));
-                Assert.Equal(new[] { "Widget", "Green", "1,234.50", "LOT-9", "Parts:Widget" }, Words(Pages(pdf)[0]));
+                Assert.Equal(new[] { "Widget", "Green", "1,234.50", "LOT-9", "Parts:Widget" }, Words(LabelPdf.PageTexts(pdf)[0]));
                 Assert.Equal(new[] { "Parts:Widget", "Widget desc" }, LabelPdf.Barcodes(pdf));
                 Assert.Equal(new[] { "Item.Tiff" }, Images(data, "Item"));
             }

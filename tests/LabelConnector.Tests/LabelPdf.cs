@@ -40,6 +40,14 @@ namespace LabelConnector.Tests
                 x, y, fontsize, "", x, y, "", "", "", "", "false", "0", "0", "0", "1", "", "", "", "0");
         }
 
+        /// <summary>A text field joining its sources with "|".</summary>
+        public static clsTemplateLabelXmlwork Joined(string name, string sources, string x, string y, string wordwrap = "0")
+        {
+            var field = Text(name, sources, "Sample", x, y, wordwrap: wordwrap);
+            field.delimiter = "|";
+            return field;
+        }
+
         /// <summary>A barcode field of type code128, qrcode, datamatrix, upc-a or code39; width and height in inches.</summary>
         public static clsTemplateLabelXmlwork Barcode(string name, string type, string source, string testdata, string x, string y, string width = "1.5", string height = "0.5")
         {
@@ -78,6 +86,9 @@ namespace LabelConnector.Tests
         public static string Text(string pdf) => Run("pdftotext", "-layout \"" + pdf + "\" -");
 
         public static int Pages(string pdf) => int.Parse(Info(pdf, "Pages"));
+
+        /// <summary>The text of each page.</summary>
+        public static string[] PageTexts(string pdf) => Text(pdf).Split('\f').Take(Pages(pdf)).ToArray();
 
         /// <summary>The first page's width and height in points.</summary>
         public static SizeF PageSize(string pdf)
@@ -118,7 +129,7 @@ namespace LabelConnector.Tests
             return Run("pdfinfo", "\"" + pdf + "\"").Split('\n').First(l => l.StartsWith(key + ":")).Substring(key.Length + 1).Trim();
         }
 
-        private static string Run(string program, string arguments)
+        public static string Run(string program, string arguments)
         {
             var start = new ProcessStartInfo(program, arguments) { RedirectStandardOutput = true, UseShellExecute = false };
             using (Process process = Process.Start(start))

@@ -25,17 +25,7 @@ namespace LabelConnector.Tests
             return LabelPdf.Template(name, "", "4", "2", fields.Concat(more).ToArray());
         }
 
-        /// <summary>A text field joining sources with "|".</summary>
-        private static clsTemplateLabelXmlwork Joined(string name, string sources, string y)
-        {
-            var field = LabelPdf.Text(name, sources, "Sample", "2.2", y);
-            field.delimiter = "|";
-            return field;
-        }
-
         private static string Pdf(AppData data, string template) => Path.Combine(data.Data, "ZPLPrint", template + ".pdf");
-
-        private static string[] PageTexts(string pdf) => LabelPdf.Text(pdf).Split('\f').Take(LabelPdf.Pages(pdf)).ToArray();
 
         private static void AssertOnePage(AppData data, string template)
         {
@@ -52,7 +42,7 @@ namespace LabelConnector.Tests
 
         private static void AssertCopies(AppData data, string template, params string[] counters)
         {
-            string[] pages = PageTexts(Pdf(data, template));
+            string[] pages = LabelPdf.PageTexts(Pdf(data, template));
             Assert.Equal(counters.Length, pages.Length);
             for (int page = 0; page < pages.Length; page++)
             {
@@ -80,7 +70,7 @@ namespace LabelConnector.Tests
             using (var data = new AppData())
             {
                 var rows = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10", PurchaseOrderLineDesc = "Steel bolt" } };
-                var fields = Label("PO", "PurchaseOrderLineItemRefFullName", "PurchaseOrderLineDesc", Joined("Copy", "static|itemincrement", "1.6"));
+                var fields = Label("PO", "PurchaseOrderLineItemRefFullName", "PurchaseOrderLineDesc", LabelPdf.Joined("Copy", "static|itemincrement", "2.2", "1.6"));
                 work.PrintTemplateForPOIncrementCounter("PO", "4", "2", "PO", 3, 3, fields, rows, NoExtension, null, "");
                 AssertCopies(data, "PO", "Sample|1", "Sample|2", "Sample|3");
             }
@@ -106,7 +96,7 @@ namespace LabelConnector.Tests
             {
                 var row = new clsSalesOrderLine { SalesOrderLineItemRefFullName = "Bolt-10", SalesOrderLineDesc = "Steel bolt", SerialNumber = "S-1,S-2,S-3" };
                 var fields = Label("SO", "SalesOrderLineItemRefFullName", "SalesOrderLineDesc", LabelPdf.Text("Serial", "SerialNumber", "S-0", "2.2", "1.6"),
-                    Joined("Copy", "static|itemincrement", "1.3"));
+                    LabelPdf.Joined("Copy", "static|itemincrement", "2.2", "1.3"));
                 work.PrintTemplateForSalesOrderIncrementCounter("SO", "4", "2", "SO", 3, 3, fields, new ArrayList { row }, "0", "", "", "", "", NoExtension, null, "");
                 AssertCopies(data, "SO", "S-1", "S-2", "S-3");
                 AssertCopies(data, "SO", "Sample|1", "Sample|2", "Sample|3");
@@ -159,7 +149,7 @@ namespace LabelConnector.Tests
             using (var data = new AppData())
             {
                 var rows = new ArrayList { new clsSalesReceiptLineItems { SalesReceiptLineItemRefFullName = "Bolt-10", SalesReceiptLineDesc = "Steel bolt" } };
-                var fields = Label("SR", "SalesReceiptLineItemRefFullName", "SalesReceiptLineDesc", Joined("Copy", "static|itemincrement", "1.6"));
+                var fields = Label("SR", "SalesReceiptLineItemRefFullName", "SalesReceiptLineDesc", LabelPdf.Joined("Copy", "static|itemincrement", "2.2", "1.6"));
                 work.PrintTemplateForSalesReceiptIncrementCounter("SR", "4", "2", "SR", 3, 3, fields, rows, "0", "", "", "", "", NoExtension, null, 1, 1, 1, "Assembly", "");
                 AssertCopies(data, "SR", "Sample|1", "Sample|2", "Sample|3");
                 work.PrintTemplateForSalesReceiptIncrementCounter("SR", "4", "2", "SR", 2, 2, fields, rows, "0", "", "", "", "", NoExtension, null, 1, 1, 1, "Inventory", "");

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -26,21 +25,12 @@ namespace LabelConnector.Tests
         /// <summary>Waits for the queue to empty, then gives the page count of each new job in order.</summary>
         public int[] Jobs()
         {
-            for (int i = 0; i < 150 && Run("lpstat", "-o") != ""; i++) System.Threading.Thread.Sleep(200);
+            for (int i = 0; i < 150 && LabelPdf.Run("lpstat", "-o").Trim() != ""; i++) System.Threading.Thread.Sleep(200);
             System.Threading.Thread.Sleep(300);
             return Directory.GetFiles(folder).Where(f => !before.Contains(f)).OrderBy(File.GetLastWriteTimeUtc)
                 .Select(LabelPdf.Pages).ToArray();
         }
 
-        private static string Run(string tool, string arguments)
-        {
-            using (var process = Process.Start(new ProcessStartInfo(tool, arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string output = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                return output.Trim();
-            }
-        }
 
         /// <summary>A label image as the print files write it.</summary>
         public static void Tiff(string path)
