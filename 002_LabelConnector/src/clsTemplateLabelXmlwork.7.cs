@@ -184,7 +184,6 @@ namespace LabelConnector
                             area.Width = (int)((double)pic.Width / (double)pic.Height * (double)area.Height);
                         }
 
-                        pd.DefaultPageSettings.Landscape = (area.Width > area.Height);
                         args.Graphics.DrawImage(pic, area);
                     }
                 });
