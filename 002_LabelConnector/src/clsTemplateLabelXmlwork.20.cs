@@ -3235,7 +3235,7 @@ namespace LabelConnector
                                 }
                                 else
                                 {
-                                    PrintMultipleInvoices(System.Environment.ExpandEnvironmentVariables(@"%appdata%\QuickBooks Label Connector\PdfPrintImagesList\" + Templatename), 0, 0, printerName, Convert.ToInt32(objiv.InvoiceLineQuantity));
+                                    PrintMultipleInvoices(System.Environment.ExpandEnvironmentVariables(@"%appdata%\QuickBooks Label Connector\PdfPrintImagesList\" + Templatename), 1, 0, printerName, Convert.ToInt32(objiv.InvoiceLineQuantity));
                                 }
                             }
                         }
