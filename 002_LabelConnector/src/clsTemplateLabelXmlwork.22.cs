@@ -3064,7 +3064,8 @@ namespace LabelConnector
                     // This is the same image path that was deleted at the top of the receipt loop.
                     // The print call sits outside both try blocks. It therefore runs once per
                     // matching receipt with a count of 1, even when building the PDF or converting
-                    // it failed above.
+                    // it failed above. An exception thrown by the print call itself leaves the
+                    // method.
                     newFfilename = System.Environment.ExpandEnvironmentVariables(@"%appdata%\QuickBooks Label Connector\PdfPrintImagesList\" + Templatename + @"\" + Templatename + ".Tiff");
                     PrintDateRangeUDFLabel(newFfilename, 1, pstrprintername);
                 }

@@ -11,36 +11,29 @@ namespace LabelConnector
     {
         /// <summary>
         /// Prints the image as one job of that many copies on the named printer, fitted to the page
-        /// with zero margins and its aspect ratio kept. Errors are logged, not thrown.
+        /// with zero margins and its aspect ratio kept. Errors reach the caller.
         /// </summary>
         public void PrintDateRangeUDFLabel(string tiffPath, int copies, string printerName)
         {
-            try
+            var pd = new PrintDocument();
+            pd.PrintController = new StandardPrintController();
+            pd.PrinterSettings.PrinterName = printerName;
+            pd.PrinterSettings.Copies = Convert.ToInt16(copies);
+            pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
+            pd.PrintPage += (sndr, args) =>
             {
-                var pd = new PrintDocument();
-                pd.PrintController = new StandardPrintController();
-                pd.PrinterSettings.PrinterName = printerName;
-                pd.PrinterSettings.Copies = Convert.ToInt16(copies);
-                pd.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
-                pd.PrintPage += (sndr, args) =>
+                using (var stream = System.IO.File.OpenRead(tiffPath))
+                using (var img = System.Drawing.Image.FromStream(stream))
                 {
-                    using (var stream = System.IO.File.OpenRead(tiffPath))
-                    using (var img = System.Drawing.Image.FromStream(stream))
-                    {
-                        System.Drawing.Rectangle area = args.MarginBounds;
-                        if ((double)img.Width / img.Height > (double)area.Width / area.Height)
-                            area.Height = (int)((double)img.Height / img.Width * area.Width);
-                        else
-                            area.Width = (int)((double)img.Width / img.Height * area.Height);
-                        args.Graphics.DrawImage(img, area);
-                    }
-                };
-                pd.Print();
-            }
-            catch (Exception ex)
-            {
-                QBHelper.WriteLog("ErrorCatch : {0}" + ex.ToString());
-            }
+                    System.Drawing.Rectangle area = args.MarginBounds;
+                    if ((double)img.Width / img.Height > (double)area.Width / area.Height)
+                        area.Height = (int)((double)img.Height / img.Width * area.Width);
+                    else
+                        area.Width = (int)((double)img.Width / img.Height * area.Height);
+                    args.Graphics.DrawImage(img, area);
+                }
+            };
+            pd.Print();
         }
 
         /// <summary>
