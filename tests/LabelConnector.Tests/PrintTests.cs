@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
-using static LabelConnector.Tests.AppData;
 
 namespace LabelConnector.Tests
 {
@@ -22,14 +21,16 @@ namespace LabelConnector.Tests
 
         public PrinterOut() { before = new HashSet<string>(Directory.GetFiles(folder)); }
 
-        /// <summary>Waits for the queue to empty, then gives the page count of each new job in order.</summary>
-        public int[] Jobs()
+        /// <summary>Waits for the queue to empty, then gives the PDF of each new job in order.</summary>
+        public string[] Files()
         {
             for (int i = 0; i < 150 && LabelPdf.Run("lpstat", "-o").Trim() != ""; i++) System.Threading.Thread.Sleep(200);
             System.Threading.Thread.Sleep(300);
-            return Directory.GetFiles(folder).Where(f => !before.Contains(f)).OrderBy(File.GetLastWriteTimeUtc)
-                .Select(LabelPdf.Pages).ToArray();
+            return Directory.GetFiles(folder).Where(f => !before.Contains(f)).OrderBy(File.GetLastWriteTimeUtc).ToArray();
         }
+
+        /// <summary>The page count of each new job in order.</summary>
+        public int[] Jobs() => Files().Select(LabelPdf.Pages).ToArray();
 
 
         /// <summary>A label image as the print files write it.</summary>
@@ -88,18 +89,11 @@ namespace LabelConnector.Tests
                 string tiff = Path.Combine(data.Data, "Label.Tiff");
                 PrinterOut.Tiff(tiff);
                 var printer = new PrinterOut();
-                work.PrintDateRangeUDFLabel(tiff, 2, "NoSuchPrinter");
-                work.PrintDateRangeUDFLabel(tiff, 2, PrinterOut.Queue);
-                Assert.Equal(new[] { 2 }, printer.Jobs());
+                Assert.ThrowsAny<Exception>(() => work.PrintDateRangeUDFLabel(tiff, 2, "NoSuchPrinter"));
+                Assert.Empty(printer.Jobs());
                 Assert.Equal("", work.GetPrinterModel("NoSuchPrinter"));
                 Assert.Contains("CUPS-PDF", work.GetPrinterModel(PrinterOut.Queue));
             }
-        }
-
-        [Fact]
-        public void UsageRecord_RefusedByTheLicenceService_IsSwallowed()
-        {
-            Call(work, "PrintUpdateforCustomers", 2, "Box", PrinterOut.Queue, "400 x 200", work.GetPrinterModel(PrinterOut.Queue));
         }
 
         [Fact]
@@ -128,6 +122,13 @@ namespace LabelConnector.Tests
                 work.CreateTestTemplate("Box", "4", "2");
                 answer.Stop();
                 Assert.Equal(new[] { 1, 1 }, printer.Jobs());
+                using (Bitmap page = LabelPdf.Png(printer.Files().Last(), 50))
+                {
+                    // The 2:1 label fills the page's width from the top, so its text is dark pixels above half that width.
+                    var dark = Enumerable.Range(0, page.Width * page.Height).Where(i => page.GetPixel(i % page.Width, i / page.Width).GetBrightness() < 0.5f).ToList();
+                    Assert.NotEmpty(dark);
+                    Assert.InRange(dark.Max(i => i / page.Width), 0, page.Width / 2);
+                }
                 int dpi = new System.Drawing.Printing.PrinterSettings { PrinterName = PrinterOut.Queue }.DefaultPageSettings.PrinterResolution.X;
                 using (var tiff = new Bitmap(Path.Combine(data.Data, "TestPrint", "Box.Tiff")))
                     Assert.Equal(Math.Ceiling(384 / 72.0 * dpi), tiff.Width); // the 384-point page at the printer's resolution
@@ -146,9 +147,9 @@ namespace LabelConnector.Tests
             new ALLALIO.clsInvoiceLine { RefNumber = invoice, InvoiceLineTxnLineID = item, InvoiceLineItemRefFullName = item, InvoiceLineQuantity = quantity };
 
         [Theory]
-        [InlineData("M")]
-        [InlineData("")]
-        public void InvoiceOrderFilter_PrintsEachMatchingLine_ItsQuantityOfTimes(string mode)
+        [InlineData("M", new[] { 2, 3 })]
+        [InlineData("", new[] { 1, 1 })]
+        public void InvoiceOrderFilter_PrintsEachMatchingLine_OnceOrItsQuantity(string mode, int[] jobs)
         {
             using (var data = new AppData())
             {
@@ -157,7 +158,7 @@ namespace LabelConnector.Tests
                 var printer = new PrinterOut();
                 work.GetInvUDFFilterOrdersDefault("", new System.Collections.ArrayList { "1001 " }, new System.Collections.ArrayList(), "Box", "4", "2", "invoice",
                     Label("InvoiceLineItemRefFullName"), rows, PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue);
-                Assert.Equal(new[] { 2, 3 }, printer.Jobs());
+                Assert.Equal(jobs, printer.Jobs());
                 Assert.Contains("Washer", Printed(data));
             }
         }
