@@ -52,15 +52,14 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 	}
 
 	/// <summary>
-	/// Hashing only the face name keeps equal fonts in the same bucket, including when FieldsMatch
-	/// treats "Microsoft" and "MS" as the same. Fonts without a face name fall back to reference
-	/// identity.
+	/// Hashing only the face name, with "Microsoft" swapped for "MS" as FieldsMatch does, keeps
+	/// equal fonts in the same bucket. Fonts without a face name fall back to reference identity.
 	/// </summary>
 	public override int GetHashCode()
 	{
 		if (!string.IsNullOrEmpty(lfFaceName))
 		{
-			return lfFaceName.GetHashCode();
+			return lfFaceName.Replace("Microsoft", "MS").GetHashCode();
 		}
 		return base.GetHashCode();
 	}

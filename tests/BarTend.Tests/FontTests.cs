@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using Xunit;
 
@@ -31,6 +32,7 @@ public class FontTests
     public void FontsMatchOnRenderedFieldsAndTheMicrosoftToMsFaceNameRule()
     {
         Assert.True(FontOf("Microsoft Sans Serif").Equals(FontOf("MS Sans Serif")));
+        Assert.Contains(FontOf("MS Sans Serif"), new HashSet<SDotNetFont> { FontOf("Microsoft Sans Serif") });
         Assert.True(FontOf("Arial", quality: 0).Equals(FontOf("Arial", quality: 4)));
         Assert.False(FontOf("Arial").Equals(FontOf("Arial", height: -12)));
         Assert.False(FontOf("Arial").Equals(FontOf("Arial", weight: 700)));
