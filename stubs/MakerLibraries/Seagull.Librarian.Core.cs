@@ -7,6 +7,7 @@ namespace Seagull.Librarian.Core
         public static Seagull.Librarian.Core.IVaultSecurityContext GetSecurityContext() => default;
         public static void Rename(string a0, string a1, string a2) { }
         public static void Delete(string a0, string a1) { }
-        public static void Connect() { }
+        // No vault server runs here: connecting fails as a refused connection would.
+        public static void Connect() => throw new System.Net.Sockets.SocketException(10061);
     }
 }

@@ -33,10 +33,11 @@ public unsafe class ScriptLibraryFileTests
     }
 
     [Fact]
-    public void AVaultFileIsNotDeletedWithoutThePermission()
+    public void AVaultFileIsNotRenamedOrDeletedWithoutAVaultServer()
     {
         using (BTScriptEditor_ScriptLibraryFile file = new BTScriptEditor_ScriptLibraryFile(null))
         {
+            Assert.False(file.Rename("vault://server/Scripts/a.vbs", "vault://server/Scripts/b.vbs"));
             Assert.False(file.Delete("vault://server/Scripts/a.vbs"));
             Assert.True(file.Delete(""));
         }
