@@ -345,7 +345,7 @@ internal unsafe partial class Module1
     internal static bool afvp(PromptEntryControlData* a0) => true;
     internal static void afvy(PromptEntryControlData* a0, SArchive* a1) { }
     internal static void agdl(LayoutView* a0) { }
-    internal static int ageo(LineStyleData* a0) => default;
+    internal static int ageo(LineStyleData* a0) => *(int*)a0;
     internal static void aglq(CWnd* a0, uint a1, uint a2, uint a3) { }
     internal static void ahdh(CWnd* a0) { }
     internal static void ahdi(CWnd* a0) { }
@@ -412,8 +412,13 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* zsp() => default;
     internal static AFX_MSGMAP* ztt() => default;
     internal static int zvo(CComBSTR* a0, char* a1, int a2) => default;
-    internal static LineStyleData* zxd(TableView* a0, int a1, int a2) => default;
-    internal static LineStyleData* zxj(TableView* a0, int a1, int a2) => default;
+    // The host's table keeps the line styles set on it by row and column, horizontal ones (zxj) and vertical ones (zxd);
+    // a line style holds its width (ageo).
+    internal static readonly System.Collections.Generic.Dictionary<(System.IntPtr Table, int Row, int Column), System.IntPtr> HorizontalTableLines = new System.Collections.Generic.Dictionary<(System.IntPtr, int, int), System.IntPtr>(), VerticalTableLines = new System.Collections.Generic.Dictionary<(System.IntPtr, int, int), System.IntPtr>();
+    internal static System.IntPtr NewLineStyle(int width) { System.IntPtr line = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(LineStyleData)); *(int*)line = width; return line; }
+    static LineStyleData* TableLine(System.Collections.Generic.Dictionary<(System.IntPtr, int, int), System.IntPtr> lines, TableView* table, int row, int column) => lines.TryGetValue(((System.IntPtr)table, row, column), out System.IntPtr line) ? (LineStyleData*)line : null;
+    internal static LineStyleData* zxd(TableView* a0, int a1, int a2) => TableLine(VerticalTableLines, a0, a1, a2);
+    internal static LineStyleData* zxj(TableView* a0, int a1, int a2) => TableLine(HorizontalTableLines, a0, a1, a2);
     internal static bool ShowDataEntryForms(DataEntryEngine* a0, FormatDoc* a1, long a2, bool* a3) => default;
     internal static void OnModuleExit() { }
 }

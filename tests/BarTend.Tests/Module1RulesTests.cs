@@ -92,9 +92,26 @@ public unsafe class Module1RulesTests
         Assert.True(handled);
         // The host's message box gives no answer that closes the range dialog.
         Assert.Equal(3, Module1.ShowNumericRangeError(null, 1, 2));
-        // A table without lines has no border or separator width.
-        Assert.Equal(0, Module1.GetCellBorderWidth(null, 1, 1));
-        Assert.Equal(0, Module1.GetCellSeparatorWidth(null, 1, 1));
+    }
+
+    static (int Border, int Separator) CellLineWidths(TableView* table, int row, int column) => (Module1.GetCellBorderWidth(table, row, column), Module1.GetCellSeparatorWidth(table, row, column));
+
+    [Fact]
+    public void ACellTakesHalfItsOnlyLineOnEachAxis()
+    {
+        TableView table = default;
+        IntPtr t = (IntPtr)(&table);
+        Module1.HorizontalTableLines[(t, 0, 1)] = Module1.NewLineStyle(7);
+        Module1.HorizontalTableLines[(t, 1, 2)] = Module1.NewLineStyle(4);
+        Module1.VerticalTableLines[(t, 1, 1)] = Module1.NewLineStyle(5);
+        Assert.Equal((3, 2), CellLineWidths(&table, 1, 1));
+        Assert.Equal((2, 2), CellLineWidths(&table, 1, 2));
+        // Cell 2,1 has no horizontal line.
+        Assert.Equal((0, 0), CellLineWidths(&table, 2, 1));
+        // Both horizontal lines of cell 1,1; cell 2,1 has one horizontal line and no vertical one.
+        Module1.HorizontalTableLines[(t, 1, 1)] = Module1.NewLineStyle(9);
+        Assert.Equal((0, 0), CellLineWidths(&table, 1, 1));
+        Assert.Equal((0, 0), CellLineWidths(&table, 2, 1));
     }
 
     [Fact]
