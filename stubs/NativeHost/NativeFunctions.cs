@@ -386,18 +386,18 @@ internal unsafe partial class Module1
     internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => ReturnDataSingleton;
     internal static void xmt(LayoutColumnsPage* a0, object a1, BarTender.Managed.LayoutColumnsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void xnt(LayoutRowsPage* a0, object a1, BarTender.Managed.LayoutRowsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
-    internal static bool xox(DataSourceDataTypeForm* a0, object a1, bool a2) => default;
-    internal static string xoz(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
-    internal static Seagull.Data.Formatting.DateTimePatternList xpa(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
+    internal static bool xox(DataSourceDataTypeForm* a0, object a1, bool a2) { ReceivePageEvent(a0, a1, a2); return default; }
+    internal static string xoz(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) { ReceivePageEvent(a0, a1, a2); return default; }
+    internal static Seagull.Data.Formatting.DateTimePatternList xpa(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) { ReceivePageEvent(a0, a1, a2); return default; }
     internal static void ykd(RecordBlock40A* a0) { }
     internal static void yld(ProductKeyCodeData* a0) { }
     internal static int ynh(CStringList* a0) => default;
-    internal static void yon(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) { }
-    internal static void yoo(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) { }
+    internal static void yon(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void yoo(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void ytj(DataEntryColumnPage* a0, object a1, Seagull.Forms.Controls.ColumnMovedEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void ytk(DataEntryColumnPage* a0, object a1, object a2) => ReceivePageEvent(a0, a1, a2);
     internal static void ywt(DataEntryPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
-    internal static void zfs(DotNetPathAwareDropDown* a0, object a1, BarTender.Managed.Controls.DropDownSelectionChangedEventArgs a2) { }
+    internal static void zfs(DotNetPathAwareDropDown* a0, object a1, BarTender.Managed.Controls.DropDownSelectionChangedEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void zil(CWnd* a0, CDC* a1) { }
     internal static double zim(CDC* a0, int a1) => default;
     internal static CDC* zin(CWnd* a0) => default;

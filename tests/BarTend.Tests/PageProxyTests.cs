@@ -10,7 +10,8 @@ public class PageProxyTests
     public unsafe void EveryPageProxyHandsItsEventsToTheNativePageUntilDetached()
     {
         Type[] pages = typeof(SDotNetFont).Assembly.GetTypes()
-            .Where(t => (t.Name.EndsWith("Page") || t.Name.EndsWith("Proxy")) && t.GetNestedType("delegate_proxy_type") != null).ToArray();
+            .Where(t => (t.Name.EndsWith("Page") || t.Name.EndsWith("Proxy")) && t.GetNestedType("delegate_proxy_type") != null)
+            .Concat(new[] { typeof(DataSourceDataTypeForm), typeof(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource), typeof(DotNetPathAwareDropDown) }).ToArray();
         Assert.Contains(typeof(DataEntryPage), pages);
         Assert.Contains(typeof(DatabaseConfigurationProxy), pages);
         foreach (Type page in pages)
