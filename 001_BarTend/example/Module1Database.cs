@@ -18,6 +18,14 @@ static partial class Program
 
         FormatDoc document = default;
         DatabaseSetupData setup = Module1.LoadDatabaseSetupFromXml(&xml);
+        if (setup == null)
+        {
+            // Unreadable setup XML gives no setup; a host stops here.
+            Console.WriteLine("the document has no database setup");
+            NativeText.Free(ref xml);
+            NativeText.Free(ref name);
+            return;
+        }
         Module1.DatabaseSetupData_Save(&document, setup, null);
         Console.WriteLine($"text file: separation {Module1.GetTextFieldSeparation(&document, recordSetName)}, fields {Module1.GetTextFieldCount(&document, recordSetName)}, header {Module1.HasTextHeaderRecord(&document, recordSetName)}, localizable names {Module1.UsesLocalizableFieldNames(recordSetName, setup)}");
         RecordSetData recordSet = null;
