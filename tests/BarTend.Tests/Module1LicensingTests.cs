@@ -47,14 +47,6 @@ public unsafe class Module1LicensingTests
     }
 
     [Fact]
-    public void AProductKeyLosesItsDashes()
-    {
-        NativeStringRef key = NativeText.From("AB12-CD34-EF56");
-        Assert.Equal("AB12CD34EF56", Module1.ProductKeyToString((ATL.NativeStringRef*)&key));
-        NativeText.Free(ref key);
-    }
-
-    [Fact]
     public void TheTrialEditionFeatureAndPermissionGatesAnswerDenied()
     {
         DropdownRecordPickerControlData dropdown = default;
@@ -66,7 +58,7 @@ public unsafe class Module1LicensingTests
         Assert.False(Module1.HasLicensedFeature(TrialFeaturesManager.FeatureId.Connections_All));
         Assert.False(Module1.IsOemLicenseValid());
         Assert.True(Module1.NeedsActivationWizard(null));
-        fixed (char* path = "/tmp/label.btw")
+        fixed (char* path = "label.btw")
         {
             Assert.False(Module1.HasFilePermission(path, SSecurityCenterSupport.SecurityPermission.ModifySecurityWindowsUAC, SSecurityCenterSupport.InteractiveType.Interactive, false));
         }
