@@ -345,7 +345,7 @@ internal unsafe partial class Module1
     internal static bool afvp(PromptEntryControlData* a0) => true;
     internal static void afvy(PromptEntryControlData* a0, SArchive* a1) { }
     internal static void agdl(LayoutView* a0) { }
-    internal static int ageo(LineStyleData* a0) => default;
+    internal static int ageo(LineStyleData* a0) => *(int*)a0;
     internal static void aglq(CWnd* a0, uint a1, uint a2, uint a3) { }
     internal static void ahdh(CWnd* a0) { }
     internal static void ahdi(CWnd* a0) { }
@@ -386,18 +386,18 @@ internal unsafe partial class Module1
     internal static XMLReturnPrintDataSingleton* xmlRetPrintDataSingleton() => ReturnDataSingleton;
     internal static void xmt(LayoutColumnsPage* a0, object a1, BarTender.Managed.LayoutColumnsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void xnt(LayoutRowsPage* a0, object a1, BarTender.Managed.LayoutRowsEventArgs a2) => ReceivePageEvent(a0, a1, a2);
-    internal static bool xox(DataSourceDataTypeForm* a0, object a1, bool a2) => default;
-    internal static string xoz(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
-    internal static Seagull.Data.Formatting.DateTimePatternList xpa(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) => default;
+    internal static bool xox(DataSourceDataTypeForm* a0, object a1, bool a2) { ReceivePageEvent(a0, a1, a2); return default; }
+    internal static string xoz(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) { ReceivePageEvent(a0, a1, a2); return default; }
+    internal static Seagull.Data.Formatting.DateTimePatternList xpa(DataSourceDataTypeForm* a0, object a1, Seagull.Data.Formatting.LegacyFormatterEventArgs a2) { ReceivePageEvent(a0, a1, a2); return default; }
     internal static void ykd(RecordBlock40A* a0) { }
     internal static void yld(ProductKeyCodeData* a0) { }
     internal static int ynh(CStringList* a0) => default;
-    internal static void yon(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) { }
-    internal static void yoo(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) { }
+    internal static void yon(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
+    internal static void yoo(NativePDFPrinterClrSupport.NativePDFPrinterFileLocationDataSource* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void ytj(DataEntryColumnPage* a0, object a1, Seagull.Forms.Controls.ColumnMovedEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void ytk(DataEntryColumnPage* a0, object a1, object a2) => ReceivePageEvent(a0, a1, a2);
     internal static void ywt(DataEntryPage* a0, object a1, System.EventArgs a2) => ReceivePageEvent(a0, a1, a2);
-    internal static void zfs(DotNetPathAwareDropDown* a0, object a1, BarTender.Managed.Controls.DropDownSelectionChangedEventArgs a2) { }
+    internal static void zfs(DotNetPathAwareDropDown* a0, object a1, BarTender.Managed.Controls.DropDownSelectionChangedEventArgs a2) => ReceivePageEvent(a0, a1, a2);
     internal static void zil(CWnd* a0, CDC* a1) { }
     internal static double zim(CDC* a0, int a1) => default;
     internal static CDC* zin(CWnd* a0) => default;
@@ -412,8 +412,13 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* zsp() => default;
     internal static AFX_MSGMAP* ztt() => default;
     internal static int zvo(CComBSTR* a0, char* a1, int a2) => default;
-    internal static LineStyleData* zxd(TableView* a0, int a1, int a2) => default;
-    internal static LineStyleData* zxj(TableView* a0, int a1, int a2) => default;
+    // The host's table keeps the line styles set on it by row and column, horizontal ones (zxj) and vertical ones (zxd);
+    // a line style holds its width (ageo).
+    internal static readonly System.Collections.Generic.Dictionary<(System.IntPtr Table, int Row, int Column), System.IntPtr> HorizontalTableLines = new System.Collections.Generic.Dictionary<(System.IntPtr, int, int), System.IntPtr>(), VerticalTableLines = new System.Collections.Generic.Dictionary<(System.IntPtr, int, int), System.IntPtr>();
+    internal static System.IntPtr NewLineStyle(int width) { System.IntPtr line = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(LineStyleData)); *(int*)line = width; return line; }
+    static LineStyleData* TableLine(System.Collections.Generic.Dictionary<(System.IntPtr, int, int), System.IntPtr> lines, TableView* table, int row, int column) => lines.TryGetValue(((System.IntPtr)table, row, column), out System.IntPtr line) ? (LineStyleData*)line : null;
+    internal static LineStyleData* zxd(TableView* a0, int a1, int a2) => TableLine(VerticalTableLines, a0, a1, a2);
+    internal static LineStyleData* zxj(TableView* a0, int a1, int a2) => TableLine(HorizontalTableLines, a0, a1, a2);
     internal static bool ShowDataEntryForms(DataEntryEngine* a0, FormatDoc* a1, long a2, bool* a3) => default;
     internal static void OnModuleExit() { }
 }
