@@ -210,7 +210,7 @@ namespace LabelConnector.Tests
                         var srFields = codes("SalesReceiptLineItemRefFullName", "Item Name/Number");
                         if (family == "SR") work.PrintTemplateForSalesReceiptMultiple("Sub", "4", "2", "SR", 1, 1, srFields, receipt, "0", "", "", "", "", NoExtension, null, "");
                         else if (family == "SR counter") work.PrintTemplateForSalesReceiptIncrementCounter("Sub", "4", "2", "SR", 2, 2, srFields, receipt, "0", "", "", "", "", NoExtension, null, 1, 1, 1, "Assembly", "");
-                        else work.GetSalesReceiptUDFFilterOrders("R1", "Sub", "4", "2", "sales receipt", srFields, receipt, "", none, "");
+                        else work.GetSalesReceiptUDFFilterOrders("R1", "Sub", "4", "2", "sales receipt", srFields, receipt, PrinterOut.Queue, none, PrinterOut.Queue);
                         break;
                     case "Invoice filter":
                         var invoice = new ArrayList { new clsInvoiceLine { RefNumber = "1001", InvoiceLineQuantity = "1", InvoiceLineItemRefFullName = "Bolt-10" },
