@@ -1,5 +1,5 @@
-// Stand-in for the native host's functions that Module1 calls: default results only (nothing decrypts, nothing is licensed),
-// except the native strings, which hold their text.
+// Stand-in for the native host's functions that Module1 calls: default results (nothing decrypts, nothing is licensed), except that
+// native strings hold their text, a print's return data and a table's line styles keep what is set, and page handlers record their events.
 internal unsafe partial class Module1
 {
     // A native string (NativeStringRef, NativeCharBuffer, SStringW: 8 bytes) holds one pointer to a zero-terminated

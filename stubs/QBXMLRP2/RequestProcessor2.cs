@@ -19,7 +19,7 @@ namespace Interop.QBXMLRP2
         {
             string path = string.IsNullOrEmpty(qbFileName) ? Environment.GetEnvironmentVariable("QB_COMPANY_FILE") : qbFileName;
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
-                throw new COMException("Could not start the accounting program.", unchecked((int)0x80040408));
+                throw new COMException("Could not start QuickBooks.", unchecked((int)0x80040408));
             return path;
         }
 

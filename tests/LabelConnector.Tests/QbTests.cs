@@ -140,6 +140,11 @@ namespace LabelConnector.Tests
             Assert.Null(work.GetCustomCustomForInvoiceSetting());
             Assert.ThrowsAny<ArgumentException>(() => new clsBuildAssembly().GetMulitipleBA("BA-100"));
             Assert.ThrowsAny<ArgumentException>(() => new clsBuildAssemblyLine().GetBALineItems("BA-100"));
+            using (var data = new AppData())
+            {
+                Assert.Empty(clsTemplateLabelXmlwork.GetItemBin("Parts:Bolt"));
+                Assert.Equal(new[] { "Could not start QuickBooks." }, data.Messages);
+            }
         }
     }
 }
