@@ -135,7 +135,10 @@ public partial class BTScriptEditor_ScriptLibraryFile : IScriptLibraryFile, IDis
                 {
                     if (memoryStream != null)
                     {
-                        image = new System.Drawing.Bitmap(memoryStream);
+                        using (System.Drawing.Bitmap streamBitmap = new System.Drawing.Bitmap(memoryStream))
+                        {
+                            image = new System.Drawing.Bitmap(streamBitmap);
+                        }
                         // Closing here is redundant because the using block also disposes the
                         // stream; the image is built before this point.
                         memoryStream.Close();
