@@ -74,7 +74,7 @@ public static partial class ScaleSupport
 		ScalesDepot scalesDepot = ScaleSupport.GetScalesDepot();
 		ScaleModelsDepot scaleModelsDepot = ScaleSupport.GetScaleModelsDepot();
 		// The depot is saved only when validation against the models reports a change.
-		if (!scalesDepot.Validate(scaleModelsDepot))
+		if (scalesDepot != null && !scalesDepot.Validate(scaleModelsDepot))
 		{
 			ScaleSupport.SaveScalesDepot(scalesDepot);
 		}
