@@ -24,11 +24,13 @@ public class InteropTests
     public unsafe void MarshalContextHandsANativeCopyOfTheStringAndFreesItWithTheContext()
     {
         char* native;
+        UnicodeStringMarshaler marshaler;
         using (var context = new marshal_context())
         {
-            var marshaler = new UnicodeStringMarshaler(&native, "Label 1");
+            marshaler = new UnicodeStringMarshaler(&native, "Label 1");
             context._clean_up_list.AddLast(marshaler);
             Assert.Equal("Label 1", new string(native));
         }
+        marshaler.Dispose(); // a second release frees nothing
     }
 }
