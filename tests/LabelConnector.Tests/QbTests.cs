@@ -46,6 +46,10 @@ namespace LabelConnector.Tests
     <ComponentItemLineRet><ItemRef><ListID>I-2</ListID><FullName>Parts:Nut</FullName></ItemRef>
       <Desc>Hex nut</Desc><QuantityOnHand>50</QuantityOnHand><QuantityNeeded>4</QuantityNeeded></ComponentItemLineRet>
     <DataExtRet><OwnerID>0</OwnerID><DataExtName>Line Speed</DataExtName><DataExtType>STR255TYPE</DataExtType><DataExtValue>Fast</DataExtValue></DataExtRet></BuildAssemblyRet>
+  <BuildAssemblyRet><TxnID>B-2</TxnID><ItemInventoryAssemblyRef><ListID>A-1</ListID><FullName>Kit</FullName></ItemInventoryAssemblyRef>
+    <SerialNumber>KIT-101</SerialNumber><TxnDate>2026-12-01</TxnDate><RefNumber>BA-200</RefNumber></BuildAssemblyRet>
+  <BuildAssemblyRet><TxnID>B-3</TxnID><ItemInventoryAssemblyRef><ListID>A-1</ListID><FullName>Kit</FullName></ItemInventoryAssemblyRef>
+    <SerialNumber>KIT-102</SerialNumber><TxnDate>2026-12-02</TxnDate><RefNumber>BA-200</RefNumber></BuildAssemblyRet>
 </Company>";
 
         readonly string file = Path.Combine(Path.GetTempPath(), "QbCompany" + Guid.NewGuid().ToString("N") + ".xml");
@@ -120,6 +124,12 @@ namespace LabelConnector.Tests
             // GetBALine takes the label quantity per unit from the assembly's definition.
             var all = lines.GetBALine("BA-100").Cast<clsBuildAssemblyLine>().ToList();
             Assert.Equal(new[] { "I-1:4:A1:Mounting kit", "I-2:2::Mounting kit" }, all.Select(l => l.LineItemID + ":" + l.QtyOnLabel + ":" + l.Bin + ":" + l.AssemblyDesc));
+        }
+
+        [Fact]
+        public void BuildsSharingAReferenceNumberAreEachListedWithTheirOwnValues()
+        {
+            Assert.Equal(new[] { Date("2026-12-01"), Date("2026-12-02") }, new clsBuildAssembly().GetMulitipleBA("BA-200").Cast<clsBuildAssembly>().Select(b => b.TxnDate));
         }
 
         [Fact]

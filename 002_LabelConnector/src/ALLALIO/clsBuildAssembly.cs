@@ -202,10 +202,9 @@ namespace ALLALIO
                             }
                         }
 
-                        // Every matching BuildAssemblyRet adds this same instance. With several
-                        // results, the list holds repeated references that all show the values of
-                        // the last record parsed.
-                        objBuildAssemblyColl.Add(this);
+                        // Every matching BuildAssemblyRet adds a copy of this instance, holding
+                        // the values parsed for that record.
+                        objBuildAssemblyColl.Add(this.MemberwiseClone());
                     }
                     return objBuildAssemblyColl;
                 }
@@ -444,24 +443,24 @@ namespace ALLALIO
                                     try
                                     {
                                         {
-                                            // This reloads objOutputXMLDocument, the same document
-                                            // the outer loops are iterating. The outer node lists
-                                            // then belong to a document that has been replaced. If
+                                            // This loads the item response into its own document,
+                                            // so the outer node lists stay intact. If
                                             // responseA is null because the COM call failed,
                                             // LoadXml throws, and the empty catch hides it,
                                             // leaving the description and item fields unset.
-                                            objOutputXMLDocument.LoadXml(responseA);
+                                            XmlDocument objItemXMLDocument = new XmlDocument();
+                                            objItemXMLDocument.LoadXml(responseA);
 
 
                                             //get item sales description from itemrec node
-                                            XmlNodeList objitemParent = objOutputXMLDocument.GetElementsByTagName("SalesDesc");
+                                            XmlNodeList objitemParent = objItemXMLDocument.GetElementsByTagName("SalesDesc");
                                             if (objitemParent.Count > 0)
                                             {
                                                 objBA.AssemblyDesc = Convert.ToString(objitemParent[0].InnerText);
                                             }
 
                                             {
-                                                XmlNodeList objDataExt = objOutputXMLDocument.GetElementsByTagName("DataExtRet");
+                                                XmlNodeList objDataExt = objItemXMLDocument.GetElementsByTagName("DataExtRet");
 
                                                 foreach (System.Xml.XmlElement objChildItemRec in objDataExt)
                                                 {
