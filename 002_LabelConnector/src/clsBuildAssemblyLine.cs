@@ -332,19 +332,20 @@ namespace LabelConnector
                                     //Get the Item description
                                     try
                                     {
-                                        // LoadXml replaces the whole content of xmldQueryResult
-                                        // with the item response. Any failure while reading the
+                                        // The item response is loaded into its own document. Any
+                                        // failure while reading the
                                         // description or quantity is ignored, and the fields keep
                                         // their earlier values.
-                                        xmldQueryResult.LoadXml(strBAItemQueryResult);
-                                        var nodeList1 = xmldQueryResult.GetElementsByTagName("SalesDesc");
+                                        var xmldItemResult = new XmlDocument();
+                                        xmldItemResult.LoadXml(strBAItemQueryResult);
+                                        var nodeList1 = xmldItemResult.GetElementsByTagName("SalesDesc");
                                         if (nodeList1.Count > 0)
                                         {
                                             // Takes the first SalesDesc in the item response as
                                             // the assembly description.
                                             strBAItemDesc = Convert.ToString(nodeList1[0].InnerText.ToString());
                                         }
-                                        var nodeList2 = xmldQueryResult.GetElementsByTagName("ItemInventoryAssemblyLine");
+                                        var nodeList2 = xmldItemResult.GetElementsByTagName("ItemInventoryAssemblyLine");
                                         if (nodeList2 != null && nodeList2.Count > 0)
                                         {
                                             var lstQBNodes = nodeList2.Cast<XmlNode>().ToList();
@@ -477,12 +478,13 @@ namespace LabelConnector
                                                 try
                                                 {
 
-                                                    // The component item's response replaces the
-                                                    // document contents. A parse failure leaves the
+                                                    // The component item's response is loaded into
+                                                    // its own document. A parse failure leaves the
                                                     // custom fields gathered so far unchanged.
-                                                    xmldQueryResult.LoadXml(strChildItemQueryResult);
+                                                    var xmldChildItemResult = new XmlDocument();
+                                                    xmldChildItemResult.LoadXml(strChildItemQueryResult);
                                                     var nodeList3
-                                                              = xmldQueryResult.GetElementsByTagName("DataExtRet"); 
+                                                              = xmldChildItemResult.GetElementsByTagName("DataExtRet"); 
                                                     foreach (XmlElement dataExtRetTag in nodeList3)
                                                     {
                                                         // Custom field names are normalised to upper case
@@ -902,17 +904,18 @@ namespace LabelConnector
                                     //Get the Item description
                                     try
                                     {
-                                        // The item response replaces the document contents.
+                                        // The item response is loaded into its own document.
                                         // Failures leave the quantity map empty or partly filled.
-                                        xmldQueryResult.LoadXml(strBAItemQueryResult);
-                                        var nodeList1 = xmldQueryResult.GetElementsByTagName("SalesDesc");
+                                        var xmldItemResult = new XmlDocument();
+                                        xmldItemResult.LoadXml(strBAItemQueryResult);
+                                        var nodeList1 = xmldItemResult.GetElementsByTagName("SalesDesc");
 
                                         if (nodeList1.Count > 0)
                                         {
                                             strBAItemDesc = Convert.ToString(nodeList1[0].InnerText.ToString());
                                         }
 
-                                        var nodeList2 = xmldQueryResult.GetElementsByTagName("ItemInventoryAssemblyLine");
+                                        var nodeList2 = xmldItemResult.GetElementsByTagName("ItemInventoryAssemblyLine");
                                         if (nodeList2 != null && nodeList2.Count > 0)
                                         {
                                             var lstQBNodes = nodeList2.Cast<XmlNode>().ToList();
