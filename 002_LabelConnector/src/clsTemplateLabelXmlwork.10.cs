@@ -881,7 +881,7 @@ namespace LabelConnector
                                             }
 
 
-                                            item2 = item.ToString();
+                                            item2 = Convert.ToString(item);
                                         }
                                     }
 
@@ -1149,7 +1149,7 @@ namespace LabelConnector
 
                                             // Without a delimiter, item2 keeps only the last row's
                                             // value.
-                                            item2 = item.ToString();
+                                            item2 = Convert.ToString(item);
                                         }
                                     }
 
@@ -2680,6 +2680,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     // ToSize truncates, and Width / 2 is integer
                                                     // division, so a measured width of 121.7 gives 121
                                                     // and then 60. On a page 288 units high the rotated
@@ -2709,6 +2712,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 half = newY + half;
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
@@ -2726,7 +2732,7 @@ namespace LabelConnector
                                             // LabelAlign 0 with textAlign 1. This one covers
                                             // everything else, so xp carrying over between blocks
                                             // never matters.
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -2771,6 +2777,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = size.Width / 2;
                                                     // Left-aligned text at 180° runs leftwards, so the
                                                     // start is half the measured width right of the page
@@ -2798,6 +2807,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The centre lies half the measured width left of
                                                 // newX, the start of upside-down text.
@@ -2813,7 +2825,7 @@ namespace LabelConnector
                                             }
                                             // This draws the remaining combinations at the stored
                                             // point, from the reversed lines.
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -2855,6 +2867,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = size.Width / 2;
                                                     // Text at 270° runs downward, so the start is half
                                                     // the measured width above the page's vertical
@@ -2878,6 +2893,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The centre lies half the measured width below
                                                 // newY, the start of the downward text.
@@ -2892,7 +2910,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -2949,6 +2967,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = (size.Width / 2);
                                                     // The left edge sits half the measured width left of
                                                     // the page centre. On a 384-wide page with a
@@ -2974,6 +2995,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The centre is half the measured width right of
                                                 // newX, the stored start of the text.
@@ -2989,7 +3013,7 @@ namespace LabelConnector
                                             }
                                             // All other combinations draw at newX with the
                                             // alignment taken from textAlign.
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3291,7 +3315,7 @@ namespace LabelConnector
                                             }
                                         }
                                     }
-                                    else if (Convert.ToInt32(objTemplateInfo.orientation) > 0 && item != null)
+                                    else if (!string.IsNullOrWhiteSpace(objTemplateInfo.orientation) && Convert.ToInt32(objTemplateInfo.orientation) > 0 && item != null)
                                     {
                                         // This path is reached with a wordwrap of 0 or less, and
                                         // that value is still passed to WordWrap. The layout below
@@ -3361,6 +3385,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = size.Width / 2;
                                                     half = docHeight / 2 - half;
 
@@ -3381,6 +3408,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The stored newY is the start; the centre is half
                                                 // the measured width above it.
@@ -3394,7 +3424,7 @@ namespace LabelConnector
                                                     xp += Convert.ToInt32(objTemplateInfo.fontsize); yp += 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3436,6 +3466,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = size.Width / 2;
                                                     // The start is half the measured width right of the
                                                     // page centre, because the text runs leftwards.
@@ -3461,6 +3494,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The centre is half the measured width left of
                                                 // newX.
@@ -3474,7 +3510,7 @@ namespace LabelConnector
                                                     xp += 0; yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3514,6 +3550,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = size.Width / 2;
                                                     // The start is half the measured width above the
                                                     // page's vertical centre, because the text runs
@@ -3540,6 +3579,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The centre is half the measured width below newY.
                                                 half = newY - half;
@@ -3552,7 +3594,7 @@ namespace LabelConnector
                                                     xp += Convert.ToInt32(objTemplateInfo.fontsize); yp += 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3604,6 +3646,9 @@ namespace LabelConnector
                                                     Graphics graphics = newform.CreateGraphics();
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                     Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    graphics.Dispose();
+                                                    newform.Dispose();
                                                     float half = (size.Width / 2);
                                                     // The left edge sits half the measured width left of
                                                     // the page centre.
@@ -3629,6 +3674,9 @@ namespace LabelConnector
                                                 Graphics graphics = newform.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                                 Size size = graphics.MeasureString(vargettestdata1.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The centre is half the measured width right of
                                                 // newX.
@@ -3642,7 +3690,7 @@ namespace LabelConnector
                                                     xp += 0; yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3679,6 +3727,9 @@ namespace LabelConnector
                                                 // the centring matches the printed text only as far
                                                 // as their widths agree.
                                                 Size size = graphics.MeasureString((objTemplateInfo.testdata).ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                newform.Dispose();
                                                 float half = size.Width / 2;
                                                 // The value starts half the measured width left of
                                                 // the page centre: 384 wide and 121 measured give x
@@ -3691,13 +3742,16 @@ namespace LabelConnector
 
                                         // LabelAlign 0 with textAlign 1 centres the value around
                                         // newX plus half the width of testdata.
-                                        if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 0 && Convert.ToInt16(objTemplateInfo.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 0 && Convert.ToInt16(objTemplateInfo.textAlign) == 1)
                                         {
 
                                             Form newform = new Form();
                                             Graphics graphics = newform.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", printFontSize, System.Drawing.FontStyle.Bold);
                                             Size size = graphics.MeasureString((objTemplateInfo.testdata).ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            newform.Dispose();
                                             float half = size.Width / 2;
                                             half = newX + half;
                                             cb.ShowTextAligned(1, item.ToString(), half, newY, 0);
@@ -3708,7 +3762,7 @@ namespace LabelConnector
 
                                         // The remaining combinations draw at the stored point. A
                                         // negative orientation rotates the text clockwise.
-                                        if (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                         {
                                             cb.ShowTextAligned(
                                                 !string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) ? Convert.ToInt16(objTemplateInfo.textAlign) != 3 ? Convert.ToInt16(objTemplateInfo.textAlign) : PdfContentByte.ALIGN_LEFT : PdfContentByte.ALIGN_LEFT, item.ToString(),
@@ -3748,6 +3802,7 @@ namespace LabelConnector
             }
             catch (Exception objError)
             {
+                throw;
             }
             return tempspecfileFinal;
         }

@@ -65,6 +65,21 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void PurchaseOrder_BlankAlignmentAndEmptyQrValueStillDrawTheLabel()
+        {
+            using (var data = new AppData())
+            {
+                var rows = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10" } };
+                var centred = LabelPdf.Text("Item", "PurchaseOrderLineItemRefFullName", "Sample item", "0.2", "1.6");
+                centred.textAlign = "";
+                centred.LabelAlign = "1";
+                var fields = LabelPdf.Template("PO", "", "4", "2", LabelPdf.Barcode("Qr", "qrcode", "PurchaseOrderLineDesc", "Sample", "2.5", "0.2", "1", "1"), centred);
+                work.PrintTemplateForPOMultiple("PO", "4", "2", "PO", 1, fields, rows, NoExtension, null, "");
+                Assert.Contains("Bolt-10", LabelPdf.Text(Pdf(data, "PO")));
+            }
+        }
+
+        [Fact]
         public void PurchaseOrder_PagePerCopy_CountsTheCopies()
         {
             using (var data = new AppData())
