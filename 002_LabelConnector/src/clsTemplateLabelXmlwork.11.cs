@@ -861,7 +861,7 @@ namespace LabelConnector
                                                     stringValue = string.Empty;
                                                 }
                                             }
-                                            qrtext = stringValue.ToString();
+                                            qrtext = Convert.ToString(stringValue);
                                         }
                                     }
                                     try
@@ -1115,7 +1115,7 @@ namespace LabelConnector
                                                     stringValue = string.Empty;
                                                 }
                                             }
-                                            qrtext = stringValue.ToString();
+                                            qrtext = Convert.ToString(stringValue);
                                         }
                                     }
 
@@ -2571,6 +2571,9 @@ namespace LabelConnector
                                                     // below is integer division. Example: a sample 121.7
                                                     // wide becomes 121, and 121 / 2 gives 60.
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     txtwidth = (TemplatePageheight / 2) - txtwidth;
                                                     foreach (string inneritem in lines)
@@ -2594,6 +2597,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 txtwidth = YTextCoordinate + txtwidth;
                                                 foreach (string inneritem in lines)
@@ -2609,7 +2615,7 @@ namespace LabelConnector
                                             }
                                             // In this last block the y step is 0, so lines differ
                                             // only in x.
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -2653,6 +2659,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // Upside-down text runs leftward from its start
                                                     // point, so the start is the page centre plus half
@@ -2684,6 +2693,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 // The centre point is X minus half the sample width,
                                                 // the mirror of the upright case because the text
@@ -2700,7 +2712,7 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -2746,6 +2758,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // Downward text runs from its start point toward
                                                     // lower y, so the start is the page centre plus half
@@ -2771,6 +2786,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 // The centre point is Y minus half the sample width,
                                                 // because the text runs downward.
@@ -2786,7 +2804,7 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -2849,6 +2867,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // Every line starts at the same x, so only a line as
                                                     // long as the sample text ends up centred. Example:
@@ -2873,6 +2894,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 // The centre point is X plus half the sample width.
                                                 // Example: X 50 and a sample 120 wide centre each
@@ -2889,7 +2913,7 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3198,7 +3222,7 @@ namespace LabelConnector
                                             }
                                         }
                                     }
-                                    else if (Convert.ToInt32(objdetailscollections.orientation) > 0 && stringValue != null)
+                                    else if (objdetailscollections.orientation != "" && Convert.ToInt32(objdetailscollections.orientation) > 0 && stringValue != null)
                                     {
                                         // This branch is reached only when wordwrap is 0 or less,
                                         // and that width is what WordWrap receives here. The
@@ -3272,6 +3296,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // The sample width is centred on the page height.
                                                     // Example: page height 192 and a sample 80 wide
@@ -3295,6 +3322,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 // The centre point is half the sample width above Y.
                                                 txtwidth = YTextCoordinate + txtwidth;
@@ -3309,7 +3339,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3350,6 +3380,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // The start is the page centre plus half the sample
                                                     // width, because the text runs leftward.
@@ -3376,6 +3409,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 txtwidth = Xcoordinate - txtwidth;
                                                 foreach (string inneritem in lines)
@@ -3390,7 +3426,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3430,6 +3466,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // The start is the page centre plus half the sample
                                                     // width, because the text runs downward.
@@ -3452,6 +3491,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 txtwidth = YTextCoordinate - txtwidth;
                                                 foreach (string inneritem in lines)
@@ -3465,7 +3507,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3524,6 +3566,9 @@ namespace LabelConnector
                                                     Graphics graphics = frm.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    graphics.Dispose();
+                                                    frm.Dispose();
                                                     float txtwidth = rect.Width / 2;
                                                     // Every line starts at the same x, so only a line as
                                                     // long as the sample text is centred.
@@ -3546,6 +3591,9 @@ namespace LabelConnector
                                                 Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size rect = graphics.MeasureString(buffer.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 // The centre point is X plus half the sample width.
                                                 txtwidth = Xcoordinate + txtwidth;
@@ -3561,7 +3609,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3604,6 +3652,9 @@ namespace LabelConnector
                                                 // instead of 192, which is 20 off, half of the 40
                                                 // difference.
                                                 System.Drawing.Size rect = graphics.MeasureString(objdetailscollections.testdata.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float txtwidth = rect.Width / 2;
                                                 float txtwidth1 = (TemplatePageWidth / 2) - txtwidth;
                                                 cb.ShowTextAligned(PdfContentByte.ALIGN_LEFT, stringValue.ToString(), txtwidth1, YTextCoordinate, 0);
@@ -3613,18 +3664,21 @@ namespace LabelConnector
                                         // With LabelAlign 0 and textAlign 1, the value is centred
                                         // at X plus half the sample width. Example: X 50 and a
                                         // sample 120 wide centre at 110.
-                                        if (Convert.ToInt16(objdetailscollections.LabelAlign) == 0 && Convert.ToInt16(objdetailscollections.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(objdetailscollections.textAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 0 && Convert.ToInt16(objdetailscollections.textAlign) == 1)
                                         {
                                             System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                             Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size rect = graphics.MeasureString(objdetailscollections.testdata.ToString(), stringFont).ToSize();
+                                            stringFont.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float txtwidth = rect.Width / 2;
                                             txtwidth = Xcoordinate + txtwidth;
                                             cb.ShowTextAligned(PdfContentByte.ALIGN_CENTER, stringValue.ToString(), txtwidth, YTextCoordinate, 0);
                                         }
 
-                                        if ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                         {
                                             // The last call draws at X, Y with textAlign as left,
                                             // centre or right. Orientation values of 0 or below
@@ -3673,7 +3727,7 @@ namespace LabelConnector
             }
             catch (Exception e)
             {
-
+                throw;
             }
             return lblValue;
         }
