@@ -1972,9 +1972,9 @@ namespace LabelConnector
                                     // LineBreakEnable set to "1" and a "\n" in the value. A
                                     // positive orientation then selects the rotated path.
                                     // Everything else is drawn as a single line. wordwrap must be
-                                    // a whole-number string, and so must orientation when this
-                                    // chain reaches it; a blank or decimal value ends the whole
-                                    // run through the outer catch.
+                                    // a whole-number string; a blank or decimal value ends the
+                                    // whole run through the outer catch. A blank orientation
+                                    // counts as 0.
                                     if (Convert.ToInt32(item.wordwrap) > 0 && sb != null)
                                     {
                                         // Wraps the real value. The sample testdata is wrapped the
@@ -2049,6 +2049,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     mysize = yposition / 2 - mysize;
                                                     foreach (string line in mylines)
@@ -2068,6 +2071,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 mysize = ypos + mysize;
                                                 foreach (string line in mylines)
@@ -2079,10 +2085,10 @@ namespace LabelConnector
                                             }
 
                                             // The remaining alignment combinations use the
-                                            // template position directly. Convert.ToInt16 here
-                                            // requires both textAlign and LabelAlign to be whole
-                                            // numbers.
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            // template position directly, as does a blank textAlign.
+                                            // Otherwise Convert.ToInt16 here requires both textAlign
+                                            // and LabelAlign to be whole numbers.
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2116,6 +2122,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     // Upside-down text runs leftward from its anchor, so
                                                     // the anchor sits half the sample width right of the
@@ -2142,6 +2151,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 // For upside-down text, the centre lies half the
                                                 // sample width left of xpos.
@@ -2154,7 +2166,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2187,6 +2199,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     // Text at 270 degrees runs downward, so the start
                                                     // sits half the sample width above the page middle.
@@ -2207,6 +2222,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 // The centre lies half the sample width below ypos,
                                                 // since the text runs downward.
@@ -2219,7 +2237,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2266,6 +2284,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     // Example: a 384-wide page and a sample 100 wide
                                                     // start the text at 142.
@@ -2284,6 +2305,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 // The centre lies half the sample width right of
                                                 // xpos. Example: xpos 50 and a sample 100 wide give
@@ -2297,7 +2321,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2557,7 +2581,7 @@ namespace LabelConnector
                                             }
                                         }
                                     }
-                                    else if (Convert.ToInt32(item.orientation) > 0 && sb != null)
+                                    else if (!string.IsNullOrWhiteSpace(item.orientation) && Convert.ToSingle(item.orientation) > 0 && sb != null)
                                     {
                                         // Reached only with a wordwrap of 0 or less, which is
                                         // passed to WordWrap unchanged. The layout below matches
@@ -2611,6 +2635,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     mysize = yposition / 2 - mysize;
                                                     foreach (string line in mylines)
@@ -2627,6 +2654,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 mysize = ypos + mysize;
                                                 foreach (string line in mylines)
@@ -2637,7 +2667,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2667,6 +2697,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     mysize = xposition / 2 + mysize;
                                                     foreach (string line in mylines)
@@ -2684,6 +2717,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 mysize = xpos - mysize;
                                                 foreach (string line in mylines)
@@ -2694,7 +2730,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2724,6 +2760,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     mysize = yposition / 2 + mysize;
                                                     foreach (string line in mylines)
@@ -2740,6 +2779,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 mysize = ypos - mysize;
                                                 foreach (string line in mylines)
@@ -2750,7 +2792,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2794,6 +2836,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                     System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                    font1.Dispose();
+                                                    g.Dispose();
+                                                    dummy_form.Dispose();
                                                     float mysize = size1.Width / 2;
                                                     float sub = xposition / 2 - mysize;
                                                     foreach (string line in mylines)
@@ -2810,6 +2855,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                                 System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size size1 = g.MeasureString(testdatactrl.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 mysize = xpos + mysize;
                                                 foreach (string line in mylines)
@@ -2820,7 +2868,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2841,7 +2889,7 @@ namespace LabelConnector
                                             {
                                                 cb.ShowTextAligned(Element.ALIGN_CENTER, fieldText.ToString(), xposition / 2, ypos, 0);
                                             }
-                                            else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                             {
                                                 Form dummy_form = new Form();
                                                 System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2850,25 +2898,30 @@ namespace LabelConnector
                                                 // and the text starts half that width before the
                                                 // page middle.
                                                 System.Drawing.Size size1 = g.MeasureString(item.testdata.ToString(), font1).ToSize();
+                                                font1.Dispose();
+                                                g.Dispose();
+                                                dummy_form.Dispose();
                                                 float mysize = size1.Width / 2;
                                                 float sub = xposition / 2 - mysize;
                                                 cb.ShowTextAligned(Element.ALIGN_LEFT, fieldText.ToString(), sub, ypos, 0);
                                             }
 
-                                        // Convert.ToInt16 of a blank LabelAlign or textAlign
-                                        // throws FormatException here, which ends the whole run.
-                                        if (Convert.ToInt16(item.LabelAlign) == 0 && Convert.ToInt16(item.textAlign) == 1)
+                                        // A blank LabelAlign or textAlign counts as 0 here.
+                                        if ((string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && !string.IsNullOrWhiteSpace(item.textAlign) && Convert.ToInt16(item.textAlign) == 1)
                                         {
                                             Form dummy_form = new Form();
                                             System.Drawing.Graphics g = dummy_form.CreateGraphics();
                                             System.Drawing.Font font1 = new System.Drawing.Font("Arial", fSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size size1 = g.MeasureString(item.testdata.ToString(), font1).ToSize();
+                                            font1.Dispose();
+                                            g.Dispose();
+                                            dummy_form.Dispose();
                                             float mysize = size1.Width / 2;
                                             mysize = xpos + mysize;
                                             cb.ShowTextAligned(Element.ALIGN_CENTER, fieldText.ToString(), mysize, ypos, 0);
                                         }
 
-                                        if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                         {
                                             // Any other alignment draws at the template position,
                                             // rotated by the orientation. A negative orientation
@@ -2916,9 +2969,9 @@ namespace LabelConnector
             }
             catch (Exception)
             {
-
+                throw;
             }
-            // Always an empty string; success or failure shows only in the files written.
+            // Always an empty string when it returns; a failure reaches the caller.
             return result;
         }
     }
