@@ -28,7 +28,7 @@ namespace LabelConnector
         /// not properties are looked up in lobjDataExtension. Reserved names take their values from
         /// the parameters, the clock or the copy counter. Linear barcodes encode the last row; QR
         /// and Data Matrix with a delimiter join all rows; text draws every row. The rows'
-        /// SerialNumber values are overwritten per copy. Every exception is swallowed.
+        /// SerialNumber values are overwritten per copy. Every exception reaches the caller.
         /// </summary>
         public String PrintTemplateForSalesOrderIncrementCounter(string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, Int32 SalesOrderQuantity, Int32 SoQuantity, List<clsTemplateLabelXmlwork> objtemplatedetailslist, ArrayList objdatasource, string pstrQtyContainerCheck, string pstrdecnumber, string qtypercontianerField, string pstrbarcodevalue, string pstrcarrier, Dictionary<string, string> lobjDataExtension, string editDesc, string printerName)
         {
@@ -56,7 +56,7 @@ namespace LabelConnector
                     // A run that threw before the writer was closed can leave its FileStream
                     // unreferenced but still open. Forcing a collection and waiting for finalizers
                     // releases that handle, so File.Delete does not fail on a sharing conflict. If
-                    // another process holds the file, Delete throws, the outer catch swallows it,
+                    // another process holds the file, Delete throws, the outer catch passes it on,
                     // and nothing is printed.
                     GC.Collect();
                     GC.WaitForPendingFinalizers();
@@ -986,11 +986,9 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            // A null value read from the row reaches ToString
-                                            // here, outside the local catch. The exception
-                                            // propagates to the outer catch, which ends the whole
-                                            // job.
-                                            Sourceinput = testdata.ToString();
+                                            // A null value read from the row becomes empty
+                                            // text here, so no QR code is drawn for it.
+                                            Sourceinput = Convert.ToString(testdata);
                                         }
                                     }
                                     try
@@ -1253,10 +1251,9 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            // As in the QR path, a null row value reaches ToString
-                                            // here with no local catch around it, and the outer
-                                            // catch ends the job.
-                                            Sourceinput = testdata.ToString();
+                                            // As in the QR path, a null row value becomes empty
+                                            // text here, so no symbol is drawn for it.
+                                            Sourceinput = Convert.ToString(testdata);
                                         }
                                     }
                                     try
@@ -2470,6 +2467,9 @@ namespace LabelConnector
                                                     // measured width, so the offset can be up to half a
                                                     // unit short.
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     width = (vPageHeight / 2) - width;
                                                     foreach (var filevar in lines)
@@ -2494,6 +2494,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 width = vYposition + width;
                                                 foreach (var filevar in lines)
@@ -2506,12 +2509,11 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            // This covers the remaining cases: textAlign 0, 2 or
-                                            // null, with LabelAlign other than 1. Convert.ToInt16
-                                            // turns null into 0. A blank or whitespace textAlign
-                                            // passes the checks above but throws here and ends the
-                                            // job.
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            // This covers the remaining cases: textAlign 0, 2, null
+                                            // or blank, with LabelAlign other than 1, and a blank
+                                            // textAlign with any LabelAlign. Convert.ToInt16 turns
+                                            // null into 0.
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2554,6 +2556,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     // At 180 degrees, left-aligned text runs leftward
                                                     // from its point. Starting at the page centre plus
@@ -2585,6 +2590,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 // Centred at x minus half the sample width.
                                                 width = vXposition - width;
@@ -2598,7 +2606,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2637,6 +2645,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     // Text at 270 degrees runs down the page, so it
                                                     // starts half the width above the middle: 288 + 60 =
@@ -2659,6 +2670,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 // Centred at y minus half the sample width.
                                                 width = vYposition - width;
@@ -2672,7 +2686,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2727,6 +2741,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     // The left edge is the page centre minus half the
                                                     // sample width, so 192 - 60 = 132 on a 384-wide
@@ -2749,6 +2766,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 // The centre is placed at x plus half the sample
                                                 // width, so vXposition acts as the left edge of the
@@ -2765,7 +2785,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2948,7 +2968,7 @@ namespace LabelConnector
 
                                     }
                                     //for NEW line functionality
-                                    else if (Convert.ToInt32(itemdetailslist.orientation) > 0 && testdata != null)
+                                    else if (!string.IsNullOrWhiteSpace(itemdetailslist.orientation) && Convert.ToInt32(itemdetailslist.orientation) > 0 && testdata != null)
                                     {
                                         // wordwrap is 0 or less here, because positive values were
                                         // taken by the first branch. Only whole-number
@@ -3012,6 +3032,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     width = (vPageHeight / 2) - width;
                                                     foreach (var filevar in lines)
@@ -3031,6 +3054,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 width = vYposition + width;
                                                 foreach (var filevar in lines)
@@ -3043,7 +3069,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3082,6 +3108,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     width = (vPageWidth / 2) + width;
                                                     foreach (var filevar in lines)
@@ -3106,6 +3135,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 width = vXposition - width;
                                                 foreach (var filevar in lines)
@@ -3118,7 +3150,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3155,6 +3187,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     width = (vPageHeight / 2) + width;
                                                     foreach (var filevar in lines)
@@ -3174,6 +3209,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 width = vYposition - width;
                                                 foreach (var filevar in lines)
@@ -3186,7 +3224,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3237,6 +3275,9 @@ namespace LabelConnector
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
                                                     System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                     System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                    TempFormfont.Dispose();
+                                                    TempFormgraph.Dispose();
+                                                    TempForm.Dispose();
                                                     float width = (stringSize.Width) / 2;
                                                     float newval = vPageWidth / 2 - width;
                                                     foreach (var filevar in lines)
@@ -3256,6 +3297,9 @@ namespace LabelConnector
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
                                                 System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(sampletestdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 float newval = vXposition + width;
                                                 foreach (var filevar in lines)
@@ -3268,7 +3312,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3283,7 +3327,7 @@ namespace LabelConnector
                                         }
 
                                     }
-                                    else if (!string.IsNullOrWhiteSpace(itemdetailslist.linebreak) || Convert.ToInt32(itemdetailslist.orientation) > 0 && testdata != null)
+                                    else if (!string.IsNullOrWhiteSpace(itemdetailslist.linebreak) || !string.IsNullOrWhiteSpace(itemdetailslist.orientation) && Convert.ToInt32(itemdetailslist.orientation) > 0 && testdata != null)
                                     {
                                         // && binds tighter than ||, so this test reads: a
                                         // linebreak is set, OR (orientation is above zero AND
@@ -3464,6 +3508,9 @@ namespace LabelConnector
                                                 // so a live value of a different length sits off
                                                 // centre.
                                                 System.Drawing.Size stringSize = TempFormgraph.MeasureString(itemdetailslist.testdata.ToString(), TempFormfont).ToSize();
+                                                TempFormfont.Dispose();
+                                                TempFormgraph.Dispose();
+                                                TempForm.Dispose();
                                                 float width = (stringSize.Width) / 2;
                                                 // The left edge is the page centre minus half the
                                                 // sample width.
@@ -3471,19 +3518,22 @@ namespace LabelConnector
                                                 content.ShowTextAligned(iTextSharp.text.pdf.PdfContentByte.ALIGN_LEFT, testdata.ToString(), newval, vYposition, 0);
                                             }
                                         }
-                                        if (Convert.ToInt16(itemdetailslist.LabelAlign) == 0 && Convert.ToInt16(itemdetailslist.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(itemdetailslist.textAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 0 && Convert.ToInt16(itemdetailslist.textAlign) == 1)
                                         {
                                             Form TempForm = new Form();
                                             Graphics TempFormgraph = TempForm.CreateGraphics();
                                             System.Drawing.Font TempFormfont = new System.Drawing.Font("Arial", vFontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size stringSize = TempFormgraph.MeasureString(itemdetailslist.testdata.ToString(), TempFormfont).ToSize();
+                                            TempFormfont.Dispose();
+                                            TempFormgraph.Dispose();
+                                            TempForm.Dispose();
                                             float width = (stringSize.Width) / 2;
                                             // The centre is placed at x plus half the sample
                                             // width, so x acts as the sample text's left edge.
                                             width = vXposition + width;
                                             content.ShowTextAligned(iTextSharp.text.pdf.PdfContentByte.ALIGN_CENTER, testdata.ToString(), width, vYposition, 0);
                                         }
-                                        if (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                         {
                                             // Only this path applies the element's orientation to
                                             // a single line.
@@ -3537,10 +3587,9 @@ namespace LabelConnector
             }
             catch (Exception)
             {
-
+                throw;
             }
-            // The result is always an empty string, whether the job succeeded or failed. A caller
-            // cannot tell from it whether anything was printed.
+            // The result is always an empty string; a failure reaches the caller as an exception.
             return string.Empty;
         }
         #endregion
