@@ -918,7 +918,7 @@ namespace LabelConnector
                                             // Without a delimiter, each row overwrites
                                             // lstrvalbarcode, so the last row's value is the one
                                             // encoded.
-                                            lstrvalbarcode = val.ToString();
+                                            lstrvalbarcode = Convert.ToString(val);
                                         }
                                     }
 
@@ -1199,7 +1199,7 @@ namespace LabelConnector
                                                     val = String.Empty;
                                                 }
                                             }
-                                            lstrvalbarcode = val.ToString();
+                                            lstrvalbarcode = Convert.ToString(val);
                                         }
                                     }
 
@@ -2359,7 +2359,7 @@ namespace LabelConnector
                                     // The order of these branches matters. A positive wordwrap
                                     // wins over everything else. Next comes a description
                                     // containing real newlines when line breaks are enabled. Then
-                                    // a positive whole-number orientation, then a non-blank
+                                    // a positive orientation, then a non-blank
                                     // linebreak text. Anything else is drawn as one line.
                                     // Convert.ToInt32 accepts only whole-number text, or null,
                                     // which reads as 0, so wordwrap must hold one of those.
@@ -2467,6 +2467,9 @@ namespace LabelConnector
                                                         // chosen above, so the two widths need not match
                                                         // exactly.
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width/2 ;
                                                         // Example: a label 96 high and a sample 80 wide give
                                                         // 48 - 40 = 8 as the starting point, so text as long
@@ -2492,6 +2495,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width / 2;
                                                     // With LabelAlign 0 and textAlign 1 the centre point
                                                     // is YPos plus half the sample width, so a value as
@@ -2511,11 +2517,11 @@ namespace LabelConnector
                                                     }
                                                 }
                                           
-                                                // Blank textAlign or LabelAlign strings throw in
-                                                // Convert.ToInt16 here (null reads as 0), and text
+                                                // A blank textAlign draws here; a blank LabelAlign throws
+                                                // in Convert.ToInt16 (null reads as 0), and text
                                                 // errors end the job. TtextblockY stays 0 at this
                                                 // angle, so lines differ only in X.
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -2560,6 +2566,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width/2 ;
                                                         // Upside-down text runs leftwards, so its start
                                                         // point lies right of the centre. A label 192 wide
@@ -2588,6 +2597,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width/2 ;
                                                     // The centre point is XPos minus half the sample
                                                     // width, so a value as long as the sample ends at
@@ -2605,7 +2617,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3)  && Convert.ToInt16(objtemplateparameters.LabelAlign)!=1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3)  && Convert.ToInt16(objtemplateparameters.LabelAlign)!=1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                    
                                                     foreach (string tmpResult in split1)
@@ -2650,6 +2662,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width/2 ;
                                                         // Example: a label 96 high and a sample 80 wide give
                                                         // 48 + 40 = 88 as the starting point for text
@@ -2677,6 +2692,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width/2 ;
                                                     // The centre point is YPos minus half the sample
                                                     // width, because text at 270 degrees runs downwards.
@@ -2693,7 +2711,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign)!=1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)) 
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign)!=1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))) 
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -2752,6 +2770,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width / 2;
                                                         // Example: a label 192 wide and a sample 80 wide
                                                         // start every line at 96 - 40 = 56.
@@ -2776,6 +2797,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width/2 ;
                                                     // The centre point is XPos plus half the sample
                                                     // width, so a value as long as the sample starts at
@@ -2793,7 +2817,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -2989,10 +3013,10 @@ namespace LabelConnector
                                         }
                                     }
 
-                                    else if (Convert.ToInt32(objtemplateparameters.orientation) > 0 && val != null)
+                                    else if ((objtemplateparameters.orientation != "" ? Convert.ToSingle(objtemplateparameters.orientation) : 0) > 0 && val != null)
                                     {
                                         // Reached only when wordwrap is not positive and the
-                                        // orientation is a positive whole number. The value goes
+                                        // orientation is positive. The value goes
                                         // through WordWrap and is drawn exactly as in the first
                                         // branch.
                                         lstrWordWrappedConcatFinalResult = WordWrap((val).ToString(), Convert.ToInt32(objtemplateparameters.wordwrap), iFontSize);
@@ -3054,6 +3078,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width / 2;
                                                         widthCenter = iBarcodeHeight / 2 - widthCenter;
 
@@ -3076,6 +3103,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width / 2;
                                                     widthCenter = YPos + widthCenter;
 
@@ -3091,7 +3121,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3131,6 +3161,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width / 2;
                                                         widthCenter = iBarcodeWidth / 2 + widthCenter;
                                                         foreach (string tmpResult in split1)
@@ -3153,6 +3186,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width / 2;
                                                     widthCenter = XPos - widthCenter;
                                                     foreach (string tmpResult in split1)
@@ -3166,7 +3202,7 @@ namespace LabelConnector
                                                         TtextblockY = TtextblockY + Convert.ToInt32(objtemplateparameters.fontsize);
                                                     }
                                                 }
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3205,6 +3241,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width / 2;
                                                         widthCenter = iBarcodeHeight / 2 + widthCenter;
 
@@ -3227,6 +3266,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width / 2;
                                                     widthCenter = YPos - widthCenter;
                                                     foreach (string tmpResult in split1)
@@ -3241,7 +3283,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3293,6 +3335,9 @@ namespace LabelConnector
                                                         Graphics g = f.CreateGraphics();
                                                         System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                         Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                        drawFont.Dispose();
+                                                        g.Dispose();
+                                                        f.Dispose();
                                                         float widthCenter = textSize.Width / 2;
                                                         float TextCenter = iBarcodeWidth / 2 - widthCenter;
 
@@ -3315,6 +3360,9 @@ namespace LabelConnector
                                                     Graphics g = f.CreateGraphics();
                                                     System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                     Size textSize = g.MeasureString(txt.ToString(), drawFont).ToSize();
+                                                    drawFont.Dispose();
+                                                    g.Dispose();
+                                                    f.Dispose();
                                                     float widthCenter = textSize.Width / 2;
                                                     widthCenter = XPos + widthCenter;
                                                     foreach (string tmpResult in split1)
@@ -3329,7 +3377,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3346,7 +3394,7 @@ namespace LabelConnector
                                         }
                                     }
 
-                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.linebreak) || (Convert.ToInt32(objtemplateparameters.orientation) > 0 && val!=null))
+                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.linebreak) || ((objtemplateparameters.orientation != "" ? Convert.ToSingle(objtemplateparameters.orientation) : 0) > 0 && val!=null))
                                     {
                                         // All whitespace, including spaces inside the value, is
                                         // removed before the value is broken at the linebreak
@@ -3530,6 +3578,9 @@ namespace LabelConnector
                                                 Graphics g = f.CreateGraphics();
                                                 System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                                 Size textSize = g.MeasureString(objtemplateparameters.testdata.ToString(), drawFont).ToSize();
+                                                drawFont.Dispose();
+                                                g.Dispose();
+                                                f.Dispose();
                                                 float widthCenter = textSize.Width / 2;
                                                 // Example: a label 192 wide and a sample 80 wide
                                                 // start the value at 96 - 40 = 56, measured from
@@ -3551,6 +3602,9 @@ namespace LabelConnector
                                             Graphics g = f.CreateGraphics();
                                             System.Drawing.Font drawFont = new System.Drawing.Font("Arial", iFontSize, System.Drawing.FontStyle.Bold);
                                             Size textSize = g.MeasureString(objtemplateparameters.testdata.ToString(), drawFont).ToSize();
+                                            drawFont.Dispose();
+                                            g.Dispose();
+                                            f.Dispose();
                                             float widthCenter = textSize.Width/2 ;
                                             widthCenter = XPos + widthCenter;
                                             cb.ShowTextAligned(1, ""+ val.ToString() + "",
@@ -3560,7 +3614,7 @@ namespace LabelConnector
                                         // This is the default placement at XPos and YPos, with
                                         // textAlign as the alignment and orientation as the
                                         // rotation angle.
-                                        if ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                         {
                                             cb.ShowTextAligned(!string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) ? (Convert.ToInt16(objtemplateparameters.textAlign) != 3 ? Convert.ToInt16(objtemplateparameters.textAlign) : 0) : 0, "" + val.ToString() + "",
                                                          XPos, YPos, objtemplateparameters.orientation != "" ? Convert.ToSingle(objtemplateparameters.orientation) : 0);
