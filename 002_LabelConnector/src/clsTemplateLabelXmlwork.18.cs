@@ -900,7 +900,7 @@ namespace LabelConnector
                                             // The non-delimited value replaces the result on every
                                             // row, so here too the last row's value is the one
                                             // encoded.
-                                            strFinalbarcodeResult = invoiceText.ToString();
+                                            strFinalbarcodeResult = Convert.ToString(invoiceText);
                                         }
                                     }
                                     try
@@ -1148,7 +1148,7 @@ namespace LabelConnector
                                             }
                                             // As for QR, each row replaces the result, so the last
                                             // row's value is encoded.
-                                            strFinalbarcodeResult = invoiceText.ToString();
+                                            strFinalbarcodeResult = Convert.ToString(invoiceText);
                                         }
                                     }
                                     try
@@ -2022,10 +2022,11 @@ namespace LabelConnector
                                     // Any positive wordwrap or any positive orientation takes the
                                     // multi-line path, so rotated text always goes through
                                     // WordWrap even when wrapping is off. Both values must be
-                                    // whole-number text, and null counts as 0. An empty string
-                                    // makes Convert.ToInt32 throw. With no catch around this
-                                    // branch, the whole job then ends in the outer catch.
-                                    if (Convert.ToInt32(lobjtmplatedetaillist.wordwrap) > 0 || Convert.ToInt32(lobjtmplatedetaillist.orientation) > 0)
+                                    // whole-number text; null, and a blank orientation, count
+                                    // as 0. An empty wordwrap makes Convert.ToInt32 throw. With
+                                    // no catch around this branch, the whole job then ends in
+                                    // the outer catch.
+                                    if (Convert.ToInt32(lobjtmplatedetaillist.wordwrap) > 0 || (lobjtmplatedetaillist.orientation != "" ? Convert.ToInt32(lobjtmplatedetaillist.orientation) : 0) > 0)
                                     {
                                         if (PrintfieldResult != null)
                                         {
@@ -2117,6 +2118,9 @@ namespace LabelConnector
                                                         // so halving drops any remainder: 101 gives 50.
                                                         Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                         Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                        font.Dispose();
+                                                        factoryGraphics.Dispose();
+                                                        dummyFormForGraphics.Dispose();
                                                         float Datasourcefont = size.Width / 2;
                                                         // The block starts half the measured width below the
                                                         // page's vertical midpoint, so the upward-running
@@ -2145,6 +2149,9 @@ namespace LabelConnector
 
                                                     Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                     Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    factoryGraphics.Dispose();
+                                                    dummyFormForGraphics.Dispose();
                                                     float Datasourcefont = size.Width / 2;
                                                     Datasourcefont = yposition + Datasourcefont;
                                                     foreach (var line in wordfont)
@@ -2158,7 +2165,7 @@ namespace LabelConnector
                                                 // LabelAlign is 1. For LabelAlign 0 or 1 each line
                                                 // is therefore drawn by exactly one of the two
                                                 // blocks above or by this loop, never twice.
-                                                if (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     // The generic loop draws lines one font size apart
@@ -2200,6 +2207,9 @@ namespace LabelConnector
 
                                                         Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                         Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                        font.Dispose();
+                                                        factoryGraphics.Dispose();
+                                                        dummyFormForGraphics.Dispose();
                                                         float Datasourcefont = size.Width / 2;
                                                         // At 180 degrees text runs leftward from its anchor.
                                                         // The left-aligned anchor is therefore placed half
@@ -2233,6 +2243,9 @@ namespace LabelConnector
 
                                                     Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                     Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    factoryGraphics.Dispose();
+                                                    dummyFormForGraphics.Dispose();
                                                     float Datasourcefont = size.Width / 2;
                                                     // The centre anchor is placed half the measured
                                                     // width left of xposition, so the upside-down line
@@ -2245,7 +2258,7 @@ namespace LabelConnector
                                                         linevalue = linevalue + Convert.ToInt32(lobjtmplatedetaillist.fontsize);
                                                     }
                                                 }
-                                                if (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     foreach (var line in wordfont)
@@ -2286,6 +2299,9 @@ namespace LabelConnector
 
                                                         Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                         Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                        font.Dispose();
+                                                        factoryGraphics.Dispose();
+                                                        dummyFormForGraphics.Dispose();
                                                         float Datasourcefont = size.Width / 2;
                                                         // Text runs downward at 270 degrees, so the
                                                         // left-aligned anchor sits half the measured width
@@ -2309,6 +2325,9 @@ namespace LabelConnector
 
                                                     Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                     Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    factoryGraphics.Dispose();
+                                                    dummyFormForGraphics.Dispose();
                                                     float Datasourcefont = size.Width / 2;
                                                     // The centre anchor is placed half the measured
                                                     // width below yposition, so the downward line starts
@@ -2321,7 +2340,7 @@ namespace LabelConnector
                                                         linevalue = linevalue + 0;
                                                     }
                                                 }
-                                                if (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     foreach (var line in wordfont)
@@ -2370,6 +2389,9 @@ namespace LabelConnector
 
                                                         Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                         Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                        font.Dispose();
+                                                        factoryGraphics.Dispose();
+                                                        dummyFormForGraphics.Dispose();
                                                         float Datasourcefont = size.Width / 2;
                                                         // The left-aligned anchor sits half the measured
                                                         // width left of the page's horizontal midpoint. A
@@ -2393,6 +2415,9 @@ namespace LabelConnector
 
                                                     Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                                     Size size = factoryGraphics.MeasureString(tempwordwrappedWord.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    factoryGraphics.Dispose();
+                                                    dummyFormForGraphics.Dispose();
                                                     float Datasourcefont = size.Width / 2;
                                                     // The centre anchor is placed half the measured
                                                     // width right of xposition, so the line starts at
@@ -2406,7 +2431,7 @@ namespace LabelConnector
                                                         linevalue = linevalue + Convert.ToInt32(lobjtmplatedetaillist.fontsize);
                                                     }
                                                 }
-                                                if (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     foreach (var line in wordfont)
@@ -2419,7 +2444,7 @@ namespace LabelConnector
                                             }
                                         }
                                     }
-                                    else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.linebreak) || Convert.ToInt32(lobjtmplatedetaillist.orientation) > 0)
+                                    else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.linebreak) || (lobjtmplatedetaillist.orientation != "" ? Convert.ToInt32(lobjtmplatedetaillist.orientation) : 0) > 0)
                                     {
                                         // This path is reached only when wordwrap and orientation
                                         // are both 0 or less, because any positive value takes the
@@ -2582,7 +2607,7 @@ namespace LabelConnector
                                                 content.ShowTextAligned(Element.ALIGN_CENTER, invoiceText.ToString(), left / 2, yposition, 0);
                                             }
 
-                                            else if (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2593,6 +2618,9 @@ namespace LabelConnector
                                                 // is drawn left-aligned from half that width left of
                                                 // the page centre.
                                                 Size size = factoryGraphics.MeasureString(lobjtmplatedetaillist.testdata.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                factoryGraphics.Dispose();
+                                                dummyFormForGraphics.Dispose();
                                                 float Datasourcefont = size.Width / 2;
                                                 Datasourcefont = left / 2 - Datasourcefont;
                                                 content.ShowTextAligned(Element.ALIGN_LEFT, invoiceText.ToString(), Datasourcefont, yposition, 0);
@@ -2602,23 +2630,26 @@ namespace LabelConnector
                                         }
                                         // LabelAlign 0 with textAlign 1 moves the centre anchor
                                         // half the measured sample width right of xposition, so
-                                        // the line starts at xposition. Both settings are
-                                        // converted here without a blank check, so both must be
-                                        // whole-number text.
-                                        if (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
+                                        // the line starts at xposition. A blank setting skips
+                                        // this draw.
+                                        if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && !string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign)
+                                            && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
                                         {
                                             System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                             System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
 
                                             Font font = new Font("Arial", fontsize, FontStyle.Bold);
                                             Size size = factoryGraphics.MeasureString(lobjtmplatedetaillist.testdata.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            factoryGraphics.Dispose();
+                                            dummyFormForGraphics.Dispose();
                                             float Datasourcefont = size.Width / 2;
                                             Datasourcefont = xposition + Datasourcefont;
                                             content.ShowTextAligned(Element.ALIGN_CENTER, invoiceText.ToString(), Datasourcefont, yposition, 0);
                                         }
                                         // Same rule as in the wrapped paths: for LabelAlign 0 or
                                         // 1, exactly one of the three draws runs.
-                                        if (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1) { }
+                                        if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)))) { }
                                         else
                                         {
                                             // Generic draw at the template position, alignment and
@@ -2661,9 +2692,10 @@ namespace LabelConnector
 
             catch (Exception ex)
             {
+                throw;
             }
-            // templateoutput is never assigned, so the method returns an empty string on success
-            // and on failure alike.
+            // templateoutput is never assigned, so the method returns an empty string on success;
+            // a failure reaches the caller.
             return templateoutput;
         }
         #endregion
