@@ -127,8 +127,8 @@ namespace LabelConnector
                 if (objtemplatedetailslist.Count > 0)
                 {
                     // InvoiceQuantity of zero or less draws nothing. Closing an iTextSharp
-                    // document with no content throws, and the outer catch then swallows it, so
-                    // nothing is printed.
+                    // document with no content throws, and the outer catch then passes it on to
+                    // the caller, so nothing is printed.
                     while (Counter <= InvoiceQuantity)
                     {
                         foreach (clsTemplateLabelXmlwork objlabel in objtemplatedetailslist)
@@ -821,10 +821,8 @@ namespace LabelConnector
 
                                             }
                                             // Without a delimiter each row replaces the text, so
-                                            // the last row wins. A null mObj throws here, outside
-                                            // any inner try, and ends the whole job through the
-                                            // outer catch.
-                                            qrcodeText = mObj.ToString();
+                                            // the last row wins. A null mObj becomes empty text.
+                                            qrcodeText = Convert.ToString(mObj);
                                         }
 
                                     }
@@ -1073,7 +1071,7 @@ namespace LabelConnector
                                                 }
 
                                             }
-                                            iText = mObj.ToString();
+                                            iText = Convert.ToString(mObj);
                                         }
 
                                     }
@@ -2230,6 +2228,9 @@ namespace LabelConnector
                                                     // MeasureString returns fractional pixels, and
                                                     // ToSize truncates them to whole numbers.
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valy = stringSize.Width / 2;
                                                     // Text at 90 degrees runs up the page, so it starts
                                                     // half the sample width below the middle. With a
@@ -2254,6 +2255,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valy = stringSize.Width / 2;
                                                 // Centres each line on the sample's midpoint, so the
                                                 // sample's start stays at the template position. A
@@ -2269,7 +2273,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2311,6 +2315,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valy = stringSize.Width / 2;
                                                     // Text at 180 degrees runs leftward, so it starts
                                                     // half the sample width to the right of the page
@@ -2343,6 +2350,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valx = stringSize.Width / 2;
                                                 // The centre sits half the sample width to the left
                                                 // of i, because the text runs right to left.
@@ -2357,7 +2367,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2404,6 +2414,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valy = stringSize.Width / 2;
                                                     // Text at 270 degrees runs down the page, so it
                                                     // starts half the sample width above the middle.
@@ -2424,6 +2437,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valy = stringSize.Width / 2;
                                                 // The midpoint sits half the sample width below j,
                                                 // because the text runs downward.
@@ -2438,7 +2454,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2503,6 +2519,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valx = stringSize.Width / 2;
                                                     // Centres the sample width on the page: 192 wide
                                                     // with a measured width of 60 starts at 66.
@@ -2525,6 +2544,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valx = stringSize.Width / 2;
                                                 // The centre lies half the sample width right of i,
                                                 // so the left edge of the sample stays on the
@@ -2540,7 +2562,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2739,7 +2761,7 @@ namespace LabelConnector
                                             }
                                         }
                                     }
-                                    else if (Convert.ToInt32(objlabel.orientation) > 0 && mstr != null)
+                                    else if (!string.IsNullOrWhiteSpace(objlabel.orientation) && Convert.ToInt32(objlabel.orientation) > 0 && mstr != null)
                                     {
                                         // Reached only when wordwrap is zero or less, so WordWrap
                                         // is called with that value here. The angle cases below
@@ -2806,6 +2828,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valy = stringSize.Width / 2;
                                                     valy = pageheight / 2 - valy;
                                                     foreach (string s in lines)
@@ -2824,6 +2849,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valy = stringSize.Width / 2;
                                                 valy = (j + valy);
                                                 foreach (string s in lines)
@@ -2836,7 +2864,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2877,6 +2905,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valy = stringSize.Width / 2;
                                                     valy = pagewidth / 2 + valy;
                                                     foreach (string s in lines)
@@ -2896,6 +2927,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valx = stringSize.Width / 2;
                                                 valx = i - valx;
                                                 foreach (string s in lines)
@@ -2908,7 +2942,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2946,6 +2980,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valy = stringSize.Width / 2;
                                                     valy = pageheight / 2 + valy;
                                                     foreach (string s in lines)
@@ -2964,6 +3001,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valy = stringSize.Width / 2;
                                                 valy = j - valy;
                                                 foreach (string s in lines)
@@ -2976,7 +3016,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -3030,6 +3070,9 @@ namespace LabelConnector
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
                                                     Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                    myFont.Dispose();
+                                                    graph.Dispose();
+                                                    frm.Dispose();
                                                     float valx = stringSize.Width / 2;
                                                     valx = pagewidth / 2 - valx;
                                                     foreach (string s in lines)
@@ -3048,6 +3091,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
                                                 Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = graph.MeasureString(_actualtestdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valx = stringSize.Width / 2;
                                                 valx = i + valx;
                                                 foreach (string s in lines)
@@ -3060,7 +3106,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -3075,7 +3121,7 @@ namespace LabelConnector
                                         }
 
                                     }
-                                    else if (!string.IsNullOrWhiteSpace(objlabel.linebreak) || Convert.ToInt32(objlabel.orientation) > 0 && mstr != null)
+                                    else if (!string.IsNullOrWhiteSpace(objlabel.linebreak) || !string.IsNullOrWhiteSpace(objlabel.orientation) && Convert.ToInt32(objlabel.orientation) > 0 && mstr != null)
                                     {
                                         // && binds tighter than ||, and the previous branch
                                         // already took every positive orientation. In practice
@@ -3268,19 +3314,25 @@ namespace LabelConnector
                                                 // value, so a longer actual value is not centred
                                                 // exactly.
                                                 System.Drawing.Size stringSize = graph.MeasureString(objlabel.testdata.ToString(), myFont).ToSize();
+                                                myFont.Dispose();
+                                                graph.Dispose();
+                                                frm.Dispose();
                                                 float valx = stringSize.Width / 2;
                                                 float valy = pagewidth / 2 - valx;
                                                 contentByte.ShowTextAligned(Element.ALIGN_LEFT, mObj.ToString(), valy, j, 0);
                                             }
-                                        // This check sits outside the non-blank test above.
-                                        // LabelAlign or textAlign holding empty text throws here
-                                        // and ends the job through the outer catch.
-                                        if (Convert.ToInt16(objlabel.LabelAlign) == 0 && Convert.ToInt16(objlabel.textAlign) == 1)
+                                        // This check sits outside the non-blank test above, so it
+                                        // tests textAlign itself. LabelAlign holding empty text
+                                        // throws here and ends the job through the outer catch.
+                                        if (!string.IsNullOrWhiteSpace(objlabel.textAlign) && Convert.ToInt16(objlabel.LabelAlign) == 0 && Convert.ToInt16(objlabel.textAlign) == 1)
                                         {
                                             Form frm = new Form();
                                             System.Drawing.Graphics graph = frm.CreateGraphics();
                                             Font myFont = new Font("Arial", _FontSize, FontStyle.Bold);
                                             System.Drawing.Size stringSize = graph.MeasureString(objlabel.testdata.ToString(), myFont).ToSize();
+                                            myFont.Dispose();
+                                            graph.Dispose();
+                                            frm.Dispose();
                                             float valx = stringSize.Width / 2;
                                             valx = i + valx;
                                             // Centres on the midpoint of the sample's width
@@ -3292,10 +3344,10 @@ namespace LabelConnector
                                         // or 1, exactly one of the blocks in this group draws:
                                         // page centre for textAlign 3, measured centring for
                                         // LabelAlign 1, centring on the sample for LabelAlign 0
-                                        // with textAlign 1, and this one otherwise.
-                                        // Convert.ToInt16 accepts null as 0, but empty text throws
-                                        // to the outer catch.
-                                        if (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1)
+                                        // with textAlign 1, and this one otherwise, as for a blank
+                                        // textAlign. Convert.ToInt16 accepts null as 0, but an
+                                        // empty LabelAlign throws to the outer catch.
+                                        if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
                                         {
                                             // The template's orientation is applied only in this
                                             // default case of the single-line branch.
@@ -3345,10 +3397,11 @@ namespace LabelConnector
             }
             catch (Exception)
             {
+                throw;
             }
-            // text is never assigned after its declaration, so the method always returns an empty
-            // string. This holds whether the job printed, drew nothing or failed, so callers
-            // cannot tell success from failure by the return value.
+            // text is never assigned after its declaration, so the method returns an empty
+            // string whenever it returns normally. A failure is raised to the caller instead of
+            // returning.
             return text;
         }
     }
