@@ -73,6 +73,7 @@ namespace LabelConnector
             catch (Exception ex)
             {
                 LineBreakPresent = false;
+                return LineBreakPresent;
             }
             // Saving sits outside the try, so the file is rewritten on every call that gets this
             // far, even when no field matched.
@@ -461,14 +462,9 @@ namespace LabelConnector
                                             delimiter.InnerText = !string.IsNullOrWhiteSpace(pobjTemplatexml.delimiter) ? System.Convert.ToString(pobjTemplatexml.delimiter) : "";
                                             if (delimiter.InnerText != "")
                                             {
-                                                // This depends on the barcodestring block above
-                                                // having run first. ReplaceChild needs that child to
-                                                // be present, and it is only certain to be there
-                                                // because that block creates it when missing. Moving
-                                                // this block earlier would make the replace fail. A
-                                                // blank or whitespace delimiter adds no element at
+                                                // A blank or whitespace delimiter adds no element at
                                                 // all.
-                                                XMLNode.ReplaceChild(delimiter, XMLNode["barcodestring"]);
+                                                XMLNode.AppendChild(delimiter);
                                             }
                                         }
                                         // An empty wordwrap is stored as "0", and any other value,
@@ -493,9 +489,12 @@ namespace LabelConnector
                                                 XMLNode["linebreak"].InnerText = !string.IsNullOrWhiteSpace(pobjTemplatexml.linebreak) ? pobjTemplatexml.linebreak.ToString().Trim() : null;
                                             }
                                         }
-                                        // An empty orientation is stored as "0". A null one throws
-                                        // here, and the element must already exist.
-                                        XMLNode["orientation"].InnerText = pobjTemplatexml.orientation != "" ? pobjTemplatexml.orientation.ToString() : "0";
+                                        // An empty orientation is stored as "0". A null one or a
+                                        // missing element is left to the orientation block below.
+                                        if (XMLNode["orientation"] != null && pobjTemplatexml.orientation != null)
+                                        {
+                                            XMLNode["orientation"].InnerText = pobjTemplatexml.orientation != "" ? pobjTemplatexml.orientation.ToString() : "0";
+                                        }
                                         XMLNode["xposition"].InnerText = pobjTemplatexml.xposition.ToString();
                                         XMLNode["yposition"].InnerText = pobjTemplatexml.yposition.ToString();
                                         XMLNode["fontsize"].InnerText = pobjTemplatexml.fontsize.ToString();
@@ -954,6 +953,7 @@ namespace LabelConnector
             catch (XmlException xEx)
             {
                 blnUpdatestatus = false;
+                return blnUpdatestatus;
             }
             // The whole document is written back, including every element created above for older
             // templates.

@@ -88,6 +88,33 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void Edits_KeepWhatTheTemplateFileHolds()
+        {
+            using (var data = new AppData())
+            {
+                Header("Box", "Box");
+                work.AddTemplateDetails(Text("Box", "Name"), "", "item list");
+                string id = work.GetFieldPropertiesList("Box", "").Single().Id;
+                var doc = new XmlDocument();
+                doc.Load(File(data, "Box"));
+                var old = doc.SelectSingleNode("//field/delimiter"); // a field saved before delimiters
+                old.ParentNode.RemoveChild(old);
+                doc.Save(File(data, "Box"));
+                var edit = Text("Box", "Name", id);
+                edit.barcodestring = "Code";
+                edit.delimiter = "|";
+                Assert.True(work.UpdateTemplateDetails(edit, "Name", "", "item list"));
+                var field = work.GetFieldPropertiesList("Box", id).Single();
+                Assert.Equal(new[] { "Code", "|" }, new[] { field.barcodestring, field.delimiter });
+
+                System.IO.File.WriteAllText(File(data, "Box"), "<QuickBooks><template>");
+                Assert.False(work.UpdateTemplateDetails(edit, "Name", "", "item list"));
+                Assert.False(work.AddTemplateDetails(Text("Box", "Price"), "", "item list"));
+                Assert.Equal("<QuickBooks><template>", System.IO.File.ReadAllText(File(data, "Box")));
+            }
+        }
+
+        [Fact]
         public void AddField_RefusesANameTakenInAnyCase()
         {
             using (var data = new AppData())
