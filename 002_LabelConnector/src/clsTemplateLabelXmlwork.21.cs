@@ -28,6 +28,7 @@ namespace LabelConnector
         public void PrintMultipleInvoices(string pstrimagepath, Int32 pintprintcount, double printdelay, string printername, int InvoicePrintQty)
         {
             StringBuilder loggerstring = new StringBuilder();
+            bool allPrinted = true;
             try
             {
                 int intQuantity = 1;
@@ -93,13 +94,15 @@ namespace LabelConnector
             {
 
                 QBHelper.WriteLog((string)"ErrorCatch : {0}" +  ex.ToString());
+                allPrinted = false;
+                throw;
             }
             finally
             {
                 loggerstring.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "-------------------[ END  - {0} - {1} -------------------]", System.Reflection.MethodBase.GetCurrentMethod().Name, DateTime.Now.ToShortDateString()));
                 QBHelper.WriteLog((string)"ErrorFinally : {0}" +  loggerstring.ToString());
                 //Invoice tiff file deletion            
-                if (System.IO.Directory.Exists(pstrimagepath))
+                if (allPrinted && System.IO.Directory.Exists(pstrimagepath))
                 {
                   string[] files = Array.FindAll(Directory.GetFiles((string)pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
                     if (files.Length>0)

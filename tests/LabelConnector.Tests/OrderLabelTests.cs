@@ -231,7 +231,7 @@ namespace LabelConnector.Tests
                         var invoice = new ArrayList { new clsInvoiceLine { RefNumber = "1001", InvoiceLineQuantity = "1", InvoiceLineItemRefFullName = "Bolt-10" },
                             new clsInvoiceLine { RefNumber = "1001", InvoiceLineQuantity = "1", InvoiceLineItemRefFullName = "Nut-20", SubItemof = "Hardware" } };
                         work.GetInvUDFFilterOrdersDefault("", new ArrayList { "1001" }, new ArrayList(), "Sub", "4", "2", "invoice", codes("InvoiceLineItemRefFullName", "Item Name/Number"),
-                            invoice, "", none, "");
+                            invoice, PrinterOut.Queue, none, PrinterOut.Queue);
                         own = new[] { "Hardware:Nut-20", "Hardware:Nut-20" };
                         break;
                     case "BA line":

@@ -90,6 +90,10 @@ namespace LabelConnector.Tests
                 PrinterOut.Tiff(tiff);
                 var printer = new PrinterOut();
                 Assert.ThrowsAny<Exception>(() => work.PrintDateRangeUDFLabel(tiff, 2, "NoSuchPrinter"));
+                string folder = Path.Combine(data.Data, "Invoices");
+                PrinterOut.Tiff(Path.Combine(folder, "1001.Tiff"));
+                Assert.ThrowsAny<Exception>(() => work.PrintMultipleInvoices(folder, 0, 0, "NoSuchPrinter", 1));
+                Assert.True(File.Exists(Path.Combine(folder, "1001.Tiff")));
                 Assert.Empty(printer.Jobs());
                 Assert.Equal("", work.GetPrinterModel("NoSuchPrinter"));
                 Assert.Contains("CUPS-PDF", work.GetPrinterModel(PrinterOut.Queue));
