@@ -28,8 +28,8 @@ namespace LabelConnector
         /// one-page PDF sized from the template header and draws every template element on it. It
         /// then turns that PDF into a print image and sends the image to pstrprintername. After the
         /// loop, when Templatename is not empty, one print job is recorded against PrinterName.
-        /// Nearly every failure inside the drawing code is swallowed, and the method always returns
-        /// an empty string, so the result never tells a caller whether anything printed.
+        /// Failures inside a field's drawing code are mostly swallowed; the rest reach the caller.
+        /// The method returns an empty string whenever it returns.
         /// </summary>
         public string EndOfJobSalesReceiptOrdersPrint(string Invsearchno, string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, System.Collections.Generic.List<clsTemplateLabelXmlwork> objtemplatedetailslist, System.Collections.ArrayList objdatasource, string pstrprintername, System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>> lobjDataExtension1, string PrinterName)
         {
@@ -657,10 +657,9 @@ namespace LabelConnector
                                                             {
                                                                 shareddata = String.Empty;
                                                             }
-                                                            // A property that returns null throws here. This
-                                                            // line is outside the QR code's own try, so the
-                                                            // outer catch ends the whole label.
-                                                            myfilename = shareddata.ToString();
+                                                            // A property that returns null gives an empty
+                                                            // value, so no QR code is drawn for it.
+                                                            myfilename = Convert.ToString(shareddata);
                                                         }
                                                     }
                                                     try
@@ -851,7 +850,7 @@ namespace LabelConnector
                                                             {
                                                                 shareddata = String.Empty;
                                                             }
-                                                            myfilename = shareddata.ToString();
+                                                            myfilename = Convert.ToString(shareddata);
                                                         }
                                                     }
                                                     try
@@ -1737,6 +1736,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     newwidth = (settempheight / 2) - newwidth;
 
@@ -1770,6 +1772,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 // The centre point sits half the sample's measured
                                                                 // width above tempy, so the sample starts at tempy.
@@ -1795,7 +1800,7 @@ namespace LabelConnector
                                                             // The default path for 90 degrees adds SplitTemp to
                                                             // y instead of subtracting it. SplitTemp stays 0 at
                                                             // this angle, so every column starts at the same y.
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -1847,6 +1852,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     // Upside-down text runs leftward from its anchor. So
                                                                     // the anchor is placed half the sample's width to
@@ -1886,6 +1894,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 // Upside down, the centre point goes half the sample
                                                                 // width to the left of tempx. For example, a sample
@@ -1908,7 +1919,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -1957,6 +1968,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     // Text at 270 degrees runs downward from its anchor.
                                                                     // So the anchor is half the sample's width above the
@@ -1986,6 +2000,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 // The centre point goes half the sample width below
                                                                 // tempy, because rotated text at 270 degrees runs
@@ -2007,7 +2024,7 @@ namespace LabelConnector
 
                                                                 }
                                                             }
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2078,6 +2095,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     // Every line starts at the same x: half the sample's
                                                                     // measured width left of the page centre. So lines
@@ -2110,6 +2130,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 // The centre point is half the sample width right of
                                                                 // tempx, so the sample text's left edge falls on
@@ -2133,7 +2156,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2521,7 +2544,7 @@ namespace LabelConnector
 
                                                         }
                                                     }
-                                                    else if (Convert.ToInt32(ltbl.orientation) > 0 & shareddata != null)
+                                                    else if (!string.IsNullOrWhiteSpace(ltbl.orientation) && Convert.ToInt32(ltbl.orientation) > 0 & shareddata != null)
                                                     {
                                                         // Lines are split on "\r\n" exactly as in the
                                                         // word-wrap branch, and the sample is wrapped the
@@ -2596,6 +2619,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     newwidth = (settempheight / 2) - newwidth;
 
@@ -2624,6 +2650,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 newwidth = tempy + newwidth;
 
@@ -2642,7 +2671,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2687,6 +2716,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     newwidth = (settempwidth / 2) + newwidth;
                                                                     foreach (var lineRow in thirdline)
@@ -2719,6 +2751,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 newwidth = tempx - newwidth;
 
@@ -2738,7 +2773,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2783,6 +2818,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     newwidth = (settempheight / 2) + newwidth;
                                                                     foreach (var lineRow in thirdline)
@@ -2809,6 +2847,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 newwidth = tempy - newwidth;
 
@@ -2827,7 +2868,7 @@ namespace LabelConnector
 
                                                                 }
                                                             }
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2891,6 +2932,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics gra = form.CreateGraphics();
                                                                     Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                     Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                    newFont.Dispose();
+                                                                    gra.Dispose();
+                                                                    form.Dispose();
                                                                     float newwidth = EditSize.Width / 2;
                                                                     newwidth = (settempwidth / 2) - newwidth;
                                                                     foreach (var lineRow in thirdline)
@@ -2919,6 +2963,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics gra = form.CreateGraphics();
                                                                 Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                                 Size EditSize = gra.MeasureString(splitsecword.ToString(), newFont).ToSize();
+                                                                newFont.Dispose();
+                                                                gra.Dispose();
+                                                                form.Dispose();
                                                                 float newwidth = EditSize.Width / 2;
                                                                 newwidth = tempx + newwidth;
 
@@ -2938,7 +2985,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2979,6 +3026,9 @@ namespace LabelConnector
                                                             System.Drawing.Graphics gra = form.CreateGraphics();
                                                             Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                             Size EditSize = gra.MeasureString(ltbl.testdata.ToString(), newFont).ToSize();
+                                                            newFont.Dispose();
+                                                            gra.Dispose();
+                                                            form.Dispose();
                                                             float newwidth = EditSize.Width / 2;
                                                             // The value starts half the sample's measured width
                                                             // left of the page centre. So a value that is
@@ -2987,12 +3037,15 @@ namespace LabelConnector
                                                             pdfContentByte.ShowTextAligned((Element.ALIGN_LEFT), shareddata.ToString(), newwidth, tempy, 0f);
                                                         }
                                                         }
-                                                        if (Convert.ToInt16(ltbl.LabelAlign) == 0 && Convert.ToInt16(ltbl.textAlign) == 1)
+                                                        if (!string.IsNullOrWhiteSpace(ltbl.textAlign) && !string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 0 && Convert.ToInt16(ltbl.textAlign) == 1)
                                                         {
                                                         System.Windows.Forms.Form form = new Form();
                                                         System.Drawing.Graphics gra = form.CreateGraphics();
                                                         Font newFont = new Font("Arial", fontsize, FontStyle.Bold);
                                                         Size EditSize = gra.MeasureString(ltbl.testdata.ToString(), newFont).ToSize();
+                                                        newFont.Dispose();
+                                                        gra.Dispose();
+                                                        form.Dispose();
                                                         float newwidth = EditSize.Width / 2;
                                                         // The centre point is half the sample width right of
                                                         // tempx, so a value as wide as the sample starts
@@ -3000,7 +3053,7 @@ namespace LabelConnector
                                                         newwidth = tempx + newwidth;
                                                         pdfContentByte.ShowTextAligned((Element.ALIGN_CENTER), shareddata.ToString(), newwidth, tempy, 0f);
                                                         }
-                                                        if (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                         {
                                                             pdfContentByte.ShowTextAligned(!string.IsNullOrWhiteSpace(ltbl.textAlign) && Convert.ToInt16(ltbl.textAlign) != 3 ? Convert.ToInt16(ltbl.textAlign) : 0, shareddata.ToString(), (tempx), (tempy), ltbl.orientation != "" ? Convert.ToSingle(ltbl.orientation) : 0);
                                                         }
@@ -3100,10 +3153,11 @@ namespace LabelConnector
             }
             catch (Exception ex)
             {
+                throw;
             }
 
 
-            // The result is always empty, whether labels printed, failed or no receipt matched.
+            // The result is always empty, whether labels printed or no receipt matched.
             return string.Empty;
         }
     }
