@@ -825,7 +825,7 @@ namespace LabelConnector
                                                         // Without a delimiter each record replaces
                                                         // dispplayqr, so the last record's value is the one
                                                         // encoded.
-                                                        dispplayqr = value.ToString();
+                                                        dispplayqr = Convert.ToString(value);
                                                     }
                                                 }
                                                 try
@@ -1070,7 +1070,7 @@ namespace LabelConnector
                                                         // Without a delimiter each record replaces the
                                                         // content, so the last record's value is the one
                                                         // encoded.
-                                                        dispplayqr = value.ToString();
+                                                        dispplayqr = Convert.ToString(value);
                                                     }
                                                 }
                                                 try
@@ -2096,10 +2096,11 @@ namespace LabelConnector
                                                 // The multi-line, rotated layout is used when
                                                 // wordwrap or orientation is above zero; otherwise
                                                 // the value is drawn as one line. Both go through
-                                                // Convert.ToInt32, so they must hold whole numbers.
-                                                // A blank or "90.0" throws, and with no catch inside
+                                                // Convert.ToInt32, so they must hold whole numbers, but
+                                                // a blank orientation counts as 0. A blank wordwrap or
+                                                // "90.0" throws, and with no catch inside
                                                 // this branch the exception reaches the outer catch.
-                                                if (Convert.ToInt32(item.wordwrap) > 0 || Convert.ToInt32(item.orientation) > 0)
+                                                if (Convert.ToInt32(item.wordwrap) > 0 || (!string.IsNullOrWhiteSpace(item.orientation) && Convert.ToInt32(item.orientation) > 0))
                                                 {
                                                     if (value != null)
                                                     {
@@ -2190,6 +2191,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                     System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                    font.Dispose();
+                                                                    graphic.Dispose();
+                                                                    frm.Dispose();
                                                                     float width2 = size.Width / 2;
                                                                     width = PageHeight / 2;
                                                                     width = width - width2;
@@ -2215,6 +2219,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphic.Dispose();
+                                                                frm.Dispose();
 
 
                                                                 float width2 = size.Width / 2;
@@ -2236,10 +2243,9 @@ namespace LabelConnector
                                                                 // other. The plain draw is skipped whenever
                                                                 // textAlign is 3 or 1 or LabelAlign is 1, so no
                                                                 // offsets are shared between layouts.
-                                                                // Convert.ToInt16 here has no blank check, so
-                                                                // textAlign and LabelAlign must hold numbers or be
-                                                                // null.
-                                                                if (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                                // A blank textAlign takes the plain draw. Otherwise
+                                                                // LabelAlign must hold a number or be null.
+                                                                if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                                 {
 
                                                                 }
@@ -2286,6 +2292,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                     System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                    font.Dispose();
+                                                                    graphic.Dispose();
+                                                                    frm.Dispose();
 
                                                                     // Upside-down, left-aligned text runs toward smaller
                                                                     // x. Starting half the measured width right of the
@@ -2318,6 +2327,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphic.Dispose();
+                                                                frm.Dispose();
 
                                                                 float width2 = size.Width / 2;
                                                                 // The centre point is x minus half the measured
@@ -2335,7 +2347,7 @@ namespace LabelConnector
                                                                     lfPageMarginHeight = lfPageMarginHeight + Convert.ToInt32(item.fontsize);
                                                                 }
                                                             }
-                                                            if (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
 
                                                             }
@@ -2384,6 +2396,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                     System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                    font.Dispose();
+                                                                    graphic.Dispose();
+                                                                    frm.Dispose();
 
                                                                     float width2 = size.Width / 2;
                                                                     width = PageHeight / 2;
@@ -2410,6 +2425,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphic.Dispose();
+                                                                frm.Dispose();
 
                                                                 float width2 = size.Width / 2;
                                                                 // The centre point is y minus half the measured
@@ -2428,7 +2446,7 @@ namespace LabelConnector
                                                                 }
 
                                                             }
-                                                            if (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
 
                                                             }
@@ -2488,6 +2506,9 @@ namespace LabelConnector
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                     System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                    font.Dispose();
+                                                                    graphic.Dispose();
+                                                                    frm.Dispose();
 
                                                                     float width2 = size.Width / 2;
                                                                     // Lines are left-aligned from half the measured
@@ -2511,6 +2532,9 @@ namespace LabelConnector
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 System.Drawing.Size size = graphic.MeasureString(testdata.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphic.Dispose();
+                                                                frm.Dispose();
                                                                 float width2 = size.Width / 2;
 
                                                                 // x plus half the measured width becomes the centre,
@@ -2527,7 +2551,7 @@ namespace LabelConnector
                                                                     lfPageMarginHeight = lfPageMarginHeight + Convert.ToInt32(item.fontsize);
                                                                 }
                                                             }
-                                                            if (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
 
                                                             }
@@ -2567,20 +2591,27 @@ namespace LabelConnector
                                                             // Measures item.testdata directly, since no wrapping
                                                             // was done on this path.
                                                             System.Drawing.Size size = graphic.MeasureString(item.testdata.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphic.Dispose();
+                                                            frm.Dispose();
 
                                                             float cal1 = size.Width / 2;
                                                             float cal2 = PageWidth / 2 - cal1;
                                                             cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_LEFT, value.ToString(), cal2, y, 0);
                                                         }
                                                     }
-                                                    // This check has no blank guard. Convert.ToInt16
-                                                    // reads null as 0 but throws on an empty string.
-                                                    if (Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_LEFT && Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                    // This check has no blank guard for LabelAlign.
+                                                    // Convert.ToInt16 reads null as 0 but throws on an
+                                                    // empty string.
+                                                    if (!string.IsNullOrWhiteSpace(item.textAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_LEFT && Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                     {
                                                         System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                         System.Drawing.Graphics graphic = frm.CreateGraphics();
                                                         System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                         System.Drawing.Size size = graphic.MeasureString(item.testdata.ToString(), font).ToSize();
+                                                        font.Dispose();
+                                                        graphic.Dispose();
+                                                        frm.Dispose();
 
                                                         float width2 = size.Width / 2;
                                                         width2 = x + width2;
@@ -2590,7 +2621,7 @@ namespace LabelConnector
                                                     // The plain draw at x, y with the stored rotation is
                                                     // skipped for the centred cases above, so the text
                                                     // isn't drawn twice.
-                                                    if (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                    if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                     {
 
                                                     }
@@ -2620,7 +2651,7 @@ namespace LabelConnector
                         }
                         catch (Exception ex)
                         {
-                        
+                            throw;
                         }
 
                 // strPrintName keeps its initial empty value on every path here. Whether a label
