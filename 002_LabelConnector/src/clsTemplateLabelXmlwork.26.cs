@@ -29,9 +29,9 @@ namespace LabelConnector
         /// ConvertPdfToPrintImage for PrinterName. objtemplatedetailslist holds one entry per
         /// field. objdatasource items are read as ALLALIO.clsBuildAssembly through reflection.
         /// lobjDataExtension supplies values that are not properties of that type, and it is always
-        /// searched with trimmed, upper-cased keys. Any exception in the body ends the render
-        /// silently, so one unparsable field value can stop later fields from being drawn and stop
-        /// the conversion from running.
+        /// searched with trimmed, upper-cased keys. Any exception in the body ends the render and
+        /// reaches the caller, so one unparsable field value stops later fields from being drawn and
+        /// stops the conversion from running.
         /// </summary>
         public string PrintTemplateForBAMultiple(string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, int IdenticalCopyofLabel, List<clsTemplateLabelXmlwork> objtemplatedetailslist, ArrayList objdatasource, Dictionary<string, string> lobjDataExtension, string PrinterName)
         {
@@ -2414,6 +2414,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // The text starts half the sample width below the
                                                 // page's vertical center. For example, page height
@@ -2443,6 +2446,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             testd = posY + testd;
                                             foreach (var builder in delimitedText)
@@ -2461,7 +2467,7 @@ namespace LabelConnector
                                         // or LabelAlign 1 is handled by the first, LabelAlign 0
                                         // with textAlign 1 by the second, and every other
                                         // combination by this one.
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var builder in delimitedText)
                                             {
@@ -2510,6 +2516,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // With upside-down text the start point is on the
                                                 // right. For example, page width 384 and sample
@@ -2535,6 +2544,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             // Each line is centered half the sample width left of
                                             // posX, so a line as long as the sample spans leftward
@@ -2551,7 +2563,7 @@ namespace LabelConnector
                                             }
                                         }
 
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var pdfline in delimitedText)
                                             {
@@ -2599,6 +2611,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // The start is half the sample width above the
                                                 // page's vertical center, because the text reads
@@ -2624,6 +2639,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             // Each line is centered half the sample width below
                                             // posY, so a line as long as the sample starts at posY
@@ -2643,7 +2661,7 @@ namespace LabelConnector
 
 
 
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -2712,6 +2730,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // This is the left edge that centers the sample on
                                                 // the page. For example, page width 384 and sample
@@ -2735,6 +2756,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             // Each line is centered half the sample width right of
                                             // posX, so a sample-length line starts at posX.
@@ -2753,7 +2777,7 @@ namespace LabelConnector
 
 
 
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -3089,7 +3113,7 @@ namespace LabelConnector
                                     }
 
                                 }
-                                else if (Convert.ToInt32(clsmain.orientation) > 0 && val != null)
+                                else if (!string.IsNullOrWhiteSpace(clsmain.orientation) && Convert.ToInt32(clsmain.orientation) > 0 && val != null)
                                 {
                                     // The value and the testdata sample are wrapped the same way,
                                     // and centering uses the sample's width.
@@ -3167,6 +3191,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // The text starts half the sample width below the
                                                 // page's vertical center.
@@ -3193,6 +3220,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             testd = posY + testd;
                                             foreach (var builder in delimitedText)
@@ -3209,7 +3239,7 @@ namespace LabelConnector
 
                                         // As in the word-wrap path, exactly one of the three
                                         // drawing blocks runs.
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var builder in delimitedText)
                                             {
@@ -3255,6 +3285,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // The start point is to the right of the page center
                                                 // by half the sample width.
@@ -3279,6 +3312,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             testd = posX - testd;
                                             foreach (var pdfline in delimitedText)
@@ -3294,7 +3330,7 @@ namespace LabelConnector
 
 
 
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var pdfline in delimitedText)
                                             {
@@ -3340,6 +3376,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // The start is half the sample width above the
                                                 // page's vertical center.
@@ -3362,6 +3401,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             testd = posY - testd;
 
@@ -3378,7 +3420,7 @@ namespace LabelConnector
 
 
 
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -3445,6 +3487,9 @@ namespace LabelConnector
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                graphics.Dispose();
+                                                frm.Dispose();
                                                 float testd = s.Width / 2;
                                                 // This is the left edge that centers the sample on
                                                 // the page width.
@@ -3467,6 +3512,9 @@ namespace LabelConnector
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size s = graphics.MeasureString(sres.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             // A sample-length line starts at posX.
                                             testd = posX + testd;
@@ -3484,7 +3532,7 @@ namespace LabelConnector
 
 
 
-                                        if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -3525,6 +3573,9 @@ namespace LabelConnector
                                             // value of a different length is off-center by half
                                             // the difference.
                                             System.Drawing.Size s = graphics.MeasureString(clsmain.testdata.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            graphics.Dispose();
+                                            frm.Dispose();
                                             float testd = s.Width / 2;
                                             float testd1 = m_width / 2 - testd;
                                             cb.ShowTextAligned(Element.ALIGN_LEFT, val.ToString(), testd1, posY, 0);
@@ -3533,12 +3584,15 @@ namespace LabelConnector
                                     }
                                     // A sample-length line starts at posX. For example, a measured
                                     // width of 120 centers it at posX + 60.
-                                    if (Convert.ToInt16(clsmain.LabelAlign) == 0 && Convert.ToInt16(clsmain.textAlign) == 1)
+                                    if (!string.IsNullOrWhiteSpace(clsmain.textAlign) && Convert.ToInt16(clsmain.LabelAlign) == 0 && Convert.ToInt16(clsmain.textAlign) == 1)
                                     {
                                         System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                         System.Drawing.Graphics graphics = frm.CreateGraphics();
                                         System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize, System.Drawing.FontStyle.Bold);
                                         System.Drawing.Size s = graphics.MeasureString(clsmain.testdata.ToString(), font).ToSize();
+                                        font.Dispose();
+                                        graphics.Dispose();
+                                        frm.Dispose();
                                         float testd = s.Width / 2;
                                         testd = posX + testd;
                                         cb.ShowTextAligned(Element.ALIGN_CENTER, val.ToString(), testd, posY, 0);
@@ -3546,7 +3600,7 @@ namespace LabelConnector
                                     }
                                     // Every remaining combination draws at the template position
                                     // with the mapped alignment.
-                                    if (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1)
+                                    if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
                                     {
                                         cb.ShowTextAligned(
                                            !string.IsNullOrWhiteSpace(clsmain.textAlign) ?
@@ -3585,6 +3639,7 @@ namespace LabelConnector
 
             catch (Exception e)
             {
+                throw;
             }
 
             return FilePath;
