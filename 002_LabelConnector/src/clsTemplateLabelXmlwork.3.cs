@@ -344,9 +344,10 @@ namespace LabelConnector
             catch (XmlException pexception)
             {
                 isSuccessful = false;
+                return isSuccessful;
             }
 
-            // The save sits outside the try, so it also runs after a caught XmlException. Any
+            // The save sits outside the try, but a caught XmlException returns before it. Any
             // other exception leaves before it and the file on disk is not written. Examples are a
             // FormatException from a non-numeric position or a null property reaching ToString.
             LabelDocument.Save(apppath);
