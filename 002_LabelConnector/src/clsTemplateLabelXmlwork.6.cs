@@ -582,7 +582,7 @@ namespace LabelConnector
                                         // textAlign 0, 1 and 2 are left, center and right in
                                         // iTextSharp. Value 3 and an empty value are both drawn
                                         // left-aligned.
-                                        cb.ShowTextAligned(!string.IsNullOrWhiteSpace(objitem.textAlign) == true ? (Convert.ToInt16(objitem.textAlign) == 3 ? 0 : Convert.ToInt16(objitem.textAlign)) : 0, (Convert.ToDouble(objitem.testdata).ToString("N2")), x, y, objitem.orientation != "0" ? Convert.ToSingle(objitem.orientation) : 0);
+                                        cb.ShowTextAligned(!string.IsNullOrWhiteSpace(objitem.textAlign) == true ? (Convert.ToInt16(objitem.textAlign) == 3 ? 0 : Convert.ToInt16(objitem.textAlign)) : 0, (Convert.ToDouble(objitem.testdata).ToString("N2")), x, y, objitem.orientation != "" ? Convert.ToSingle(objitem.orientation) : 0);
                                     }
                                     else
                                     {
@@ -590,7 +590,7 @@ namespace LabelConnector
 
                                     }
                                 }
-                                else if (Convert.ToInt32(objitem.wordwrap) > 0 || Convert.ToInt32(objitem.orientation) > 0)
+                                else if (Convert.ToInt32(objitem.wordwrap) > 0 || (!string.IsNullOrWhiteSpace(objitem.orientation) && Convert.ToInt32(objitem.orientation) > 0))
                                 {
                                     //Here all the fiels are caprued other than unit price.
 
