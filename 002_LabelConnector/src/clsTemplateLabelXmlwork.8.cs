@@ -1959,13 +1959,13 @@ public partial class clsTemplateLabelXmlwork
 							src = LineBreakByChar(Convert.ToString(objValue), "\n", fontsize);
 							num53 = 2;
 						}
-						else if (Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null)
+						else if (!string.IsNullOrWhiteSpace(objtemplatedetail.orientation) && Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null)
 						{
 							src = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
 							pstrExepath = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
 							num53 = 1;
 						}
-						else if (!string.IsNullOrWhiteSpace(objtemplatedetail.linebreak) || (Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null))
+						else if (!string.IsNullOrWhiteSpace(objtemplatedetail.linebreak) || (!string.IsNullOrWhiteSpace(objtemplatedetail.orientation) && Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null))
 						{
 							// All whitespace is stripped before the text is split at linebreak, so
 							// "A B" is handled as "AB".
@@ -2074,6 +2074,9 @@ public partial class clsTemplateLabelXmlwork
 										// Width / 2 is integer division, so 101.7 becomes 101 and
 										// then 50.
 										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										font.Dispose();
+										graphics.Dispose();
+										form.Dispose();
 										// This is the start point that centres the measured text
 										// on the page height. Example: height 144 and half width
 										// 30 give 72 - 30 = 42.
@@ -2097,6 +2100,9 @@ public partial class clsTemplateLabelXmlwork
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
 									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									font.Dispose();
+									graphics.Dispose();
+									form.Dispose();
 									float num41 = size.Width / 2;
 									num41 = y + num41;
 									foreach (string line in array2)
@@ -2108,10 +2114,10 @@ public partial class clsTemplateLabelXmlwork
 										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								// Unlike the two checks above, this one parses textAlign and
-								// LabelAlign with no blank guard, so an empty string throws
-								// FormatException and ends the print.
-								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								// A blank textAlign draws here. Unlike the two checks above,
+								// this one parses LabelAlign with no blank guard, so an empty
+								// string throws FormatException and ends the print.
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in array2)
 									{
@@ -2154,6 +2160,9 @@ public partial class clsTemplateLabelXmlwork
 										System.Drawing.Graphics graphics = form.CreateGraphics();
 										Font font = new Font("Arial", fontsize, FontStyle.Bold);
 										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										font.Dispose();
+										graphics.Dispose();
+										form.Dispose();
 										float num42 = size.Width / 2;
 										num42 = num / 2f + num42;
 										foreach (string line in array2)
@@ -2175,6 +2184,9 @@ public partial class clsTemplateLabelXmlwork
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
 									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									font.Dispose();
+									graphics.Dispose();
+									form.Dispose();
 									float num43 = size.Width / 2;
 									num43 = x - num43;
 									foreach (string line in array2)
@@ -2186,7 +2198,7 @@ public partial class clsTemplateLabelXmlwork
 										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in array2)
 									{
@@ -2228,6 +2240,9 @@ public partial class clsTemplateLabelXmlwork
 										System.Drawing.Graphics graphics = form.CreateGraphics();
 										Font font = new Font("Arial", fontsize, FontStyle.Bold);
 										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										font.Dispose();
+										graphics.Dispose();
+										form.Dispose();
 										float num44 = size.Width / 2;
 										num44 = num2 / 2f + num44;
 										foreach (string line in array2)
@@ -2246,6 +2261,9 @@ public partial class clsTemplateLabelXmlwork
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
 									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									font.Dispose();
+									graphics.Dispose();
+									form.Dispose();
 									float num45 = size.Width / 2;
 									num45 = y - num45;
 									foreach (string line in array2)
@@ -2257,7 +2275,7 @@ public partial class clsTemplateLabelXmlwork
 										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in array2)
 									{
@@ -2324,6 +2342,9 @@ public partial class clsTemplateLabelXmlwork
 										System.Drawing.Graphics graphics = form.CreateGraphics();
 										Font font = new Font("Arial", fontsize, FontStyle.Bold);
 										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										font.Dispose();
+										graphics.Dispose();
+										form.Dispose();
 										int num50 = size.Width / 2;
 										float num51 = num / 2f - num50;
 										foreach (string line in array2)
@@ -2342,6 +2363,9 @@ public partial class clsTemplateLabelXmlwork
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
 									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									font.Dispose();
+									graphics.Dispose();
+									form.Dispose();
 									float num52 = size.Width / 2;
 									num52 = x + num52;
 									foreach (string line in array2)
@@ -2353,7 +2377,7 @@ public partial class clsTemplateLabelXmlwork
 										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in array2)
 									{
@@ -2635,24 +2659,30 @@ public partial class clsTemplateLabelXmlwork
 									// testdata is measured, not objValue, so the centring fits the
 									// template's sample text.
 									System.Drawing.Size size9 = graphics9.MeasureString(objtemplatedetail.testdata.ToString(), font9).ToSize();
+									font9.Dispose();
+									graphics9.Dispose();
+									form9.Dispose();
 									float num58 = size9.Width / 2;
 									float num59 = num / 2f - num58;
 									pcb.ShowTextAligned(0, objValue.ToString(), num59, y, 0f);
 								}
 							}
-							// There is no blank guard here: an empty LabelAlign or textAlign
-							// throws FormatException.
-							if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
+							// A blank textAlign skips the centred form and draws the value
+							// left-aligned in the last block.
+							if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
 							{
 								Form form10 = new Form();
 								System.Drawing.Graphics graphics10 = form10.CreateGraphics();
 								Font font10 = new Font("Arial", fontsize, FontStyle.Bold);
 								System.Drawing.Size size10 = graphics10.MeasureString(objtemplatedetail.testdata.ToString(), font10).ToSize();
+								font10.Dispose();
+								graphics10.Dispose();
+								form10.Dispose();
 								float num60 = size10.Width / 2;
 								num60 = x + num60;
 								pcb.ShowTextAligned(1, objValue.ToString(), num60, y, 0f);
 							}
-							if (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1)
+							if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 							{
 								int alignment23 = 0;
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
