@@ -53,9 +53,8 @@ namespace LabelConnector
             tempfilePath = System.Environment.ExpandEnvironmentVariables("%appdata%" + "\\QuickBooks Label Connector\\PdfPrintImagesList"
         + "\\" + Templatename + "\\" + Templatename + ".Tiff");
             directory = System.Environment.ExpandEnvironmentVariables("%appdata%" + "\\QuickBooks Label Connector\\ZPLPrint" + "\\" + Templatename + ".pdf");
-            // Any exception anywhere below ends the render silently. The PDF may then be left
-            // unfinished, ConvertPdfToPrintImage is not called, and the method still returns an
-            // empty string.
+            // Any exception anywhere below ends the render and reaches the caller. The PDF may then
+            // be left unfinished, and ConvertPdfToPrintImage is not called.
             try
             {
                 // Forcing a collection and waiting for finalizers lets an unreferenced stream that
@@ -918,7 +917,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     sampletxt = string.Empty;
                                                 }
                                             }
-                                            strFinalVal = sampletxt.ToString();
+                                            strFinalVal = Convert.ToString(sampletxt);
                                         }
                                     }
 
@@ -1210,7 +1209,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     sampletxt = string.Empty;
                                                 }
                                             }
-                                            strFinalVal = sampletxt.ToString();
+                                            strFinalVal = Convert.ToString(sampletxt);
                                         }
                                     }
 
@@ -2646,6 +2645,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // Half the measured width is taken off the page
                                                 // middle, so the lines run upward centred on the
@@ -2675,6 +2677,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = y + w;
                                                 foreach (string str in subs)
@@ -2687,13 +2692,13 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 }
                                             }
                                             #endregion
-                                            // Convert.ToInt16 receives textAlign and LabelAlign
-                                            // here without a blank check, so each must be null or
-                                            // numeric. An empty string throws and ends the whole
-                                            // render. With textAlign 0–3 and LabelAlign 0 or 1,
+                                            // A blank textAlign draws here. Convert.ToInt16
+                                            // receives LabelAlign without a blank check, so it must
+                                            // be null or numeric. An empty string throws and ends
+                                            // the whole render. With textAlign 0–3 and LabelAlign 0 or 1,
                                             // exactly one of the drawing passes in this
                                             // orientation runs.
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -2733,6 +2738,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // Upside-down text runs leftward, so the start point
                                                 // is half the measured width right of the page
@@ -2764,6 +2772,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // The centre sits half the measured width left of x,
                                                 // because at 180 degrees the box runs leftward from
@@ -2779,7 +2790,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 }
                                             }
                                             #endregion
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -2817,6 +2828,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // Text at 270 degrees runs downward, so the start
                                                 // point is half the measured width above the page
@@ -2841,6 +2855,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // The centre sits half the measured width below y,
                                                 // where a downward-running box of the sample's width
@@ -2856,7 +2873,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 }
                                             }
                                             #endregion
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -2923,6 +2940,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 // This is integer division, so a measured width of
                                                 // 121 gives 60.
                                                 int w = sz.Width / 2;
@@ -2949,6 +2969,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // yForLable holds the x of the line centre: half the
                                                 // sample width right of x. x at 20 and a 120-wide
@@ -2965,7 +2988,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             }
 
                                             #endregion
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3254,7 +3277,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                         }
 
                                     }
-                                    else if (Convert.ToInt32(objtemplateEle.orientation) > 0 && sampletxt != null)
+                                    else if (!string.IsNullOrWhiteSpace(objtemplateEle.orientation) && Convert.ToInt32(objtemplateEle.orientation) > 0 && sampletxt != null)
                                     {
                                         // This branch is reached only when wordwrap is 0 or less,
                                         // so WordWrap receives that value. Every text element that
@@ -3342,6 +3365,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = Hemm / 2 - w;
                                                 foreach (string str in subs)
@@ -3361,6 +3387,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = y + w;
                                                 foreach (string str in subs)
@@ -3372,7 +3401,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3404,6 +3433,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = Wemm / 2 + w;
                                                 foreach (string str in subs)
@@ -3426,6 +3458,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = x - w;
                                                 foreach (string str in subs)
@@ -3437,7 +3472,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3469,6 +3504,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = Hemm / 2 + w;
                                                 foreach (string str in subs)
@@ -3488,6 +3526,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 w = y - w;
                                                 foreach (string str in subs)
@@ -3499,7 +3540,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3557,6 +3598,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 int w = sz.Width / 2;
                                                 float xForLable = Wemm / 2 - w;
                                                 foreach (string str in subs)
@@ -3576,6 +3620,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(sampletext.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 float yForLable = x + w;
                                                 foreach (string str in subs)
@@ -3587,7 +3634,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3600,7 +3647,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             }
                                         }
                                     }
-                                    else if (!string.IsNullOrWhiteSpace(objtemplateEle.linebreak) || (Convert.ToInt32(objtemplateEle.orientation) > 0 && sampletxt != null))
+                                    else if (!string.IsNullOrWhiteSpace(objtemplateEle.linebreak) || (!string.IsNullOrWhiteSpace(objtemplateEle.orientation) && Convert.ToInt32(objtemplateEle.orientation) > 0 && sampletxt != null))
                                     {
                                         // All whitespace, including spaces and newlines, is
                                         // removed before the text is handed on, so "AB 12" becomes
@@ -3883,6 +3930,9 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
                                                 System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                 System.Drawing.Size sz = g.MeasureString(objtemplateEle.testdata.ToString(), f).ToSize();
+                                                f.Dispose();
+                                                g.Dispose();
+                                                frm.Dispose();
                                                 float w = sz.Width / 2;
                                                 // The line starts half the sample width left of the
                                                 // page middle. A 120-wide sample on a 240-wide page
@@ -3891,15 +3941,18 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 cb.ShowTextAligned(Element.ALIGN_LEFT, sampletxt.ToString(), xForLable, y, 0);
                                             }
                                         }
-                                        // This test has no blank check, so textAlign and
-                                        // LabelAlign must be null or numeric here. An empty string
-                                        // throws and ends the render.
-                                        if (Convert.ToInt16(objtemplateEle.LabelAlign) == 0 && Convert.ToInt16(objtemplateEle.textAlign) == 1)
+                                        // This test has no blank check for LabelAlign, so it
+                                        // must be null or numeric here. An empty string throws
+                                        // and ends the render.
+                                        if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 0 && Convert.ToInt16(objtemplateEle.textAlign) == 1)
                                         {
                                             System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                             System.Drawing.Graphics g = frm.CreateGraphics();
                                             System.Drawing.Font f = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                             System.Drawing.Size sz = g.MeasureString(objtemplateEle.testdata.ToString(), f).ToSize();
+                                            f.Dispose();
+                                            g.Dispose();
+                                            frm.Dispose();
                                             float w = sz.Width / 2;
                                             // The line is centred on x plus half the sample width.
                                             // x at 20 and a 120-wide sample centre it at 80.
@@ -3907,7 +3960,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             cb.ShowTextAligned(Element.ALIGN_CENTER, sampletxt.ToString(), yForLable, y, 0);
                                         }
 
-                                        if (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                         {
                                             // Only this default pass applies orientation. The
                                             // three passes above always draw at 0 degrees.
@@ -3945,7 +3998,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
 
