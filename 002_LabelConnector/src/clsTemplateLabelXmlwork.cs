@@ -545,9 +545,10 @@ namespace LabelConnector
             catch (XmlException ex)
             {
                 blnresult = false;
+                return blnresult;
             }
-            // Save runs after a duplicate name too, rewriting the file with nothing added. It also
-            // runs after an XmlException has been caught.
+            // Save runs after a duplicate name too, rewriting the file with nothing added. A caught
+            // XmlException returns before it.
             doc.Save(strtemplatexml);
             return blnresult;
         }
@@ -673,8 +674,9 @@ namespace LabelConnector
             catch (XmlException ex)
             {
                 blnresult = false;
+                return blnresult;
             }
-            // Saved after a duplicate or a caught XmlException as well, like AddTemplateDetails.
+            // Saved after a duplicate as well, like AddTemplateDetails.
             doc.Save(strtemplatexml);
             return blnresult;
         }
@@ -806,6 +808,7 @@ namespace LabelConnector
             catch (XmlException ex)
             {
                 blnresult = false;
+                return blnresult;
             }
             doc.Save(strtemplatexml);
             return blnresult;
