@@ -559,6 +559,7 @@ namespace LabelConnector
             catch (XmlException)
             {
                 returnvalue = false;
+                return returnvalue;
             }
             xdoc.Save(strfilename);
             return returnvalue;
