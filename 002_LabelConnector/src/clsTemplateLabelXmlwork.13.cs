@@ -27,8 +27,8 @@ namespace LabelConnector
             /// Renders one label as a PDF from a list of template fields and converts it into a
             /// print image for PrinterName. Sizes and positions are template inches at 96 units
             /// each. objdatasource holds clsSalesOrderLine rows, and lobjDataExtension supplies
-            /// extra values by upper-cased name. Every exception is swallowed by the outer catch,
-            /// so the caller gets no sign that a label failed.
+            /// extra values by upper-cased name. An exception that reaches the outer catch is passed
+            /// on to the caller.
             /// </summary>
             public string PrintTemplateForSalesOrderMultiple
                 (string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, 
@@ -875,10 +875,9 @@ namespace LabelConnector
                                                             datasurceval = string.Empty;
                                                         }   
                                                     }
-                                                    // A null property value makes ToString throw here,
-                                                    // outside the inner try, and the whole label is
-                                                    // abandoned.
-                                                    barcodevalue = datasurceval.ToString();
+                                                    // A null property value becomes empty text here, so
+                                                    // no QR code is drawn for it.
+                                                    barcodevalue = Convert.ToString(datasurceval);
                                                 }
                                             }
                                             try
@@ -1138,9 +1137,9 @@ namespace LabelConnector
                                                             datasurceval = string.Empty;
                                                         }  
                                                     }
-                                                    // As with QR, a null property value throws here and
-                                                    // stops the label.
-                                                    barcodevalue = datasurceval.ToString();
+                                                    // As with QR, a null property value becomes empty
+                                                    // text here.
+                                                    barcodevalue = Convert.ToString(datasurceval);
                                                 }
                                             }
                                             try
@@ -2336,6 +2335,9 @@ namespace LabelConnector
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 valuetimes = (Height / 2) - valuetimes;
                                                                 foreach (var item in strWrapArr)
@@ -2357,12 +2359,15 @@ namespace LabelConnector
                                                         // line at 98.
                                                         if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                         {
-                                                            if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                            if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 valuetimes = yposition + valuetimes;
                                                                 foreach (var item in strWrapArr)
@@ -2380,11 +2385,11 @@ namespace LabelConnector
                                                         // Exactly one of the three passes draws each field.
                                                         // The first needs textAlign 3 or LabelAlign 1, the
                                                         // second needs LabelAlign 0 with textAlign 1, and
-                                                        // this one takes everything else. These values are
-                                                        // converted here without a blank check: null becomes
-                                                        // 0, but an empty string throws and the whole label
-                                                        // is abandoned.
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                        // this one takes everything else, a blank textAlign
+                                                        // included. LabelAlign is converted without a blank
+                                                        // check: null becomes 0, but an empty string throws and
+                                                        // the whole label is abandoned.
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2426,6 +2431,9 @@ namespace LabelConnector
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 // Upside-down text runs leftward, so LabelAlign 1
                                                                 // starts at Width / 2 plus half the sample width.
@@ -2450,12 +2458,15 @@ namespace LabelConnector
 
                                                         if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                         {
-                                                            if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                            if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 // For upside-down text the centre point lies half
                                                                 // the sample width left of xposition.
@@ -2476,7 +2487,7 @@ namespace LabelConnector
 
 
 
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2516,6 +2527,9 @@ namespace LabelConnector
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 // Downward text starts half the sample width above
                                                                 // Height / 2. For example, Height 192 and width 100
@@ -2535,12 +2549,15 @@ namespace LabelConnector
 
                                                         if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                         {
-                                                            if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                            if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 // For downward text the centre point lies half the
                                                                 // sample width below yposition.
@@ -2560,7 +2577,7 @@ namespace LabelConnector
 
 
 
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2612,6 +2629,9 @@ namespace LabelConnector
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 // LabelAlign 1 starts each line at Width / 2 minus
                                                                 // half the sample width. For example, Width 384 and
@@ -2631,12 +2651,15 @@ namespace LabelConnector
 
                                                         if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                         {
-                                                            if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                            if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
                                                                 System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                                 Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                                TextFont.Dispose();
+                                                                graphics.Dispose();
+                                                                f.Dispose();
                                                                 float valuetimes = (stringSize.Width / 2);
                                                                 // The centre point lies half the sample width right
                                                                 // of xposition.
@@ -2656,7 +2679,7 @@ namespace LabelConnector
 
 
 
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2985,7 +3008,7 @@ namespace LabelConnector
                                                     }
                                                 }  
                                             }
-                                            else if (Convert.ToInt32(objclsTemplateLabelXmlwork.orientation) > 0 && datasurceval != null )
+                                            else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.orientation) && Convert.ToInt32(objclsTemplateLabelXmlwork.orientation) > 0 && datasurceval != null )
                                             {
                                                 wrappedText = WordWrap((datasurceval).ToString(), Convert.ToInt32(objclsTemplateLabelXmlwork.wordwrap), fontsize);
                                                 string Testdatavalue = string.Empty;
@@ -3050,6 +3073,9 @@ namespace LabelConnector
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = (Height / 2) - valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3066,12 +3092,15 @@ namespace LabelConnector
 
                                                     if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                     {
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                        if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = yposition + valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3086,7 +3115,7 @@ namespace LabelConnector
                                                         }
                                                     }
 
-                                                    if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3124,6 +3153,9 @@ namespace LabelConnector
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = (Width / 2) + valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3144,12 +3176,15 @@ namespace LabelConnector
 
                                                     if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                     {
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                        if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = xposition - valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3168,7 +3203,7 @@ namespace LabelConnector
 
 
 
-                                                    if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3206,6 +3241,9 @@ namespace LabelConnector
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = (Height / 2) + valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3222,12 +3260,15 @@ namespace LabelConnector
 
                                                     if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                     {
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                        if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = yposition - valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3245,7 +3286,7 @@ namespace LabelConnector
 
 
 
-                                                    if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3296,6 +3337,9 @@ namespace LabelConnector
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = (Width / 2) - valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3312,12 +3356,15 @@ namespace LabelConnector
 
                                                     if (!String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && !String.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign))
                                                     {
-                                                        if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                        if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
                                                             System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                             Size stringSize = graphics.MeasureString(Testdatavalue.ToString(), TextFont).ToSize();
+                                                            TextFont.Dispose();
+                                                            graphics.Dispose();
+                                                            f.Dispose();
                                                             float valuetimes = (stringSize.Width / 2);
                                                             valuetimes = xposition + valuetimes;
                                                             foreach (var item in strWrapArr)
@@ -3335,7 +3382,7 @@ namespace LabelConnector
 
 
 
-                                                    if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3368,21 +3415,27 @@ namespace LabelConnector
                                                         // the printed value, and starts at Width / 2 minus
                                                         // half its width.
                                                         Size stringSize = graphics.MeasureString(objclsTemplateLabelXmlwork.testdata.ToString(), TextFont).ToSize();
+                                                        TextFont.Dispose();
+                                                        graphics.Dispose();
+                                                        f.Dispose();
                                                         float valuetimes = (stringSize.Width / 2);
                                                         valuetimes = (Width / 2) - valuetimes;
                                                         cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_LEFT, datasurceval.ToString(), valuetimes, yposition, 0);
                                                     }
                                                 }
 
-                                                // LabelAlign and textAlign are converted here
-                                                // without a blank check: null becomes 0, but an
-                                                // empty string throws and abandons the label.
-                                                if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                // A blank textAlign skips this block. LabelAlign is
+                                                // converted without a blank check: null becomes 0, but
+                                                // an empty string throws and abandons the label.
+                                                if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                 {
                                                     Form f = new Form();
                                                     Graphics graphics = f.CreateGraphics();
                                                     System.Drawing.Font TextFont = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
                                                     Size stringSize = graphics.MeasureString(objclsTemplateLabelXmlwork.testdata.ToString(), TextFont).ToSize();
+                                                    TextFont.Dispose();
+                                                    graphics.Dispose();
+                                                    f.Dispose();
                                                     float valuetimes = (stringSize.Width / 2);
                                                     valuetimes = xposition + valuetimes;
                                                     cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, datasurceval.ToString(), valuetimes, yposition, 0);
@@ -3391,7 +3444,7 @@ namespace LabelConnector
 
 
 
-                                                if (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                 {
                                                     // Orientation takes effect only here, so zero or
                                                     // negative angles reach this path and rotate the
@@ -3427,7 +3480,7 @@ namespace LabelConnector
 
                     catch (Exception)
                     {
-
+                        throw;
                     }
                 return barcode;
             }
