@@ -852,7 +852,7 @@ namespace LabelConnector
                                                 }
                                                 // Without a delimiter, the payload is the last row's
                                                 // value.
-                                                codeval = result.ToString();
+                                                codeval = Convert.ToString(result);
                                             }
                                         }
                                         try
@@ -1110,7 +1110,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                codeval = result.ToString();
+                                                codeval = Convert.ToString(result);
                                             }
                                         }
                                         try
@@ -2312,6 +2312,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     wid = headerheight / 2 - wid;
                                                     foreach (string sp in spearatetext)
@@ -2336,6 +2339,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     // The line is centred at positiony plus half the
                                                     // sample width, so the template position marks where
@@ -2350,10 +2356,10 @@ namespace LabelConnector
                                                         heightneworgiginal += 0;
                                                     }
                                                 }
-                                                // Convert.ToInt16 of an empty textAlign or
-                                                // LabelAlign throws FormatException, so both must be
-                                                // set for rotated wrapped text.
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                // A blank textAlign draws here. Convert.ToInt16 of an
+                                                // empty LabelAlign throws FormatException, so it must
+                                                // be set for rotated wrapped text.
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
 
@@ -2390,6 +2396,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     // At 180° the text runs right to left, so the
                                                     // left-aligned start is headerwidth/2 plus half the
@@ -2420,6 +2429,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     // Rotated 180°, the centre point is positionx minus
                                                     // half the sample width.
@@ -2435,7 +2447,7 @@ namespace LabelConnector
 
 
 
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -2472,6 +2484,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     // Running top to bottom at 270°, the start is
                                                     // headerheight/2 plus half the sample width.
@@ -2492,6 +2507,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     // At 270°, the centre point is positiony minus half
                                                     // the sample width.
@@ -2507,7 +2525,7 @@ namespace LabelConnector
 
 
 
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -2556,6 +2574,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     // The line starts at half the page width minus half
                                                     // the sample width: a 384-wide page and a 100-wide
@@ -2577,6 +2598,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     // positionx marks the sample's left edge, and the
                                                     // line is centred half a sample width to its right.
@@ -2589,7 +2613,7 @@ namespace LabelConnector
                                                         heightneworgiginal += Convert.ToInt32(objtemplatedetails.fontsize);
                                                     }
                                                 }
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -2907,10 +2931,10 @@ namespace LabelConnector
                                         }
                                         // A positive orientation without wrapping goes through the
                                         // wrap layout, and the else is the single-line path.
-                                        // orientation must be an integer string here, because
-                                        // Convert.ToInt32 rejects "45.5" and "", and that exception
-                                        // goes to the method-level catch.
-                                        else if (Convert.ToInt32(objtemplatedetails.orientation) > 0 && result != null)
+                                        // A blank orientation counts as 0. Otherwise it must be
+                                        // an integer string, because Convert.ToInt32 rejects
+                                        // "45.5", and that exception goes to the method-level catch.
+                                        else if (!string.IsNullOrWhiteSpace(objtemplatedetails.orientation) && Convert.ToInt32(objtemplatedetails.orientation) > 0 && result != null)
                                         {
                                             // wordwrap may be 0 on this path, and the wrap width
                                             // passed to WordWrap then is 0.
@@ -2964,6 +2988,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     wid = headerheight / 2 - wid;
                                                     foreach (string sp in spearatetext)
@@ -2982,6 +3009,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     wid1 = positiony + wid1;
                                                     foreach (string sp in spearatetext)
@@ -2992,7 +3022,7 @@ namespace LabelConnector
                                                         heightneworgiginal += 0;
                                                     }
                                                 }
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
                                                     foreach (string sp in spearatetext)
                                                     {
@@ -3024,6 +3054,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     wid = headerwidth / 2 + wid;
                                                     foreach (string sp in spearatetext)
@@ -3048,6 +3081,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     wid1 = positionx - wid1;
                                                     foreach (string sp in spearatetext)
@@ -3061,7 +3097,7 @@ namespace LabelConnector
 
 
 
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -3094,6 +3130,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     wid = headerheight / 2 + wid;
                                                     foreach (string sp in spearatetext)
@@ -3112,6 +3151,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     wid1 = positiony - wid1;
                                                     foreach (string sp in spearatetext)
@@ -3125,7 +3167,7 @@ namespace LabelConnector
 
 
 
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -3170,6 +3212,9 @@ namespace LabelConnector
                                                     Graphics Graphics = testform.CreateGraphics();
                                                     System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize = Graphics.MeasureString(checktext.ToString(), stringFont).ToSize();
+                                                    stringFont.Dispose();
+                                                    Graphics.Dispose();
+                                                    testform.Dispose();
                                                     float wid = stringSize.Width / 2;
                                                     wid = headerwidth / 2 - wid;
                                                     foreach (string sp in spearatetext)
@@ -3188,6 +3233,9 @@ namespace LabelConnector
                                                     Graphics Graphics1 = testform1.CreateGraphics();
                                                     System.Drawing.Font stringFont1 = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                     System.Drawing.Size stringSize1 = Graphics1.MeasureString(checktext.ToString(), stringFont1).ToSize();
+                                                    stringFont1.Dispose();
+                                                    Graphics1.Dispose();
+                                                    testform1.Dispose();
                                                     float wid1 = stringSize1.Width / 2;
                                                     wid1 = positionx + wid1;
                                                     foreach (string sp in spearatetext)
@@ -3198,7 +3246,7 @@ namespace LabelConnector
                                                         heightneworgiginal += Convert.ToInt32(objtemplatedetails.fontsize);
                                                     }
                                                 }
-                                                if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -3230,6 +3278,9 @@ namespace LabelConnector
                                                 // centre: a 384-wide page and a 100-wide sample
                                                 // start at 142.
                                                 System.Drawing.Size stringSize = Graphics.MeasureString(objtemplatedetails.testdata.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                Graphics.Dispose();
+                                                testform.Dispose();
                                                 float wid = stringSize.Width / 2;
                                                 wid = headerwidth / 2 - wid;
                                                 cb.ShowTextAligned(Element.ALIGN_LEFT, result.ToString(), wid, positiony, 0);
@@ -3237,15 +3288,18 @@ namespace LabelConnector
                                             }
 
 
-                                            // From here on, LabelAlign and textAlign must both be
-                                            // integer strings, because Convert.ToInt16 of ""
-                                            // throws FormatException.
-                                            if (Convert.ToInt16(objtemplatedetails.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetails.textAlign) == 1)
+                                            // From here on, LabelAlign must be an integer string
+                                            // and a blank textAlign draws plainly, because
+                                            // Convert.ToInt16 of "" throws FormatException.
+                                            if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetails.textAlign) == 1)
                                             {
                                                 Form testform = new Form();
                                                 Graphics Graphics = testform.CreateGraphics();
                                                 System.Drawing.Font stringFont = new System.Drawing.Font("Arial", fontsizeForPrint, FontStyle.Bold);
                                                 System.Drawing.Size stringSize = Graphics.MeasureString(objtemplatedetails.testdata.ToString(), stringFont).ToSize();
+                                                stringFont.Dispose();
+                                                Graphics.Dispose();
+                                                testform.Dispose();
                                                 float wid = stringSize.Width / 2;
                                                 // positionx plus half the sample width is the centre
                                                 // point, so positionx marks the sample's left edge:
@@ -3253,7 +3307,7 @@ namespace LabelConnector
                                                 wid = positionx + wid;
                                                 cb.ShowTextAligned(Element.ALIGN_CENTER, result.ToString(), wid, positiony, 0);
                                             }
-                                            if (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                             {
                                                 cb.ShowTextAligned(string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) ? 0 : (Convert.ToInt16(objtemplatedetails.textAlign) == 3 ? 0 : Convert.ToInt16(objtemplatedetails.textAlign)), result.ToString(), positionx, positiony, objtemplatedetails.orientation != "" ? Convert.ToSingle(objtemplatedetails.orientation) : 0);
                                             }
@@ -3291,9 +3345,9 @@ namespace LabelConnector
 
             catch (Exception ex)
             {
+                throw;
             }
-            // PDFPrinting is never assigned, so the return value is always string.Empty, both on
-            // success and after a caught exception.
+            // PDFPrinting is never assigned, so the return value is always string.Empty.
             return PDFPrinting;
         }
     }
