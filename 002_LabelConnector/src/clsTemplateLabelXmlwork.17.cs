@@ -936,7 +936,7 @@ namespace LabelConnector
                                                     propVal = string.Empty;
                                                 }
                                             }
-                                            text1 = propVal.ToString();
+                                            text1 = Convert.ToString(propVal);
                                         }
                                         j = j + 1;
                                     }
@@ -1209,7 +1209,7 @@ namespace LabelConnector
                                             }
                                             // Without a delimiter, the last invoice line's value
                                             // is the one encoded.
-                                            text1 = propVal.ToString();
+                                            text1 = Convert.ToString(propVal);
                                         }
                                         j = j + 1;
                                     }
@@ -2528,6 +2528,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -2564,6 +2567,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -2587,7 +2593,7 @@ namespace LabelConnector
                                             // or this default. A LabelAlign other than 0 or 1
                                             // combined with textAlign 1 matches none of the paths
                                             // and draws nothing.
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -2636,6 +2642,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -2675,6 +2684,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -2695,7 +2707,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -2744,6 +2756,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -2774,6 +2789,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -2793,7 +2811,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -2859,6 +2877,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -2888,6 +2909,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -2905,7 +2929,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3117,7 +3141,7 @@ namespace LabelConnector
                                         }
                                         
                                     }
-                                    else if (Convert.ToInt32(item.orientation) > 0 && result != null)
+                                    else if (!string.IsNullOrWhiteSpace(item.orientation) && Convert.ToInt32(item.orientation) > 0 && result != null)
                                     {
                                         // Rotated text with no wrap width above zero. It uses the
                                         // same per-angle placement as the wrapped layout, with the
@@ -3188,6 +3212,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -3214,6 +3241,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -3231,7 +3261,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3278,6 +3308,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -3307,6 +3340,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -3324,7 +3360,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3369,6 +3405,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -3396,6 +3435,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -3413,7 +3455,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3473,6 +3515,9 @@ namespace LabelConnector
                                                     System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                     var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                    font.Dispose();
+                                                    g.Dispose();
+                                                    f1.Dispose();
 
                                                     float valw = size.Width / 2;
 
@@ -3499,6 +3544,9 @@ namespace LabelConnector
                                                 System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                                 var size = g.MeasureString(wordwrap.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -3516,7 +3564,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3534,7 +3582,7 @@ namespace LabelConnector
                                         }
 
                                     }
-                                    else if (!string.IsNullOrWhiteSpace(item.linebreak) || Convert.ToInt32(item.orientation) > 0 && result != null)
+                                    else if (!string.IsNullOrWhiteSpace(item.linebreak) || !string.IsNullOrWhiteSpace(item.orientation) && Convert.ToInt32(item.orientation) > 0 && result != null)
                                     {
                                         // && binds tighter than ||, so this branch runs when a
                                         // break character is set, or when the text is rotated and
@@ -3737,6 +3785,9 @@ namespace LabelConnector
                                                 // Centring measures the template's sample text, not
                                                 // the value that is printed.
                                                 var size = g.MeasureString(item.testdata.ToString(), font).ToSize();
+                                                font.Dispose();
+                                                g.Dispose();
+                                                f1.Dispose();
 
                                                 float valw = size.Width / 2;
 
@@ -3749,7 +3800,7 @@ namespace LabelConnector
                                         // Same centred-in-a-box rule as the wrapped layouts: a box
                                         // as wide as the sample starts at x, and the value is
                                         // centred in it.
-                                        if (Convert.ToInt16(item.LabelAlign) == 0 && Convert.ToInt16(item.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(item.textAlign) && Convert.ToInt16(item.LabelAlign) == 0 && Convert.ToInt16(item.textAlign) == 1)
                                         {
                                             Form f1 = new Form();
 
@@ -3757,6 +3808,9 @@ namespace LabelConnector
                                             System.Drawing.Font font = new System.Drawing.Font("Arial", fontsize, System.Drawing.FontStyle.Bold);
 
                                             var size = g.MeasureString(item.testdata.ToString(), font).ToSize();
+                                            font.Dispose();
+                                            g.Dispose();
+                                            f1.Dispose();
 
                                             float valw = size.Width / 2;
 
@@ -3766,7 +3820,7 @@ namespace LabelConnector
 
                                         // Default: drawn at the template position with its own
                                         // alignment and rotation.
-                                        if (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1)
+                                        if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
                                             cb.ShowTextAligned((!string.IsNullOrWhiteSpace(item.textAlign)) ? (Convert.ToInt16(item.textAlign) != 3 ? Convert.ToInt16(item.textAlign) : 0) : 0, (propVal).ToString(), xposition, yposition, (item.orientation != "" ? Convert.ToSingle(item.orientation) : 0));
 
                                     }
@@ -3807,8 +3861,9 @@ namespace LabelConnector
             }
             catch (Exception)
             {
+                throw;
             }
-            // The result is empty on success and on failure alike.
+            // The result is empty on success; a failure reaches the caller.
             return string.Empty;
         }
     }
