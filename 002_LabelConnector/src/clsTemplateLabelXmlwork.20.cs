@@ -920,9 +920,9 @@ namespace LabelConnector
                                                         }
                                                     }
                                                     // This conversion sits outside the field's try. A
-                                                    // null value here throws and ends the run instead of
-                                                    // skipping the QR.
-                                                    BarCodeRVal = testdataval.ToString();
+                                                    // null value here becomes empty text, which skips the
+                                                    // QR.
+                                                    BarCodeRVal = Convert.ToString(testdataval);
                                                 }
                                             }
                                             try
@@ -1165,8 +1165,8 @@ namespace LabelConnector
                                                         }
                                                     }
                                                     // As in QR, this runs outside the local try, so a
-                                                    // null value ends the run.
-                                                    BarCodeRVal = testdataval.ToString();
+                                                    // null value becomes empty text.
+                                                    BarCodeRVal = Convert.ToString(testdataval);
                                                 }
                                             }
                                             try
@@ -2333,6 +2333,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             // The text starts half the measured sample width
@@ -2358,6 +2361,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         WR = y + WR;
@@ -2372,9 +2378,9 @@ namespace LabelConnector
                                                     // This general path runs only when none of the
                                                     // centred cases above applied. Convert.ToInt16
                                                     // returns 0 for null but throws on an empty string,
-                                                    // so a blank textAlign or LabelAlign ends the run
-                                                    // here.
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    // so a blank LabelAlign ends the run here. A blank
+                                                    // textAlign draws here.
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2412,6 +2418,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             // Rotated text runs leftward from its start point,
@@ -2440,6 +2449,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         // Upside-down centring is measured leftward from x.
@@ -2452,7 +2464,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2488,6 +2500,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             // Text at 270 runs downward, so the start is half
@@ -2508,6 +2523,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         // For LabelAlign 0 with textAlign 1 the centre point
@@ -2521,7 +2539,7 @@ namespace LabelConnector
                                                             PY = PY + 0.0f;
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2568,6 +2586,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             // The sample width is measured and the block is
@@ -2589,6 +2610,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         // For LabelAlign 0 with textAlign 1, lines centre on
@@ -2602,7 +2626,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2841,7 +2865,7 @@ namespace LabelConnector
                                                     }
                                                 }
                                             }
-                                            else if (Convert.ToInt32(objtempdetails.orientation) > 0 && testdataval != null)
+                                            else if (!string.IsNullOrWhiteSpace(objtempdetails.orientation) && Convert.ToInt32(objtempdetails.orientation) > 0 && testdataval != null)
                                             {
                                                 desctemp = WordWrap(testdataval.ToString(), Convert.ToInt32(objtempdetails.wordwrap), fontsize);
                                                 string desctemp11 = string.Empty;
@@ -2905,6 +2929,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             WR = Headerheight / 2 - WR;
@@ -2923,6 +2950,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         WR = y + WR;
@@ -2937,7 +2967,7 @@ namespace LabelConnector
 
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2970,6 +3000,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             WR = HeaderWidth / 2 + WR;
@@ -2991,6 +3024,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         WR = x - WR;
@@ -3002,7 +3038,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -3035,6 +3071,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             WR = Headerheight / 2 + WR;
@@ -3053,6 +3092,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         WR = y - WR;
@@ -3064,7 +3106,7 @@ namespace LabelConnector
                                                             PY = PY + 0.0f;
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -3111,6 +3153,9 @@ namespace LabelConnector
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
                                                             Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                             SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                            ftdata.Dispose();
+                                                            grphdtails.Dispose();
+                                                            frmdtails.Dispose();
                                                             var fm = size.ToSize();
                                                             float WR = fm.Width / 2;
                                                             WR = HeaderWidth / 2 - WR;
@@ -3129,6 +3174,9 @@ namespace LabelConnector
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
                                                         Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                         SizeF size = grphdtails.MeasureString(desctemp11.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         WR = x + WR;
@@ -3140,7 +3188,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -3173,21 +3221,27 @@ namespace LabelConnector
                                                         // centred. A fontsize of 0 makes new Font throw and
                                                         // ends the run.
                                                         SizeF size = grphdtails.MeasureString(objtempdetails.testdata.ToString(), ftdata);
+                                                        ftdata.Dispose();
+                                                        grphdtails.Dispose();
+                                                        frmdtails.Dispose();
                                                         var fm = size.ToSize();
                                                         float WR = fm.Width / 2;
                                                         WR = HeaderWidth / 2 - WR;
                                                         pdfCB.ShowTextAligned(0, testdataval.ToString(), WR, y, 0);
                                                     }
                                                 }
-                                                // Unlike the checks above there is no blank guard
-                                                // here. An empty LabelAlign or textAlign throws in
+                                                // Unlike the checks above there is no blank guard for
+                                                // LabelAlign here. An empty LabelAlign throws in
                                                 // Convert.ToInt16 and ends the run.
-                                                if (Convert.ToInt16(objtempdetails.LabelAlign) == 0 && Convert.ToInt16(objtempdetails.textAlign) == 1)
+                                                if (!string.IsNullOrWhiteSpace(objtempdetails.textAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 0 && Convert.ToInt16(objtempdetails.textAlign) == 1)
                                                 {
                                                     Form frmdtails = new Form();
                                                     Graphics grphdtails = frmdtails.CreateGraphics();
                                                     Font ftdata = new Font("Arial", fontsize, FontStyle.Bold);
                                                     SizeF size = grphdtails.MeasureString(objtempdetails.testdata.ToString(), ftdata);
+                                                    ftdata.Dispose();
+                                                    grphdtails.Dispose();
+                                                    frmdtails.Dispose();
                                                     var fm = size.ToSize();
                                                     float WR = fm.Width / 2;
                                                     WR = x + WR;
@@ -3195,7 +3249,7 @@ namespace LabelConnector
                                                 }
                                                 // The general single-line draw. A textAlign of 2
                                                 // makes x the right edge of the text.
-                                                if (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1)
+                                                if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     pdfCB.ShowTextAligned(!string.IsNullOrWhiteSpace(objtempdetails.textAlign) ? (Convert.ToInt16(objtempdetails.textAlign) != 3 ? Convert.ToInt16(objtempdetails.textAlign) : 0) : (Convert.ToInt16(0)), testdataval.ToString(), x, y, objtempdetails.orientation != "" ? Convert.ToSingle(objtempdetails.orientation) : 0);
                                                 QBHelper.WriteLog("Step14: Print text value");
                                             }
@@ -3265,6 +3319,7 @@ namespace LabelConnector
                 }
                 catch (Exception ex)
                 {
+                    throw;
                 }
                 return sReportName;
             }
