@@ -20,8 +20,8 @@ namespace LabelConnector
         /// <summary>
         /// Draws one label PDF for each line of objdatasource whose RefNumber matches Invsearchno,
         /// turns it into an image and prints it, then records the run. objdatasource must hold only
-        /// clsSalesReceiptLineItems, since the foreach casts every element. Errors while drawing
-        /// are swallowed, so a failed field or label is left out rather than reported.
+        /// clsSalesReceiptLineItems, since the foreach casts every element. Errors while drawing a
+        /// field are mostly swallowed; those that end the run reach the caller.
         /// </summary>
         public string GetSalesReceiptUDFFilterOrders(string Invsearchno, string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, List<clsTemplateLabelXmlwork> objtemplatedetailslist, ArrayList objdatasource, string pstrprintername, List<Dictionary<string, string>> lobjDataExtension1, string PrinterName)
         {
@@ -798,7 +798,7 @@ namespace LabelConnector
                                                                 retstr = string.Empty;
                                                             }
                                                         }
-                                                        supc = retstr.ToString();
+                                                        supc = Convert.ToString(retstr);
                                                     }
 
                                                 }
@@ -1037,7 +1037,7 @@ namespace LabelConnector
                                                                 retstr = string.Empty;
                                                             }
                                                         }
-                                                        code = retstr.ToString();
+                                                        code = Convert.ToString(retstr);
                                                     }
                                                 }
                                                 try
@@ -2162,6 +2162,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = height / 2 - value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -2185,6 +2188,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposy + value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -2202,7 +2208,7 @@ namespace LabelConnector
                                                         // Any other combination passes textAlign straight
                                                         // through as the alignment (0 left, 1 centre, 2
                                                         // right), with 3 mapped to left.
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2240,6 +2246,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = width / 2 + value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -2263,6 +2272,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposx - value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -2276,7 +2288,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2318,6 +2330,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = height / 2 + value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -2338,6 +2353,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposy - value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -2352,7 +2370,7 @@ namespace LabelConnector
                                                             }
                                                         }
 
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2411,6 +2429,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = width / 2 - value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -2431,6 +2452,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
 
                                                             value2 = Lableposx + value2;
@@ -2446,7 +2470,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2720,7 +2744,7 @@ namespace LabelConnector
                                                         }
                                                     }
                                                 }
-                                                else if (Convert.ToInt32(nq.orientation) > 0 && retstr != null)
+                                                else if (!string.IsNullOrWhiteSpace(nq.orientation) && Convert.ToInt32(nq.orientation) > 0 && retstr != null)
                                                 {
                                                     data = WordWrap((retstr?.ToString()), Convert.ToInt32(nq.wordwrap), (float)Fontsize);
 
@@ -2792,6 +2816,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = (height / 2 - value2);
                                                                 foreach (string wordspstring in wordsplit)
@@ -2812,6 +2839,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposy + value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -2826,7 +2856,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2864,6 +2894,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = width / 2 + value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -2884,6 +2917,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposx - value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -2897,7 +2933,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2936,6 +2972,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = height / 2 + value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -2956,6 +2995,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposy - value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -2970,7 +3012,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -3025,6 +3067,9 @@ namespace LabelConnector
                                                                 var graphics = strform.CreateGraphics();
                                                                 var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                                 var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                                font.Dispose();
+                                                                graphics.Dispose();
+                                                                strform.Dispose();
                                                                 float value2 = sizes.Width / 2;
                                                                 value2 = width / 2 - value2;
                                                                 foreach (string wordspstring in wordsplit)
@@ -3045,6 +3090,9 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(data1.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = Lableposx + value2;
                                                             foreach (string wordspstring in wordsplit)
@@ -3059,7 +3107,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -3092,19 +3140,25 @@ namespace LabelConnector
                                                             var graphics = strform.CreateGraphics();
                                                             var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                             var sizes = graphics.MeasureString(nq.testdata.ToString(), font).ToSize();
+                                                            font.Dispose();
+                                                            graphics.Dispose();
+                                                            strform.Dispose();
                                                             float value2 = sizes.Width / 2;
                                                             value2 = width / 2 - value2;
                                                             cb.ShowTextAligned(0, retstr?.ToString(), value2, Lableposy, 0);
                                                         }
                                                     }
                                                     // This test sits outside the blank check above, so
-                                                    // it runs even when textAlign is empty.
-                                                    if (Convert.ToInt16(nq.LabelAlign) == 0 && Convert.ToInt16(nq.textAlign) == 1)
+                                                    // it makes its own.
+                                                    if (!string.IsNullOrWhiteSpace(nq.textAlign) && Convert.ToInt16(nq.LabelAlign) == 0 && Convert.ToInt16(nq.textAlign) == 1)
                                                     {
                                                         Form strform = new Form();
                                                         var graphics = strform.CreateGraphics();
                                                         var font = new System.Drawing.Font("Arial", Fontsize, FontStyle.Bold);
                                                         var sizes = graphics.MeasureString(nq.testdata.ToString(), font).ToSize();
+                                                        font.Dispose();
+                                                        graphics.Dispose();
+                                                        strform.Dispose();
                                                         float value2 = sizes.Width / 2;
                                                         value2 = Lableposx + value2;
                                                         cb.ShowTextAligned(1, retstr?.ToString(), value2, Lableposy, 0);
@@ -3112,7 +3166,7 @@ namespace LabelConnector
                                                     // Fallback placement: the text is anchored at
                                                     // Lableposx, with textAlign as the alignment and the
                                                     // template angle as the rotation.
-                                                    if (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1)
+                                                    if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
                                                     {
                                                         cb.ShowTextAligned((!string.IsNullOrWhiteSpace(nq.textAlign) ? (Convert.ToInt16(nq.textAlign) != 3 ? Convert.ToInt16(nq.textAlign) : 0) : 0), retstr?.ToString(), Lableposx, Lableposy, nq.orientation != "" ? Convert.ToSingle(nq.orientation) : 0);
 
@@ -3190,6 +3244,7 @@ namespace LabelConnector
             }
             catch (Exception ex)
             {
+                throw;
             }
             return strvalue;
         }
