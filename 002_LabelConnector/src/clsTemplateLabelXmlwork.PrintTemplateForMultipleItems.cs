@@ -337,7 +337,7 @@ namespace LabelConnector
                                                             }
                                                         }
                                                     }
-                                                    //8607: Add date and time stamping as data source into template designer
+                                                    //Add date and time stamping as data source into template designer
                                                     else if (strcolnames.ToString().ToLower() == "TimeStamp".ToLower())
                                                     {
                                                         DateTime timenow = DateTime.Now;
@@ -535,7 +535,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             }
                                         }
 
-                                        //8621: configure Sales Price to output as "N2" format on Barcode
+                                        //configure Sales Price to output as "N2" format on Barcode
                                         if (objtemplateEle.datasourcetext.ToLower().Trim() == "salesprice" && sampletxt != null)
                                         {
                                             // The price is formatted with "N2" in the current
@@ -683,7 +683,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                 }
                                 else if (objtemplateEle.barcodetype.ToString().ToLower() == "qrcode")
                                 {
-                                    //7444-To work on barcode with autoname
+                                    //To work on barcode with autoname
                                     string strFinalVal = string.Empty;
                                     string tmpValue = string.Empty;
                                     // This builder is created outside the item loop, so in
@@ -738,7 +738,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                             }
                                                         }
                                                     }
-                                                    //8607: Add date and time stamping as data source into template designer
+                                                    //Add date and time stamping as data source into template designer
                                                     else if (strcolnames.ToString().ToLower() == "timestamp")
                                                     {
                                                         DateTime timenow = DateTime.Now;
@@ -750,7 +750,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                         datenow = datenow.AddDays((double)ModGlobal.DateShift);
                                                         sampletxt = datenow.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                     }
-                                                    //8621: configure Sales Price to output as "N2" format on Barcode
+                                                    //configure Sales Price to output as "N2" format on Barcode
                                                     else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                                     {
                                                         sampletxt = Td1.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -836,7 +836,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 {
                                                     sampletxt = objtemplateEle.testdata.ToString();
                                                 }
-                                                //8607: Add date and time stamping as data source into template designer
+                                                //Add date and time stamping as data source into template designer
                                                 else if (objtemplateEle.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
                                                 {
                                                     DateTime timenow = DateTime.Now;
@@ -860,8 +860,8 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 {
                                                     sampletxt = Entry2;
                                                 }
-                                                #region [Issue #521961]
-                                                //8621: configure Sales Price to output as "N2" format on Barcode
+                                                #region Sales price and quantity on label
+                                                //configure Sales Price to output as "N2" format on Barcode
                                                 else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                                 {
                                                     sampletxt = Td.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -982,7 +982,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                 }
                                 else if (objtemplateEle.barcodetype.ToString().ToLower() == "datamatrix")
                                 {
-                                    //7444-To work on barcode with autoname
+                                    //To work on barcode with autoname
                                     string strFinalVal = string.Empty;
                                     string tmpValue = string.Empty;
                                     // As in the QR branch, the builder spans all items, so
@@ -1036,7 +1036,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                             }
                                                         }
                                                     }
-                                                    //8607: Add date and time stamping as data source into template designer
+                                                    //Add date and time stamping as data source into template designer
                                                     else if (strcolnames.ToString().ToLower() == "timestamp")
                                                     {
                                                         DateTime timenow = DateTime.Now;
@@ -1048,7 +1048,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                         datenow = datenow.AddDays((double)ModGlobal.DateShift);
                                                         sampletxt = datenow.ToString(Convert.ToString(ModGlobal.DataStamp));
                                                     }
-                                                    //8621: configure Sales Price to output as "N2" format on Barcode
+                                                    //configure Sales Price to output as "N2" format on Barcode
                                                     else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                                     {
                                                         sampletxt = Td1.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -1128,7 +1128,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 {
                                                     sampletxt = objtemplateEle.testdata.ToString();
                                                 }
-                                                //8607: Add date and time stamping as data source into template designer
+                                                //Add date and time stamping as data source into template designer
                                                 else if (objtemplateEle.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
                                                 {
                                                     DateTime timenow = DateTime.Now;
@@ -1152,8 +1152,8 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 {
                                                     sampletxt = Entry2;
                                                 }
-                                                #region [Issue #521961]
-                                                //8621: configure Sales Price to output as "N2" format on Barcode
+                                                #region Sales price and quantity on label
+                                                //configure Sales Price to output as "N2" format on Barcode
                                                 else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                                 {
                                                     sampletxt = Td.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -1316,7 +1316,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             {
                                                 sampletxt = objtemplateEle.testdata.ToString();
                                             }
-                                            //8607: Add date and time stamping as data source into template designer
+                                            //Add date and time stamping as data source into template designer
                                             else if (objtemplateEle.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
                                             {
                                                 DateTime timenow = DateTime.Now;
@@ -1332,8 +1332,8 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             {
                                                 sampletxt = lstrcutsomcolumnvalue;
                                             }
-                                            #region [Issue #521961]
-                                            //8621: configure Sales Price to output as "N2" format on Barcode
+                                            #region Sales price and quantity on label
+                                            //configure Sales Price to output as "N2" format on Barcode
                                             else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                             {
                                                 sampletxt = Td.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -1553,7 +1553,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                             }
                                                         }
                                                     }
-                                                    //8607: Add date and time stamping as data source into template designer
+                                                    //Add date and time stamping as data source into template designer
                                                     else if (strcolnames.ToString().ToLower() == "TimeStamp".ToLower())
                                                     {
                                                         DateTime timenow = DateTime.Now;
@@ -1639,7 +1639,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 {
                                                     sampletxt = objtemplateEle.testdata.ToString();
                                                 }
-                                                //8607: Add date and time stamping as data source into template designer
+                                                //Add date and time stamping as data source into template designer
                                                 else if (objtemplateEle.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
                                                 {
                                                     DateTime timenow = DateTime.Now;
@@ -1655,7 +1655,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 {
                                                     sampletxt = lstrcutsomcolumnvalue;
                                                 }
-                                                #region [Issue #521961]
+                                                #region Sales price and quantity on label
                                                 else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                                 {
                                                     sampletxt = Td.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -1713,7 +1713,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             }
                                         }
 
-                                        //8621: configure Sales Price to output as "N2" format on Barcode
+                                        //configure Sales Price to output as "N2" format on Barcode
                                         if (objtemplateEle.datasourcetext.ToLower() == "salesprice" && sampletxt != null)
                                         {
                                             result = double.TryParse(sampletxt.ToString(), out number);
@@ -1997,7 +1997,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                         }
                                                     }
                                                 }
-                                                //8607: Add date and time stamping as data source into template designer
+                                                //Add date and time stamping as data source into template designer
                                                 else if (strcolnames.ToString().ToLower() == "TimeStamp".ToLower())
                                                 {
                                                     DateTime timenow = DateTime.Now;
@@ -2251,7 +2251,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             {
                                                 sampletxt = objtemplateEle.testdata.ToString();
                                             }
-                                            //8607: Add date and time stamping as data source into template designer
+                                            //Add date and time stamping as data source into template designer
                                             else if (objtemplateEle.datasourcetext.ToString().ToLower() == "TimeStamp".ToLower())
                                             {
                                                 DateTime timenow = DateTime.Now;
@@ -2276,7 +2276,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             {
                                                 sampletxt = Entry2;
                                             }
-                                            #region [Issue #521961]
+                                            #region Sales price and quantity on label
                                             else if (objtemplateEle.datasourcetext.ToLower() == "salesprice")
                                             {
                                                 sampletxt = Td.GetValue((clsItemDetails)objdatasource[inew], null);
@@ -2497,7 +2497,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                     {
                                         sampletxt = "";
                                     }
-                                    //7818 - #378161: Add word Wrap into Text Fonts in Label Connector Designer
+                                    //Add word Wrap into Text Fonts in Label Connector Designer
                                     if (Convert.ToInt32(objtemplateEle.wordwrap) > 0 && sampletxt != null)
                                     {
                                         // Branch order: a positive wordwrap comes first. Otherwise
@@ -3911,7 +3911,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                     }
                                     else
                                     {
-                                        //8321: Implement text alignment (centered)
+                                        //Implement text alignment (centered)
                                         if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign))
                                         {
                                             // A single line with textAlign 3 is centred on the
