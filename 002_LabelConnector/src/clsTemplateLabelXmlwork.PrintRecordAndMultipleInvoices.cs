@@ -33,7 +33,7 @@ namespace LabelConnector
             {
                 int intQuantity = 1;
                 int countinvoices = 0;
-                string[] imagefilepaths = Array.FindAll(Directory.GetFiles((string)pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
+                string[] imagefilepaths = Array.FindAll(Directory.GetFiles(pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
                 if (imagefilepaths != null)
                 {
 
@@ -53,7 +53,7 @@ namespace LabelConnector
                         // The standard controller prints without showing a progress dialog.
                         PrintController ctrl = new StandardPrintController();
                         pd.PrintController = ctrl;
-                        pd.PrinterSettings.PrinterName = (string)printername;
+                        pd.PrinterSettings.PrinterName = printername;
                         pd.DefaultPageSettings.Landscape = false;
                         // Quantities above 32767 overflow Int16 and end the whole run in the
                         // catch.
@@ -93,18 +93,18 @@ namespace LabelConnector
             catch (Exception ex)
             {
 
-                QBHelper.WriteLog((string)"ErrorCatch : {0}" +  ex.ToString());
+                QBHelper.WriteLog("ErrorCatch : {0}" +  ex.ToString());
                 allPrinted = false;
                 throw;
             }
             finally
             {
                 loggerstring.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "-------------------[ END  - {0} - {1} -------------------]", System.Reflection.MethodBase.GetCurrentMethod().Name, DateTime.Now.ToShortDateString()));
-                QBHelper.WriteLog((string)"ErrorFinally : {0}" +  loggerstring.ToString());
+                QBHelper.WriteLog("ErrorFinally : {0}" +  loggerstring.ToString());
                 //Invoice tiff file deletion            
                 if (allPrinted && System.IO.Directory.Exists(pstrimagepath))
                 {
-                  string[] files = Array.FindAll(Directory.GetFiles((string)pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
+                  string[] files = Array.FindAll(Directory.GetFiles(pstrimagepath), f => f.EndsWith(".tiff", StringComparison.OrdinalIgnoreCase));
                     if (files.Length>0)
                     {
                         // Images opened during printing keep their files locked until they are
