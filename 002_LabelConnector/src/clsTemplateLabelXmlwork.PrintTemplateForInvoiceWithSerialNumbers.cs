@@ -3849,7 +3849,7 @@ namespace LabelConnector
                 document.Close();
                 writer.Close();
 
-                //If there is no reocrds in created template, zpl/cpcl/image object won't call. FIX for Issue: 229
+                //If there is no reocrds in created template, zpl/cpcl/image object won't call.
                 if (objtemplatedetailslist.Count > 0)
                 {
                     templateheaderWidth = Convert.ToSingle(templateheaderwidth) * 96;

@@ -10,7 +10,7 @@ using Xunit;
 namespace LabelConnector.Tests
 {
     /// <summary>
-    /// Build-assembly labels and the design preview of part 002: a template stored as the program stores
+    /// Build-assembly labels and the design preview: a template stored as the program stores
     /// it, rows read through the qbXML stand-in from its sample company file, and the PDF and TIFF looked at.
     /// </summary>
     public class BuildAssemblyLabelTests : IDisposable

@@ -9,8 +9,9 @@ using Xunit;
 namespace LabelConnector.Tests
 {
     /// <summary>
-    /// Jobs 4 and 5 of part 002 through the qbXML request processor stand-in: the tests write a company
-    /// data file and point QB_COMPANY_FILE at it (one class, so the variable is never shared in parallel).
+    /// Custom fields, item bins, serial numbers and build assemblies read through the qbXML request
+    /// processor stand-in: the tests write a company data file and point QB_COMPANY_FILE at it (one
+    /// class, so the variable is never shared in parallel).
     /// </summary>
     public class QbTests : IDisposable
     {
