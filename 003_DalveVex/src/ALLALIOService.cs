@@ -68,8 +68,8 @@ namespace DalveVex
                 }
                 else if (i == 1)
                 {
-                    var dayOneMinTempToken = period["maxTempF"];
-                    maxDayoneTemp = dayOneMinTempToken.Value<string>();
+                    var dayOneMaxTempToken = period["maxTempF"];
+                    maxDayoneTemp = dayOneMaxTempToken.Value<string>();
                     oneDayAfterstr = dateToken.Value<string>();
                 }
             }
