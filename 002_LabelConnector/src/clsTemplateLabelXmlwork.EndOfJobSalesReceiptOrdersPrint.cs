@@ -537,7 +537,7 @@ namespace LabelConnector
                                                 }
                                                 else if (ltbl.barcodetype.ToString().ToLower() == "qrcode")
                                                 {
-                                                    string myfilename = string.Empty;
+                                                    string codeText = string.Empty;
                                                     var myVariableField = new StringBuilder();
                                                     for (var idx = 0; idx < lista.Count; idx++)
                                                     {
@@ -619,13 +619,13 @@ namespace LabelConnector
 
                                                                 // The trailing delimiter is dropped and the same
                                                                 // "∬∬" and "--" clean-up is applied as for Code 128.
-                                                                myfilename = myVariableField.ToString().Remove(myVariableField.Length - initial_dataval.Length, initial_dataval.Length);
-                                                                myfilename = myfilename.Replace("∬∬", "");
-                                                                myfilename = myfilename.Replace("--", " ");
+                                                                codeText = myVariableField.ToString().Remove(myVariableField.Length - initial_dataval.Length, initial_dataval.Length);
+                                                                codeText = codeText.Replace("∬∬", "");
+                                                                codeText = codeText.Replace("--", " ");
                                                             }
                                                             else
                                                             {
-                                                                myfilename = "";
+                                                                codeText = "";
                                                             }
                                                             
 
@@ -659,12 +659,12 @@ namespace LabelConnector
                                                             }
                                                             // A property that returns null gives an empty
                                                             // value, so no QR code is drawn for it.
-                                                            myfilename = Convert.ToString(shareddata);
+                                                            codeText = Convert.ToString(shareddata);
                                                         }
                                                     }
                                                     try
                                                     {
-                                                        if (!string.IsNullOrWhiteSpace(myfilename))
+                                                        if (!string.IsNullOrWhiteSpace(codeText))
                                                         {
 
                                                             // The QR size is the raw width plus 0.25, converted
@@ -680,13 +680,13 @@ namespace LabelConnector
                                                             // The single-field path has not been cleaned yet, so
                                                             // both paths reach the encoder with "∬∬" dropped and
                                                             // "--" turned into a space.
-                                                            myfilename = myfilename.Replace("∬∬", "");
-                                                            myfilename = myfilename.Replace("--", " ");
+                                                            codeText = codeText.Replace("∬∬", "");
+                                                            codeText = codeText.Replace("--", " ");
 
                                                             // Passing null hints leaves every encoding option at
                                                             // the library defaults.
-                                                            BarcodeQRCode datamatrix5 = new BarcodeQRCode(myfilename, qrcodesize, qrcodesize, null);
-                                                            var imageData = datamatrix5.GetImage();
+                                                            BarcodeQRCode qrCode = new BarcodeQRCode(codeText, qrcodesize, qrcodesize, null);
+                                                            var imageData = qrCode.GetImage();
 
                                                             if (ltbl.LabelAlign == "1")
                                                             {
@@ -727,7 +727,7 @@ namespace LabelConnector
                                                 }
                                                 else if (ltbl.barcodetype.ToString().ToLower() == "datamatrix")
                                                 {
-                                                    string myfilename = string.Empty;
+                                                    string codeText = string.Empty;
                                                     var myVariableField = new StringBuilder();
                                                     for (var idx = 0; idx < lista.Count; idx++)
                                                     {
@@ -813,13 +813,13 @@ namespace LabelConnector
                                                             if (myVariableField.Length != 0)
                                                             {
 
-                                                                myfilename = myVariableField.ToString().Remove(myVariableField.Length - initial_dataval.Length, initial_dataval.Length);
-                                                                myfilename = myfilename.Replace("∬∬", "");
-                                                                myfilename = myfilename.Replace("--", " ");
+                                                                codeText = myVariableField.ToString().Remove(myVariableField.Length - initial_dataval.Length, initial_dataval.Length);
+                                                                codeText = codeText.Replace("∬∬", "");
+                                                                codeText = codeText.Replace("--", " ");
                                                             }
                                                             else
                                                             {
-                                                                myfilename = "";
+                                                                codeText = "";
                                                             }
 
                                                         }
@@ -850,12 +850,12 @@ namespace LabelConnector
                                                             {
                                                                 shareddata = String.Empty;
                                                             }
-                                                            myfilename = Convert.ToString(shareddata);
+                                                            codeText = Convert.ToString(shareddata);
                                                         }
                                                     }
                                                     try
                                                     {
-                                                        if (!string.IsNullOrWhiteSpace(myfilename))
+                                                        if (!string.IsNullOrWhiteSpace(codeText))
                                                         {
                                                             // Convert.ToInt32 accepts only a whole-number width
                                                             // string. "1.5" throws, and the catch below then
@@ -876,7 +876,7 @@ namespace LabelConnector
                                                                     Margin = M
                                                                 }
                                                             };
-                                                            var pixelData = barcodeWriter.Write(myfilename);
+                                                            var pixelData = barcodeWriter.Write(codeText);
                                                             // ZXing renders the symbol to a bitmap, and that
                                                             // bitmap is embedded as the image on the page.
                                                             var imageData = iTextSharp.text.Image.GetInstance(pixelData.ToBitmap(), BaseColor.BLACK);
