@@ -24,9 +24,9 @@ public partial class clsTemplateLabelXmlwork
 	/// </summary>
 	public string PrintTemplateForItems(string Templatename, string templateheaderwidth, string templateheaderheight, string TransType, string pstrlotno, string Entry2, string pstrqtyonlable, int IdenticalCopyofLabel, List<clsTemplateLabelXmlwork> objtemplatedetailslist, ArrayList objdatasource, string PrinterName)
 	{
-		float num = 48f;
-		float num2 = 48f;
-		float num7 = 0.010416f;
+		float pageWidth = 48f;
+		float pageHeight = 48f;
+		float inchesPerPixel = 0.010416f;
 		double num19 = 0.0;
 		string pstrData = string.Empty;
 		string pstrPrintfun = string.Empty;
@@ -35,22 +35,22 @@ public partial class clsTemplateLabelXmlwork
 		List<string> pn = null;
 		float single2 = 48f;
 		float single3 = 48f;
-		string text = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfPrintImagesList\\" + Templatename + "\\" + Templatename + ".Tiff");
-		string text2 = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint\\" + Templatename + ".pdf");
+		string tiffPath = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfPrintImagesList\\" + Templatename + "\\" + Templatename + ".Tiff");
+		string pdfPath = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint\\" + Templatename + ".pdf");
 		QBConfiguration qBConfiguration = new QBConfiguration();
-		if (File.Exists(text2))
+		if (File.Exists(pdfPath))
 		{
 			// Running pending finalizers first lets any finalizable object that still holds the
 			// file release it. File.Delete throws IOException on a file in use.
 			GC.Collect();
 			GC.WaitForPendingFinalizers();
-			File.Delete(text2);
+			File.Delete(pdfPath);
 		}
-		if (File.Exists(text))
+		if (File.Exists(tiffPath))
 		{
 			GC.Collect();
 			GC.WaitForPendingFinalizers();
-			File.Delete(text);
+			File.Delete(tiffPath);
 		}
 		clsItemDetails itemDetails = null;
 		Type type;
@@ -66,11 +66,11 @@ public partial class clsTemplateLabelXmlwork
 		}
 		// The page size is the header value times 96, parsed in the current culture: width "2" and
 		// height "1" give a 192 by 96 page. A non-numeric string throws before any drawing.
-		num = Convert.ToSingle(templateheaderwidth) * 96f;
-		num2 = Convert.ToSingle(templateheaderheight) * 96f;
+		pageWidth = Convert.ToSingle(templateheaderwidth) * 96f;
+		pageHeight = Convert.ToSingle(templateheaderheight) * 96f;
 		// Zero margins make the whole page drawable, so field positions are measured from the page
 		// edge.
-		Document document = new Document(new iTextSharp.text.Rectangle(num, num2), 0f, 0f, 0f, 0f);
+		Document document = new Document(new iTextSharp.text.Rectangle(pageWidth, pageHeight), 0f, 0f, 0f, 0f);
 		PdfWriter pdfWriter = PdfWriter.GetInstance(document, new FileStream(pstrData, FileMode.Create));
 		document.Open();
 		PdfContentByte pcb = pdfWriter.DirectContent;
@@ -83,18 +83,18 @@ public partial class clsTemplateLabelXmlwork
 		{
 			foreach (clsTemplateLabelXmlwork objtemplatedetail in objtemplatedetailslist)
 			{
-				// Dividing by num7 multiplies by about 96.006, close to the page-size factor: "1"
-				// gives about 96.01. PDF coordinates start at the bottom-left corner, so y counts
-				// up from the bottom edge.
-				float x = Convert.ToSingle(objtemplatedetail.xposition) / num7;
-				float y = Convert.ToSingle(objtemplatedetail.yposition) / num7;
+				// Dividing by inchesPerPixel multiplies by about 96.006, close to the page-size
+				// factor: "1" gives about 96.01. PDF coordinates start at the bottom-left corner,
+				// so y counts up from the bottom edge.
+				float x = Convert.ToSingle(objtemplatedetail.xposition) / inchesPerPixel;
+				float y = Convert.ToSingle(objtemplatedetail.yposition) / inchesPerPixel;
 				// An empty fontsize becomes 0, which hides barcode text and gives text fields a
 				// zero-size font.
 				float fontsize = ((objtemplatedetail.fontsize != "") ? Convert.ToSingle(objtemplatedetail.fontsize) : 0f);
 				// An empty imgheight gives a height of 0; "0.5" gives about 48.
-				float? num8 = ((objtemplatedetail.imgheight != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgheight) / num7) : new float?(0f));
-				float? num9 = ((objtemplatedetail.imgwidth != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgwidth) / num7) : new float?(0f));
-				float? num10 = ((objtemplatedetail.imgnewwidth != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgnewwidth) / num7) : new float?(0f));
+				float? imgHeight = ((objtemplatedetail.imgheight != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgheight) / inchesPerPixel) : new float?(0f));
+				float? imgWidth = ((objtemplatedetail.imgwidth != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgwidth) / inchesPerPixel) : new float?(0f));
+				float? imgNewWidth = ((objtemplatedetail.imgnewwidth != "") ? new float?(Convert.ToSingle(objtemplatedetail.imgnewwidth) / inchesPerPixel) : new float?(0f));
 				// Line fields are drawn through the same image path as image fields.
 				if (objtemplatedetail.fieldtype.ToLower().Trim() == "image" || objtemplatedetail.fieldtype.ToLower().Trim() == "line")
 				{
@@ -539,9 +539,9 @@ public partial class clsTemplateLabelXmlwork
 								barcode.X = Convert.ToSingle(objtemplatedetail.imgwidth);
 								iTextSharp.text.Image image7 = barcode.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
 								// This keeps the generated width and forces the height to
-								// imgheight divided by num7. An empty imgheight gives a height of
-								// 0.
-								image7.ScaleAbsolute(image7.Width, num8.Value);
+								// imgheight divided by inchesPerPixel. An empty imgheight gives a
+								// height of 0.
+								image7.ScaleAbsolute(image7.Width, imgHeight.Value);
 								// With LabelAlign "1" the image is centred on the page: across the
 								// width for 0 and 180 degrees, and along the height for 90 and
 								// 270, using the unrotated image width. Example: page width 192
@@ -552,19 +552,19 @@ public partial class clsTemplateLabelXmlwork
 								{
 									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 									{
-										image7.SetAbsolutePosition(num / 2f - image7.Width / 2f, y);
+										image7.SetAbsolutePosition(pageWidth / 2f - image7.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 									{
-										image7.SetAbsolutePosition(x, num2 / 2f - image7.Width / 2f);
+										image7.SetAbsolutePosition(x, pageHeight / 2f - image7.Width / 2f);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 									{
-										image7.SetAbsolutePosition(num / 2f - image7.Width / 2f, y);
+										image7.SetAbsolutePosition(pageWidth / 2f - image7.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 									{
-										image7.SetAbsolutePosition(x, num2 / 2f - image7.Width / 2f);
+										image7.SetAbsolutePosition(x, pageHeight / 2f - image7.Width / 2f);
 									}
 									else
 									{
@@ -780,7 +780,7 @@ public partial class clsTemplateLabelXmlwork
 							if (!string.IsNullOrWhiteSpace(text59))
 							{
 								num19 = Convert.ToDouble(objtemplatedetail.imgwidth) + 0.25;
-								double? num21 = ((objtemplatedetail.imgwidth != "") ? new double?(num19 / num7) : new double?(0.0));
+								double? num21 = ((objtemplatedetail.imgwidth != "") ? new double?(num19 / inchesPerPixel) : new double?(0.0));
 								int num20 = (int)Math.Round(Convert.ToDecimal(num21.Value));
 								// The path without a delimiter reaches here uncleaned, so these
 								// replacements also cover plain values.
@@ -792,19 +792,19 @@ public partial class clsTemplateLabelXmlwork
 								{
 									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 									{
-										image8.SetAbsolutePosition(num / 2f - image8.Width / 2f, y);
+										image8.SetAbsolutePosition(pageWidth / 2f - image8.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 									{
-										image8.SetAbsolutePosition(x, num2 / 2f - image8.Width / 2f);
+										image8.SetAbsolutePosition(x, pageHeight / 2f - image8.Width / 2f);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 									{
-										image8.SetAbsolutePosition(num / 2f - image8.Width / 2f, y);
+										image8.SetAbsolutePosition(pageWidth / 2f - image8.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 									{
-										image8.SetAbsolutePosition(x, num2 / 2f - image8.Width / 2f);
+										image8.SetAbsolutePosition(x, pageHeight / 2f - image8.Width / 2f);
 									}
 									else
 									{
@@ -1040,19 +1040,19 @@ public partial class clsTemplateLabelXmlwork
 									{
 										if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 										{
-											image9.SetAbsolutePosition(num / 2f - image9.Width / 2f, y);
+											image9.SetAbsolutePosition(pageWidth / 2f - image9.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 										{
-											image9.SetAbsolutePosition(x, num2 / 2f - image9.Width / 2f);
+											image9.SetAbsolutePosition(x, pageHeight / 2f - image9.Width / 2f);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 										{
-											image9.SetAbsolutePosition(num / 2f - image9.Width / 2f, y);
+											image9.SetAbsolutePosition(pageWidth / 2f - image9.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 										{
-											image9.SetAbsolutePosition(x, num2 / 2f - image9.Width / 2f);
+											image9.SetAbsolutePosition(x, pageHeight / 2f - image9.Width / 2f);
 										}
 										else
 										{
@@ -1217,24 +1217,24 @@ public partial class clsTemplateLabelXmlwork
 									}
 									barcodeEAN.X = Convert.ToSingle(objtemplatedetail.imgwidth);
 									iTextSharp.text.Image image10 = barcodeEAN.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
-									image10.ScaleAbsolute(image10.Width, num8.Value);
+									image10.ScaleAbsolute(image10.Width, imgHeight.Value);
 									if (objtemplatedetail.LabelAlign == "1")
 									{
 										if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 										{
-											image10.SetAbsolutePosition(num / 2f - image10.Width / 2f, y);
+											image10.SetAbsolutePosition(pageWidth / 2f - image10.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 										{
-											image10.SetAbsolutePosition(x, num2 / 2f - image10.Width / 2f);
+											image10.SetAbsolutePosition(x, pageHeight / 2f - image10.Width / 2f);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 										{
-											image10.SetAbsolutePosition(num / 2f - image10.Width / 2f, y);
+											image10.SetAbsolutePosition(pageWidth / 2f - image10.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 										{
-											image10.SetAbsolutePosition(x, num2 / 2f - image10.Width / 2f);
+											image10.SetAbsolutePosition(x, pageHeight / 2f - image10.Width / 2f);
 										}
 										else
 										{
@@ -1495,24 +1495,24 @@ public partial class clsTemplateLabelXmlwork
 								}
 								barcode2.X = Convert.ToSingle(objtemplatedetail.imgwidth);
 								iTextSharp.text.Image image11 = barcode2.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
-								image11.ScaleAbsolute(image11.Width, num8.Value);
+								image11.ScaleAbsolute(image11.Width, imgHeight.Value);
 								if (objtemplatedetail.LabelAlign == "1")
 								{
 									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 									{
-										image11.SetAbsolutePosition(num / 2f - image11.Width / 2f, y);
+										image11.SetAbsolutePosition(pageWidth / 2f - image11.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 									{
-										image11.SetAbsolutePosition(x, num2 / 2f - image11.Width / 2f);
+										image11.SetAbsolutePosition(x, pageHeight / 2f - image11.Width / 2f);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 									{
-										image11.SetAbsolutePosition(num / 2f - image11.Width / 2f, y);
+										image11.SetAbsolutePosition(pageWidth / 2f - image11.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 									{
-										image11.SetAbsolutePosition(x, num2 / 2f - image11.Width / 2f);
+										image11.SetAbsolutePosition(x, pageHeight / 2f - image11.Width / 2f);
 									}
 									else
 									{
@@ -2059,7 +2059,7 @@ public partial class clsTemplateLabelXmlwork
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, x + single2, num2 / 2f, 90f);
+												pcb.ShowTextAligned(1, line, x + single2, pageHeight / 2f, 90f);
 											}
 											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
@@ -2081,7 +2081,7 @@ public partial class clsTemplateLabelXmlwork
 										// on the page height. Example: height 144 and half width
 										// 30 give 72 - 30 = 42.
 										float num40 = size.Width / 2;
-										num40 = num2 / 2f - num40;
+										num40 = pageHeight / 2f - num40;
 										foreach (string line in array2)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
@@ -2149,7 +2149,7 @@ public partial class clsTemplateLabelXmlwork
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, num / 2f, y - single3, 180f);
+												pcb.ShowTextAligned(1, line, pageWidth / 2f, y - single3, 180f);
 											}
 											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
@@ -2164,7 +2164,7 @@ public partial class clsTemplateLabelXmlwork
 										graphics.Dispose();
 										form.Dispose();
 										float num42 = size.Width / 2;
-										num42 = num / 2f + num42;
+										num42 = pageWidth / 2f + num42;
 										foreach (string line in array2)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
@@ -2229,7 +2229,7 @@ public partial class clsTemplateLabelXmlwork
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, x - single2, num2 / 2f, 270f);
+												pcb.ShowTextAligned(1, line, x - single2, pageHeight / 2f, 270f);
 											}
 											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
@@ -2244,7 +2244,7 @@ public partial class clsTemplateLabelXmlwork
 										graphics.Dispose();
 										form.Dispose();
 										float num44 = size.Width / 2;
-										num44 = num2 / 2f + num44;
+										num44 = pageHeight / 2f + num44;
 										foreach (string line in array2)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
@@ -2331,7 +2331,7 @@ public partial class clsTemplateLabelXmlwork
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, num / 2f, y - single3, 0f);
+												pcb.ShowTextAligned(1, line, pageWidth / 2f, y - single3, 0f);
 											}
 											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
@@ -2346,7 +2346,7 @@ public partial class clsTemplateLabelXmlwork
 										graphics.Dispose();
 										form.Dispose();
 										int num50 = size.Width / 2;
-										float num51 = num / 2f - num50;
+										float num51 = pageWidth / 2f - num50;
 										foreach (string line in array2)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
@@ -2649,7 +2649,7 @@ public partial class clsTemplateLabelXmlwork
 							{
 								if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 								{
-									pcb.ShowTextAligned(1, objValue.ToString(), num / 2f, y, 0f);
+									pcb.ShowTextAligned(1, objValue.ToString(), pageWidth / 2f, y, 0f);
 								}
 								else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 								{
@@ -2663,7 +2663,7 @@ public partial class clsTemplateLabelXmlwork
 									graphics9.Dispose();
 									form9.Dispose();
 									float num58 = size9.Width / 2;
-									float num59 = num / 2f - num58;
+									float num59 = pageWidth / 2f - num58;
 									pcb.ShowTextAligned(0, objValue.ToString(), num59, y, 0f);
 								}
 							}
@@ -2705,11 +2705,11 @@ public partial class clsTemplateLabelXmlwork
 		// An empty field list leaves a blank page and skips conversion.
 		if (objtemplatedetailslist.Count > 0)
 		{
-			float num48 = Convert.ToSingle(templateheaderwidth) * 96f;
-			float num49 = Convert.ToSingle(templateheaderheight) * 96f;
-			ConvertPdfToPrintImage(Templatename, num48, num49, PrinterName, "");
+			float imageWidth = Convert.ToSingle(templateheaderwidth) * 96f;
+			float imageHeight = Convert.ToSingle(templateheaderheight) * 96f;
+			ConvertPdfToPrintImage(Templatename, imageWidth, imageHeight, PrinterName, "");
 		}
-		// This is always string.Empty; the output is the PDF at text2 and whatever
+		// This is always string.Empty; the output is the PDF at pdfPath and whatever
 		// ConvertPdfToPrintImage makes from it.
 		return pstrPrintfun;
 	}
