@@ -32,7 +32,7 @@ public partial class clsTemplateLabelXmlwork
 		string pstrPrintfun = string.Empty;
 		string src = string.Empty;
 		string pstrExepath = string.Empty;
-		List<string> pn = null;
+		List<string> tokens = null;
 		float single2 = 48f;
 		float single3 = 48f;
 		string tiffPath = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfPrintImagesList\\" + Templatename + "\\" + Templatename + ".Tiff");
@@ -136,22 +136,22 @@ public partial class clsTemplateLabelXmlwork
 							objValue = string.Empty;
 							try
 							{
-								string pstrvalue12 = string.Empty;
+								string customValue = string.Empty;
 								// Every item is visited and each pass overwrites objValue, so the
 								// last item in objdatasource decides the image name. If that item
 								// has neither key, objValue ends empty even when an earlier item
 								// had one.
-								foreach (clsItemDetails item15 in objdatasource)
+								foreach (clsItemDetails dataItem in objdatasource)
 								{
-									if (item15.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+									if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 									{
-										item15.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue12);
-										objValue = pstrvalue12;
+										dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+										objValue = customValue;
 									}
-									else if (item15.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+									else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 									{
-										item15.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue12);
-										objValue = pstrvalue12;
+										dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+										objValue = customValue;
 									}
 									else
 									{
@@ -204,78 +204,78 @@ public partial class clsTemplateLabelXmlwork
 					if (objtemplatedetail.barcodetype.ToString().ToLower() == "code128")
 					{
 						Barcode128 barcode = new Barcode128();
-						int num17 = 0;
+						int itemIndex = 0;
 						// One Barcode128 serves every item, and each pass replaces barcode.Code.
 						// Only the value from the last item in objdatasource is drawn.
-						while (num17 < objdatasource.Count)
+						while (itemIndex < objdatasource.Count)
 						{
 							// The builder is fresh for each item, so parts from different items
 							// are never joined in Code 128.
-							StringBuilder stringBuilder2 = new StringBuilder();
+							StringBuilder valueBuilder = new StringBuilder();
 							if (!string.IsNullOrEmpty(objtemplatedetail.delimiter))
 							{
-								pn = new List<string>();
-								int num18 = 0;
-								string value5 = objtemplatedetail.delimiter;
+								tokens = new List<string>();
+								int static1Served = 0;
+								string delimiter = objtemplatedetail.delimiter;
 								// Every delimiter becomes '~' before the split, so a '~' already
 								// in datasource also splits a token. Example: delimiter "," and
 								// datasource "itemname,salesprice" give the tokens itemname and
 								// salesprice.
-								string value6 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
-								pn = value6.Split('~').ToList();
-								foreach (string text58 in pn)
+								string delimitedSource = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								tokens = delimitedSource.Split('~').ToList();
+								foreach (string token in tokens)
 								{
 									// Type.GetProperty is case-sensitive, so the lowercase token
 									// is tried first and the token as typed second. If both miss,
-									// property3 stays null and GetValue below throws
+									// property stays null and GetValue below throws
 									// NullReferenceException. The catch then falls back to the
 									// CustomItem dictionaries, which is how custom fields are
 									// reached.
-									PropertyInfo property3 = type.GetProperty(text58.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-									if (property3 == null)
+									PropertyInfo property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property == null)
 									{
-										property3 = type.GetProperty(text58.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+										property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 									}
 									try
 									{
-										if (text58.ToString().ToLower() == "static")
+										if (token.ToString().ToLower() == "static")
 										{
 											objValue = objtemplatedetail.testdata.ToString();
 										}
-										else if (text58.ToString().ToLower() == "Static1".ToLower())
+										else if (token.ToString().ToLower() == "Static1".ToLower())
 										{
 											// Each Static1 token takes the next piece of
 											// datasourcetext that contains a ∬, and uses the text
-											// after the first ∬. num18 counts the Static1 tokens
-											// already served. Example with delimiter "|":
+											// after the first ∬. static1Served counts the Static1
+											// tokens already served. Example with delimiter "|":
 											// datasourcetext "a∬Hello|b∬World" yields Hello for
 											// the first Static1 and World for the second.
-											string value7 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
-											List<string> list2 = value7.Split('~').ToList();
-											int num19b = 0;
-											foreach (string item2 in list2)
+											string delimitedSourceText = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> sourcePieces = delimitedSourceText.Split('~').ToList();
+											int pieceIndex = 0;
+											foreach (string piece in sourcePieces)
 											{
-												string[] array12 = item2.Split('∬');
-												if (array12.Length > 1)
+												string[] pieceParts = piece.Split('∬');
+												if (pieceParts.Length > 1)
 												{
-													if (num19b == num18)
+													if (pieceIndex == static1Served)
 													{
-														objValue = array12[1];
-														num18++;
+														objValue = pieceParts[1];
+														static1Served++;
 														break;
 													}
-													num19b++;
+													pieceIndex++;
 												}
 											}
 										}
-										else if (text58.ToString().ToLower() == "TimeStamp".ToLower())
+										else if (token.ToString().ToLower() == "TimeStamp".ToLower())
 										{
 											// This is the local time, formatted with
 											// ModGlobal.TimeStamp.
 											DateTime now = DateTime.Now;
 											objValue = now.ToString(ModGlobal.TimeStamp);
 										}
-										else if (text58.ToString().ToLower() == "DateStamp".ToLower())
+										else if (token.ToString().ToLower() == "DateStamp".ToLower())
 										{
 											// This is today's date shifted by ModGlobal.DateShift
 											// days and formatted with ModGlobal.DataStamp: a shift
@@ -292,9 +292,9 @@ public partial class clsTemplateLabelXmlwork
 											// adds group separators: 1234.5 becomes "1,234.50"
 											// under en-US. A null property value throws on
 											// ToString and drops into the catch.
-											objValue = property3.GetValue((clsItemDetails)objdatasource[num17]);
-											bool num61 = double.TryParse(objValue.ToString(), out var _);
-											objValue = ((!num61) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+											objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+											bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+											objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 										}
 										else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 										{
@@ -308,16 +308,16 @@ public partial class clsTemplateLabelXmlwork
 										{
 											objValue = pstrqtyonlable;
 										}
-										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num17]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 										{
 											// When SubItemOfBarcode is "1" and the item has a
 											// parent, the value becomes parent:name. Example:
 											// "Parts" and "Bolt" give "Parts:Bolt".
-											objValue = ((clsItemDetails)objdatasource[num17]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num17]).itemname.ToString();
+											objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 										}
 										else
 										{
-											objValue = property3.GetValue((clsItemDetails)objdatasource[num17]);
+											objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 										}
 									}
 									catch (Exception)
@@ -329,18 +329,18 @@ public partial class clsTemplateLabelXmlwork
 										objValue = string.Empty;
 										try
 										{
-											string pstrvalue3 = string.Empty;
-											foreach (clsItemDetails item3 in objdatasource)
+											string customValue = string.Empty;
+											foreach (clsItemDetails dataItem in objdatasource)
 											{
-												if (item3.CustomItem.ContainsKey(text58.ToString().Trim().ToUpper()))
+												if (dataItem.CustomItem.ContainsKey(token.ToString().Trim().ToUpper()))
 												{
-													item3.CustomItem.TryGetValue(text58.ToString().Trim().ToUpper(), out pstrvalue3);
-													objValue = pstrvalue3;
+													dataItem.CustomItem.TryGetValue(token.ToString().Trim().ToUpper(), out customValue);
+													objValue = customValue;
 												}
-												else if (item3.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+												else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 												{
-													item3.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue3);
-													objValue = pstrvalue3;
+													dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+													objValue = customValue;
 												}
 												else
 												{
@@ -358,27 +358,27 @@ public partial class clsTemplateLabelXmlwork
 									// one delimiter, and the last one is removed below.
 									if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 									{
-										stringBuilder2.Append(objValue);
-										stringBuilder2.Append(value5);
+										valueBuilder.Append(objValue);
+										valueBuilder.Append(delimiter);
 									}
 								}
-								if (stringBuilder2.Length != 0)
+								if (valueBuilder.Length != 0)
 								{
 									// This removes the trailing delimiter: "A" and "B" with
 									// delimiter "|" build "A|B|", which becomes "A|B". Then "∬∬"
 									// is dropped and "--" becomes one space, so "X--Y" prints as
 									// "X Y".
-									objValue = stringBuilder2.ToString().Remove(stringBuilder2.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
+									objValue = valueBuilder.ToString().Remove(valueBuilder.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
 									objValue = objValue.ToString().Replace("∬∬", "");
 									objValue = objValue.ToString().Replace("--", " ");
 								}
 							}
 							else
 							{
-								PropertyInfo property4 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-								if (property4 == null)
+								PropertyInfo property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property == null)
 								{
-									property4 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 								}
 								try
 								{
@@ -399,9 +399,9 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
 									{
-										objValue = property4.GetValue((clsItemDetails)objdatasource[num17]);
-										bool num62 = double.TryParse(objValue.ToString(), out var _);
-										objValue = ((!num62) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+										bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 									{
@@ -415,13 +415,13 @@ public partial class clsTemplateLabelXmlwork
 									{
 										objValue = pstrqtyonlable;
 									}
-									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num17]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 									{
-										objValue = ((clsItemDetails)objdatasource[num17]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num17]).itemname.ToString();
+										objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 									}
 									else
 									{
-										objValue = property4.GetValue((clsItemDetails)objdatasource[num17]);
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									}
 								}
 								catch (Exception)
@@ -429,18 +429,18 @@ public partial class clsTemplateLabelXmlwork
 									objValue = string.Empty;
 									try
 									{
-										string pstrvalue4 = string.Empty;
-										foreach (clsItemDetails item4 in objdatasource)
+										string customValue = string.Empty;
+										foreach (clsItemDetails dataItem in objdatasource)
 										{
-											if (item4.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 											{
-												item4.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue4);
-												objValue = pstrvalue4;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
-											else if (item4.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 											{
-												item4.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue4);
-												objValue = pstrvalue4;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
 											else
 											{
@@ -466,8 +466,8 @@ public partial class clsTemplateLabelXmlwork
 							// empty string here means nothing is drawn for this field.
 							if (objtemplatedetail.datasourcetext.ToLower().Trim() == "salesprice" && objValue != null)
 							{
-								bool num14 = double.TryParse(objValue.ToString().Trim(), out var _);
-								barcode.Code = ((!num14) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+								bool isNumeric = double.TryParse(objValue.ToString().Trim(), out var _);
+								barcode.Code = ((!isNumeric) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 							}
 							else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 							{
@@ -485,7 +485,7 @@ public partial class clsTemplateLabelXmlwork
 							{
 								barcode.Code = ((objValue != null) ? objValue.ToString() : string.Empty);
 							}
-							num17++;
+							itemIndex++;
 						}
 						barcode.StartStopText = false;
 						barcode.CodeType = Barcode.EAN13;
@@ -591,68 +591,68 @@ public partial class clsTemplateLabelXmlwork
 						// This builder is created once, outside the per-item loop. With several
 						// items the QR payload therefore joins the parts of every item. The Code
 						// 128 and Code 39 branches start a fresh builder for each item.
-						StringBuilder stringBuilder3 = new StringBuilder();
-						int num71 = 0;
-						while (num71 < objdatasource.Count)
+						StringBuilder valueBuilder = new StringBuilder();
+						int itemIndex = 0;
+						while (itemIndex < objdatasource.Count)
 						{
 							if (!string.IsNullOrWhiteSpace(objtemplatedetail.delimiter))
 							{
-								pn = new List<string>();
-								int num72 = 0;
-								string value8 = objtemplatedetail.delimiter;
-								string value9 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
-								pn = value9.Split('~').ToList();
-								foreach (string text61 in pn)
+								tokens = new List<string>();
+								int static1Served = 0;
+								string delimiter = objtemplatedetail.delimiter;
+								string delimitedSource = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								tokens = delimitedSource.Split('~').ToList();
+								foreach (string token in tokens)
 								{
-									PropertyInfo property5 = type.GetProperty(text61.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-									if (property5 == null)
+									PropertyInfo property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property == null)
 									{
-										property5 = type.GetProperty(text61.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+										property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 									}
 									try
 									{
-										if (text61.ToString().ToLower() == "static")
+										if (token.ToString().ToLower() == "static")
 										{
 											objValue = objtemplatedetail.testdata.ToString();
 										}
-										else if (text61.ToString().ToLower() == "Static1".ToLower())
+										else if (token.ToString().ToLower() == "Static1".ToLower())
 										{
-											string value10 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
-											List<string> list3 = value10.Split('~').ToList();
-											int num19b = 0;
-											foreach (string item5 in list3)
+											string delimitedSourceText = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> sourcePieces = delimitedSourceText.Split('~').ToList();
+											int pieceIndex = 0;
+											foreach (string piece in sourcePieces)
 											{
-												string[] array15 = item5.Split('∬');
-												if (array15.Length > 1)
+												string[] pieceParts = piece.Split('∬');
+												if (pieceParts.Length > 1)
 												{
-													if (num19b == num72)
+													if (pieceIndex == static1Served)
 													{
-														objValue = array15[1];
-														num72++;
+														objValue = pieceParts[1];
+														static1Served++;
 														break;
 													}
-													num19b++;
+													pieceIndex++;
 												}
 											}
 										}
-										else if (text61.ToString().ToLower() == "DateStamp".ToLower())
+										else if (token.ToString().ToLower() == "DateStamp".ToLower())
 										{
 											DateTime now = DateTime.Now;
 											now = now.AddDays(ModGlobal.DateShift);
 											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
 										}
-										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num71]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 										{
-											objValue = ((clsItemDetails)objdatasource[num71]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num71]).itemname.ToString();
+											objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 										}
 										else
 										{
-											objValue = property5.GetValue((clsItemDetails)objdatasource[num71]);
+											objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 										}
 										if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 										{
-											stringBuilder3.Append(objValue);
-											stringBuilder3.Append(value8);
+											valueBuilder.Append(objValue);
+											valueBuilder.Append(delimiter);
 										}
 									}
 									catch (Exception)
@@ -661,17 +661,17 @@ public partial class clsTemplateLabelXmlwork
 										// holds the token as a key, not just the last item's.
 										try
 										{
-											string pstrvalue5 = string.Empty;
-											foreach (clsItemDetails item6 in objdatasource)
+											string customValue = string.Empty;
+											foreach (clsItemDetails dataItem in objdatasource)
 											{
-												if (item6.CustomItem.ContainsKey(text61.ToString().Trim().ToUpper()))
+												if (dataItem.CustomItem.ContainsKey(token.ToString().Trim().ToUpper()))
 												{
-													item6.CustomItem.TryGetValue(text61.ToString().Trim().ToUpper(), out pstrvalue5);
-													objValue = pstrvalue5;
+													dataItem.CustomItem.TryGetValue(token.ToString().Trim().ToUpper(), out customValue);
+													objValue = customValue;
 													if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 													{
-														stringBuilder3.Append(objValue);
-														stringBuilder3.Append(value8);
+														valueBuilder.Append(objValue);
+														valueBuilder.Append(delimiter);
 													}
 												}
 											}
@@ -682,21 +682,21 @@ public partial class clsTemplateLabelXmlwork
 										}
 									}
 								}
-								if (stringBuilder3.Length != 0)
+								if (valueBuilder.Length != 0)
 								{
 									// This removes the trailing delimiter exactly as in the Code
 									// 128 branch: "A|B|" becomes "A|B".
-									text59 = stringBuilder3.ToString().Remove(stringBuilder3.Length - value8.Length, value8.Length);
+									text59 = valueBuilder.ToString().Remove(valueBuilder.Length - delimiter.Length, delimiter.Length);
 									text59 = text59.Replace("∬∬", "");
 									text59 = text59.Replace("--", " ");
 								}
 							}
 							else
 							{
-								PropertyInfo property6 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-								if (property6 == null)
+								PropertyInfo property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property == null)
 								{
-									property6 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 								}
 								try
 								{
@@ -717,9 +717,9 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
 									{
-										objValue = property6.GetValue((clsItemDetails)objdatasource[num71]);
-										bool num63 = double.TryParse(objValue.ToString(), out var _);
-										objValue = ((!num63) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+										bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 									{
@@ -733,13 +733,13 @@ public partial class clsTemplateLabelXmlwork
 									{
 										objValue = pstrqtyonlable;
 									}
-									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num71]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 									{
-										objValue = ((clsItemDetails)objdatasource[num71]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num71]).itemname.ToString();
+										objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 									}
 									else
 									{
-										objValue = property6.GetValue((clsItemDetails)objdatasource[num71]);
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									}
 								}
 								catch (Exception)
@@ -747,18 +747,18 @@ public partial class clsTemplateLabelXmlwork
 									objValue = string.Empty;
 									try
 									{
-										string pstrvalue6 = string.Empty;
-										foreach (clsItemDetails item7 in objdatasource)
+										string customValue = string.Empty;
+										foreach (clsItemDetails dataItem in objdatasource)
 										{
-											if (item7.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 											{
-												item7.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue6);
-												objValue = pstrvalue6;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
-											else if (item7.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 											{
-												item7.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue6);
-												objValue = pstrvalue6;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
 											else
 											{
@@ -773,7 +773,7 @@ public partial class clsTemplateLabelXmlwork
 								}
 								text59 = Convert.ToString(objValue);
 							}
-							num71++;
+							itemIndex++;
 						}
 						try
 						{
@@ -828,85 +828,85 @@ public partial class clsTemplateLabelXmlwork
 						string pstrData2 = string.Empty;
 						// Like the QR branch, this builder lives outside the item loop, so a
 						// delimited Data Matrix joins the parts of every item.
-						StringBuilder stringBuilder4 = new StringBuilder();
-						int num74 = 0;
-						while (num74 < objdatasource.Count)
+						StringBuilder valueBuilder = new StringBuilder();
+						int itemIndex = 0;
+						while (itemIndex < objdatasource.Count)
 						{
 							if (!string.IsNullOrWhiteSpace(objtemplatedetail.delimiter))
 							{
-								pn = new List<string>();
-								int num72 = 0;
-								string value11 = objtemplatedetail.delimiter;
-								string value12 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
-								pn = value12.Split('~').ToList();
-								foreach (string text63 in pn)
+								tokens = new List<string>();
+								int static1Served = 0;
+								string delimiter = objtemplatedetail.delimiter;
+								string delimitedSource = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								tokens = delimitedSource.Split('~').ToList();
+								foreach (string token in tokens)
 								{
-									PropertyInfo property7 = type.GetProperty(text63.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-									if (property7 == null)
+									PropertyInfo property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property == null)
 									{
-										property7 = type.GetProperty(text63.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+										property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 									}
 									try
 									{
-										if (text63.ToString().ToLower() == "static")
+										if (token.ToString().ToLower() == "static")
 										{
 											objValue = objtemplatedetail.testdata.ToString();
 										}
-										else if (text63.ToString().ToLower() == "Static1".ToLower())
+										else if (token.ToString().ToLower() == "Static1".ToLower())
 										{
-											string value13 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
-											List<string> list4 = value13.Split('~').ToList();
-											int num19b = 0;
-											foreach (string item8 in list4)
+											string delimitedSourceText = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> sourcePieces = delimitedSourceText.Split('~').ToList();
+											int pieceIndex = 0;
+											foreach (string piece in sourcePieces)
 											{
-												string[] array18 = item8.Split('∬');
-												if (array18.Length > 1)
+												string[] pieceParts = piece.Split('∬');
+												if (pieceParts.Length > 1)
 												{
-													if (num19b == num72)
+													if (pieceIndex == static1Served)
 													{
-														objValue = array18[1];
-														num72++;
+														objValue = pieceParts[1];
+														static1Served++;
 														break;
 													}
-													num19b++;
+													pieceIndex++;
 												}
 											}
 										}
-										else if (text63.ToString().ToLower() == "DateStamp".ToLower())
+										else if (token.ToString().ToLower() == "DateStamp".ToLower())
 										{
 											DateTime now = DateTime.Now;
 											now = now.AddDays(ModGlobal.DateShift);
 											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
 										}
-										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num74]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 										{
-											objValue = ((clsItemDetails)objdatasource[num74]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num74]).itemname.ToString();
+											objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 										}
 										else
 										{
-											objValue = property7.GetValue((clsItemDetails)objdatasource[num74]);
+											objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 										}
 										if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 										{
-											stringBuilder4.Append(objValue);
-											stringBuilder4.Append(value11);
+											valueBuilder.Append(objValue);
+											valueBuilder.Append(delimiter);
 										}
 									}
 									catch (Exception)
 									{
 										try
 										{
-											string pstrvalue7 = string.Empty;
-											foreach (clsItemDetails item9 in objdatasource)
+											string customValue = string.Empty;
+											foreach (clsItemDetails dataItem in objdatasource)
 											{
-												if (item9.CustomItem.ContainsKey(text63.ToString().Trim().ToUpper()))
+												if (dataItem.CustomItem.ContainsKey(token.ToString().Trim().ToUpper()))
 												{
-													item9.CustomItem.TryGetValue(text63.ToString().Trim().ToUpper(), out pstrvalue7);
-													objValue = pstrvalue7;
+													dataItem.CustomItem.TryGetValue(token.ToString().Trim().ToUpper(), out customValue);
+													objValue = customValue;
 													if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 													{
-														stringBuilder4.Append(objValue);
-														stringBuilder4.Append(value11);
+														valueBuilder.Append(objValue);
+														valueBuilder.Append(delimiter);
 													}
 												}
 											}
@@ -917,19 +917,19 @@ public partial class clsTemplateLabelXmlwork
 										}
 									}
 								}
-								if (stringBuilder4.Length != 0)
+								if (valueBuilder.Length != 0)
 								{
-									pstrData2 = stringBuilder4.ToString().Remove(stringBuilder4.Length - value11.Length, value11.Length);
+									pstrData2 = valueBuilder.ToString().Remove(valueBuilder.Length - delimiter.Length, delimiter.Length);
 									pstrData2 = pstrData2.Replace("∬∬", "");
 									pstrData2 = pstrData2.Replace("--", " ");
 								}
 							}
 							else
 							{
-								PropertyInfo property8 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-								if (property8 == null)
+								PropertyInfo property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property == null)
 								{
-									property8 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 								}
 								try
 								{
@@ -950,9 +950,9 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
 									{
-										objValue = property8.GetValue((clsItemDetails)objdatasource[num74]);
-										bool num64 = double.TryParse(objValue.ToString(), out var _);
-										objValue = ((!num64) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+										bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 									{
@@ -966,13 +966,13 @@ public partial class clsTemplateLabelXmlwork
 									{
 										objValue = pstrqtyonlable;
 									}
-									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num74]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 									{
-										objValue = ((clsItemDetails)objdatasource[num74]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num74]).itemname.ToString();
+										objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 									}
 									else
 									{
-										objValue = property8.GetValue((clsItemDetails)objdatasource[num74]);
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									}
 								}
 								catch (Exception)
@@ -980,18 +980,18 @@ public partial class clsTemplateLabelXmlwork
 									objValue = string.Empty;
 									try
 									{
-										string pstrvalue8 = string.Empty;
-										foreach (clsItemDetails item10 in objdatasource)
+										string customValue = string.Empty;
+										foreach (clsItemDetails dataItem in objdatasource)
 										{
-											if (item10.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 											{
-												item10.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue8);
-												objValue = pstrvalue8;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
-											else if (item10.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 											{
-												item10.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue8);
-												objValue = pstrvalue8;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
 											else
 											{
@@ -1006,7 +1006,7 @@ public partial class clsTemplateLabelXmlwork
 								}
 								pstrData2 = Convert.ToString(objValue);
 							}
-							num74++;
+							itemIndex++;
 						}
 						try
 						{
@@ -1083,15 +1083,15 @@ public partial class clsTemplateLabelXmlwork
 						if (ValidateChecksumDigit(objtemplatedetail.testdata.Trim()) || openWith["Digit"])
 						{
 							BarcodeEAN barcodeEAN = new BarcodeEAN();
-							int num75 = 0;
+							int itemIndex = 0;
 							// UPC-A reads datasourcetext only; the delimiter is not consulted.
 							// Each pass overwrites Code, so the last item wins.
-							while (num75 < objdatasource.Count)
+							while (itemIndex < objdatasource.Count)
 							{
-								PropertyInfo property9 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-								if (property9 == null)
+								PropertyInfo property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property == null)
 								{
-									property9 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 								}
 								try
 								{
@@ -1112,9 +1112,9 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
 									{
-										objValue = property9.GetValue((clsItemDetails)objdatasource[num75]);
-										bool num65 = double.TryParse(objValue.ToString(), out var _);
-										objValue = ((!num65) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+										bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 									{
@@ -1128,13 +1128,13 @@ public partial class clsTemplateLabelXmlwork
 									{
 										objValue = pstrqtyonlable;
 									}
-									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num75]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 									{
-										objValue = ((clsItemDetails)objdatasource[num75]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num75]).itemname.ToString();
+										objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 									}
 									else
 									{
-										objValue = property9.GetValue((clsItemDetails)objdatasource[num75]);
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									}
 								}
 								catch (Exception)
@@ -1142,18 +1142,18 @@ public partial class clsTemplateLabelXmlwork
 									objValue = string.Empty;
 									try
 									{
-										string pstrvalue9 = string.Empty;
-										foreach (clsItemDetails item11 in objdatasource)
+										string customValue = string.Empty;
+										foreach (clsItemDetails dataItem in objdatasource)
 										{
-											if (item11.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 											{
-												item11.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue9);
-												objValue = pstrvalue9;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
-											else if (item11.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 											{
-												item11.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue9);
-												objValue = pstrvalue9;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
 											else
 											{
@@ -1170,14 +1170,14 @@ public partial class clsTemplateLabelXmlwork
 								// "12.50".
 								if (objtemplatedetail.datasourcetext.ToLower().Trim() == "salesprice")
 								{
-									bool num14 = double.TryParse(Convert.ToString(objValue).Trim(), out var _);
-									barcodeEAN.Code = ((!num14) ? Convert.ToString(objValue) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									bool isNumeric = double.TryParse(Convert.ToString(objValue).Trim(), out var _);
+									barcodeEAN.Code = ((!isNumeric) ? Convert.ToString(objValue) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 								}
 								else
 								{
 									barcodeEAN.Code = Convert.ToString(objValue);
 								}
-								num75++;
+								itemIndex++;
 							}
 							// UPC-A is built through BarcodeEAN. A Code that iTextSharp cannot
 							// encode as UPC-A, such as one with non-digits, makes
@@ -1259,68 +1259,68 @@ public partial class clsTemplateLabelXmlwork
 						// One Barcode39 serves every item and each pass replaces its Code, so only
 						// the last item's value is drawn.
 						Barcode39 barcode2 = new Barcode39();
-						int num76 = 0;
-						while (num76 < objdatasource.Count)
+						int itemIndex = 0;
+						while (itemIndex < objdatasource.Count)
 						{
-							StringBuilder stringBuilder5 = new StringBuilder();
+							StringBuilder valueBuilder = new StringBuilder();
 							if (!string.IsNullOrEmpty(objtemplatedetail.delimiter))
 							{
-								pn = new List<string>();
-								int num77 = 0;
-								string value14 = objtemplatedetail.delimiter;
-								string value15 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
-								pn = value15.Split('~').ToList();
-								foreach (string text65 in pn)
+								tokens = new List<string>();
+								int static1Served = 0;
+								string delimiter = objtemplatedetail.delimiter;
+								string delimitedSource = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+								tokens = delimitedSource.Split('~').ToList();
+								foreach (string token in tokens)
 								{
-									PropertyInfo property10 = type.GetProperty(text65.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-									if (property10 == null)
+									PropertyInfo property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+									if (property == null)
 									{
-										property10 = type.GetProperty(text65.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+										property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 									}
 									try
 									{
-										if (text65.ToString().ToLower() == "static")
+										if (token.ToString().ToLower() == "static")
 										{
 											objValue = objtemplatedetail.testdata.ToString();
 										}
-										else if (text65.ToString().ToLower() == "Static1".ToLower())
+										else if (token.ToString().ToLower() == "Static1".ToLower())
 										{
-											string value16 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
-											List<string> list5 = value16.Split('~').ToList();
-											int num19b = 0;
-											foreach (string item12 in list5)
+											string delimitedSourceText = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+											List<string> sourcePieces = delimitedSourceText.Split('~').ToList();
+											int pieceIndex = 0;
+											foreach (string piece in sourcePieces)
 											{
-												string[] array21 = item12.Split('∬');
-												if (array21.Length > 1)
+												string[] pieceParts = piece.Split('∬');
+												if (pieceParts.Length > 1)
 												{
-													if (num19b == num77)
+													if (pieceIndex == static1Served)
 													{
-														objValue = array21[1];
-														num77++;
+														objValue = pieceParts[1];
+														static1Served++;
 														break;
 													}
-													num19b++;
+													pieceIndex++;
 												}
 											}
 										}
-										else if (text65.ToString().ToLower() == "TimeStamp".ToLower())
+										else if (token.ToString().ToLower() == "TimeStamp".ToLower())
 										{
 											DateTime now = DateTime.Now;
 											objValue = now.ToString(ModGlobal.TimeStamp);
 										}
-										else if (text65.ToString().ToLower() == "DateStamp".ToLower())
+										else if (token.ToString().ToLower() == "DateStamp".ToLower())
 										{
 											DateTime now = DateTime.Now;
 											now = now.AddDays(ModGlobal.DateShift);
 											objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
 										}
-										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num76]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+										else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 										{
-											objValue = ((clsItemDetails)objdatasource[num76]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num76]).itemname.ToString();
+											objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 										}
 										else
 										{
-											objValue = property10.GetValue((clsItemDetails)objdatasource[num76]);
+											objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 										}
 									}
 									catch (Exception)
@@ -1328,18 +1328,18 @@ public partial class clsTemplateLabelXmlwork
 										objValue = string.Empty;
 										try
 										{
-											string pstrvalue10 = string.Empty;
-											foreach (clsItemDetails item13 in objdatasource)
+											string customValue = string.Empty;
+											foreach (clsItemDetails dataItem in objdatasource)
 											{
-												if (item13.CustomItem.ContainsKey(text65.ToString().Trim().ToUpper()))
+												if (dataItem.CustomItem.ContainsKey(token.ToString().Trim().ToUpper()))
 												{
-													item13.CustomItem.TryGetValue(text65.ToString().Trim().ToUpper(), out pstrvalue10);
-													objValue = pstrvalue10;
+													dataItem.CustomItem.TryGetValue(token.ToString().Trim().ToUpper(), out customValue);
+													objValue = customValue;
 												}
-												else if (item13.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+												else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 												{
-													item13.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue10);
-													objValue = pstrvalue10;
+													dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+													objValue = customValue;
 												}
 												else
 												{
@@ -1354,23 +1354,23 @@ public partial class clsTemplateLabelXmlwork
 									}
 									if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 									{
-										stringBuilder5.Append(objValue);
-										stringBuilder5.Append(value14);
+										valueBuilder.Append(objValue);
+										valueBuilder.Append(delimiter);
 									}
 								}
-								if (stringBuilder5.Length != 0)
+								if (valueBuilder.Length != 0)
 								{
-									objValue = stringBuilder5.ToString().Remove(stringBuilder5.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
+									objValue = valueBuilder.ToString().Remove(valueBuilder.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
 									objValue = objValue.ToString().Replace("∬∬", "");
 									objValue = objValue.ToString().Replace("--", " ");
 								}
 							}
 							else
 							{
-								PropertyInfo property11 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-								if (property11 == null)
+								PropertyInfo property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								if (property == null)
 								{
-									property11 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 								}
 								try
 								{
@@ -1391,9 +1391,9 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
 									{
-										objValue = property11.GetValue((clsItemDetails)objdatasource[num76]);
-										bool num66 = double.TryParse(objValue.ToString(), out var _);
-										objValue = ((!num66) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+										bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+										objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 									}
 									else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 									{
@@ -1407,13 +1407,13 @@ public partial class clsTemplateLabelXmlwork
 									{
 										objValue = pstrqtyonlable;
 									}
-									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[num76]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
+									else if (objtemplatedetail.datasourcetext.ToLower() == "itemname".ToLower() && ((clsItemDetails)objdatasource[itemIndex]).subitemof != null && qBConfiguration.GetLabelConfigSettings("SubItemOfBarcode") == "1")
 									{
-										objValue = ((clsItemDetails)objdatasource[num76]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[num76]).itemname.ToString();
+										objValue = ((clsItemDetails)objdatasource[itemIndex]).subitemof.ToString() + ":" + ((clsItemDetails)objdatasource[itemIndex]).itemname.ToString();
 									}
 									else
 									{
-										objValue = property11.GetValue((clsItemDetails)objdatasource[num76]);
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									}
 								}
 								catch (Exception)
@@ -1421,18 +1421,18 @@ public partial class clsTemplateLabelXmlwork
 									objValue = string.Empty;
 									try
 									{
-										string pstrvalue11 = string.Empty;
-										foreach (clsItemDetails item14 in objdatasource)
+										string customValue = string.Empty;
+										foreach (clsItemDetails dataItem in objdatasource)
 										{
-											if (item14.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+											if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 											{
-												item14.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue11);
-												objValue = pstrvalue11;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
-											else if (item14.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 											{
-												item14.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue11);
-												objValue = pstrvalue11;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
 											else
 											{
@@ -1450,14 +1450,14 @@ public partial class clsTemplateLabelXmlwork
 							// decimal point become part of the Code 39 data.
 							if (objtemplatedetail.datasourcetext.ToLower() == "salesprice" && objValue != null)
 							{
-								bool num14 = double.TryParse(objValue.ToString(), out var _);
-								barcode2.Code = ((!num14) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+								bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+								barcode2.Code = ((!isNumeric) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 							}
 							else
 							{
 								barcode2.Code = ((objValue != null) ? objValue.ToString() : string.Empty);
 							}
-							num76++;
+							itemIndex++;
 						}
 						// StartStopText false keeps the * start and stop characters out of the
 						// printed text. Extended true lets Code 39 carry full ASCII rather than
@@ -1655,65 +1655,65 @@ public partial class clsTemplateLabelXmlwork
 					// embeds nothing.
 					pcb.SetFontAndSize(FontFactory.GetFont(resourceName).BaseFont, fontsize);
 					pcb.SetTextMatrix(x, y);
-					int num11 = 0;
+					int itemIndex = 0;
 					// Each item in objdatasource is drawn from the same x and y, so several items
 					// print over one another on the single page. x and y are not reset between
 					// items, so the alignment shifts below add up from one item to the next.
-					while (num11 < objdatasource.Count)
+					while (itemIndex < objdatasource.Count)
 					{
-						StringBuilder stringBuilder = new StringBuilder();
+						StringBuilder valueBuilder = new StringBuilder();
 						if (!string.IsNullOrEmpty(objtemplatedetail.delimiter))
 						{
-							pn = new List<string>();
-							int num12 = 0;
-							string value = objtemplatedetail.delimiter;
-							string value2 = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
-							pn = value2.Split('~').ToList();
-							foreach (string text5 in pn)
+							tokens = new List<string>();
+							int static1Served = 0;
+							string delimiter = objtemplatedetail.delimiter;
+							string delimitedSource = objtemplatedetail.datasource.Replace(objtemplatedetail.delimiter, "~");
+							tokens = delimitedSource.Split('~').ToList();
+							foreach (string token in tokens)
 							{
-								PropertyInfo property = type.GetProperty(text5.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+								PropertyInfo property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
 								if (property == null)
 								{
-									property = type.GetProperty(text5.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+									property = type.GetProperty(token.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 								}
 								try
 								{
-									if (text5.ToString().ToLower() == "static")
+									if (token.ToString().ToLower() == "static")
 									{
 										objValue = objtemplatedetail.testdata.ToString();
 									}
-									else if (text5.ToString().ToLower() == "Static1".ToLower())
+									else if (token.ToString().ToLower() == "Static1".ToLower())
 									{
-										string value3 = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
-										List<string> list = value3.Split('~').ToList();
-										int num13 = 0;
-										foreach (string item in list)
+										string delimitedSourceText = objtemplatedetail.datasourcetext.Replace(objtemplatedetail.delimiter, "~");
+										List<string> sourcePieces = delimitedSourceText.Split('~').ToList();
+										int pieceIndex = 0;
+										foreach (string piece in sourcePieces)
 										{
-											string[] array = item.Split('∬');
-											if (array.Length > 1)
+											string[] pieceParts = piece.Split('∬');
+											if (pieceParts.Length > 1)
 											{
-												if (num13 == num12)
+												if (pieceIndex == static1Served)
 												{
-													objValue = array[1];
-													num12++;
+													objValue = pieceParts[1];
+													static1Served++;
 													break;
 												}
-												num13++;
+												pieceIndex++;
 											}
 										}
 									}
-									else if (text5.ToString().ToLower() == "TimeStamp".ToLower())
+									else if (token.ToString().ToLower() == "TimeStamp".ToLower())
 									{
 										DateTime now = DateTime.Now;
 										objValue = now.ToString(ModGlobal.TimeStamp);
 									}
-									else if (text5.ToString().ToLower() == "DateStamp".ToLower())
+									else if (token.ToString().ToLower() == "DateStamp".ToLower())
 									{
 										DateTime now = DateTime.Now;
 										now = now.AddDays(ModGlobal.DateShift);
 										objValue = now.ToString(Convert.ToString(ModGlobal.DataStamp));
 									}
-									else if (text5.ToString().ToLower() == "description" || text5.ToString().ToLower() == "purchasedesc")
+									else if (token.ToString().ToLower() == "description" || token.ToString().ToLower() == "purchasedesc")
 									{
 										// description and purchasedesc can be cut at
 										// trimTextValue, or at trimTextValue1 when the first does
@@ -1723,7 +1723,7 @@ public partial class clsTemplateLabelXmlwork
 										// " gives "Large" or "Red". A null property value with no
 										// trim text throws on ToString and goes to the CustomItem
 										// fallback.
-										object trimSource = property.GetValue((clsItemDetails)objdatasource[num11]);
+										object trimSource = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 										if (objtemplatedetail.trimTextValue != null && objtemplatedetail.trimTextValue != "")
 										{
 											string trimText = objtemplatedetail.trimTextValue;
@@ -1764,7 +1764,7 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else
 									{
-										objValue = property.GetValue((clsItemDetails)objdatasource[num11]);
+										objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									}
 								}
 								catch (Exception)
@@ -1772,18 +1772,18 @@ public partial class clsTemplateLabelXmlwork
 									objValue = string.Empty;
 									try
 									{
-										string pstrvalue = string.Empty;
-										foreach (clsItemDetails current19 in objdatasource)
+										string customValue = string.Empty;
+										foreach (clsItemDetails dataItem in objdatasource)
 										{
-											if (current19.CustomItem.ContainsKey(text5.ToString().Trim().ToUpper()))
+											if (dataItem.CustomItem.ContainsKey(token.ToString().Trim().ToUpper()))
 											{
-												current19.CustomItem.TryGetValue(text5.ToString().Trim().ToUpper(), out pstrvalue);
-												objValue = pstrvalue;
+												dataItem.CustomItem.TryGetValue(token.ToString().Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
-											else if (current19.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+											else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 											{
-												current19.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue);
-												objValue = pstrvalue;
+												dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+												objValue = customValue;
 											}
 											else
 											{
@@ -1798,23 +1798,23 @@ public partial class clsTemplateLabelXmlwork
 								}
 								if (!string.IsNullOrEmpty(Convert.ToString(objValue)))
 								{
-									stringBuilder.Append(objValue);
-									stringBuilder.Append(value);
+									valueBuilder.Append(objValue);
+									valueBuilder.Append(delimiter);
 								}
 							}
-							if (stringBuilder.Length != 0)
+							if (valueBuilder.Length != 0)
 							{
-								objValue = stringBuilder.ToString().Remove(stringBuilder.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
+								objValue = valueBuilder.ToString().Remove(valueBuilder.Length - objtemplatedetail.delimiter.Length, objtemplatedetail.delimiter.Length);
 								objValue = objValue.ToString().Replace("∬∬", "");
 								objValue = objValue.ToString().Replace("--", " ");
 							}
 						}
 						else
 						{
-							PropertyInfo property2 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
-							if (property2 == null)
+							PropertyInfo property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim().ToLower());
+							if (property == null)
 							{
-								property2 = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
+								property = type.GetProperty(objtemplatedetail.datasourcetext.ToString().Replace(Environment.NewLine, string.Empty).Trim());
 							}
 							try
 							{
@@ -1835,9 +1835,9 @@ public partial class clsTemplateLabelXmlwork
 								}
 								else if (objtemplatedetail.datasourcetext.ToLower() == "salesprice")
 								{
-									objValue = property2.GetValue((clsItemDetails)objdatasource[num11]);
-									bool num15 = double.TryParse(objValue.ToString(), out var _);
-									objValue = ((!num15) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+									objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
+									bool isNumeric = double.TryParse(objValue.ToString(), out var _);
+									objValue = ((!isNumeric) ? objValue.ToString() : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 								}
 								else if (objtemplatedetail.datasourcetext.ToLower() == "lotno")
 								{
@@ -1853,30 +1853,30 @@ public partial class clsTemplateLabelXmlwork
 								}
 								else if (objtemplatedetail.datasourcetext.ToLower() == "description" || objtemplatedetail.datasourcetext.ToLower() == "purchasedesc")
 								{
-									object trimSource2 = property2.GetValue((clsItemDetails)objdatasource[num11]);
+									object trimSource = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 									if (objtemplatedetail.trimTextValue != null && objtemplatedetail.trimTextValue != "")
 									{
-										string trimText2 = objtemplatedetail.trimTextValue;
-										string trimText3 = ((objtemplatedetail.trimTextValue1 != null) ? objtemplatedetail.trimTextValue1 : "");
-										string selection2 = objtemplatedetail.trimSelection;
-										if (trimSource2 != null && trimSource2.ToString() != "")
+										string trimText = objtemplatedetail.trimTextValue;
+										string trimText1 = ((objtemplatedetail.trimTextValue1 != null) ? objtemplatedetail.trimTextValue1 : "");
+										string selection = objtemplatedetail.trimSelection;
+										if (trimSource != null && trimSource.ToString() != "")
 										{
-											string[] trimParts2 = trimSource2.ToString().Split(new string[1] { trimText2 }, StringSplitOptions.None);
-											if (trimParts2.Length <= 1 && trimText3 != "")
+											string[] trimParts = trimSource.ToString().Split(new string[1] { trimText }, StringSplitOptions.None);
+											if (trimParts.Length <= 1 && trimText1 != "")
 											{
-												trimParts2 = trimSource2.ToString().Split(new string[1] { trimText3 }, StringSplitOptions.None);
+												trimParts = trimSource.ToString().Split(new string[1] { trimText1 }, StringSplitOptions.None);
 											}
-											if (trimParts2.Length > 1 && selection2 == "trimafter")
+											if (trimParts.Length > 1 && selection == "trimafter")
 											{
-												objValue = trimParts2[1].ToString();
+												objValue = trimParts[1].ToString();
 											}
-											else if (trimParts2.Length > 1 && selection2 == "trimbefore")
+											else if (trimParts.Length > 1 && selection == "trimbefore")
 											{
-												objValue = trimParts2[0].ToString();
+												objValue = trimParts[0].ToString();
 											}
 											else
 											{
-												objValue = trimSource2.ToString();
+												objValue = trimSource.ToString();
 											}
 										}
 										else
@@ -1886,12 +1886,12 @@ public partial class clsTemplateLabelXmlwork
 									}
 									else
 									{
-										objValue = trimSource2.ToString();
+										objValue = trimSource.ToString();
 									}
 								}
 								else
 								{
-									objValue = property2.GetValue((clsItemDetails)objdatasource[num11]);
+									objValue = property.GetValue((clsItemDetails)objdatasource[itemIndex]);
 								}
 							}
 							catch (Exception)
@@ -1899,18 +1899,18 @@ public partial class clsTemplateLabelXmlwork
 								objValue = string.Empty;
 								try
 								{
-									string pstrvalue2 = string.Empty;
-									foreach (clsItemDetails current20 in objdatasource)
+									string customValue = string.Empty;
+									foreach (clsItemDetails dataItem in objdatasource)
 									{
-										if (current20.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
+										if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper()))
 										{
-											current20.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out pstrvalue2);
-											objValue = pstrvalue2;
+											dataItem.CustomItem.TryGetValue(objtemplatedetail.datasourcetext.ToString().Trim().ToUpper(), out customValue);
+											objValue = customValue;
 										}
-										else if (current20.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
+										else if (dataItem.CustomItem.ContainsKey(objtemplatedetail.datasource.Trim().ToUpper()))
 										{
-											current20.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out pstrvalue2);
-											objValue = pstrvalue2;
+											dataItem.CustomItem.TryGetValue(objtemplatedetail.datasource.Trim().ToUpper(), out customValue);
+											objValue = customValue;
 										}
 										else
 										{
@@ -2692,7 +2692,7 @@ public partial class clsTemplateLabelXmlwork
 								pcb.ShowTextAligned(alignment23, objValue.ToString(), x, y, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 							}
 						}
-						num11++;
+						itemIndex++;
 					}
 					pcb.EndText();
 				}
