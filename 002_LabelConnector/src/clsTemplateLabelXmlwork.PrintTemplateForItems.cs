@@ -27,7 +27,7 @@ public partial class clsTemplateLabelXmlwork
 		float pageWidth = 48f;
 		float pageHeight = 48f;
 		float inchesPerPixel = 0.010416f;
-		double num19 = 0.0;
+		double qrWidthInches = 0.0;
 		string pstrData = string.Empty;
 		string pstrPrintfun = string.Empty;
 		string src = string.Empty;
@@ -121,12 +121,12 @@ public partial class clsTemplateLabelXmlwork
 						{
 							// The placeholder image is sized at the full imgwidth and imgheight,
 							// not halved like the other images.
-							iTextSharp.text.Image image2 = iTextSharp.text.Image.GetInstance(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\Images\\default.png"));
-							image2.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth), Convert.ToSingle(objtemplatedetail.imgheight));
-							image2.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth), Convert.ToSingle(objtemplatedetail.imgheight));
-							image2.SetAbsolutePosition(x, y);
-							image2.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-							pcb.AddImage(image2);
+							iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\Images\\default.png"));
+							image.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth), Convert.ToSingle(objtemplatedetail.imgheight));
+							image.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth), Convert.ToSingle(objtemplatedetail.imgheight));
+							image.SetAbsolutePosition(x, y);
+							image.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+							pcb.AddImage(image);
 						}
 					}
 					else
@@ -188,12 +188,12 @@ public partial class clsTemplateLabelXmlwork
 						// message.
 						if (File.Exists(imagePath))
 						{
-							iTextSharp.text.Image image3 = iTextSharp.text.Image.GetInstance(Environment.ExpandEnvironmentVariables(imagePath));
-							image3.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
-							image3.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
-							image3.SetAbsolutePosition(x, y);
-							image3.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-							pcb.AddImage(image3);
+							iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(Environment.ExpandEnvironmentVariables(imagePath));
+							image.ScaleToFit(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
+							image.ScaleAbsolute(Convert.ToSingle(objtemplatedetail.imgwidth) / 2f, Convert.ToSingle(objtemplatedetail.imgheight) / 2f);
+							image.SetAbsolutePosition(x, y);
+							image.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+							pcb.AddImage(image);
 						}
 					}
 				}
@@ -537,11 +537,11 @@ public partial class clsTemplateLabelXmlwork
 								// module width in points, not the total width. The image width
 								// then follows from the length of Code.
 								barcode.X = Convert.ToSingle(objtemplatedetail.imgwidth);
-								iTextSharp.text.Image image7 = barcode.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
+								iTextSharp.text.Image barcodeImage = barcode.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
 								// This keeps the generated width and forces the height to
 								// imgheight divided by inchesPerPixel. An empty imgheight gives a
 								// height of 0.
-								image7.ScaleAbsolute(image7.Width, imgHeight.Value);
+								barcodeImage.ScaleAbsolute(barcodeImage.Width, imgHeight.Value);
 								// With LabelAlign "1" the image is centred on the page: across the
 								// width for 0 and 180 degrees, and along the height for 90 and
 								// 270, using the unrotated image width. Example: page width 192
@@ -552,33 +552,33 @@ public partial class clsTemplateLabelXmlwork
 								{
 									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 									{
-										image7.SetAbsolutePosition(pageWidth / 2f - image7.Width / 2f, y);
+										barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 									{
-										image7.SetAbsolutePosition(x, pageHeight / 2f - image7.Width / 2f);
+										barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 									{
-										image7.SetAbsolutePosition(pageWidth / 2f - image7.Width / 2f, y);
+										barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 									{
-										image7.SetAbsolutePosition(x, pageHeight / 2f - image7.Width / 2f);
+										barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 									}
 									else
 									{
-										image7.SetAbsolutePosition(x, y);
+										barcodeImage.SetAbsolutePosition(x, y);
 									}
 								}
 								else
 								{
-									image7.SetAbsolutePosition(x, y);
+									barcodeImage.SetAbsolutePosition(x, y);
 								}
 								// Rotation is applied around the image after positioning, so the
 								// centred positions above refer to the unrotated size.
-								image7.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-								pcb.AddImage(image7);
+								barcodeImage.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.AddImage(barcodeImage);
 							}
 						}
 						catch (Exception)
@@ -587,7 +587,7 @@ public partial class clsTemplateLabelXmlwork
 					}
 					else if (objtemplatedetail.barcodetype.ToString().ToLower() == "qrcode")
 					{
-						string text59 = string.Empty;
+						string qrText = string.Empty;
 						// This builder is created once, outside the per-item loop. With several
 						// items the QR payload therefore joins the parts of every item. The Code
 						// 128 and Code 39 branches start a fresh builder for each item.
@@ -686,9 +686,9 @@ public partial class clsTemplateLabelXmlwork
 								{
 									// This removes the trailing delimiter exactly as in the Code
 									// 128 branch: "A|B|" becomes "A|B".
-									text59 = valueBuilder.ToString().Remove(valueBuilder.Length - delimiter.Length, delimiter.Length);
-									text59 = text59.Replace("∬∬", "");
-									text59 = text59.Replace("--", " ");
+									qrText = valueBuilder.ToString().Remove(valueBuilder.Length - delimiter.Length, delimiter.Length);
+									qrText = qrText.Replace("∬∬", "");
+									qrText = qrText.Replace("--", " ");
 								}
 							}
 							else
@@ -771,52 +771,52 @@ public partial class clsTemplateLabelXmlwork
 										objValue = string.Empty;
 									}
 								}
-								text59 = Convert.ToString(objValue);
+								qrText = Convert.ToString(objValue);
 							}
 							itemIndex++;
 						}
 						try
 						{
-							if (!string.IsNullOrWhiteSpace(text59))
+							if (!string.IsNullOrWhiteSpace(qrText))
 							{
-								num19 = Convert.ToDouble(objtemplatedetail.imgwidth) + 0.25;
-								double? num21 = ((objtemplatedetail.imgwidth != "") ? new double?(num19 / inchesPerPixel) : new double?(0.0));
-								int num20 = (int)Math.Round(Convert.ToDecimal(num21.Value));
+								qrWidthInches = Convert.ToDouble(objtemplatedetail.imgwidth) + 0.25;
+								double? qrWidth = ((objtemplatedetail.imgwidth != "") ? new double?(qrWidthInches / inchesPerPixel) : new double?(0.0));
+								int qrSize = (int)Math.Round(Convert.ToDecimal(qrWidth.Value));
 								// The path without a delimiter reaches here uncleaned, so these
 								// replacements also cover plain values.
-								text59 = text59.Replace("∬∬", "");
-								text59 = text59.Replace("--", " ");
-								BarcodeQRCode barcodeQRCode = new BarcodeQRCode(text59, num20, num20, null);
-								iTextSharp.text.Image image8 = barcodeQRCode.GetImage();
+								qrText = qrText.Replace("∬∬", "");
+								qrText = qrText.Replace("--", " ");
+								BarcodeQRCode barcodeQRCode = new BarcodeQRCode(qrText, qrSize, qrSize, null);
+								iTextSharp.text.Image barcodeImage = barcodeQRCode.GetImage();
 								if (objtemplatedetail.LabelAlign == "1")
 								{
 									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 									{
-										image8.SetAbsolutePosition(pageWidth / 2f - image8.Width / 2f, y);
+										barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 									{
-										image8.SetAbsolutePosition(x, pageHeight / 2f - image8.Width / 2f);
+										barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 									{
-										image8.SetAbsolutePosition(pageWidth / 2f - image8.Width / 2f, y);
+										barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 									{
-										image8.SetAbsolutePosition(x, pageHeight / 2f - image8.Width / 2f);
+										barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 									}
 									else
 									{
-										image8.SetAbsolutePosition(x, y);
+										barcodeImage.SetAbsolutePosition(x, y);
 									}
 								}
 								else
 								{
-									image8.SetAbsolutePosition(x, y);
+									barcodeImage.SetAbsolutePosition(x, y);
 								}
-								image8.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-								pcb.AddImage(image8);
+								barcodeImage.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.AddImage(barcodeImage);
 							}
 						}
 						catch (Exception)
@@ -825,7 +825,7 @@ public partial class clsTemplateLabelXmlwork
 					}
 					else if (objtemplatedetail.barcodetype.ToString().ToLower() == "datamatrix")
 					{
-						string pstrData2 = string.Empty;
+						string dataMatrixText = string.Empty;
 						// Like the QR branch, this builder lives outside the item loop, so a
 						// delimited Data Matrix joins the parts of every item.
 						StringBuilder valueBuilder = new StringBuilder();
@@ -919,9 +919,9 @@ public partial class clsTemplateLabelXmlwork
 								}
 								if (valueBuilder.Length != 0)
 								{
-									pstrData2 = valueBuilder.ToString().Remove(valueBuilder.Length - delimiter.Length, delimiter.Length);
-									pstrData2 = pstrData2.Replace("∬∬", "");
-									pstrData2 = pstrData2.Replace("--", " ");
+									dataMatrixText = valueBuilder.ToString().Remove(valueBuilder.Length - delimiter.Length, delimiter.Length);
+									dataMatrixText = dataMatrixText.Replace("∬∬", "");
+									dataMatrixText = dataMatrixText.Replace("--", " ");
 								}
 							}
 							else
@@ -1004,21 +1004,21 @@ public partial class clsTemplateLabelXmlwork
 										objValue = string.Empty;
 									}
 								}
-								pstrData2 = Convert.ToString(objValue);
+								dataMatrixText = Convert.ToString(objValue);
 							}
 							itemIndex++;
 						}
 						try
 						{
-							if (!string.IsNullOrWhiteSpace(pstrData2))
+							if (!string.IsNullOrWhiteSpace(dataMatrixText))
 							{
 								// ZXing takes Width and Height in pixels. Both come from imgwidth,
 								// so a square symbol is requested and imgheight is not read.
 								// Convert.ToInt32 throws on a string such as "1.5", and the catch
 								// leaves the symbol off.
-								int num21 = Convert.ToInt32(objtemplatedetail.imgwidth);
-								int num22 = Convert.ToInt32(objtemplatedetail.imgwidth);
-								int num23 = 0;
+								int matrixWidth = Convert.ToInt32(objtemplatedetail.imgwidth);
+								int matrixHeight = Convert.ToInt32(objtemplatedetail.imgwidth);
+								int matrixMargin = 0;
 								// Only Width, Height and Margin of these options are set. Margin 0
 								// leaves no quiet zone around the symbol, so the template must
 								// provide the spacing.
@@ -1027,44 +1027,44 @@ public partial class clsTemplateLabelXmlwork
 									Format = ZXing.BarcodeFormat.DATA_MATRIX,
 									Options = new ZXing.QrCode.QrCodeEncodingOptions
 									{
-										Height = num22,
-										Width = num21,
-										Margin = num23
+										Height = matrixHeight,
+										Width = matrixWidth,
+										Margin = matrixMargin
 									}
 								};
-								ZXing.Rendering.PixelData pixelData = barcodeWriterPixelData.Write(pstrData2);
-								iTextSharp.text.Image image9 = iTextSharp.text.Image.GetInstance((System.Drawing.Image)pixelData.ToBitmap(), BaseColor.BLACK);
-								if (image9 != null)
+								ZXing.Rendering.PixelData pixelData = barcodeWriterPixelData.Write(dataMatrixText);
+								iTextSharp.text.Image barcodeImage = iTextSharp.text.Image.GetInstance((System.Drawing.Image)pixelData.ToBitmap(), BaseColor.BLACK);
+								if (barcodeImage != null)
 								{
 									if (objtemplatedetail.LabelAlign == "1")
 									{
 										if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 										{
-											image9.SetAbsolutePosition(pageWidth / 2f - image9.Width / 2f, y);
+											barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 										{
-											image9.SetAbsolutePosition(x, pageHeight / 2f - image9.Width / 2f);
+											barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 										{
-											image9.SetAbsolutePosition(pageWidth / 2f - image9.Width / 2f, y);
+											barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 										{
-											image9.SetAbsolutePosition(x, pageHeight / 2f - image9.Width / 2f);
+											barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 										}
 										else
 										{
-											image9.SetAbsolutePosition(x, y);
+											barcodeImage.SetAbsolutePosition(x, y);
 										}
 									}
 									else
 									{
-										image9.SetAbsolutePosition(x, y);
+										barcodeImage.SetAbsolutePosition(x, y);
 									}
-									image9.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-									pcb.AddImage(image9);
+									barcodeImage.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									pcb.AddImage(barcodeImage);
 								}
 							}
 						}
@@ -1216,37 +1216,37 @@ public partial class clsTemplateLabelXmlwork
 										barcodeEAN.Size = fontsize;
 									}
 									barcodeEAN.X = Convert.ToSingle(objtemplatedetail.imgwidth);
-									iTextSharp.text.Image image10 = barcodeEAN.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
-									image10.ScaleAbsolute(image10.Width, imgHeight.Value);
+									iTextSharp.text.Image barcodeImage = barcodeEAN.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
+									barcodeImage.ScaleAbsolute(barcodeImage.Width, imgHeight.Value);
 									if (objtemplatedetail.LabelAlign == "1")
 									{
 										if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 										{
-											image10.SetAbsolutePosition(pageWidth / 2f - image10.Width / 2f, y);
+											barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 										{
-											image10.SetAbsolutePosition(x, pageHeight / 2f - image10.Width / 2f);
+											barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 										{
-											image10.SetAbsolutePosition(pageWidth / 2f - image10.Width / 2f, y);
+											barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 										}
 										else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 										{
-											image10.SetAbsolutePosition(x, pageHeight / 2f - image10.Width / 2f);
+											barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 										}
 										else
 										{
-											image10.SetAbsolutePosition(x, y);
+											barcodeImage.SetAbsolutePosition(x, y);
 										}
 									}
 									else
 									{
-										image10.SetAbsolutePosition(x, y);
+										barcodeImage.SetAbsolutePosition(x, y);
 									}
-									image10.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-									pcb.AddImage(image10);
+									barcodeImage.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+									pcb.AddImage(barcodeImage);
 								}
 							}
 							catch (Exception)
@@ -1258,7 +1258,7 @@ public partial class clsTemplateLabelXmlwork
 					{
 						// One Barcode39 serves every item and each pass replaces its Code, so only
 						// the last item's value is drawn.
-						Barcode39 barcode2 = new Barcode39();
+						Barcode39 barcode = new Barcode39();
 						int itemIndex = 0;
 						while (itemIndex < objdatasource.Count)
 						{
@@ -1451,80 +1451,80 @@ public partial class clsTemplateLabelXmlwork
 							if (objtemplatedetail.datasourcetext.ToLower() == "salesprice" && objValue != null)
 							{
 								bool isNumeric = double.TryParse(objValue.ToString(), out var _);
-								barcode2.Code = ((!isNumeric) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
+								barcode.Code = ((!isNumeric) ? ((objValue != null) ? objValue.ToString() : string.Empty) : Convert.ToDouble(objValue.ToString()).ToString("N2"));
 							}
 							else
 							{
-								barcode2.Code = ((objValue != null) ? objValue.ToString() : string.Empty);
+								barcode.Code = ((objValue != null) ? objValue.ToString() : string.Empty);
 							}
 							itemIndex++;
 						}
 						// StartStopText false keeps the * start and stop characters out of the
 						// printed text. Extended true lets Code 39 carry full ASCII rather than
 						// only its base character set.
-						barcode2.StartStopText = false;
-						barcode2.Extended = true;
+						barcode.StartStopText = false;
+						barcode.Extended = true;
 						try
 						{
-							if (barcode2.Code != null && barcode2.Code != string.Empty)
+							if (barcode.Code != null && barcode.Code != string.Empty)
 							{
 								if (fontsize == 0f || !Convert.ToBoolean(objtemplatedetail.barcharvisible))
 								{
-									barcode2.Font = null;
+									barcode.Font = null;
 								}
 								else
 								{
-									barcode2.Baseline = ((Convert.ToInt32(objtemplatedetail.DataCharView) != 0) ? Convert.ToSingle(fontsize) : Convert.ToSingle(-(Convert.ToInt32(fontsize) / 4)));
+									barcode.Baseline = ((Convert.ToInt32(objtemplatedetail.DataCharView) != 0) ? Convert.ToSingle(fontsize) : Convert.ToSingle(-(Convert.ToInt32(fontsize) / 4)));
 									switch (Convert.ToInt32(objtemplatedetail.DataCharAlign))
 									{
 									case 0:
-										barcode2.TextAlignment = 0;
+										barcode.TextAlignment = 0;
 										break;
 									case 1:
-										barcode2.TextAlignment = 1;
+										barcode.TextAlignment = 1;
 										break;
 									case 2:
-										barcode2.TextAlignment = 2;
+										barcode.TextAlignment = 2;
 										break;
 									default:
-										barcode2.TextAlignment = 1;
+										barcode.TextAlignment = 1;
 										break;
 									}
-									barcode2.Font = BaseFont.CreateFont("Helvetica", "Cp1252", false);
-									barcode2.Size = fontsize;
+									barcode.Font = BaseFont.CreateFont("Helvetica", "Cp1252", false);
+									barcode.Size = fontsize;
 								}
-								barcode2.X = Convert.ToSingle(objtemplatedetail.imgwidth);
-								iTextSharp.text.Image image11 = barcode2.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
-								image11.ScaleAbsolute(image11.Width, imgHeight.Value);
+								barcode.X = Convert.ToSingle(objtemplatedetail.imgwidth);
+								iTextSharp.text.Image barcodeImage = barcode.CreateImageWithBarcode(pcb, BaseColor.BLACK, BaseColor.BLACK);
+								barcodeImage.ScaleAbsolute(barcodeImage.Width, imgHeight.Value);
 								if (objtemplatedetail.LabelAlign == "1")
 								{
 									if (Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 									{
-										image11.SetAbsolutePosition(pageWidth / 2f - image11.Width / 2f, y);
+										barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 									{
-										image11.SetAbsolutePosition(x, pageHeight / 2f - image11.Width / 2f);
+										barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 									{
-										image11.SetAbsolutePosition(pageWidth / 2f - image11.Width / 2f, y);
+										barcodeImage.SetAbsolutePosition(pageWidth / 2f - barcodeImage.Width / 2f, y);
 									}
 									else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 									{
-										image11.SetAbsolutePosition(x, pageHeight / 2f - image11.Width / 2f);
+										barcodeImage.SetAbsolutePosition(x, pageHeight / 2f - barcodeImage.Width / 2f);
 									}
 									else
 									{
-										image11.SetAbsolutePosition(x, y);
+										barcodeImage.SetAbsolutePosition(x, y);
 									}
 								}
 								else
 								{
-									image11.SetAbsolutePosition(x, y);
+									barcodeImage.SetAbsolutePosition(x, y);
 								}
-								image11.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
-								pcb.AddImage(image11);
+								barcodeImage.RotationDegrees = ((objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.AddImage(barcodeImage);
 							}
 						}
 						catch (Exception)
