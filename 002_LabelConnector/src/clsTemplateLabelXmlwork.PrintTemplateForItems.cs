@@ -30,11 +30,11 @@ public partial class clsTemplateLabelXmlwork
 		double qrWidthInches = 0.0;
 		string pstrData = string.Empty;
 		string pstrPrintfun = string.Empty;
-		string src = string.Empty;
-		string pstrExepath = string.Empty;
+		string wrappedValue = string.Empty;
+		string wrappedTestData = string.Empty;
 		List<string> tokens = null;
-		float single2 = 48f;
-		float single3 = 48f;
+		float lineOffsetX = 48f;
+		float lineOffsetY = 48f;
 		string tiffPath = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfPrintImagesList\\" + Templatename + "\\" + Templatename + ".Tiff");
 		string pdfPath = Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\ZPLPrint\\" + Templatename + ".pdf");
 		QBConfiguration qBConfiguration = new QBConfiguration();
@@ -1534,26 +1534,26 @@ public partial class clsTemplateLabelXmlwork
 				}
 				else
 				{
-					// flag records the LineBreakEnable setting. flag2 marks a field whose
-					// datasource or datasourcetext contains "desc". Both must be set before
-					// embedded newlines split the text.
-					bool flag = false;
-					bool flag2 = false;
+					// lineBreakEnabled records the LineBreakEnable setting. isDescription marks a
+					// field whose datasource or datasourcetext contains "desc". Both must be set
+					// before embedded newlines split the text.
+					bool lineBreakEnabled = false;
+					bool isDescription = false;
 					string resourceName = "Helvetica";
-					string text3 = objtemplatedetail.FontType;
+					string fontType = objtemplatedetail.FontType;
 					// A null FontType or FontColor falls back to "0", which is Helvetica in black.
 					// Unknown codes get the same defaults from the switch below.
-					if (text3 == null)
+					if (fontType == null)
 					{
-						text3 = "0";
+						fontType = "0";
 					}
 					BaseColor baseColor = BaseColor.BLACK;
-					string text4 = objtemplatedetail.FontColor;
-					if (text4 == null)
+					string fontColor = objtemplatedetail.FontColor;
+					if (fontColor == null)
 					{
-						text4 = "0";
+						fontColor = "0";
 					}
-					switch (text3)
+					switch (fontType)
 					{
 					case "0":
 						resourceName = "Helvetica";
@@ -1601,7 +1601,7 @@ public partial class clsTemplateLabelXmlwork
 						resourceName = "Helvetica";
 						break;
 					}
-					switch (text4)
+					switch (fontColor)
 					{
 					case "0":
 						baseColor = BaseColor.BLACK;
@@ -1928,11 +1928,11 @@ public partial class clsTemplateLabelXmlwork
 						// custom names that merely contain those letters.
 						if (objtemplatedetail.datasource.ToString().ToLower().Contains("desc") || objtemplatedetail.datasourcetext.ToString().ToLower().Contains("desc"))
 						{
-							flag2 = true;
+							isDescription = true;
 						}
 						if (qBConfiguration.GetLabelConfigSettings("LineBreakEnable").ToString() == "1")
 						{
-							flag = true;
+							lineBreakEnabled = true;
 						}
 						// A null value becomes an empty string, so the ToString calls below cannot
 						// fail on it.
@@ -1940,7 +1940,7 @@ public partial class clsTemplateLabelXmlwork
 						{
 							objValue = "";
 						}
-						int num53 = 0;
+						int layoutMode = 0;
 						// The layout mode is chosen by the first condition that matches. 1 splits
 						// the WordWrap result into lines, 2 splits the LineBreakByChar result, and
 						// 0 draws the value on one line. wordwrap and orientation must parse as
@@ -1948,56 +1948,56 @@ public partial class clsTemplateLabelXmlwork
 						// any try, which aborts the whole print.
 						if (Convert.ToInt32(objtemplatedetail.wordwrap) > 0 && objValue != null)
 						{
-							src = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
-							// pstrExepath keeps the wrapped testdata; the centring blocks below
-							// measure it instead of the item's own value.
-							pstrExepath = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
-							num53 = 1;
+							wrappedValue = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							// wrappedTestData keeps the wrapped testdata; the centring blocks
+							// below measure it instead of the item's own value.
+							wrappedTestData = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							layoutMode = 1;
 						}
-						else if (flag2 && flag && objValue != null && objValue.ToString().Contains("\n"))
+						else if (isDescription && lineBreakEnabled && objValue != null && objValue.ToString().Contains("\n"))
 						{
-							src = LineBreakByChar(Convert.ToString(objValue), "\n", fontsize);
-							num53 = 2;
+							wrappedValue = LineBreakByChar(Convert.ToString(objValue), "\n", fontsize);
+							layoutMode = 2;
 						}
 						else if (!string.IsNullOrWhiteSpace(objtemplatedetail.orientation) && Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null)
 						{
-							src = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
-							pstrExepath = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
-							num53 = 1;
+							wrappedValue = WordWrap(objValue.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							wrappedTestData = WordWrap(objtemplatedetail.testdata.ToString(), Convert.ToInt32(objtemplatedetail.wordwrap), fontsize);
+							layoutMode = 1;
 						}
 						else if (!string.IsNullOrWhiteSpace(objtemplatedetail.linebreak) || (!string.IsNullOrWhiteSpace(objtemplatedetail.orientation) && Convert.ToInt32(objtemplatedetail.orientation) > 0 && objValue != null))
 						{
 							// All whitespace is stripped before the text is split at linebreak, so
 							// "A B" is handled as "AB".
-							src = LineBreakByChar(Regex.Replace(Convert.ToString(objValue), "\\s", ""), Convert.ToString(objtemplatedetail.linebreak), fontsize);
-							num53 = 2;
+							wrappedValue = LineBreakByChar(Regex.Replace(Convert.ToString(objValue), "\\s", ""), Convert.ToString(objtemplatedetail.linebreak), fontsize);
+							layoutMode = 2;
 						}
-						if (num53 == 1)
+						if (layoutMode == 1)
 						{
 							// Lines are separated only by "\r\n"; a lone "\n" stays inside a line.
-							string[] array2 = src.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
+							string[] lines = wrappedValue.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
 							// For 30, 60 and 45 degrees each following line is shifted by fixed
 							// steps in points: 30 uses +5 in x and -8 in y, 60 uses +8 and -6, 45
 							// uses +7 and -7. Blank lines are not drawn but still advance the
 							// step.
 							if (Convert.ToSingle(objtemplatedetail.orientation) == 30f)
 							{
-								single2 = 0f;
-								single3 = 0f;
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array2.Length != 0)
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
 									// This finds the index of the longest line. OrderBy is stable
 									// and Last takes the final entry, so on a tie the later line
 									// is used. Its valH from frmgetsize must parse as Int16, and
 									// dividing by 3.5 gives the shift in x: valH "70" moves x
 									// right by 20.
-									int index2 = array2.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize2 = new frmgetsize(array2[index2].ToString(), objtemplatedetail.fontsize);
-									frmgetsize2.Show();
-									frmgetsize2.Hide();
-									x += Convert.ToInt16(frmgetsize2.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array2)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2006,25 +2006,25 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += 5f;
-									single3 += 8f;
+									lineOffsetX += 5f;
+									lineOffsetY += 8f;
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 60f)
 							{
-								single2 = 0f;
-								single3 = 0f;
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array2.Length != 0)
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index2 = array2.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize2 = new frmgetsize(array2[index2].ToString(), objtemplatedetail.fontsize);
-									frmgetsize2.Show();
-									frmgetsize2.Hide();
-									x += Convert.ToInt16(frmgetsize2.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array2)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2033,10 +2033,10 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += 8f;
-									single3 += 6f;
+									lineOffsetX += 8f;
+									lineOffsetY += 6f;
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
@@ -2045,8 +2045,8 @@ public partial class clsTemplateLabelXmlwork
 								// fontsize in. fontsize goes through Convert.ToInt16 here, so
 								// "10.5" throws FormatException even though it parsed as a float
 								// above.
-								single2 = Convert.ToInt16(objtemplatedetail.fontsize);
-								single3 = 0f;
+								lineOffsetX = Convert.ToInt16(objtemplatedetail.fontsize);
+								lineOffsetY = 0f;
 								// At most one of the three drawing blocks that follow runs. This
 								// one handles textAlign 3 or LabelAlign 1. The next handles
 								// LabelAlign 0 with textAlign 1, and the last handles the rest.
@@ -2055,13 +2055,13 @@ public partial class clsTemplateLabelXmlwork
 								{
 									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 									{
-										foreach (string line in array2)
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, x + single2, pageHeight / 2f, 90f);
+												pcb.ShowTextAligned(1, line, x + lineOffsetX, pageHeight / 2f, 90f);
 											}
-											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
@@ -2073,22 +2073,22 @@ public partial class clsTemplateLabelXmlwork
 										// fontsize, not with the PDF font. ToSize truncates and
 										// Width / 2 is integer division, so 101.7 becomes 101 and
 										// then 50.
-										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 										font.Dispose();
 										graphics.Dispose();
 										form.Dispose();
 										// This is the start point that centres the measured text
 										// on the page height. Example: height 144 and half width
 										// 30 give 72 - 30 = 42.
-										float num40 = size.Width / 2;
-										num40 = pageHeight / 2f - num40;
-										foreach (string line in array2)
+										float startY = size.Width / 2;
+										startY = pageHeight / 2f - startY;
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(0, line, x + single2, num40, 90f);
+												pcb.ShowTextAligned(0, line, x + lineOffsetX, startY, 90f);
 											}
-											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 								}
@@ -2099,19 +2099,19 @@ public partial class clsTemplateLabelXmlwork
 									Form form = new Form();
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
-									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 									font.Dispose();
 									graphics.Dispose();
 									form.Dispose();
-									float num41 = size.Width / 2;
-									num41 = y + num41;
-									foreach (string line in array2)
+									float centerY = size.Width / 2;
+									centerY = y + centerY;
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
-											pcb.ShowTextAligned(1, line, x + single2, num41, 90f);
+											pcb.ShowTextAligned(1, line, x + lineOffsetX, centerY, 90f);
 										}
-										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 								// A blank textAlign draws here. Unlike the two checks above,
@@ -2119,7 +2119,7 @@ public partial class clsTemplateLabelXmlwork
 								// string throws FormatException and ends the print.
 								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
-									foreach (string line in array2)
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
@@ -2128,9 +2128,9 @@ public partial class clsTemplateLabelXmlwork
 											{
 												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 											}
-											pcb.ShowTextAligned(alignment, line, x + single2, y + single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+											pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y + lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 										}
-										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 							}
@@ -2138,20 +2138,20 @@ public partial class clsTemplateLabelXmlwork
 							{
 								// At 180 degrees the lines step down by fontsize; the -2 moves x
 								// only in the last block, which is the only one that reads
-								// single2.
-								single2 = -2f;
-								single3 = 0f;
+								// lineOffsetX.
+								lineOffsetX = -2f;
+								lineOffsetY = 0f;
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
 								{
 									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 									{
-										foreach (string line in array2)
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, pageWidth / 2f, y - single3, 180f);
+												pcb.ShowTextAligned(1, line, pageWidth / 2f, y - lineOffsetY, 180f);
 											}
-											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
@@ -2159,48 +2159,48 @@ public partial class clsTemplateLabelXmlwork
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
 										Font font = new Font("Arial", fontsize, FontStyle.Bold);
-										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 										font.Dispose();
 										graphics.Dispose();
 										form.Dispose();
-										float num42 = size.Width / 2;
-										num42 = pageWidth / 2f + num42;
-										foreach (string line in array2)
+										float startX = size.Width / 2;
+										startX = pageWidth / 2f + startX;
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(0, line, num42, y - single3, 180f);
+												pcb.ShowTextAligned(0, line, startX, y - lineOffsetY, 180f);
 											}
-											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 								}
 								// The blocks above draw the lines in their original order; the two
 								// below see them reversed.
-								Array.Reverse(array2);
+								Array.Reverse(lines);
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
 								{
 									Form form = new Form();
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
-									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 									font.Dispose();
 									graphics.Dispose();
 									form.Dispose();
-									float num43 = size.Width / 2;
-									num43 = x - num43;
-									foreach (string line in array2)
+									float centerX = size.Width / 2;
+									centerX = x - centerX;
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
-											pcb.ShowTextAligned(1, line, num43, y - single3, 180f);
+											pcb.ShowTextAligned(1, line, centerX, y - lineOffsetY, 180f);
 										}
-										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
-									foreach (string line in array2)
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
@@ -2209,9 +2209,9 @@ public partial class clsTemplateLabelXmlwork
 											{
 												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 											}
-											pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+											pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 										}
-										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 							}
@@ -2219,19 +2219,19 @@ public partial class clsTemplateLabelXmlwork
 							{
 								// At 270 degrees the lines step left from x, starting 18 points in
 								// and moving one fontsize per line.
-								single2 = 18f;
-								single3 = 0f;
+								lineOffsetX = 18f;
+								lineOffsetY = 0f;
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
 								{
 									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 									{
-										foreach (string line in array2)
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, x - single2, pageHeight / 2f, 270f);
+												pcb.ShowTextAligned(1, line, x - lineOffsetX, pageHeight / 2f, 270f);
 											}
-											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
@@ -2239,19 +2239,19 @@ public partial class clsTemplateLabelXmlwork
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
 										Font font = new Font("Arial", fontsize, FontStyle.Bold);
-										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 										font.Dispose();
 										graphics.Dispose();
 										form.Dispose();
-										float num44 = size.Width / 2;
-										num44 = pageHeight / 2f + num44;
-										foreach (string line in array2)
+										float startY = size.Width / 2;
+										startY = pageHeight / 2f + startY;
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(0, line, x - single2, num44, 270f);
+												pcb.ShowTextAligned(0, line, x - lineOffsetX, startY, 270f);
 											}
-											single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 								}
@@ -2260,24 +2260,24 @@ public partial class clsTemplateLabelXmlwork
 									Form form = new Form();
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
-									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 									font.Dispose();
 									graphics.Dispose();
 									form.Dispose();
-									float num45 = size.Width / 2;
-									num45 = y - num45;
-									foreach (string line in array2)
+									float centerY = size.Width / 2;
+									centerY = y - centerY;
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
-											pcb.ShowTextAligned(1, line, x - single2, num45, 270f);
+											pcb.ShowTextAligned(1, line, x - lineOffsetX, centerY, 270f);
 										}
-										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
-									foreach (string line in array2)
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
@@ -2286,25 +2286,25 @@ public partial class clsTemplateLabelXmlwork
 											{
 												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 											}
-											pcb.ShowTextAligned(alignment, line, x - single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+											pcb.ShowTextAligned(alignment, line, x - lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 										}
-										single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 45f)
 							{
-								single2 = 0f;
-								single3 = 0f;
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array2.Length != 0)
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index2 = array2.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize2 = new frmgetsize(array2[index2].ToString(), objtemplatedetail.fontsize);
-									frmgetsize2.Show();
-									frmgetsize2.Hide();
-									x += Convert.ToInt16(frmgetsize2.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array2)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2313,27 +2313,27 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += 7f;
-									single3 += 7f;
+									lineOffsetX += 7f;
+									lineOffsetY += 7f;
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 360f || Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 							{
-								single2 = 0f;
-								single3 = 0f;
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign))
 								{
 									if (Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 									{
-										foreach (string line in array2)
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(1, line, pageWidth / 2f, y - single3, 0f);
+												pcb.ShowTextAligned(1, line, pageWidth / 2f, y - lineOffsetY, 0f);
 											}
-											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
@@ -2341,19 +2341,19 @@ public partial class clsTemplateLabelXmlwork
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
 										Font font = new Font("Arial", fontsize, FontStyle.Bold);
-										System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+										System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 										font.Dispose();
 										graphics.Dispose();
 										form.Dispose();
-										int num50 = size.Width / 2;
-										float num51 = pageWidth / 2f - num50;
-										foreach (string line in array2)
+										int halfWidth = size.Width / 2;
+										float startX = pageWidth / 2f - halfWidth;
+										foreach (string line in lines)
 										{
 											if (!string.IsNullOrWhiteSpace(line))
 											{
-												pcb.ShowTextAligned(0, line, num51, y - single3, 0f);
+												pcb.ShowTextAligned(0, line, startX, y - lineOffsetY, 0f);
 											}
-											single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+											lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
 								}
@@ -2362,24 +2362,24 @@ public partial class clsTemplateLabelXmlwork
 									Form form = new Form();
 									System.Drawing.Graphics graphics = form.CreateGraphics();
 									Font font = new Font("Arial", fontsize, FontStyle.Bold);
-									System.Drawing.Size size = graphics.MeasureString(pstrExepath.ToString(), font).ToSize();
+									System.Drawing.Size size = graphics.MeasureString(wrappedTestData.ToString(), font).ToSize();
 									font.Dispose();
 									graphics.Dispose();
 									form.Dispose();
-									float num52 = size.Width / 2;
-									num52 = x + num52;
-									foreach (string line in array2)
+									float centerX = size.Width / 2;
+									centerX = x + centerX;
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
-											pcb.ShowTextAligned(1, line, num52, y - single3, 0f);
+											pcb.ShowTextAligned(1, line, centerX, y - lineOffsetY, 0f);
 										}
-										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
-									foreach (string line in array2)
+									foreach (string line in lines)
 									{
 										if (!string.IsNullOrWhiteSpace(line))
 										{
@@ -2388,29 +2388,29 @@ public partial class clsTemplateLabelXmlwork
 											{
 												alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 											}
-											pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+											pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 										}
-										single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+										lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
 							}
 						}
-						else if (num53 == 2)
+						else if (layoutMode == 2)
 						{
-							string[] array4 = src.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
+							string[] lines = wrappedValue.Split(new string[1] { "\r\n" }, StringSplitOptions.None);
 							if (Convert.ToSingle(objtemplatedetail.orientation) == 30f)
 							{
-								single2 = 0f;
-								single3 = 0f;
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index5 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize5 = new frmgetsize(array4[index5].ToString(), objtemplatedetail.fontsize);
-									frmgetsize5.Show();
-									frmgetsize5.Hide();
-									x += Convert.ToInt16(frmgetsize5.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2419,25 +2419,25 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += 5f;
-									single3 += 8f;
+									lineOffsetX += 5f;
+									lineOffsetY += 8f;
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 60f)
 							{
-								single2 = 0f;
-								single3 = 0f;
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index5 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize5 = new frmgetsize(array4[index5].ToString(), objtemplatedetail.fontsize);
-									frmgetsize5.Show();
-									frmgetsize5.Hide();
-									x += Convert.ToInt16(frmgetsize5.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2446,40 +2446,40 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += 8f;
-									single3 += 6f;
+									lineOffsetX += 8f;
+									lineOffsetY += 6f;
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 90f)
 							{
-								single2 = Convert.ToInt16(objtemplatedetail.fontsize);
-								single3 = 0f;
+								lineOffsetX = Convert.ToInt16(objtemplatedetail.fontsize);
+								lineOffsetY = 0f;
 								// In mode 2 at 90 degrees with textAlign 3, y moves up by a
 								// quarter of valH for the whole text: "80" gives 20. If LabelAlign
 								// is also 1, the next block adds a second shift from the longest
 								// line, and the two shifts add up.
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 								{
-									frmgetsize frmgetsize7 = new frmgetsize(src, objtemplatedetail.fontsize);
-									frmgetsize7.Show();
-									frmgetsize7.Hide();
-									string valH = frmgetsize7.valH;
-									y += Convert.ToInt16(valH) / 4f;
-									frmgetsize7.Close();
-									single3 = 0f;
+									frmgetsize sizeForm = new frmgetsize(wrappedValue, objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									string textHeight = sizeForm.valH;
+									y += Convert.ToInt16(textHeight) / 4f;
+									sizeForm.Close();
+									lineOffsetY = 0f;
 								}
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index7 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize8 = new frmgetsize(array4[index7].ToString(), objtemplatedetail.fontsize);
-									frmgetsize8.Show();
-									frmgetsize8.Hide();
-									string valH2 = frmgetsize8.valH;
-									y += Convert.ToInt16(valH2) / 4f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									string textHeight = sizeForm.valH;
+									y += Convert.ToInt16(textHeight) / 4f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2488,37 +2488,37 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+									lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 180f)
 							{
-								single2 = -2f;
-								single3 = 0f;
+								lineOffsetX = -2f;
+								lineOffsetY = 0f;
 								// The same two-step shift applies at 180 degrees, but it moves x
 								// left by a quarter of valH.
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 								{
-									frmgetsize frmgetsize9 = new frmgetsize(src, objtemplatedetail.fontsize);
-									frmgetsize9.Show();
-									frmgetsize9.Hide();
-									x -= Convert.ToInt16(frmgetsize9.valH) / 4f;
-									frmgetsize9.Close();
-									single3 = 0f;
+									frmgetsize sizeForm = new frmgetsize(wrappedValue, objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x -= Convert.ToInt16(sizeForm.valH) / 4f;
+									sizeForm.Close();
+									lineOffsetY = 0f;
 								}
 								// In this mode the lines are reversed before any of them is drawn.
-								Array.Reverse(array4);
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								Array.Reverse(lines);
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index8 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize10 = new frmgetsize(array4[index8].ToString(), objtemplatedetail.fontsize);
-									frmgetsize10.Show();
-									frmgetsize10.Hide();
-									x -= Convert.ToInt16(frmgetsize10.valH) / 4f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x -= Convert.ToInt16(sizeForm.valH) / 4f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2527,40 +2527,40 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+									lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 270f)
 							{
-								single2 = 18f;
-								single3 = 0f;
+								lineOffsetX = 18f;
+								lineOffsetY = 0f;
 								// With textAlign 3, y moves down by a quarter of valH, and the
 								// next block can move it again when LabelAlign is 1.
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 								{
-									single2 = 18f;
-									frmgetsize frmgetsize11 = new frmgetsize(src, objtemplatedetail.fontsize);
-									frmgetsize11.Show();
-									frmgetsize11.Hide();
-									string valH3 = frmgetsize11.valH;
-									y -= Convert.ToInt16(valH3) / 4f;
-									frmgetsize11.Close();
+									lineOffsetX = 18f;
+									frmgetsize sizeForm = new frmgetsize(wrappedValue, objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									string textHeight = sizeForm.valH;
+									y -= Convert.ToInt16(textHeight) / 4f;
+									sizeForm.Close();
 									// For textAlign 3 every line at 270 degrees is drawn 5 points
 									// lower.
-									single3 = 5f;
+									lineOffsetY = 5f;
 								}
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index9 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize12 = new frmgetsize(array4[index9].ToString(), objtemplatedetail.fontsize);
-									frmgetsize12.Show();
-									frmgetsize12.Hide();
-									string valH4 = frmgetsize12.valH;
-									y -= Convert.ToInt16(valH4) / 4f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									string textHeight = sizeForm.valH;
+									y -= Convert.ToInt16(textHeight) / 4f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2569,24 +2569,24 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x - single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x - lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += Convert.ToInt32(objtemplatedetail.fontsize);
+									lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 45f)
 							{
-								single2 = 0f;
-								single3 = 0f;
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index10 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize13 = new frmgetsize(array4[index10].ToString(), objtemplatedetail.fontsize);
-									frmgetsize13.Show();
-									frmgetsize13.Hide();
-									x += Convert.ToInt16(frmgetsize13.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2595,38 +2595,38 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single2 += 7f;
-									single3 += 7f;
+									lineOffsetX += 7f;
+									lineOffsetY += 7f;
 								}
 							}
 							else if (Convert.ToSingle(objtemplatedetail.orientation) == 360f || Convert.ToSingle(objtemplatedetail.orientation) == 0f)
 							{
-								single2 = 0f;
-								single3 = 0f;
+								lineOffsetX = 0f;
+								lineOffsetY = 0f;
 								// At 0 degrees with textAlign 3, x moves right by valH / 3.5 for
 								// the whole text, and again for the longest line when LabelAlign
 								// is 1.
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) == 3)
 								{
-									frmgetsize frmgetsize14 = new frmgetsize(src, objtemplatedetail.fontsize);
-									frmgetsize14.Show();
-									frmgetsize14.Hide();
-									x += Convert.ToInt16(frmgetsize14.valH) / 3.5f;
-									frmgetsize14.Close();
+									frmgetsize sizeForm = new frmgetsize(wrappedValue, objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 									// This starts each line 3 points higher than y.
-									single3 = -3f;
+									lineOffsetY = -3f;
 								}
-								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && array4.Length != 0)
+								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1 && Convert.ToInt16(objtemplatedetail.textAlign) == 3 && lines.Length != 0)
 								{
-									int index11 = array4.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
-									frmgetsize frmgetsize15 = new frmgetsize(array4[index11].ToString(), objtemplatedetail.fontsize);
-									frmgetsize15.Show();
-									frmgetsize15.Hide();
-									x += Convert.ToInt16(frmgetsize15.valH) / 3.5f;
+									int longestLineIndex = lines.Select((lineText, li) => new { lineText.Length, Index = li }).OrderBy(entry => entry.Length).Last().Index;
+									frmgetsize sizeForm = new frmgetsize(lines[longestLineIndex].ToString(), objtemplatedetail.fontsize);
+									sizeForm.Show();
+									sizeForm.Hide();
+									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
 								}
-								foreach (string line in array4)
+								foreach (string line in lines)
 								{
 									if (!string.IsNullOrWhiteSpace(line))
 									{
@@ -2635,9 +2635,9 @@ public partial class clsTemplateLabelXmlwork
 										{
 											alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 										}
-										pcb.ShowTextAligned(alignment, line, x + single2, y - single3, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+										pcb.ShowTextAligned(alignment, line, x + lineOffsetX, y - lineOffsetY, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 									}
-									single3 += Convert.ToInt32(objtemplatedetail.fontsize);
+									lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 								}
 							}
 						}
@@ -2653,43 +2653,43 @@ public partial class clsTemplateLabelXmlwork
 								}
 								else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 								{
-									Form form9 = new Form();
-									System.Drawing.Graphics graphics9 = form9.CreateGraphics();
-									Font font9 = new Font("Arial", fontsize, FontStyle.Bold);
+									Form form = new Form();
+									System.Drawing.Graphics graphics = form.CreateGraphics();
+									Font font = new Font("Arial", fontsize, FontStyle.Bold);
 									// testdata is measured, not objValue, so the centring fits the
 									// template's sample text.
-									System.Drawing.Size size9 = graphics9.MeasureString(objtemplatedetail.testdata.ToString(), font9).ToSize();
-									font9.Dispose();
-									graphics9.Dispose();
-									form9.Dispose();
-									float num58 = size9.Width / 2;
-									float num59 = pageWidth / 2f - num58;
-									pcb.ShowTextAligned(0, objValue.ToString(), num59, y, 0f);
+									System.Drawing.Size size = graphics.MeasureString(objtemplatedetail.testdata.ToString(), font).ToSize();
+									font.Dispose();
+									graphics.Dispose();
+									form.Dispose();
+									float halfWidth = size.Width / 2;
+									float startX = pageWidth / 2f - halfWidth;
+									pcb.ShowTextAligned(0, objValue.ToString(), startX, y, 0f);
 								}
 							}
 							// A blank textAlign skips the centred form and draws the value
 							// left-aligned in the last block.
 							if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetail.textAlign) == 1)
 							{
-								Form form10 = new Form();
-								System.Drawing.Graphics graphics10 = form10.CreateGraphics();
-								Font font10 = new Font("Arial", fontsize, FontStyle.Bold);
-								System.Drawing.Size size10 = graphics10.MeasureString(objtemplatedetail.testdata.ToString(), font10).ToSize();
-								font10.Dispose();
-								graphics10.Dispose();
-								form10.Dispose();
-								float num60 = size10.Width / 2;
-								num60 = x + num60;
-								pcb.ShowTextAligned(1, objValue.ToString(), num60, y, 0f);
+								Form form = new Form();
+								System.Drawing.Graphics graphics = form.CreateGraphics();
+								Font font = new Font("Arial", fontsize, FontStyle.Bold);
+								System.Drawing.Size size = graphics.MeasureString(objtemplatedetail.testdata.ToString(), font).ToSize();
+								font.Dispose();
+								graphics.Dispose();
+								form.Dispose();
+								float centerX = size.Width / 2;
+								centerX = x + centerX;
+								pcb.ShowTextAligned(1, objValue.ToString(), centerX, y, 0f);
 							}
 							if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 							{
-								int alignment23 = 0;
+								int alignment = 0;
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)
 								{
-									alignment23 = Convert.ToInt16(objtemplatedetail.textAlign);
+									alignment = Convert.ToInt16(objtemplatedetail.textAlign);
 								}
-								pcb.ShowTextAligned(alignment23, objValue.ToString(), x, y, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
+								pcb.ShowTextAligned(alignment, objValue.ToString(), x, y, (objtemplatedetail.orientation != "") ? Convert.ToSingle(objtemplatedetail.orientation) : 0f);
 							}
 						}
 						itemIndex++;
