@@ -66,8 +66,8 @@ public partial class clsTemplateLabelXmlwork
 		}
 		// The page size is the header value times 96, parsed in the current culture: width "2" and
 		// height "1" give a 192 by 96 page. A non-numeric string throws before any drawing.
-		pageWidth = Convert.ToSingle(templateheaderwidth) * 96f;
-		pageHeight = Convert.ToSingle(templateheaderheight) * 96f;
+		pageWidth = Convert.ToSingle(templateheaderwidth) * pointmultiplier;
+		pageHeight = Convert.ToSingle(templateheaderheight) * pointmultiplier;
 		// Zero margins make the whole page drawable, so field positions are measured from the page
 		// edge.
 		Document document = new Document(new iTextSharp.text.Rectangle(pageWidth, pageHeight), 0f, 0f, 0f, 0f);
@@ -2705,8 +2705,8 @@ public partial class clsTemplateLabelXmlwork
 		// An empty field list leaves a blank page and skips conversion.
 		if (objtemplatedetailslist.Count > 0)
 		{
-			float imageWidth = Convert.ToSingle(templateheaderwidth) * 96f;
-			float imageHeight = Convert.ToSingle(templateheaderheight) * 96f;
+			float imageWidth = Convert.ToSingle(templateheaderwidth) * pointmultiplier;
+			float imageHeight = Convert.ToSingle(templateheaderheight) * pointmultiplier;
 			ConvertPdfToPrintImage(Templatename, imageWidth, imageHeight, PrinterName, "");
 		}
 		// This is always string.Empty; the output is the PDF at pdfPath and whatever
