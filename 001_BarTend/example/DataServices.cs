@@ -5,7 +5,7 @@ using System.Runtime.Remoting.Channels;
 
 static partial class Program
 {
-    // Job 8: data services. dataservices <messageXml> <labelImageFile>: logs the message and the label image through the
+    // Data services. dataservices <messageXml> <labelImageFile>: logs the message and the label image through the
     // data service, and asks whether the service is enabled and a database upgrade is due.
     static unsafe void DataServices(string[] args)
     {

@@ -2,7 +2,7 @@ using System;
 
 static partial class Program
 {
-    // Job 6: fonts. fonts <faceName> <height> <weight> <italic 0|1> [otherFaceName...]: the font the host's LOGFONT gives,
+    // Fonts. fonts <faceName> <height> <weight> <italic 0|1> [otherFaceName...]: the font the host's LOGFONT gives,
     // its WinForms font, and whether it equals the same LOGFONT under each other face name.
     static unsafe void Fonts(string[] args)
     {

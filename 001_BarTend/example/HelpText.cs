@@ -3,7 +3,7 @@ using BarTender.Managed;
 
 static partial class Program
 {
-    // Job 5: script-assistant help text. helptext <help text> [key=string]... (the strings the host loads into its table)
+    // Script-assistant help text. helptext <help text> [key=string]... (the strings the host loads into its table)
     static unsafe void HelpText(string[] args)
     {
         for (int index = 1; index < args.Length; index++)

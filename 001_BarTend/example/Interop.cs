@@ -6,20 +6,20 @@ using msclr.interop;
 
 static partial class Program
 {
-    // Job 9: regexevaluator <input> <pattern>: the input with each match run through the insert-before and insert-after evaluators.
+    // regexevaluator <input> <pattern>: the input with each match run through the insert-before and insert-after evaluators.
     static void RegexEvaluator(string[] args)
     {
         Console.WriteLine("insert before: " + Regex.Replace(args[0], args[1], RegexMatchEvaluator.InsertBefore));
         Console.WriteLine("insert after: " + Regex.Replace(args[0], args[1], RegexMatchEvaluator.InsertAfter));
     }
 
-    // Job 9: hash <text>: the shared SHA1 of the text's UTF-16 bytes.
+    // hash <text>: the shared SHA1 of the text's UTF-16 bytes.
     static void Hash(string[] args)
     {
         Console.WriteLine(string.Concat(Hasher.Instance.ComputeHash(Encoding.Unicode.GetBytes(args[0])).Select(b => b.ToString("x2"))));
     }
 
-    // Job 9: marshalstrings <text>...: each text marshalled to a native UTF-16 string that lives as long as the marshal context.
+    // marshalstrings <text>...: each text marshalled to a native UTF-16 string that lives as long as the marshal context.
     static unsafe void MarshalStrings(string[] args)
     {
         using (marshal_context context = new marshal_context())

@@ -3,7 +3,7 @@ using System.Globalization;
 
 static partial class Program
 {
-    // Job 1: licence status. licence <status>[:<product key>]... (status decimal or 0x hex; 0x100 is the release flag)
+    // Licence status. licence <status>[:<product key>]... (status decimal or 0x hex; 0x100 is the release flag)
     static unsafe void Licence(string[] args)
     {
         foreach (string arg in args)

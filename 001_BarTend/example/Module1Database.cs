@@ -7,7 +7,7 @@ using Seagull.Data.XmlSerialization;
 
 static partial class Program
 {
-    // Module1 job 2: a document's database setup. database <setup XML file> <record set name>
+    // Module1: a document's database setup. database <setup XML file> <record set name>
     static unsafe void Database(string[] args)
     {
         NativeStringRef xml = NativeText.From(File.ReadAllText(args[0])), name = NativeText.From(args[1]);

@@ -2,7 +2,7 @@ using System;
 
 static partial class Program
 {
-    // Module1 job 3: format and data helpers. format <format> <specifier letters> <number text> <culture id>
+    // Module1: format and data helpers. format <format> <specifier letters> <number text> <culture id>
     static unsafe void Format(string[] args)
     {
         NativeStringRef format = NativeText.From(args[0]), specifiers = NativeText.From(args[1]), number = NativeText.From(args[2]);

@@ -3,7 +3,7 @@ using BarTender.Managed.GlobalData;
 
 static partial class Program
 {
-    // Module1 job 4: global data. globaldata <old field name> <new field name>
+    // Module1: global data. globaldata <old field name> <new field name>
     static unsafe void GlobalData(string[] args)
     {
         NativeStringRef oldName = NativeText.From(args[0]), newName = NativeText.From(args[1]);

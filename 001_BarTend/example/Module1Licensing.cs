@@ -2,7 +2,7 @@ using System;
 
 static partial class Program
 {
-    // Module1 job 5: licensing service and gates. licensing <product key> [label file path]
+    // Module1: licensing service and gates. licensing <product key> [label file path]
     static unsafe void Licensing(string[] args)
     {
         NativeStringRef key = NativeText.From(args[0]);

@@ -2,7 +2,7 @@ using System;
 
 static partial class Program
 {
-    // Module1 job 1: security settings. securitysettings (answers from the security-settings service, then the writers)
+    // Module1: security settings. securitysettings (answers from the security-settings service, then the writers)
     static void SecuritySettings(string[] args)
     {
         Console.WriteLine($"security active {Module1.IsSecurityActive()}, encrypt when saving {Module1.IsEncryptWhenSavingEnabled()}, unrestricted actions {Module1.HasUnrestrictedActions()}, redirected printers {Module1.HasRedirectedPrinters()}");

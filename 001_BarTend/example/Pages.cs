@@ -9,7 +9,7 @@ using Seagull.Forms.Controls;
 
 static partial class Program
 {
-    // Job 10: property-page proxies. pages <sender>: the host makes each native page, attaches a proxy to it and hooks
+    // Property-page proxies. pages <sender>: the host makes each native page, attaches a proxy to it and hooks
     // the proxy's handlers to the managed controls' events; each event raised with this sender reaches the page. When the
     // page goes away it detaches the proxy, and an event that still comes then throws.
     static unsafe void Pages(string[] args)

@@ -3,7 +3,7 @@ using Maestro.Interface;
 
 static partial class Program
 {
-    // Job 2: print-job events. printjob <printer> <spoolerId> <event>...
+    // Print-job events. printjob <printer> <spoolerId> <event>...
     // events: started sent printed paused resumed queued error=<printer status> completed=<pages> cancelled
     // monitorerror=<EspoolerError|PrinterError|SystemError|Timeout>, and reset (follow the next job, spooler id + 1)
     static unsafe void PrintJob(string[] args)

@@ -5,7 +5,7 @@ using Seagull.Scales.Configuration;
 
 static partial class Program
 {
-    // Job 3: scales. scales <scales depot file> <scale models depot file> [scale settings XML file]...
+    // Scales. scales <scales depot file> <scale models depot file> [scale settings XML file]...
     static unsafe void Scales(string[] args)
     {
         fixed (char* scalesDepot = args[0])

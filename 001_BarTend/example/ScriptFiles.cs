@@ -3,7 +3,7 @@ using System.Drawing;
 
 static partial class Program
 {
-    // Job 4: script library files. scriptfile rename <name> <new name> | delete <name> | preview <file> <image file to write>
+    // Script library files. scriptfile rename <name> <new name> | delete <name> | preview <file> <image file to write>
     // A name that is a URI other than a file path is a vault file.
     static unsafe void ScriptFile(string[] args)
     {

@@ -3,7 +3,7 @@ using Seagull.Security;
 
 static partial class Program
 {
-    // Job 7: the security facade. security <permission> <parentWindow> <interactive true|false>
+    // The security facade. security <permission> <parentWindow> <interactive true|false>
     static void Security(string[] args)
     {
         SSecurityManagerWrapper.SetParentWindow((nint)long.Parse(args[1]));

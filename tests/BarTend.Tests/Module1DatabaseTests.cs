@@ -10,7 +10,7 @@ using Seagull.Data.Core;
 using Seagull.Data.XmlSerialization;
 using Xunit;
 
-// Job 2 of Module1: the database setup of a label document (record sets, their connections, aliases and schema).
+// Module1: the database setup of a label document (record sets, their connections, aliases and schema).
 public unsafe class Module1DatabaseTests
 {
     const string TextFile = "FirstRecordIsHeader=false;FieldSeparation=2;FieldCount=3;UsingLocalizableFieldNames=true";

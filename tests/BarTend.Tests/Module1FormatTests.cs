@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-// Job 3 of Module1: format and data helpers over the host's strings, and the document metadata.
+// Module1: format and data helpers over the host's strings, and the document metadata.
 public unsafe class Module1FormatTests
 {
     static bool HasFormatSpecifier(string format, string specifiers)

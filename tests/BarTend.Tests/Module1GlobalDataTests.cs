@@ -1,7 +1,7 @@
 using BarTender.Managed.GlobalData;
 using Xunit;
 
-// Job 4 of Module1: the global data wrappers check their names, then probe the datastore when its state is
+// Module1: the global data wrappers check their names, then probe the datastore when its state is
 // unknown; no datastore runs here.
 public unsafe class Module1GlobalDataTests
 {

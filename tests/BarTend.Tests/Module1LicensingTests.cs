@@ -5,7 +5,7 @@ using Seagull.License;
 using Seagull.Services.Licensing;
 using Xunit;
 
-// Job 5 of Module1: the licensing service's answers (no service runs here) and the licence, trial, edition,
+// Module1: the licensing service's answers (no service runs here) and the licence, trial, edition,
 // feature and permission gates, which all answer denied.
 public unsafe class Module1LicensingTests
 {

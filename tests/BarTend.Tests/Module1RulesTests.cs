@@ -7,7 +7,7 @@ using Seagull.Editors.Script;
 using Seagull.Forms.Controls;
 using Xunit;
 
-// Job 6 of Module1: the small rules the host calls.
+// Module1: the small rules the host calls.
 public unsafe class Module1RulesTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using Seagull.PrinterSetup.PrinterSettingsConfiguration;
 using Xunit;
 
-// Job 1 of Module1: the security settings answer from the settings service (security off here); every writer is
+// Module1: the security settings answer from the settings service (security off here); every writer is
 // refused by the global permission check.
 public class Module1SecurityTests
 {
