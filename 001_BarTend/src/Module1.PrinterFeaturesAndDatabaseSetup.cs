@@ -25,15 +25,15 @@ internal partial class Module1
 		// Each string is copied into unmanaged UTF-16 memory, assigned into the native string,
 		// then freed; the native side must copy the characters before the buffer is released.
 		IntPtr statusPtr = Marshal.StringToHGlobalUni(JobEventsMonitor.LastStatus);
-		char* value = (char*)((void*)statusPtr);
-		AssignNativeString(sJobStatus, value);
+		char* statusChars = (char*)((void*)statusPtr);
+		AssignNativeString(sJobStatus, statusChars);
 		if (statusPtr != IntPtr.Zero)
 		{
 			Marshal.FreeHGlobal(statusPtr);
 		}
 		IntPtr descriptionPtr = Marshal.StringToHGlobalUni(JobEventsMonitor.LastStatusDescription);
-		char* value2 = (char*)((void*)descriptionPtr);
-		AssignNativeString(sJobDescription, value2);
+		char* descriptionChars = (char*)((void*)descriptionPtr);
+		AssignNativeString(sJobDescription, descriptionChars);
 		if (descriptionPtr != IntPtr.Zero)
 		{
 			Marshal.FreeHGlobal(descriptionPtr);
@@ -208,9 +208,9 @@ internal partial class Module1
 	{
 		// The pointer is a GCHandle that the native side holds for a List<PrintConditionField>;
 		// the cast throws if the handle targets another type.
-		IntPtr intPtr = new IntPtr(fields);
-		GCHandle gchandle = GCHandle.FromIntPtr(intPtr);
-		ResetConditionalFields((List<PrintConditionField>)gchandle.Target, 0L);
+		IntPtr handlePointer = new IntPtr(fields);
+		GCHandle handle = GCHandle.FromIntPtr(handlePointer);
+		ResetConditionalFields((List<PrintConditionField>)handle.Target, 0L);
 	}
 
 	/// <summary>
@@ -301,16 +301,16 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseManagedStringHandle(msclr.interop.details.ManagedStringHandle* b)
+	internal unsafe static void ReleaseManagedStringHandle(msclr.interop.details.ManagedStringHandle* handle)
 	{
-		FreeMarshalledHandle(*(long*)b);
+		FreeMarshalledHandle(*(long*)handle);
 	}
 
-	internal unsafe static void DisposeStdStringHolder(std.StdStringHolder* b)
+	internal unsafe static void DisposeStdStringHolder(std.StdStringHolder* holder)
 	{
 		// The holder's first field is the XML string pointer; a null pointer means nothing was
 		// allocated.
-		SXmlString* xmlString = *(SXmlString**)b;
+		SXmlString* xmlString = *(SXmlString**)holder;
 		if (xmlString != null)
 		{
 			DestroyXmlString(xmlString);
@@ -324,12 +324,12 @@ internal partial class Module1
 		return CompareNativeString(str1, psz2) == 0;
 	}
 
-	internal unsafe static void SetMapValue(CMapStringToString* b, char* key, char* newValue)
+	internal unsafe static void SetMapValue(CMapStringToString* map, char* key, char* newValue)
 	{
-		AssignNativeString(GetMapEntry(b, key), newValue);
+		AssignNativeString(GetMapEntry(map, key), newValue);
 	}
 
-	internal unsafe static void ReleaseBoolStruct(std._Bool_struct* b)
+	internal unsafe static void ReleaseBoolStruct(std._Bool_struct* value)
 	{
 	}
 
@@ -388,9 +388,9 @@ internal partial class Module1
 			string openBrace = queryDataInfo.OpenBrace;
 			// Returns true as soon as any query's open brace holds a character other than '(';
 			// false only when every open brace is empty or all '('.
-			for (int num = 0; num < openBrace.Length; num++)
+			for (int i = 0; i < openBrace.Length; i++)
 			{
-				if (openBrace[num] != '(')
+				if (openBrace[i] != '(')
 				{
 					return true;
 				}
@@ -424,13 +424,12 @@ internal partial class Module1
 
 	internal static void RenameNumberedLocalizedColumns(RecordSetData recordSetData, DatabaseConnectionData databaseConnectionData)
 	{
-		bool flag = true;
 		// Only text-file connections whose first record is not a header are touched; their columns
 		// get generated numbered names that this method keeps consistent.
-		if (databaseConnectionData.Type == ConnectionType.TextFile && new TextFileDbConnectionStringBuilder(databaseConnectionData.ConnectionString).FirstRecordIsHeader != flag && recordSetData.LastKnownSchemaFieldList != null && recordSetData.LastKnownSchemaFieldList.Count != 0)
+		if (databaseConnectionData.Type == ConnectionType.TextFile && !new TextFileDbConnectionStringBuilder(databaseConnectionData.ConnectionString).FirstRecordIsHeader && recordSetData.LastKnownSchemaFieldList != null && recordSetData.LastKnownSchemaFieldList.Count != 0)
 		{
-			int num = 1;
-			string text = null;
+			int expectedSuffix = 1;
+			string prefix = null;
 			bool needsRename = false;
 			// Scan for the one case that needs no rename: every column has a numeric suffix,
 			// suffixes run 1, 2, 3 in list order, and all share one localized prefix. Any gap,
@@ -438,27 +437,27 @@ internal partial class Module1
 			foreach (FieldData fieldData in recordSetData.LastKnownSchemaFieldList)
 			{
 				FieldName fieldName = DatabaseParser.ParseBracketedFieldName(fieldData.Name);
-				string text2 = LocalizationUtility.ExtractNumericSuffix(fieldName.ColumnName);
-				if (string.IsNullOrWhiteSpace(text2))
+				string suffixText = LocalizationUtility.ExtractNumericSuffix(fieldName.ColumnName);
+				if (string.IsNullOrWhiteSpace(suffixText))
 				{
 					needsRename = true;
 					break;
 				}
 				int suffix;
-				// A suffix that fails to parse leaves suffix at 0, which never equals num
+				// A suffix that fails to parse leaves suffix at 0, which never equals expectedSuffix
 				// (starting at 1), so it also forces a rename.
-				int.TryParse(text2, out suffix);
-				if (suffix != num++)
+				int.TryParse(suffixText, out suffix);
+				if (suffix != expectedSuffix++)
 				{
 					needsRename = true;
 					break;
 				}
-				string b = LocalizationUtility.ExtractLocalizedNamePrefix(fieldName.ColumnName);
-				if (text == null)
+				string columnPrefix = LocalizationUtility.ExtractLocalizedNamePrefix(fieldName.ColumnName);
+				if (prefix == null)
 				{
-					text = b;
+					prefix = columnPrefix;
 				}
-				else if (text != b)
+				else if (prefix != columnPrefix)
 				{
 					needsRename = true;
 					break;
@@ -475,8 +474,8 @@ internal partial class Module1
 				FieldName fieldName = DatabaseParser.ParseBracketedFieldName(recordSetData.LastKnownSchemaFieldList[i].Name);
 				// The original parsed name stays intact for alias matching and as the alias name;
 				// only the copy receives the new column name.
-				FieldName fieldName2 = fieldName.ShallowCopy();
-				fieldName2.ColumnName = FieldName.GenerateLocalizableColumnName(i + 1);
+				FieldName renamedField = fieldName.ShallowCopy();
+				renamedField.ColumnName = FieldName.GenerateLocalizableColumnName(i + 1);
 				bool aliasUpdated = false;
 				if (recordSetData.AliasList == null)
 				{
@@ -488,11 +487,11 @@ internal partial class Module1
 					// new name, and only the first match is updated.
 					foreach (AliasData aliasData in recordSetData.AliasList)
 					{
-						FieldName fieldName3;
-						if (aliasData.Type == AliasType.Field && DatabaseParser.ParseFieldName(aliasData.Target, "[", "]", out fieldName3) && fieldName.ColumnName == fieldName3.ColumnName && fieldName.TableName == fieldName3.TableName)
+						FieldName aliasField;
+						if (aliasData.Type == AliasType.Field && DatabaseParser.ParseFieldName(aliasData.Target, "[", "]", out aliasField) && fieldName.ColumnName == aliasField.ColumnName && fieldName.TableName == aliasField.TableName)
 						{
-							fieldName3.ColumnName = fieldName2.ColumnName;
-							aliasData.Target = fieldName3.FullyQualifiedWithQuotesEscaped;
+							aliasField.ColumnName = renamedField.ColumnName;
+							aliasData.Target = aliasField.FullyQualifiedWithQuotesEscaped;
 							aliasUpdated = true;
 							break;
 						}
@@ -502,28 +501,28 @@ internal partial class Module1
 				// references that use the old name still resolve.
 				if (!aliasUpdated)
 				{
-					AliasData aliasData2 = new AliasData();
-					aliasData2.Name = fieldName.ColumnName;
-					aliasData2.Type = AliasType.Field;
-					aliasData2.Target = fieldName2.FullyQualifiedWithQuotesEscaped;
-					recordSetData.AliasList.Add(aliasData2);
+					AliasData newAlias = new AliasData();
+					newAlias.Name = fieldName.ColumnName;
+					newAlias.Type = AliasType.Field;
+					newAlias.Target = renamedField.FullyQualifiedWithQuotesEscaped;
+					recordSetData.AliasList.Add(newAlias);
 				}
 				// The stored schema name is rebuilt with bracket quotes from the displayable
 				// column name, whatever quoting the parsed name had.
-				FieldName fieldName4 = new FieldName(fieldName2.RecordSetName, fieldName2.TableName, fieldName2.DisplayableColumnName, '[', ']');
-				recordSetData.LastKnownSchemaFieldList[i].Name = fieldName4.FullyQualifiedWithQuotesEscaped;
+				FieldName schemaField = new FieldName(renamedField.RecordSetName, renamedField.TableName, renamedField.DisplayableColumnName, '[', ']');
+				recordSetData.LastKnownSchemaFieldList[i].Name = schemaField.FullyQualifiedWithQuotesEscaped;
 			}
 		}
 	}
 
-	internal unsafe static void ReleasePointerListA(PointerListA* b)
+	internal unsafe static void ReleasePointerListA(PointerListA* list)
 	{
-		RemoveAllFromPtrList((CPtrList*)b);
+		RemoveAllFromPtrList((CPtrList*)list);
 	}
 
-	internal unsafe static void ReleasePointerListB(BufferBlock* b)
+	internal unsafe static void ReleasePointerListB(BufferBlock* list)
 	{
-		RemoveAllFromPtrList((CPtrList*)b);
+		RemoveAllFromPtrList((CPtrList*)list);
 	}
 
 	/// <summary>
@@ -556,38 +555,37 @@ internal partial class Module1
 				}
 				else
 				{
-					string text;
-					string text2;
-					string text3;
-					string text4;
+					string targetStartQuote;
+					string targetEndQuote;
+					string sourceStartQuote;
+					string sourceEndQuote;
 					// Brackets means converting from the database's own quote characters to [ ];
-					// the other direction converts [ ] to the database quotes. text/text2 are the
-					// target quotes, text3/text4 the source.
+					// the other direction converts [ ] to the database quotes.
 					if (type == ClrDatabaseConversionSupport.LastKnownSchemaQuoteType.Brackets)
 					{
-						text = "[";
-						text2 = "]";
-						text3 = databaseInterface.FieldStartQuoteChar;
-						text4 = databaseInterface.FieldEndQuoteChar;
+						targetStartQuote = "[";
+						targetEndQuote = "]";
+						sourceStartQuote = databaseInterface.FieldStartQuoteChar;
+						sourceEndQuote = databaseInterface.FieldEndQuoteChar;
 					}
 					else
 					{
-						text = databaseInterface.FieldStartQuoteChar;
-						text2 = databaseInterface.FieldEndQuoteChar;
-						text3 = "[";
-						text4 = "]";
+						targetStartQuote = databaseInterface.FieldStartQuoteChar;
+						targetEndQuote = databaseInterface.FieldEndQuoteChar;
+						sourceStartQuote = "[";
+						sourceEndQuote = "]";
 					}
 					// Nothing is rewritten when source and target quotes already match.
-					if (!(text == text3) || !(text2 == text4))
+					if (!(targetStartQuote == sourceStartQuote) || !(targetEndQuote == sourceEndQuote))
 					{
 						foreach (FieldData fieldData in recordSetData.LastKnownSchemaFieldList)
 						{
-							FieldName fieldName = DatabaseParser.ParseFieldName(fieldData.Name, text3, text4);
+							FieldName fieldName = DatabaseParser.ParseFieldName(fieldData.Name, sourceStartQuote, sourceEndQuote);
 							// Names that do not parse with the source quotes are left as they are.
 							if (fieldName != null)
 							{
-								fieldName.FieldStartQuoteChar = text;
-								fieldName.FieldEndQuoteChar = text2;
+								fieldName.FieldStartQuoteChar = targetStartQuote;
+								fieldName.FieldEndQuoteChar = targetEndQuote;
 								fieldData.Name = fieldName.FullyQualifiedWithQuotesEscaped;
 							}
 						}
@@ -616,14 +614,14 @@ internal partial class Module1
 		return CompareNativeString(str1, GetNativeStringBuffer((NativeCharBuffer*)str2)) == 0;
 	}
 
-	internal unsafe static __POSITION* AddFieldDataToList(PointerListC* b, DbFieldData* newElement)
+	internal unsafe static __POSITION* AddFieldDataToList(PointerListC* list, DbFieldData* newElement)
 	{
-		return AddTailToPtrList((CPtrList*)b, (void*)newElement);
+		return AddTailToPtrList((CPtrList*)list, (void*)newElement);
 	}
 
-	internal unsafe static void ReleaseTr1Entries(std.tr1.Tr1EntryContainer* b)
+	internal unsafe static void ReleaseTr1Entries(std.tr1.Tr1EntryContainer* container)
 	{
-		DestroyTr1EntryBase((std.tr1.Tr1EntryBase*)b);
+		DestroyTr1EntryBase((std.tr1.Tr1EntryBase*)container);
 	}
 
 	[return : MarshalAs(UnmanagedType.U1)]
@@ -689,8 +687,8 @@ internal partial class Module1
 	internal static DatabaseConnectionData FindConnectionByName(RecordSetData recordSetData, List<DatabaseConnectionData> databaseConnections)
 	{
 		DatabaseErrorCode databaseErrorCode;
-		string text = "";
-		return XmlSerializationUtility.GetDatabaseConnectionData(recordSetData.Connection, databaseConnections, out databaseErrorCode, out text);
+		string errorContext = "";
+		return XmlSerializationUtility.GetDatabaseConnectionData(recordSetData.Connection, databaseConnections, out databaseErrorCode, out errorContext);
 	}
 
 	[return : MarshalAs(UnmanagedType.U1)]
@@ -703,23 +701,20 @@ internal partial class Module1
 		// The connection out value is cleared before the search, so a false return never leaves a
 		// stale connection. The record set out value is set even when no connection is found.
 		databaseConnectionData = null;
-		RecordSetData recordSetData2 = FindRecordSetByName(databaseSetupData.RecordSets, recordSetName);
-		recordSetData = recordSetData2;
-		if (recordSetData2 == null)
+		recordSetData = FindRecordSetByName(databaseSetupData.RecordSets, recordSetName);
+		if (recordSetData == null)
 		{
 			return false;
 		}
-		DatabaseConnectionData databaseConnectionData2 = FindMatchingConnection(databaseSetupData, recordSetData2, connectionType);
-		databaseConnectionData = databaseConnectionData2;
-		if (databaseConnectionData2 == null)
+		databaseConnectionData = FindMatchingConnection(databaseSetupData, recordSetData, connectionType);
+		if (databaseConnectionData == null)
 		{
 			// Fallback lookup by the record set's connection name. Its result is kept even if the
 			// type differs when the caller asked for Any; otherwise a type mismatch discards it.
 			if (bSearchNamedConnections)
 			{
-				DatabaseConnectionData databaseConnectionData3 = FindConnectionByName(recordSetData, databaseSetupData.DatabaseConnections);
-				databaseConnectionData = databaseConnectionData3;
-				if (databaseConnectionData3 == null || databaseConnectionData3.Type != connectionType)
+				databaseConnectionData = FindConnectionByName(recordSetData, databaseSetupData.DatabaseConnections);
+				if (databaseConnectionData == null || databaseConnectionData.Type != connectionType)
 				{
 					if (connectionType != ConnectionType.Any)
 					{
@@ -738,26 +733,26 @@ internal partial class Module1
 	[return : MarshalAs(UnmanagedType.U1)]
 	internal static bool TryFindDesiredConnection(DatabaseSetupData databaseSetupData, ConnectionType connectionTypeDesired, ref RecordSetData recordSetData, ref DatabaseConnectionData databaseConnectionData)
 	{
-		string text = null;
+		string errorContext = null;
 		if (databaseSetupData == null)
 		{
 			return false;
 		}
-		List<RecordSetData> list = GetAllRecordSets(databaseSetupData);
-		if (list == null)
+		List<RecordSetData> recordSets = GetAllRecordSets(databaseSetupData);
+		if (recordSets == null)
 		{
 			return false;
 		}
-		foreach (RecordSetData recordSetData2 in list)
+		foreach (RecordSetData candidateRecordSet in recordSets)
 		{
-			if (recordSetData2 != null)
+			if (candidateRecordSet != null)
 			{
 				DatabaseErrorCode databaseErrorCode;
-				DatabaseConnectionData databaseConnectionData2 = XmlSerializationUtility.GetDatabaseConnectionData(recordSetData2.Connection, databaseSetupData.DatabaseConnections, out databaseErrorCode, out text);
-				if (databaseConnectionData2 != null && (connectionTypeDesired == databaseConnectionData2.Type || connectionTypeDesired == ConnectionType.Any))
+				DatabaseConnectionData candidateConnection = XmlSerializationUtility.GetDatabaseConnectionData(candidateRecordSet.Connection, databaseSetupData.DatabaseConnections, out databaseErrorCode, out errorContext);
+				if (candidateConnection != null && (connectionTypeDesired == candidateConnection.Type || connectionTypeDesired == ConnectionType.Any))
 				{
-					recordSetData = recordSetData2;
-					databaseConnectionData = databaseConnectionData2;
+					recordSetData = candidateRecordSet;
+					databaseConnectionData = candidateConnection;
 					return true;
 				}
 			}
