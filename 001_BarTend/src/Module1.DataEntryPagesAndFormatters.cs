@@ -114,19 +114,19 @@ internal partial class Module1
 		// null, the result is null without construction. If the constructor throws, the finally
 		// block frees the raw block so it does not leak. The size must match the native object's
 		// layout.
-		ColumnManager* tempPtr = (ColumnManager*)@new(64ul);
+		ColumnManager* memory = (ColumnManager*)@new(64ul);
 		bool constructed = false;
 		ColumnManager* result;
 		try
 		{
-			result = tempPtr != null ? ConstructColumnManager(tempPtr) : null;
+			result = memory != null ? ConstructColumnManager(memory) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), (void*)tempPtr);
+				___CxxCallUnwindDelDtor(&FreeRaw, memory);
 			}
 		}
 		return (CObject*)result;
@@ -191,11 +191,11 @@ internal partial class Module1
 		// and the caller keeps ownership of the storage.
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)@this);
+			delete(@this);
 		}
 		// The pointer is returned even after delete, so it is only good for identity, never for
 		// dereferencing.
-		return (void*)@this;
+		return @this;
 	}
 
 	internal static unsafe tagRECT* AsNativeRect(CRect* @this)
@@ -268,7 +268,7 @@ internal partial class Module1
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static unsafe Seagull.Forms.Controls.RecordPickerColumnInfo GetRecordPickerColumnInfo2(RecordPickerHandle* structPtr)
+	internal static unsafe Seagull.Forms.Controls.RecordPickerColumnInfo ReadRecordPickerColumnInfo(RecordPickerHandle* structPtr)
 	{
 		var resource = new System.IntPtr(*(long*)structPtr);
 		var instanceHandle = (System.Runtime.InteropServices.GCHandle)resource;
@@ -731,8 +731,8 @@ internal partial class Module1
 		// Unlike the other Alloc helpers, this handle starts out rooting a new metadata object, so
 		// Get works immediately without a Set. The slot must later be released through
 		// DisposeDocumentMetadata.
-		var tempPtr = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(new Seagull.Editors.Metadata.DocumentMetadata());
-		*(long*)structPtr = tempPtr.ToInt64();
+		var resource = (IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(new Seagull.Editors.Metadata.DocumentMetadata());
+		*(long*)structPtr = resource.ToInt64();
 		return structPtr;
 	}
 
@@ -804,19 +804,19 @@ internal partial class Module1
 	{
 		// Same allocate-then-construct pattern as the column manager. The byte count must equal
 		// the native control's size.
-		DocumentMetadataControl* tempPtr = (DocumentMetadataControl*)@new(232ul);
+		DocumentMetadataControl* memory = (DocumentMetadataControl*)@new(232ul);
 		bool constructed = false;
 		DocumentMetadataControl* result;
 		try
 		{
-			result = tempPtr != null ? ConstructDocumentMetadataControl(tempPtr) : null;
+			result = memory != null ? ConstructDocumentMetadataControl(memory) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), (void*)tempPtr);
+				___CxxCallUnwindDelDtor(&FreeRaw, memory);
 			}
 		}
 		return (CObject*)result;
@@ -847,19 +847,19 @@ internal partial class Module1
 
 		// Built with the same allocate-then-construct pattern. The byte count must equal the
 		// native page's size.
-		DfWizardPageSelectGlobalDataField* tempPtr = (DfWizardPageSelectGlobalDataField*)@new(912ul);
+		DfWizardPageSelectGlobalDataField* memory = (DfWizardPageSelectGlobalDataField*)@new(912ul);
 		bool constructed = false;
 		DfWizardPageSelectGlobalDataField* result;
 		try
 		{
-			result = tempPtr != null ? ConstructSelectGlobalDataFieldPage(tempPtr) : null;
+			result = memory != null ? ConstructSelectGlobalDataFieldPage(memory) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), (void*)tempPtr);
+				___CxxCallUnwindDelDtor(&FreeRaw, memory);
 			}
 		}
 		return (DotNetDfWizardPage*)result;
@@ -923,13 +923,13 @@ internal partial class Module1
 	internal static unsafe void FreeMapNode(std.MapNodeAllocator* @this, std.MapTree._Node* _Ptr, ulong __unnamed001)
 	{
 		// The size argument is ignored; each node is freed individually.
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static unsafe void FreePathItemNode(NativeSlotOne* @this, PathItemInfo* _Ptr, ulong __unnamed001)
 	{
 		// The size argument is ignored; each item is freed individually.
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static unsafe std.MapTree._Node** AsNodePointer(std.MapTree._Node* _Pnode)
@@ -958,19 +958,19 @@ internal partial class Module1
 	internal static unsafe CObject* CreateDropdownRecordPickerControl()
 	{
 		// Same allocate-then-construct pattern. The byte count must equal the native data size.
-		DropdownRecordPickerControlData* tempPtr = (DropdownRecordPickerControlData*)@new(2368ul);
+		DropdownRecordPickerControlData* memory = (DropdownRecordPickerControlData*)@new(2368ul);
 		bool constructed = false;
 		DropdownRecordPickerControlData* result;
 		try
 		{
-			result = tempPtr != null ? ConstructDropdownRecordPickerControlData(tempPtr) : null;
+			result = memory != null ? ConstructDropdownRecordPickerControlData(memory) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), (void*)tempPtr);
+				___CxxCallUnwindDelDtor(&FreeRaw, memory);
 			}
 		}
 		return (CObject*)result;
@@ -985,19 +985,19 @@ internal partial class Module1
 	{
 		// Builds a fresh, default-constructed instance with the same pattern and size as the
 		// creator above. Nothing is read from this object.
-		DropdownRecordPickerControlData* tempPtr = (DropdownRecordPickerControlData*)@new(2368ul);
+		DropdownRecordPickerControlData* memory = (DropdownRecordPickerControlData*)@new(2368ul);
 		bool constructed = false;
 		DropdownRecordPickerControlData* result;
 		try
 		{
-			result = tempPtr != null ? ConstructDropdownRecordPickerControlData(tempPtr) : null;
+			result = memory != null ? ConstructDropdownRecordPickerControlData(memory) : null;
 			constructed = true;
 		}
 		finally
 		{
 			if (!constructed)
 			{
-				___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), (void*)tempPtr);
+				___CxxCallUnwindDelDtor(&FreeRaw, memory);
 			}
 		}
 		return (ObjectData*)result;

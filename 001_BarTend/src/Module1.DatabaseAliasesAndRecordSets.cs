@@ -412,15 +412,15 @@ internal partial class Module1
 
         // Hit test and real field name retriever.
         string tableName = fieldName.TableName;
-        string fieldName2 = fieldName.ColumnName;
-        bool flag = ResolveAliasedField(aliases, tableName, fieldName2, ref realTableName, ref realFieldName, ref fieldStartQuoteChar, ref fieldEndQuoteChar);
+        string columnName = fieldName.ColumnName;
+        bool resolved = ResolveAliasedField(aliases, tableName, columnName, ref realTableName, ref realFieldName, ref fieldStartQuoteChar, ref fieldEndQuoteChar);
 
-        if (flag) {
+        if (resolved) {
             fieldName.TableName = realTableName;
             fieldName.ColumnName = realFieldName;
         }
 
-        return flag;
+        return resolved;
     }
 
     /// <summary>
