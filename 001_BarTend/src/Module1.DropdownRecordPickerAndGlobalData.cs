@@ -21,11 +21,11 @@ internal static unsafe void ReadVersionedRecord( DropdownRecordPickerControlData
   // The base prompt-entry data is read first because the stream stores the base fields ahead of
   // this type's own fields.
   afvy( (PromptEntryControlData *) self, ar );
-  uint num = aecg( ar );
+  uint version = aecg( ar );
   // Version gates are checked separately: a stream at or above 111046 takes the newer reader,
   // anything lower the older one. The two calls read different layouts, so the branch must match
   // the version that wrote the stream.
-  if ( num >= 111046 ) 
+  if ( version >= 111046 ) 
   {
     zjk(self, ar);
   }
@@ -35,7 +35,7 @@ internal static unsafe void ReadVersionedRecord( DropdownRecordPickerControlData
   }
   // The extra read happens only for versions 87803 and up; older streams end before this field, so
   // reading it there would consume bytes that belong to the next object.
-  if ( num >= 87803 ) 
+  if ( version >= 87803 ) 
   {
     aecf( ar );
     return;
@@ -214,8 +214,8 @@ internal static unsafe GcHandleSlot2 * AllocHandle( GcHandleSlot2 * self )
   // The handle is allocated with no target and its value stored in the slot; a target must be set
   // before Get returns anything useful. Free clears the slot to 0 so a stale handle value doesn't
   // linger.
-  IntPtr target = (IntPtr) GCHandle.Alloc( null );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( null );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
@@ -225,36 +225,36 @@ internal static unsafe void FreeHandle( GcHandleSlot2 * self )
 {
   // The slot must hold a live handle from the matching Alloc; freeing it twice, or after the slot
   // is cleared, is not valid for GCHandle.
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Free();
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Free();
   *((long *) self) = 0L;
 }
 
 [SecurityCritical]
 [DebuggerStepThrough]
-internal static unsafe GcHandleSlot2 * SetHandleTarget( GcHandleSlot2 * self, DropdownRecordPickerPage.delegate_proxy_type t ) 
+internal static unsafe GcHandleSlot2 * SetHandleTarget( GcHandleSlot2 * self, DropdownRecordPickerPage.delegate_proxy_type target ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Target = t;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Target = target;
   return self;
 }
 
 [SecuritySafeCritical]
 internal static unsafe DropdownRecordPickerPage.delegate_proxy_type GetHandleTarget( GcHandleSlot2 * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (DropdownRecordPickerPage.delegate_proxy_type) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (DropdownRecordPickerPage.delegate_proxy_type) handle.Target;
 }
 
 [SecuritySafeCritical]
 internal static unsafe DropdownRecordPickerPage.delegate_proxy_type ReadHandleTarget( GcHandleSlot2 * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (DropdownRecordPickerPage.delegate_proxy_type) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (DropdownRecordPickerPage.delegate_proxy_type) handle.Target;
 }
 
 internal static unsafe void ReleaseDialogWindow( MfcWindowTwo * self ) 
@@ -264,19 +264,18 @@ internal static unsafe void ReleaseDialogWindow( MfcWindowTwo * self )
 
 internal static unsafe CheckState ComputeTriStateCheck( ErrorHandlingPage * self, CheckState currentButtonState, [MarshalAs( UnmanagedType.U1 )] bool newSetting, ErrorActionsSupplementary.ErrorActionsStateEnum state ) 
 {
-  byte num;
+  byte stateKnown;
   // Unknown state means the page has no value yet, so the box shows indeterminate whatever its
   // current state.
   if (state == ErrorActionsSupplementary.ErrorActionsStateEnum.Unknown) 
   {
-    num = 0;
+    stateKnown = 0;
   }
   else 
   {
-    num = 1;
+    stateKnown = 1;
   }
-  byte flag = num;
-  if (flag == 0) 
+  if (stateKnown == 0) 
   {
     return CheckState.Indeterminate;
   }
@@ -291,43 +290,41 @@ internal static unsafe CheckState ComputeTriStateCheck( ErrorHandlingPage * self
     // instead of being merged.
     if (currentButtonState == (CheckState) (-1)) 
     {
-      CheckState CState;
+      CheckState newState;
       if (!newSetting) 
       {
-        CState = CheckState.Unchecked;
+        newState = CheckState.Unchecked;
       }
       else 
       {
-        CState = CheckState.Checked;
+        newState = CheckState.Checked;
       }
-      CheckState result = CState;
-      currentButtonState = result;
+      currentButtonState = newState;
     }
     else 
     {
-      CheckState CState2;
+      CheckState newState;
       if (!newSetting) 
       {
-        CState2 = CheckState.Unchecked;
+        newState = CheckState.Unchecked;
       }
       else 
       {
-        CState2 = CheckState.Checked;
+        newState = CheckState.Checked;
       }
-      CheckState newState = CState2;
-      CheckState index;
+      CheckState mergedState;
       // Merging: the box stays checked or unchecked only while every setting seen agrees. Example:
       // Checked merged with an unchecked setting becomes Indeterminate, and stays so for later
       // settings.
       if (currentButtonState == newState) 
       {
-        index = currentButtonState;
+        mergedState = currentButtonState;
       }
       else 
       {
-        index = CheckState.Indeterminate;
+        mergedState = CheckState.Indeterminate;
       }
-      currentButtonState = index;
+      currentButtonState = mergedState;
     }
   }
   return currentButtonState;
@@ -337,8 +334,8 @@ internal static unsafe CheckState ComputeTriStateCheck( ErrorHandlingPage * self
 [DebuggerStepThrough]
 internal static unsafe CallbackHandleSlot * AllocCallbackHandle( CallbackHandleSlot * self ) 
 {
-  IntPtr target = (IntPtr) GCHandle.Alloc( null );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( null );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
@@ -346,36 +343,36 @@ internal static unsafe CallbackHandleSlot * AllocCallbackHandle( CallbackHandleS
 [SecurityCritical]
 internal static unsafe void FreeCallbackHandle( CallbackHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Free();
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Free();
   *((long *) self) = 0L;
 }
 
 [SecurityCritical]
 [DebuggerStepThrough]
-internal static unsafe CallbackHandleSlot * SetCallbackTarget( CallbackHandleSlot * self, ErrorHandlingPage.delegate_proxy_type t ) 
+internal static unsafe CallbackHandleSlot * SetCallbackTarget( CallbackHandleSlot * self, ErrorHandlingPage.delegate_proxy_type target ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Target = t;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Target = target;
   return self;
 }
 
 [SecuritySafeCritical]
 internal static unsafe ErrorHandlingPage.delegate_proxy_type GetCallbackTarget( CallbackHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (ErrorHandlingPage.delegate_proxy_type) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (ErrorHandlingPage.delegate_proxy_type) handle.Target;
 }
 
 [SecuritySafeCritical]
 internal static unsafe ErrorHandlingPage.delegate_proxy_type ReadCallbackTarget( CallbackHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (ErrorHandlingPage.delegate_proxy_type) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (ErrorHandlingPage.delegate_proxy_type) handle.Target;
 }
 
 internal static unsafe ErrorHandlingPropertyPage GetErrorPropertyPage( MfcWindowTwo * self ) 
@@ -389,19 +386,18 @@ internal static unsafe void DoFormatDataExchange( FormatOptionsMetadataPage * se
 
 internal static unsafe EGlobalDataResult DeleteFolderAndContents( NativeStringRef * folderName, [MarshalAs( UnmanagedType.U1 )] bool waitForRefresh ) 
 {
-  byte num;
+  byte valid;
   // The empty-name check runs before the client is touched, so an empty folder name never reaches
   // the datastore.
   if (!aedp( (NativeCharBuffer *) folderName )) 
   {
-    num = 1;
+    valid = 1;
   }
   else 
   {
-    num = 0;
+    valid = 0;
   }
-  byte flag = num;
-  if (flag == 0) 
+  if (valid == 0) 
   {
     return EGlobalDataResult.InvalidParameter;
   }
@@ -426,35 +422,34 @@ internal static int GetFieldCount()
 
 internal static unsafe EGlobalDataResult RenameDataReference( NativeStringRef * oldName, NativeStringRef * newName ) 
 {
-  byte num;
-  byte num2;
+  byte valid;
+  byte namesDiffer;
   if (!aedp((NativeCharBuffer *) oldName) && !aedp((NativeCharBuffer *) newName)) 
   {
     // The rename is rejected when the two names compare equal (aepy returns 0), as well as when
     // either name is empty.
     if (aepy(oldName, aedi((NativeCharBuffer *) newName)) == 0) 
     {
-      num2 = 0;
+      namesDiffer = 0;
     }
     else 
     {
-      num2 = 1;
+      namesDiffer = 1;
     }
-    if (num2 != 0) 
+    if (namesDiffer != 0) 
     {
-      num = 1;
+      valid = 1;
     }
     else 
     {
-      num = 0;
+      valid = 0;
     }
   }
   else 
   {
-    num = 0;
+    valid = 0;
   }
-  byte flag = num;
-  if (flag == 0) 
+  if (valid == 0) 
   {
     return EGlobalDataResult.InvalidParameter;
   }
@@ -524,18 +519,17 @@ internal static unsafe EGlobalDataResult CreateDataPath( NativeStringRef * pathN
 
 internal static unsafe EGlobalDataResult MoveDataFolder( NativeStringRef * oldPath, NativeStringRef * newPath, NativeStringRef * folderName ) 
 {
-  byte num;
+  byte valid;
   // The folder name is required, but only one of the old or new paths needs to be non-empty.
   if (!aedp( (NativeCharBuffer *) folderName ) && (!aedp( (NativeCharBuffer *) oldPath ) || !aedp( (NativeCharBuffer *) newPath ))) 
   {
-    num = 1;
+    valid = 1;
   }
   else 
   {
-    num = 0;
+    valid = 0;
   }
-  byte flag = num;
-  if (flag == 0) 
+  if (valid == 0) 
   {
     return EGlobalDataResult.InvalidParameter;
   }
@@ -555,24 +549,23 @@ internal static unsafe EGlobalDataResult MoveDataFolder( NativeStringRef * oldPa
 
 internal static unsafe EGlobalDataResult RenameDataFolder( NativeStringRef * fullPathToFolder, NativeStringRef * newFolderName ) 
 {
-  byte num;
+  byte valid;
   if (!aedp( (NativeCharBuffer *) fullPathToFolder )) 
   {
     if (!aedp( (NativeCharBuffer *) newFolderName )) 
     {
-      num = 1;
+      valid = 1;
     }
     else 
     {
-      num = 0;
+      valid = 0;
     }
   }
   else 
   {
-    num = 0;
+    valid = 0;
   }
-  byte flag = num;
-  if (flag == 0) 
+  if (valid == 0) 
   {
     return EGlobalDataResult.InvalidParameter;
   }
@@ -587,10 +580,7 @@ internal static unsafe EGlobalDataResult RenameDataFolder( NativeStringRef * ful
   {
     return hbp;
   }
-  GlobalDataClient fromArg = GlobalDataClient.Instance;
-  string fullPathToFolder2 = new string( aedi( (NativeCharBuffer *) fullPathToFolder ) );
-  string newFolderName2 = new string( aedi( (NativeCharBuffer *) newFolderName ) );
-  return fromArg.RenameFolder( fullPathToFolder2, newFolderName2 );
+  return GlobalDataClient.Instance.RenameFolder( new string( aedi( (NativeCharBuffer *) fullPathToFolder ) ), new string( aedi( (NativeCharBuffer *) newFolderName ) ) );
 }
 
 internal static int GetFolderCount() 
@@ -601,17 +591,16 @@ internal static int GetFolderCount()
 [return: MarshalAs( UnmanagedType.U1 )]
 internal static unsafe bool DataFieldExists( NativeStringRef * name, [MarshalAs( UnmanagedType.U1 )] bool testAccess ) 
 {
-  byte num;
+  byte valid;
   if (!aedp( (NativeCharBuffer *) name )) 
   {
-    num = 1;
+    valid = 1;
   }
   else 
   {
-    num = 0;
+    valid = 0;
   }
-  byte flag = num;
-  if (flag == 0) 
+  if (valid == 0) 
   {
     return false;
   }
@@ -640,8 +629,8 @@ internal static unsafe bool DataFieldExists( NativeStringRef * name, [MarshalAs(
 /// </summary>
 internal static unsafe void StartCacheRefreshWorker() 
 {
-  IntPtr ptr = new IntPtr( (void *) hil );
-  Delegate delegateObject = Marshal.GetDelegateForFunctionPointer( ptr, typeof( DelegateRefreshGlobalDataFieldCacheNotify ) );
+  IntPtr callbackPointer = new IntPtr( hil );
+  Delegate delegateObject = Marshal.GetDelegateForFunctionPointer( callbackPointer, typeof( DelegateRefreshGlobalDataFieldCacheNotify ) );
   GlobalDataClient instance = GlobalDataClient.Instance;
   instance.OnCacheRefreshed = (DelegateRefreshGlobalDataFieldCacheNotify) delegateObject;
   instance.StartWorker();
@@ -672,100 +661,100 @@ internal static uint GetErrorMessageId( EGlobalDataResult errorCode, [MarshalAs(
   // Shifts the result code by 45 so each case compares against a small offset. Example: a code of
   // -45 gives 0, a code of -3 gives 42. Any code not matched falls through to the generic message
   // pair at the end.
-  int num = (int) errorCode + 45;
-  if (num == 32) 
+  int offset = (int) errorCode + 45;
+  if (offset == 32) 
   {
     return 16553;
   }
-  if (num == 33) 
+  if (offset == 33) 
   {
     return 16554;
   }
-  if (num == 42) 
+  if (offset == 42) 
   {
     return 16548;
   }
   // Offsets 0, 2, 36, 43 and 44 pick between two message ids by useRepositoryMessage; offsets 32,
   // 33 and 42 return the same id either way.
-  if (num == 0) 
+  if (offset == 0) 
   {
-    uint result1;
+    uint messageId;
     if (!useRepositoryMessage) 
     {
-      result1 = 16558;
+      messageId = 16558;
     }
     else 
     {
-      result1 = 16537;
+      messageId = 16537;
     }
-    return result1;
+    return messageId;
   }
-  if (num == 2) 
+  if (offset == 2) 
   {
-    uint result2;
+    uint messageId;
     if (!useRepositoryMessage) 
     {
-      result2 = 16534;
+      messageId = 16534;
     }
     else 
     {
-      result2 = 16539;
+      messageId = 16539;
     }
-    return result2;
+    return messageId;
   }
-  if (num == 36) 
+  if (offset == 36) 
   {
-    uint result3;
+    uint messageId;
     if (!useRepositoryMessage) 
     {
-      result3 = 16547;
+      messageId = 16547;
     }
     else 
     {
-      result3 = 2044;
+      messageId = 2044;
     }
-    return result3;
+    return messageId;
   }
-  if (num == 43) 
+  if (offset == 43) 
   {
-    uint result9;
+    uint messageId;
     if (!useRepositoryMessage) 
     {
-      result9 = 16549;
+      messageId = 16549;
     }
     else 
     {
-      result9 = 2043;
+      messageId = 2043;
     }
-    return result9;
+    return messageId;
   }
   // Offset 44 without the repository flag returns the same id as offset 2 without it, so those two
   // codes share one message.
-  if (num == 44) 
+  if (offset == 44) 
   {
-    uint result11;
+    uint messageId;
     if (!useRepositoryMessage) 
     {
-      result11 = 16534;
+      messageId = 16534;
     }
     else 
     {
-      result11 = 16533;
+      messageId = 16533;
     }
-    return result11;
+    return messageId;
   }
   // Fallback for every code not listed above, including codes whose offset is negative or out of
   // range.
-  uint result10;
+  uint fallbackMessageId;
   if (!useRepositoryMessage) 
   {
-    result10 = 7378;
+    fallbackMessageId = 7378;
   }
   else 
   {
-    result10 = 2046;
+    fallbackMessageId = 2046;
   }
-  return result10;
+  return fallbackMessageId;
 }
 
 [return: MarshalAs( UnmanagedType.U1 )]
@@ -838,8 +827,8 @@ internal static unsafe AFX_MSGMAP * GetImageCaptureMessageMap( ImageCapturePage 
 [DebuggerStepThrough]
 internal static unsafe SettingsHandleSlot * AllocSettingsHandle( SettingsHandleSlot * self ) 
 {
-  IntPtr target = (IntPtr) GCHandle.Alloc( null );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( null );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
@@ -847,28 +836,28 @@ internal static unsafe SettingsHandleSlot * AllocSettingsHandle( SettingsHandleS
 [DebuggerStepThrough]
 internal static unsafe void FreeSettingsHandle( SettingsHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Free();
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Free();
   *((long *) self) = 0L;
 }
 
 [SecurityCritical]
 [DebuggerStepThrough]
-internal static unsafe SettingsHandleSlot * SetSettingsTarget( SettingsHandleSlot * self, ImageCaptureSettings t ) 
+internal static unsafe SettingsHandleSlot * SetSettingsTarget( SettingsHandleSlot * self, ImageCaptureSettings target ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Target = t;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Target = target;
   return self;
 }
 
 [SecuritySafeCritical]
 internal static unsafe ImageCaptureSettings GetSettingsTarget( SettingsHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (ImageCaptureSettings) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (ImageCaptureSettings) handle.Target;
 }
 
 internal static unsafe AFX_MSGMAP * GetRevisionLogMessageMap( LabelFormatRevisionLogDialog * self ) 
@@ -901,54 +890,54 @@ internal static unsafe void FreeBstr( CComBSTR * self )
 
 internal static unsafe int GetCellBorderWidth( TableView * self, int row, int column ) 
 {
-  LineStyleData* left = zxj( self, row - 1, column );
-  LineStyleData* item = zxd( self, row, column );
-  LineStyleData* right = zxj( self, row, column );
-  LineStyleData* top = zxd( self, row, column - 1 );
+  LineStyleData* horizontalBefore = zxj( self, row - 1, column );
+  LineStyleData* verticalAt = zxd( self, row, column );
+  LineStyleData* horizontalAt = zxj( self, row, column );
+  LineStyleData* verticalBefore = zxd( self, row, column - 1 );
   // A border width is returned only when exactly one of the two horizontal line styles exists and
   // exactly one of the two vertical ones; if both or neither exist on either axis the width is 0.
-  if ((left != null) == (right != null)) 
+  if ((horizontalBefore != null) == (horizontalAt != null)) 
   {
     return 0;
   }
-  if ((item != null) == (top != null)) 
+  if ((verticalAt != null) == (verticalBefore != null)) 
   {
     return 0;
   }
   // Half the line width is returned because the other half is drawn on the neighbouring cell.
   // Example: a line of width 7 yields 3 by integer division.
-  if (left != null) 
+  if (horizontalBefore != null) 
   {
-    return ageo( left ) / 2;
+    return ageo( horizontalBefore ) / 2;
   }
-  if (right != null) 
+  if (horizontalAt != null) 
   {
-    return ageo( right ) / 2;
+    return ageo( horizontalAt ) / 2;
   }
   return 0;
 }
 
 internal static unsafe int GetCellSeparatorWidth( TableView * self, int row, int column ) 
 {
-  LineStyleData* left = zxj( self, row - 1, column );
-  LineStyleData* item = zxd( self, row, column );
-  LineStyleData* right = zxj( self, row, column );
-  LineStyleData* top = zxd( self, row, column - 1 );
-  if ((left != null) == (right != null)) 
+  LineStyleData* horizontalBefore = zxj( self, row - 1, column );
+  LineStyleData* verticalAt = zxd( self, row, column );
+  LineStyleData* horizontalAt = zxj( self, row, column );
+  LineStyleData* verticalBefore = zxd( self, row, column - 1 );
+  if ((horizontalBefore != null) == (horizontalAt != null)) 
   {
     return 0;
   }
-  if ((item != null) == (top != null)) 
+  if ((verticalAt != null) == (verticalBefore != null)) 
   {
     return 0;
   }
-  // Same exclusivity rule as the border width, but this measures the vertical line; when item is
-  // null the exclusive check guarantees top is not null.
-  if (item != null ) 
+  // Same exclusivity rule as the border width, but this measures the vertical line; when
+  // verticalAt is null the exclusive check guarantees verticalBefore is not null.
+  if (verticalAt != null ) 
   {
-    return ageo( item ) / 2;
+    return ageo( verticalAt ) / 2;
   }
-  return ageo( top ) / 2;
+  return ageo( verticalBefore ) / 2;
 }
 
 internal static unsafe void RefreshLayout( TableView * self ) 
@@ -995,17 +984,17 @@ internal static void AddCounterCreationData( CounterCreationDataCollection count
 [DebuggerStepThrough]
 internal static unsafe CounterHandleSlot * AllocCounterHandle( CounterHandleSlot * self ) 
 {
-  IntPtr target = (IntPtr) GCHandle.Alloc( null );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( null );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
-internal static unsafe CounterHandleSlot * AllocCounterHandle( CounterHandleSlot * self, PerformanceCounter t ) 
+internal static unsafe CounterHandleSlot * AllocCounterHandle( CounterHandleSlot * self, PerformanceCounter target ) 
 {
   // This overload allocates the handle already pointing at the counter, so no separate Set call is
   // needed.
-  IntPtr target = (IntPtr) GCHandle.Alloc( t );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( target );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
@@ -1013,44 +1002,44 @@ internal static unsafe CounterHandleSlot * AllocCounterHandle( CounterHandleSlot
 [DebuggerStepThrough]
 internal static unsafe void FreeCounterHandle( CounterHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Free();
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Free();
   *((long *) self) = 0L;
 }
 
 [SecurityCritical]
 [DebuggerStepThrough]
-internal static unsafe CounterHandleSlot * SetCounterTarget( CounterHandleSlot * self, PerformanceCounter t ) 
+internal static unsafe CounterHandleSlot * SetCounterTarget( CounterHandleSlot * self, PerformanceCounter target ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Target = t;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Target = target;
   return self;
 }
 
 [SecuritySafeCritical]
 internal static unsafe PerformanceCounter GetCounterTarget( CounterHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (PerformanceCounter) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (PerformanceCounter) handle.Target;
 }
 
 [SecuritySafeCritical]
 internal static unsafe PerformanceCounter ReadCounterTarget( CounterHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (PerformanceCounter) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (PerformanceCounter) handle.Target;
 }
 
 [SecuritySafeCritical]
 [DebuggerStepThrough]
 internal static unsafe StringHandleSlot * AllocStringHandle( StringHandleSlot * self ) 
 {
-  IntPtr target = (IntPtr) GCHandle.Alloc( null );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( null );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
@@ -1058,36 +1047,36 @@ internal static unsafe StringHandleSlot * AllocStringHandle( StringHandleSlot * 
 [SecurityCritical]
 internal static unsafe void FreeStringHandle( StringHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Free();
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Free();
   *((long *) self) = 0L;
 }
 
 [DebuggerStepThrough]
 [SecurityCritical]
-internal static unsafe StringHandleSlot * SetStringTarget( StringHandleSlot * self, string t ) 
+internal static unsafe StringHandleSlot * SetStringTarget( StringHandleSlot * self, string target ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Target = t;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Target = target;
   return self;
 }
 
 [SecuritySafeCritical]
 internal static unsafe string GetStringTarget( StringHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  return (string) handle2.Target;
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  return (string) handle.Target;
 }
 
 [SecuritySafeCritical]
 [DebuggerStepThrough]
 internal static unsafe MutexHandleSlot * AllocPointerHandle( MutexHandleSlot * self ) 
 {
-  IntPtr target = (IntPtr) GCHandle.Alloc( null );
-  *((long *) self) = target.ToInt64();
+  IntPtr handlePointer = (IntPtr) GCHandle.Alloc( null );
+  *((long *) self) = handlePointer.ToInt64();
   return self;
 }
 
@@ -1095,9 +1084,9 @@ internal static unsafe MutexHandleSlot * AllocPointerHandle( MutexHandleSlot * s
 [SecurityCritical]
 internal static unsafe void FreePointerHandle( MutexHandleSlot * self ) 
 {
-  IntPtr target = new IntPtr( *((long *) self) );
-  GCHandle handle2= (GCHandle) target;
-  handle2.Free();
+  IntPtr handlePointer = new IntPtr( *((long *) self) );
+  GCHandle handle = (GCHandle) handlePointer;
+  handle.Free();
   *((long *) self) = 0L;
 }
 }
