@@ -17,14 +17,14 @@ internal unsafe partial class Module1 {
         // The slot holds only the IntPtr form of a GCHandle that was allocated earlier. Converting
         // it back assumes the slot has not been freed or zeroed. A zero slot makes the conversion
         // throw.
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
 
     [System.Security.SecuritySafeCritical()]
     internal static unsafe Mutex GetMutexHandleTarget(MutexHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((Mutex)(handle.Target));
     }
 
@@ -33,7 +33,7 @@ internal unsafe partial class Module1 {
     internal static unsafe CounterTableHandleSlot* AllocateCounterTableHandle(CounterTableHandleSlot* slot) {
         // The handle is allocated empty, with a null target, so native code can own the slot
         // before any managed object exists. A later Set call fills in the target.
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -44,7 +44,7 @@ internal unsafe partial class Module1 {
         // Free must be called exactly once per Allocate. The slot is zeroed afterwards so a stale
         // value is not converted again. Any later Get or Set on the slot fails until it is
         // reallocated.
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -54,7 +54,7 @@ internal unsafe partial class Module1 {
     internal static unsafe CounterTableHandleSlot* SetCounterTableHandleTarget(CounterTableHandleSlot* slot, System.Collections.Generic.Dictionary<string, System.Diagnostics.PerformanceCounter> target) {
         // Replacing the target keeps the same handle in the slot, so native copies of the slot
         // value stay valid. The previous target becomes collectable if nothing else refers to it.
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
@@ -63,7 +63,7 @@ internal unsafe partial class Module1 {
     internal static unsafe System.Collections.Generic.Dictionary<string, System.Diagnostics.PerformanceCounter> GetCounterTableHandleTarget(CounterTableHandleSlot* slot) {
         // The cast throws if the handle holds a different type. It returns null if no target has
         // been set since allocation.
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((System.Collections.Generic.Dictionary<string, System.Diagnostics.PerformanceCounter>)(handle.Target));
     }
 
@@ -86,7 +86,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecuritySafeCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe PrinterNameHandleSlot* AllocatePrinterNameHandle(PrinterNameHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -94,7 +94,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreePrinterNameHandle(PrinterNameHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -102,14 +102,14 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe PrinterNameHandleSlot* SetPrinterNameHandleTarget(PrinterNameHandleSlot* slot, PrinterNameGeneralPage.delegate_proxy_type target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe PrinterNameGeneralPage.delegate_proxy_type GetPrinterNameHandleTarget(PrinterNameHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((PrinterNameGeneralPage.delegate_proxy_type)(handle.Target));
     }
     
@@ -119,7 +119,7 @@ internal unsafe partial class Module1 {
     /// </summary>
     [System.Security.SecuritySafeCritical()]
     internal static unsafe PrinterNameGeneralPage.delegate_proxy_type ReadPrinterNameHandle(PrinterNameHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((PrinterNameGeneralPage.delegate_proxy_type)(handle.Target));
     }
     
@@ -158,7 +158,7 @@ internal unsafe partial class Module1 {
     internal static unsafe CObject* CreateRecordPickerData() {
         // The object takes 2544 bytes of raw native memory. This size must match the native layout
         // that the constructor expects, or construction will write past the block.
-        RecordPickerControlData* data = ((RecordPickerControlData*)(@new(((ulong)(2544)))));
+        RecordPickerControlData* data = ((RecordPickerControlData*)(@new(2544)));
         bool completed = false;
         RecordPickerControlData* result;
         // The completed flag is set only after construction returns. If the constructor throws,
@@ -179,7 +179,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if (!completed) {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), ((void*)(data)));
+                ___CxxCallUnwindDelDtor(&FreeRaw, data);
             }
         }
         return ((CObject*)(result));
@@ -192,7 +192,7 @@ internal unsafe partial class Module1 {
     internal static unsafe ObjectData* CreateRecordPickerObjectData(RecordPickerControlData* pThis) {
         // This has the same allocation and unwind rules as the factory above. It builds a new
         // instance rather than copying pThis, which is unused here.
-        RecordPickerControlData* data = ((RecordPickerControlData*)(@new(((ulong)(2544)))));
+        RecordPickerControlData* data = ((RecordPickerControlData*)(@new(2544)));
         bool completed = false;
         RecordPickerControlData* result;
         try {
@@ -207,7 +207,7 @@ internal unsafe partial class Module1 {
         }
         finally {
             if (!completed) {
-                ___CxxCallUnwindDelDtor((delegate*<void*, void>)(&FreeRaw), ((void*)(data)));
+                ___CxxCallUnwindDelDtor(&FreeRaw, data);
             }
         }
         return ((ObjectData*)(result));
@@ -361,7 +361,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecuritySafeCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe RecordPickerPageHandleSlot* AllocateRecordPickerPageHandle(RecordPickerPageHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -369,7 +369,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeRecordPickerPageHandle(RecordPickerPageHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -377,20 +377,20 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe RecordPickerPageHandleSlot* SetRecordPickerPageHandleTarget(RecordPickerPageHandleSlot* slot, RecordPickerPage.delegate_proxy_type target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
 
     [System.Security.SecuritySafeCritical()]
     internal static unsafe RecordPickerPage.delegate_proxy_type GetRecordPickerPageHandleTarget(RecordPickerPageHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((RecordPickerPage.delegate_proxy_type)(handle.Target));
     }
 
     [System.Security.SecuritySafeCritical()]
     internal static unsafe RecordPickerPage.delegate_proxy_type ReadRecordPickerPageHandle(RecordPickerPageHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((RecordPickerPage.delegate_proxy_type)(handle.Target));
     }
     
@@ -422,7 +422,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecuritySafeCritical()]
     internal static unsafe RfidSecurityHandleSlot* AllocateRfidSecurityHandle(RfidSecurityHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -430,7 +430,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeRfidSecurityHandle(RfidSecurityHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -438,20 +438,20 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe RfidSecurityHandleSlot* SetRfidSecurityHandleTarget(RfidSecurityHandleSlot* slot, RFIDSecurityProperties target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe RFIDSecurityProperties GetRfidSecurityHandleTarget(RfidSecurityHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((RFIDSecurityProperties)(handle.Target));
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe RFIDSecurityProperties ReadRfidSecurityHandle(RfidSecurityHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((RFIDSecurityProperties)(handle.Target));
     }
 
@@ -519,7 +519,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecuritySafeCritical()]
     internal static unsafe ScriptPageHandleSlot* AllocateScriptPageHandle(ScriptPageHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -527,7 +527,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeScriptPageHandle(ScriptPageHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -535,20 +535,20 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecurityCritical()]
     internal static unsafe ScriptPageHandleSlot* SetScriptPageHandleTarget(ScriptPageHandleSlot* slot, ScriptPage.delegate_proxy_type target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe ScriptPage.delegate_proxy_type GetScriptPageHandleTarget(ScriptPageHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((ScriptPage.delegate_proxy_type)(handle.Target));
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe ScriptPage.delegate_proxy_type ReadScriptPageHandle(ScriptPageHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((ScriptPage.delegate_proxy_type)(handle.Target));
     }
 
@@ -572,7 +572,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecuritySafeCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe VerifierDriverHandleSlot* AllocateVerifierDriverHandle(VerifierDriverHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -580,7 +580,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeVerifierDriverHandle(VerifierDriverHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -588,20 +588,20 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe VerifierDriverHandleSlot* SetVerifierDriverHandleTarget(VerifierDriverHandleSlot* slot, VerifierDriverPerDocUI target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe VerifierDriverPerDocUI GetVerifierDriverHandleTarget(VerifierDriverHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((VerifierDriverPerDocUI)(handle.Target));
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe VerifierDriverPerDocUI ReadVerifierDriverHandle(VerifierDriverHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((VerifierDriverPerDocUI)(handle.Target));
     }
 
@@ -611,7 +611,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecuritySafeCritical()]
     internal static unsafe VerifierInteropHandleSlot* AllocateVerifierInteropHandle(VerifierInteropHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -619,7 +619,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecurityCritical()]
     internal static unsafe void FreeVerifierInteropHandle(VerifierInteropHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -627,27 +627,27 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe VerifierInteropHandleSlot* SetVerifierInteropHandleTarget(VerifierInteropHandleSlot* slot, VerifierInterop target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe VerifierInterop GetVerifierInteropHandleTarget(VerifierInteropHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((VerifierInterop)(handle.Target));
     }
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe VerifierInterop ReadVerifierInteropHandle(VerifierInteropHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((VerifierInterop)(handle.Target));
     }
 
     internal static unsafe void DeleteVerifierJobPointer(NativeSlotThree* vector, IVerifierJob** _Ptr, ulong count) {
         // Only the buffer is released and the count is ignored. The IVerifierJob pointers stored
         // in it are not deleted here.
-        delete(((void*)(_Ptr)));
+        delete(_Ptr);
     }
 
     internal static IntPtr WPFKeyInputHook(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled) {
@@ -756,7 +756,7 @@ internal unsafe partial class Module1 {
     internal static unsafe void RegisterExitHandler() {
         // OnModuleExit runs at managed module exit. Registering it more than once would run it
         // more than once.
-        _atexit_m((delegate*<void>)(&OnModuleExit));
+        _atexit_m(&OnModuleExit);
     }
 
     internal static unsafe void RegisterMmqMessage() {
@@ -795,7 +795,7 @@ internal unsafe partial class Module1 {
     
     [System.Security.SecuritySafeCritical()]
     internal static unsafe Seagull.Text.Symbols.SymbolForm GetSymbolFormTarget(SymbolFormHandle* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((Seagull.Text.Symbols.SymbolForm)(handle.Target));
     }
 
@@ -887,7 +887,7 @@ internal unsafe partial class Module1 {
         return DataSourcePageMessageMap();
     }
 
-    internal static unsafe void DestroySuWindow(Microsoft.VisualC.MFC.DataSourceWindowHost* pThis) {
+    internal static unsafe void DestroyDataSourceWindow(Microsoft.VisualC.MFC.DataSourceWindowHost* pThis) {
         DestroyNativeWindow((CWnd*)pThis);
     }
 
@@ -907,7 +907,7 @@ internal unsafe partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough()]
     [System.Security.SecuritySafeCritical()]
     internal static unsafe DataSourceHandleSlot* AllocateDataSourceHandle(DataSourceHandleSlot* slot) {
-        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(((object)(null)))));
+        IntPtr handlePointer = ((IntPtr)(GCHandle.Alloc(null)));
         (*((IntPtr*)slot)) = handlePointer;
         return slot;
     }
@@ -915,7 +915,7 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe void FreeDataSourceHandle(DataSourceHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Free();
         (*((IntPtr*)slot)) = ((IntPtr)0);
     }
@@ -923,14 +923,14 @@ internal unsafe partial class Module1 {
     [System.Security.SecurityCritical()]
     [System.Diagnostics.DebuggerStepThrough()]
     internal static unsafe DataSourceHandleSlot* SetDataSourceHandleTarget(DataSourceHandleSlot* slot, DataSourceDataTypePage.delegate_proxy_type target) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         handle.Target = target;
         return slot;
     }
 
     [System.Security.SecuritySafeCritical()]
     internal static unsafe DataSourceDataTypePage.delegate_proxy_type GetDataSourceHandleTarget(DataSourceHandleSlot* slot) {
-        GCHandle handle = (GCHandle)((IntPtr)(*((IntPtr*)slot)));
+        GCHandle handle = (GCHandle)(*((IntPtr*)slot));
         return ((DataSourceDataTypePage.delegate_proxy_type)(handle.Target));
     }
 }
