@@ -21,31 +21,31 @@ internal unsafe partial class Module1
     {
         // The 304-byte size must match the native layout of LayerListCtrl. A smaller value would
         // let the constructor write past the block.
-        var ptr = (LayerListCtrl*)AllocateRaw(304ul);
-        var flag = false;
+        var memory = (LayerListCtrl*)AllocateRaw(304ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructLayerList(ptr);
+                var created = ConstructLayerList(memory);
                 // The flag is set only after construction succeeds, because from here on the
                 // constructed object owns the memory and must not be freed.
-                flag = true;
+                constructed = true;
                 return (CObject*)created;
             }
 
             // On the null path nothing was allocated. Setting the flag keeps the finally block
             // from passing null to FreeRaw.
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
             // Runs only when construction threw, so freeing here cannot double-free a returned
             // object.
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -55,7 +55,7 @@ internal unsafe partial class Module1
         return GetLayerListClassInfo();
     }
 
-    internal static AFX_MSGMAP* GetLayerListMessageMap(LayerListCtrl* b)
+    internal static AFX_MSGMAP* GetLayerListMessageMap(LayerListCtrl* self)
     {
         return GetLayerListBaseMessageMap();
     }
@@ -64,19 +64,19 @@ internal unsafe partial class Module1
     /// Looks the layer up by GUID and activates it by position. An unknown GUID leaves the active
     /// layer unchanged rather than throwing.
     /// </summary>
-    internal static void SelectLayerById(LayerListCtrl* b, _GUID* id)
+    internal static void SelectLayerById(LayerListCtrl* self, _GUID* id)
     {
         // The native GUID struct is converted so it can key the managed layer collection.
         var guid = ToManagedGuid(*id);
         var layers = LayerListGlobals.gUserControl.Layers;
-        var val = layers[guid];
+        var layer = layers[guid];
         // The cast to object forces a reference comparison, so any overloaded equality operator on
         // the layer type is bypassed.
-        if ((object)val != null)
+        if ((object)layer != null)
         {
             // The active layer is set by index, so the GUID must first be mapped back to its
             // position in the same collection.
-            var index = layers.IndexOf(val);
+            var index = layers.IndexOf(layer);
             LayerListGlobals.gUserControl.ActiveLayerIndex = index;
         }
     }
@@ -85,7 +85,7 @@ internal unsafe partial class Module1
     /// The index is passed through unchecked, so range handling is left to the user control's
     /// ActiveLayerIndex setter.
     /// </summary>
-    internal static void SelectLayerByIndex(LayerListCtrl* b, int index)
+    internal static void SelectLayerByIndex(LayerListCtrl* self, int index)
     {
         LayerListGlobals.gUserControl.ActiveLayerIndex = index;
     }
@@ -94,7 +94,7 @@ internal unsafe partial class Module1
     /// Copies the current active layer into the caller's native struct. The caller owns
     /// pActiveLayer, and it must point to writable storage.
     /// </summary>
-    internal static void GetActiveLayer(LayerListCtrl* b, DesignLayerData* pActiveLayer)
+    internal static void GetActiveLayer(LayerListCtrl* self, DesignLayerData* pActiveLayer)
     {
         var activeLayer = LayerListGlobals.gUserControl.ActiveLayer;
         CopyLayerItemToData(pActiveLayer, activeLayer);
@@ -104,23 +104,23 @@ internal unsafe partial class Module1
     /// Only the low bits of wParam are used, as an int command id. lParam is ignored, and 1 is
     /// always returned to report the message as handled.
     /// </summary>
-    internal static long OnLayerCommand(LayerListCtrl* b, ulong wParam, long lParam)
+    internal static long OnLayerCommand(LayerListCtrl* self, ulong wParam, long lParam)
     {
-        ExecuteLayerCommand(b, (int)wParam);
+        ExecuteLayerCommand(self, (int)wParam);
         return 1L;
     }
 
-    internal static void RefreshLayerToolbar(LayerListCtrl* b)
+    internal static void RefreshLayerToolbar(LayerListCtrl* self)
     {
         LayerListGlobals.gUserControl.RefreshToolbar();
     }
 
-    internal static void InvokeOnDispatcher(LayerListCtrl* b)
+    internal static void InvokeOnDispatcher(LayerListCtrl* self)
     {
         LayerListGlobals.gUserControl.DispatcherInvoke();
     }
 
-    internal static int GetLayerCount(LayerListCtrl* b)
+    internal static int GetLayerCount(LayerListCtrl* self)
     {
         return LayerListGlobals.gUserControl.LayerCount;
     }
@@ -129,26 +129,26 @@ internal unsafe partial class Module1
     /// Rename mode is entered only when CanRenameLayer allows it, so a locked or invalid state
     /// never reaches the control.
     /// </summary>
-    internal static void BeginLayerRename(LayerListCtrl* b)
+    internal static void BeginLayerRename(LayerListCtrl* self)
     {
-        var flag = CanRenameLayer(b, 0L);
-        if (flag)
+        var canRename = CanRenameLayer(self, 0L);
+        if (canRename)
         {
             LayerListGlobals.gUserControl.BeginRenameMode();
         }
     }
 
-    internal static void ScrollLayerIntoView(LayerListCtrl* b, int index)
+    internal static void ScrollLayerIntoView(LayerListCtrl* self, int index)
     {
         LayerListGlobals.gUserControl.ScrollIntoView(index);
     }
 
-    internal static void UpdateLayerHeadersVisibility(LayerListCtrl* b)
+    internal static void UpdateLayerHeadersVisibility(LayerListCtrl* self)
     {
         LayerListGlobals.gUserControl.UpdateLayerHeadersShown();
     }
 
-    internal static void ApplyLayerListTheme(LayerListCtrl* b)
+    internal static void ApplyLayerListTheme(LayerListCtrl* self)
     {
         ThemeApplicator.ApplyTheme(LayerListGlobals.gUserControl);
     }
@@ -157,9 +157,9 @@ internal unsafe partial class Module1
     /// The association entry is cast to a native string reference, so this relies on the string
     /// being the first field of CAssoc.
     /// </summary>
-    internal static void ReleaseLayerAssoc(LayerAssocMap.CAssoc* b)
+    internal static void ReleaseLayerAssoc(LayerAssocMap.CAssoc* self)
     {
-        DestroyNativeString((ATL.NativeStringRef*)b);
+        DestroyNativeString((ATL.NativeStringRef*)self);
     }
 
     /// <summary>
@@ -169,8 +169,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CArchive* ReadPointFromArchive(CArchive* ar, tagPOINT* point)
     {
-        var num = ReadArchiveBytes(ar, point, 8u);
-        if (num != 8u)
+        var bytesRead = ReadArchiveBytes(ar, point, 8u);
+        if (bytesRead != 8u)
         {
             AfxThrowArchiveException(3, 0L);
         }
@@ -187,7 +187,7 @@ internal unsafe partial class Module1
         registeredMessageId = RegisterWindowMessageW(registeredMessageName);
     }
 
-    internal static bool CalendarIsSupported(CalendarControlData* b)
+    internal static bool CalendarIsSupported(CalendarControlData* self)
     {
         return true;
     }
@@ -198,25 +198,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateCalendarControl()
     {
-        var ptr = (CalendarControlData*)AllocateRaw(2208ul);
-        var flag = false;
+        var memory = (CalendarControlData*)AllocateRaw(2208ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructCalendarControl(ptr);
-                flag = true;
+                var created = ConstructCalendarControl(memory);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -227,30 +227,30 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Creates a fresh calendar control rather than copying b. The argument is unused, so the new
-    /// object starts from constructor defaults.
+    /// Creates a fresh calendar control rather than copying self. The argument is unused, so the
+    /// new object starts from constructor defaults.
     /// </summary>
-    internal static ObjectData* CreateCalendarObjectData(CalendarControlData* b)
+    internal static ObjectData* CreateCalendarObjectData(CalendarControlData* self)
     {
-        var ptr = (CalendarControlData*)AllocateRaw(2208ul);
-        var flag = false;
+        var memory = (CalendarControlData*)AllocateRaw(2208ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructCalendarControl(ptr);
-                flag = true;
+                var created = ConstructCalendarControl(memory);
+                constructed = true;
                 return (ObjectData*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -259,9 +259,9 @@ internal unsafe partial class Module1
     /// The base display properties must be filled before the icon check, because
     /// ShouldSetDisplayIcon reads the properties that the base call sets.
     /// </summary>
-    internal static void InitCalendarDisplayProperties(CalendarControlData* b, ObjectDisplayProperties* displayProperties)
+    internal static void InitCalendarDisplayProperties(CalendarControlData* self, ObjectDisplayProperties* displayProperties)
     {
-        InitBaseDisplayProperties((ObjectData*)b, displayProperties);
+        InitBaseDisplayProperties((ObjectData*)self, displayProperties);
         if (ShouldSetDisplayIcon(displayProperties))
         {
             SetDisplayIconId(displayProperties, 33221);
@@ -271,56 +271,56 @@ internal unsafe partial class Module1
     /// <summary>
     /// Intentionally empty: the calendar ignores parent changes.
     /// </summary>
-    internal static void CalendarSetParent(CalendarControlData* b, CWnd* pParent)
+    internal static void CalendarSetParent(CalendarControlData* self, CWnd* pParent)
     {
     }
 
-    internal static int GetCalendarCommandId(CalendarControlData* b)
+    internal static int GetCalendarCommandId(CalendarControlData* self)
     {
         return 52;
     }
 
-    internal static bool CalendarCanRotate(CalendarControlData* b)
+    internal static bool CalendarCanRotate(CalendarControlData* self)
     {
         return true;
     }
 
-    internal static bool CalendarCanFlip(CalendarControlData* b)
+    internal static bool CalendarCanFlip(CalendarControlData* self)
     {
         return false;
     }
 
-    internal static bool CalendarCanCrop(CalendarControlData* b)
+    internal static bool CalendarCanCrop(CalendarControlData* self)
     {
         return true;
     }
 
-    internal static int GetCalendarStyleCode(CalendarControlData* b)
+    internal static int GetCalendarStyleCode(CalendarControlData* self)
     {
         return 5808;
     }
 
-    internal static int GetCalendarExStyle(CalendarControlData* b)
+    internal static int GetCalendarExStyle(CalendarControlData* self)
     {
         return 524291;
     }
 
-    internal static int GetCalendarPromptId(CalendarControlData* b)
+    internal static int GetCalendarPromptId(CalendarControlData* self)
     {
         return 16041;
     }
 
-    internal static bool CalendarIsLocked(CalendarControlData* b)
+    internal static bool CalendarIsLocked(CalendarControlData* self)
     {
         return false;
     }
 
-    internal static bool CalendarIsHidden(CalendarControlData* b)
+    internal static bool CalendarIsHidden(CalendarControlData* self)
     {
         return false;
     }
 
-    internal static ObjectData.BackgroundMode GetCalendarBackgroundMode(CalendarControlData* b)
+    internal static ObjectData.BackgroundMode GetCalendarBackgroundMode(CalendarControlData* self)
     {
         return ObjectData.BackgroundMode.Automatic;
     }
@@ -328,7 +328,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Returns 2 whether bCheckLock is true or false.
     /// </summary>
-    internal static int GetCalendarLockOption(CalendarControlData* b, bool bCheckLock)
+    internal static int GetCalendarLockOption(CalendarControlData* self, bool bCheckLock)
     {
         return 2;
     }
@@ -336,27 +336,27 @@ internal unsafe partial class Module1
     /// <summary>
     /// The date picker reports the same class id, 88616.
     /// </summary>
-    internal static int GetCalendarClassId(CalendarControlData* b)
+    internal static int GetCalendarClassId(CalendarControlData* self)
     {
         return 88616;
     }
 
-    internal static ObjectData.SizeSupport GetCalendarSizeSupport(CalendarControlData* b)
+    internal static ObjectData.SizeSupport GetCalendarSizeSupport(CalendarControlData* self)
     {
         return ObjectData.SizeSupport.WidthVariable;
     }
 
-    internal static ObjectData.SizeMode GetCalendarSizeMode(CalendarControlData* b)
+    internal static ObjectData.SizeMode GetCalendarSizeMode(CalendarControlData* self)
     {
         return ObjectData.SizeMode.Custom;
     }
 
-    internal static uint GetCalendarFlagMask(CalendarControlData* b)
+    internal static uint GetCalendarFlagMask(CalendarControlData* self)
     {
         return 256u;
     }
 
-    internal static bool CheckboxIsSupported(CheckboxControlData* b)
+    internal static bool CheckboxIsSupported(CheckboxControlData* self)
     {
         return true;
     }
@@ -366,25 +366,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateCheckboxControl()
     {
-        var ptr = (CheckboxControlData*)AllocateRaw(2232ul);
-        var flag = false;
+        var memory = (CheckboxControlData*)AllocateRaw(2232ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructCheckboxControl(ptr);
-                flag = true;
+                var created = ConstructCheckboxControl(memory);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -395,29 +395,29 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds a new default checkbox. The b argument is not copied.
+    /// Builds a new default checkbox. The self argument is not copied.
     /// </summary>
-    internal static ObjectData* CreateCheckboxObjectData(CheckboxControlData* b)
+    internal static ObjectData* CreateCheckboxObjectData(CheckboxControlData* self)
     {
-        var ptr = (CheckboxControlData*)AllocateRaw(2232ul);
-        var flag = false;
+        var memory = (CheckboxControlData*)AllocateRaw(2232ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructCheckboxControl(ptr);
-                flag = true;
+                var created = ConstructCheckboxControl(memory);
+                constructed = true;
                 return (ObjectData*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -425,66 +425,66 @@ internal unsafe partial class Module1
     /// <summary>
     /// Same order as the other controls: base properties first, then the icon override.
     /// </summary>
-    internal static void InitCheckboxDisplayProperties(CheckboxControlData* b, ObjectDisplayProperties* displayProperties)
+    internal static void InitCheckboxDisplayProperties(CheckboxControlData* self, ObjectDisplayProperties* displayProperties)
     {
-        InitBaseDisplayProperties((ObjectData*)b, displayProperties);
+        InitBaseDisplayProperties((ObjectData*)self, displayProperties);
         if (ShouldSetDisplayIcon(displayProperties))
         {
             SetDisplayIconId(displayProperties, 33211);
         }
     }
 
-    internal static int GetCheckboxCommandId(CheckboxControlData* b)
+    internal static int GetCheckboxCommandId(CheckboxControlData* self)
     {
         return 7;
     }
 
-    internal static bool CheckboxCanRotate(CheckboxControlData* b)
+    internal static bool CheckboxCanRotate(CheckboxControlData* self)
     {
         return false;
     }
 
-    internal static bool CheckboxIsLocked(CheckboxControlData* b)
+    internal static bool CheckboxIsLocked(CheckboxControlData* self)
     {
         return false;
     }
 
-    internal static bool CheckboxAllowsResize(CheckboxControlData* b)
+    internal static bool CheckboxAllowsResize(CheckboxControlData* self)
     {
         return true;
     }
 
-    internal static bool CheckboxIsHidden(CheckboxControlData* b)
+    internal static bool CheckboxIsHidden(CheckboxControlData* self)
     {
         return false;
     }
 
-    internal static int GetCheckboxStyleCode(CheckboxControlData* b)
+    internal static int GetCheckboxStyleCode(CheckboxControlData* self)
     {
         return 5799;
     }
 
-    internal static int GetCheckboxExStyle(CheckboxControlData* b)
+    internal static int GetCheckboxExStyle(CheckboxControlData* self)
     {
         return 524288;
     }
 
-    internal static int GetCheckboxPromptId(CheckboxControlData* b)
+    internal static int GetCheckboxPromptId(CheckboxControlData* self)
     {
         return 16031;
     }
 
-    internal static bool CheckboxIsVisible(CheckboxControlData* b)
+    internal static bool CheckboxIsVisible(CheckboxControlData* self)
     {
         return true;
     }
 
-    internal static bool CheckboxIsEnabledByDefault(CheckboxControlData* b)
+    internal static bool CheckboxIsEnabledByDefault(CheckboxControlData* self)
     {
         return true;
     }
 
-    internal static int GetCheckboxLockOption(CheckboxControlData* b, bool bCheckLock)
+    internal static int GetCheckboxLockOption(CheckboxControlData* self, bool bCheckLock)
     {
         return 2;
     }
@@ -492,92 +492,92 @@ internal unsafe partial class Module1
     /// <summary>
     /// The radio button reports the same class id, 88300.
     /// </summary>
-    internal static int GetCheckboxClassId(CheckboxControlData* b)
+    internal static int GetCheckboxClassId(CheckboxControlData* self)
     {
         return 88300;
     }
 
-    internal static ObjectData.SizeSupport GetCheckboxSizeSupport(CheckboxControlData* b)
+    internal static ObjectData.SizeSupport GetCheckboxSizeSupport(CheckboxControlData* self)
     {
         return ObjectData.SizeSupport.WidthVariable;
     }
 
-    internal static bool CheckboxHasTabStop(CheckboxControlData* b)
+    internal static bool CheckboxHasTabStop(CheckboxControlData* self)
     {
         return true;
     }
 
-    internal static void DisposeMfcWindow(MfcWindowRef* b)
+    internal static void DisposeMfcWindow(MfcWindowRef* self)
     {
-        DestroyNativeWindow((CWnd*)b);
+        DestroyNativeWindow((CWnd*)self);
     }
 
-    internal static void InitDataValuesPage(DataValuesPage* b)
+    internal static void InitDataValuesPage(DataValuesPage* self)
     {
     }
 
     /// <summary>
-    /// Reserves a GCHandle with no target and stores it in the first 8 bytes of b. A delegate is
-    /// attached later through SetDataValuesDelegate. The handle must be released with
+    /// Reserves a GCHandle with no target and stores it in the first 8 bytes of self. A delegate
+    /// is attached later through SetDataValuesDelegate. The handle must be released with
     /// FreeDataValuesHandle, or the slot leaks.
     /// </summary>
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static RecordPickerHandle* AllocateRecordPickerHandle(RecordPickerHandle* b)
+    internal static RecordPickerHandle* AllocateRecordPickerHandle(RecordPickerHandle* self)
     {
         // Allocating with a null target keeps the handle valid while nothing is rooted yet.
         var handle = (IntPtr)GCHandle.Alloc(null);
-        *(long*)b = (long)handle;
-        return b;
+        *(long*)self = (long)handle;
+        return self;
     }
 
     [SecuritySafeCritical]
-    internal static RecordPickerColumnInfo GetRecordPickerColumnInfo(RecordPickerHandle* b)
+    internal static RecordPickerColumnInfo GetRecordPickerColumnInfo(RecordPickerHandle* self)
     {
         // Assumes the slot was filled by a matching Allocate call. A zeroed or stale slot does not
         // convert to a usable handle.
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         return (RecordPickerColumnInfo)handle.Target;
     }
 
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static DataValuesHandle* AllocateDataValuesHandle(DataValuesHandle* b)
+    internal static DataValuesHandle* AllocateDataValuesHandle(DataValuesHandle* self)
     {
         // Each allocation must be paired with exactly one FreeDataValuesHandle on the same slot.
         var handle = (IntPtr)GCHandle.Alloc(null);
-        *(long*)b = (long)handle;
-        return b;
+        *(long*)self = (long)handle;
+        return self;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static void FreeDataValuesHandle(DataValuesHandle* b)
+    internal static void FreeDataValuesHandle(DataValuesHandle* self)
     {
         // After freeing, the slot is zeroed so the freed handle value is no longer held in it.
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         handle.Free();
-        *(long*)b = 0L;
+        *(long*)self = 0L;
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static DataValuesHandle* SetDataValuesDelegate(
-        DataValuesHandle*                   b,
-        DataValuesPage.delegate_proxy_type  t)
+        DataValuesHandle*                   self,
+        DataValuesPage.delegate_proxy_type  target)
     {
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         // Replaces the rooted target. The delegate stays reachable, and is not collected, until
         // the handle is freed.
-        handle.Target = t;
-        return b;
+        handle.Target = target;
+        return self;
     }
 
     [SecuritySafeCritical]
     internal static DataValuesPage.delegate_proxy_type GetDataValuesDelegate(
-        DataValuesHandle* b)
+        DataValuesHandle* self)
     {
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         return (DataValuesPage.delegate_proxy_type)handle.Target;
     }
 
@@ -586,18 +586,18 @@ internal unsafe partial class Module1
     /// </summary>
     [SecuritySafeCritical]
     internal static DataValuesPage.delegate_proxy_type GetDataValuesTarget(
-        DataValuesHandle* b)
+        DataValuesHandle* self)
     {
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         return (DataValuesPage.delegate_proxy_type)handle.Target;
     }
 
-    internal static DataEntryItemValuesPropertyPage GetEntryItemValuesPropertyPage(MfcWindowRef* b)
+    internal static DataEntryItemValuesPropertyPage GetEntryItemValuesPropertyPage(MfcWindowRef* self)
     {
-        return GetManagedPropertyPage(b);
+        return GetManagedPropertyPage(self);
     }
 
-    internal static bool DatePickerIsSupported(DatePickerControlData* b)
+    internal static bool DatePickerIsSupported(DatePickerControlData* self)
     {
         return true;
     }
@@ -607,25 +607,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateDatePickerControl()
     {
-        var ptr = (DatePickerControlData*)AllocateRaw(2224ul);
-        var flag = false;
+        var memory = (DatePickerControlData*)AllocateRaw(2224ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructDatePickerControl(ptr);
-                flag = true;
+                var created = ConstructDatePickerControl(memory);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -636,121 +636,121 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds a new default date picker, independent of b.
+    /// Builds a new default date picker, independent of self.
     /// </summary>
-    internal static ObjectData* CreateDatePickerObjectData(DatePickerControlData* b)
+    internal static ObjectData* CreateDatePickerObjectData(DatePickerControlData* self)
     {
-        var ptr = (DatePickerControlData*)AllocateRaw(2224ul);
-        var flag = false;
+        var memory = (DatePickerControlData*)AllocateRaw(2224ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructDatePickerControl(ptr);
-                flag = true;
+                var created = ConstructDatePickerControl(memory);
+                constructed = true;
                 return (ObjectData*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
 
-    internal static void InitDatePickerDisplayProperties(DatePickerControlData* b, ObjectDisplayProperties* displayProperties)
+    internal static void InitDatePickerDisplayProperties(DatePickerControlData* self, ObjectDisplayProperties* displayProperties)
     {
-        InitBaseDisplayProperties((ObjectData*)b, displayProperties);
+        InitBaseDisplayProperties((ObjectData*)self, displayProperties);
         if (ShouldSetDisplayIcon(displayProperties))
         {
             SetDisplayIconId(displayProperties, 33218);
         }
     }
 
-    internal static void DatePickerSetParent(DatePickerControlData* b, CWnd* pParent)
+    internal static void DatePickerSetParent(DatePickerControlData* self, CWnd* pParent)
     {
     }
 
-    internal static int GetDatePickerCommandId(DatePickerControlData* b)
+    internal static int GetDatePickerCommandId(DatePickerControlData* self)
     {
         return 50;
     }
 
-    internal static bool DatePickerAllowsInput(DatePickerControlData* b)
+    internal static bool DatePickerAllowsInput(DatePickerControlData* self)
     {
         return true;
     }
 
-    internal static int GetDatePickerFlagCode(DatePickerControlData* b)
+    internal static int GetDatePickerFlagCode(DatePickerControlData* self)
     {
         return 3;
     }
 
-    internal static bool DatePickerIsEnabled(DatePickerControlData* b)
+    internal static bool DatePickerIsEnabled(DatePickerControlData* self)
     {
         return true;
     }
 
-    internal static int GetDatePickerStyleCode(DatePickerControlData* b)
+    internal static int GetDatePickerStyleCode(DatePickerControlData* self)
     {
         return 5807;
     }
 
-    internal static int GetDatePickerExStyle(DatePickerControlData* b)
+    internal static int GetDatePickerExStyle(DatePickerControlData* self)
     {
         return 524289;
     }
 
-    internal static int GetDatePickerPromptId(DatePickerControlData* b)
+    internal static int GetDatePickerPromptId(DatePickerControlData* self)
     {
         return 16039;
     }
 
-    internal static bool DatePickerIsVisible(DatePickerControlData* b)
+    internal static bool DatePickerIsVisible(DatePickerControlData* self)
     {
         return true;
     }
 
-    internal static bool DatePickerHasTabStop(DatePickerControlData* b)
+    internal static bool DatePickerHasTabStop(DatePickerControlData* self)
     {
         return true;
     }
 
-    internal static int GetDatePickerLockOption(DatePickerControlData* b, bool bCheckLock)
+    internal static int GetDatePickerLockOption(DatePickerControlData* self, bool bCheckLock)
     {
         return 2;
     }
 
-    internal static int GetDatePickerClassId(DatePickerControlData* b)
+    internal static int GetDatePickerClassId(DatePickerControlData* self)
     {
         return 88616;
     }
 
-    internal static ObjectData.SizeSupport GetDatePickerSizeSupport(DatePickerControlData* b)
+    internal static ObjectData.SizeSupport GetDatePickerSizeSupport(DatePickerControlData* self)
     {
         return ObjectData.SizeSupport.WidthVariable;
     }
 
-    internal static uint GetDatePickerFlagMask(DatePickerControlData* b)
+    internal static uint GetDatePickerFlagMask(DatePickerControlData* self)
     {
         return 267u;
     }
 
-    internal static void DragDialogSelection(DialogView* b, CPoint* startPos, CPoint* currPos)
+    internal static void DragDialogSelection(DialogView* self, CPoint* startPos, CPoint* currPos)
     {
-        DragObjectSelection((ObjectView*)b, startPos, currPos);
+        DragObjectSelection((ObjectView*)self, startPos, currPos);
     }
 
     /// <summary>
     /// Loads the stock arrow cursor (IDC_ARROW, 32512) from the system, not from a module.
     /// SetCursor returns the previous cursor, not the one just set.
     /// </summary>
-    internal static HICON__* GetDialogDragCursor(DialogView* b, UnitPoint* pt)
+    internal static HICON__* GetDialogDragCursor(DialogView* self, UnitPoint* pt)
     {
         // The return value is not used.
         AfxGetModuleState();
@@ -758,17 +758,17 @@ internal unsafe partial class Module1
         return SetCursor(cursor);
     }
 
-    internal static bool DialogViewAllowsDrop(DialogView* b)
+    internal static bool DialogViewAllowsDrop(DialogView* self)
     {
         return false;
     }
 
-    internal static int GetDialogViewHitCode(DialogView* b, bool resize)
+    internal static int GetDialogViewHitCode(DialogView* self, bool resize)
     {
         return 0;
     }
 
-    internal static bool DialogViewIsReadOnly(DialogView* b)
+    internal static bool DialogViewIsReadOnly(DialogView* self)
     {
         return false;
     }
@@ -779,25 +779,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateListItemData()
     {
-        var ptr = (ListItemData*)AllocateRaw(320ul);
-        var flag = false;
+        var memory = (ListItemData*)AllocateRaw(320ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructListItem(ptr, true);
-                flag = true;
+                var created = ConstructListItem(memory, true);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -813,19 +813,19 @@ internal unsafe partial class Module1
     /// get it. Reading and writing must follow the same thresholds, or the stream falls out of
     /// step.
     /// </summary>
-    internal static void SerializeListItem(ListItemData* b, SArchive* ar)
+    internal static void SerializeListItem(ListItemData* self, SArchive* ar)
     {
-        var num = GetArchiveVersion(ar);
-        if (num >= 111031u)
+        var version = GetArchiveVersion(ar);
+        if (version >= 111031u)
         {
-            SerializeListItemCurrent(b, ar);
+            SerializeListItemCurrent(self, ar);
         }
         else
         {
-            SerializeListItemLegacy(b, ar);
+            SerializeListItemLegacy(self, ar);
         }
 
-        if (num >= 87803u)
+        if (version >= 87803u)
         {
             SerializeArchiveTrailer(ar);
         }
@@ -834,17 +834,17 @@ internal unsafe partial class Module1
     /// <summary>
     /// Relies on the same first-field layout as ReleaseLayerAssoc.
     /// </summary>
-    internal static void ReleaseDialogAssoc(DialogAssocMap.CAssoc* b)
+    internal static void ReleaseDialogAssoc(DialogAssocMap.CAssoc* self)
     {
-        DestroyNativeString((ATL.NativeStringRef*)b);
+        DestroyNativeString((ATL.NativeStringRef*)self);
     }
 
-    internal static void DisposeMfcControl(MfcControlRef* b)
+    internal static void DisposeMfcControl(MfcControlRef* self)
     {
-        DestroyNativeWindow((CWnd*)b);
+        DestroyNativeWindow((CWnd*)self);
     }
 
-    internal static bool NumberIsSupported(NumberControlData* b)
+    internal static bool NumberIsSupported(NumberControlData* self)
     {
         return true;
     }
@@ -855,25 +855,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateNumberControl()
     {
-        var ptr = (NumberControlData*)AllocateRaw(2224ul);
-        var flag = false;
+        var memory = (NumberControlData*)AllocateRaw(2224ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructNumberControl(ptr);
-                flag = true;
+                var created = ConstructNumberControl(memory);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -884,108 +884,108 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds a new default number control, independent of b.
+    /// Builds a new default number control, independent of self.
     /// </summary>
-    internal static ObjectData* CreateNumberObjectData(NumberControlData* b)
+    internal static ObjectData* CreateNumberObjectData(NumberControlData* self)
     {
-        var ptr = (NumberControlData*)AllocateRaw(2224ul);
-        var flag = false;
+        var memory = (NumberControlData*)AllocateRaw(2224ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructNumberControl(ptr);
-                flag = true;
+                var created = ConstructNumberControl(memory);
+                constructed = true;
                 return (ObjectData*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
 
-    internal static void InitNumberDisplayProperties(NumberControlData* b, ObjectDisplayProperties* displayProperties)
+    internal static void InitNumberDisplayProperties(NumberControlData* self, ObjectDisplayProperties* displayProperties)
     {
-        InitBaseDisplayProperties((ObjectData*)b, displayProperties);
+        InitBaseDisplayProperties((ObjectData*)self, displayProperties);
         if (ShouldSetDisplayIcon(displayProperties))
         {
             SetDisplayIconId(displayProperties, 33222);
         }
     }
 
-    internal static int GetNumberCommandId(NumberControlData* b)
+    internal static int GetNumberCommandId(NumberControlData* self)
     {
         return 53;
     }
 
-    internal static bool NumberAllowsInput(NumberControlData* b)
+    internal static bool NumberAllowsInput(NumberControlData* self)
     {
         return true;
     }
 
-    internal static bool NumberIsEnabled(NumberControlData* b)
+    internal static bool NumberIsEnabled(NumberControlData* self)
     {
         return true;
     }
 
-    internal static int GetNumberFlagCode(NumberControlData* b)
+    internal static int GetNumberFlagCode(NumberControlData* self)
     {
         return 3;
     }
 
-    internal static bool NumberIsVisible(NumberControlData* b)
+    internal static bool NumberIsVisible(NumberControlData* self)
     {
         return true;
     }
 
-    internal static int GetNumberStyleCode(NumberControlData* b)
+    internal static int GetNumberStyleCode(NumberControlData* self)
     {
         return 5818;
     }
 
-    internal static int GetNumberExStyle(NumberControlData* b)
+    internal static int GetNumberExStyle(NumberControlData* self)
     {
         return 524292;
     }
 
-    internal static int GetNumberPromptId(NumberControlData* b)
+    internal static int GetNumberPromptId(NumberControlData* self)
     {
         return 16046;
     }
 
-    internal static bool NumberHasBorder(NumberControlData* b)
+    internal static bool NumberHasBorder(NumberControlData* self)
     {
         return true;
     }
 
-    internal static bool NumberHasTabStop(NumberControlData* b)
+    internal static bool NumberHasTabStop(NumberControlData* self)
     {
         return true;
     }
 
-    internal static int GetNumberLockOption(NumberControlData* b, bool bCheckLock)
+    internal static int GetNumberLockOption(NumberControlData* self, bool bCheckLock)
     {
         return 2;
     }
 
-    internal static int GetNumberClassId(NumberControlData* b)
+    internal static int GetNumberClassId(NumberControlData* self)
     {
         return 88623;
     }
 
-    internal static ObjectData.SizeSupport GetNumberSizeSupport(NumberControlData* b)
+    internal static ObjectData.SizeSupport GetNumberSizeSupport(NumberControlData* self)
     {
         return ObjectData.SizeSupport.WidthVariable;
     }
 
-    internal static uint GetNumberFlagMask(NumberControlData* b)
+    internal static uint GetNumberFlagMask(NumberControlData* self)
     {
         return 267u;
     }
@@ -995,25 +995,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateRadioButtonControl()
     {
-        var ptr = (RadioButtonControlData*)AllocateRaw(2560ul);
-        var flag = false;
+        var memory = (RadioButtonControlData*)AllocateRaw(2560ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructRadioButtonControl(ptr);
-                flag = true;
+                var created = ConstructRadioButtonControl(memory);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -1026,18 +1026,18 @@ internal unsafe partial class Module1
     /// <summary>
     /// Intentionally empty: parent changes are ignored.
     /// </summary>
-    internal static void RadioButtonSetParent(RadioButtonControlData* b, CWnd* pParent)
+    internal static void RadioButtonSetParent(RadioButtonControlData* self, CWnd* pParent)
     {
     }
 
-    internal static int GetRadioButtonCommandId(RadioButtonControlData* b)
+    internal static int GetRadioButtonCommandId(RadioButtonControlData* self)
     {
         return 12;
     }
 
-    internal static void InitRadioButtonDisplayProperties(RadioButtonControlData* b, ObjectDisplayProperties* displayProperties)
+    internal static void InitRadioButtonDisplayProperties(RadioButtonControlData* self, ObjectDisplayProperties* displayProperties)
     {
-        InitBaseDisplayProperties((ObjectData*)b, displayProperties);
+        InitBaseDisplayProperties((ObjectData*)self, displayProperties);
         if (ShouldSetDisplayIcon(displayProperties))
         {
             SetDisplayIconId(displayProperties, 33212);
@@ -1045,94 +1045,94 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds a new default radio button, independent of b.
+    /// Builds a new default radio button, independent of self.
     /// </summary>
-    internal static ObjectData* CreateRadioButtonObjectData(RadioButtonControlData* b)
+    internal static ObjectData* CreateRadioButtonObjectData(RadioButtonControlData* self)
     {
-        var ptr = (RadioButtonControlData*)AllocateRaw(2560ul);
-        var flag = false;
+        var memory = (RadioButtonControlData*)AllocateRaw(2560ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructRadioButtonControl(ptr);
-                flag = true;
+                var created = ConstructRadioButtonControl(memory);
+                constructed = true;
                 return (ObjectData*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
 
-    internal static int GetRadioButtonStyleCode(RadioButtonControlData* b)
+    internal static int GetRadioButtonStyleCode(RadioButtonControlData* self)
     {
         return 1442;
     }
 
-    internal static int GetRadioButtonClassId(RadioButtonControlData* b)
+    internal static int GetRadioButtonClassId(RadioButtonControlData* self)
     {
         return 88300;
     }
 
-    internal static int GetRadioButtonExStyle(RadioButtonControlData* b)
+    internal static int GetRadioButtonExStyle(RadioButtonControlData* self)
     {
         return 1048576;
     }
 
-    internal static int GetRadioButtonPromptId(RadioButtonControlData* b)
+    internal static int GetRadioButtonPromptId(RadioButtonControlData* self)
     {
         return 5783;
     }
 
-    internal static bool RadioButtonIsEnabled(RadioButtonControlData* b)
+    internal static bool RadioButtonIsEnabled(RadioButtonControlData* self)
     {
         return true;
     }
 
-    internal static bool RadioButtonIsVisible(RadioButtonControlData* b)
+    internal static bool RadioButtonIsVisible(RadioButtonControlData* self)
     {
         return true;
     }
 
-    internal static int GetRadioButtonLockOption(RadioButtonControlData* b, bool bCheckLock)
+    internal static int GetRadioButtonLockOption(RadioButtonControlData* self, bool bCheckLock)
     {
         return 2;
     }
 
-    internal static bool RadioButtonHasTabStop(RadioButtonControlData* b)
+    internal static bool RadioButtonHasTabStop(RadioButtonControlData* self)
     {
         return true;
     }
 
-    internal static bool RadioButtonAllowsInput(RadioButtonControlData* b)
+    internal static bool RadioButtonAllowsInput(RadioButtonControlData* self)
     {
         return true;
     }
 
-    internal static bool RadioButtonHasBorder(RadioButtonControlData* b)
+    internal static bool RadioButtonHasBorder(RadioButtonControlData* self)
     {
         return true;
     }
 
-    internal static bool RadioButtonIsLocked(RadioButtonControlData* b)
+    internal static bool RadioButtonIsLocked(RadioButtonControlData* self)
     {
         return false;
     }
 
-    internal static bool RadioButtonAllowsResize(RadioButtonControlData* b)
+    internal static bool RadioButtonAllowsResize(RadioButtonControlData* self)
     {
         return true;
     }
 
-    internal static bool TimePickerIsSupported(TimePickerControlData* b)
+    internal static bool TimePickerIsSupported(TimePickerControlData* self)
     {
         return true;
     }
@@ -1142,25 +1142,25 @@ internal unsafe partial class Module1
     /// </summary>
     internal static CObject* CreateTimePickerControl()
     {
-        var ptr = (TimePickerControlData*)AllocateRaw(2216ul);
-        var flag = false;
+        var memory = (TimePickerControlData*)AllocateRaw(2216ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructTimePickerControl(ptr);
-                flag = true;
+                var created = ConstructTimePickerControl(memory);
+                constructed = true;
                 return (CObject*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
@@ -1171,107 +1171,107 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Builds a new default time picker, independent of b.
+    /// Builds a new default time picker, independent of self.
     /// </summary>
-    internal static ObjectData* CreateTimePickerObjectData(TimePickerControlData* b)
+    internal static ObjectData* CreateTimePickerObjectData(TimePickerControlData* self)
     {
-        var ptr = (TimePickerControlData*)AllocateRaw(2216ul);
-        var flag = false;
+        var memory = (TimePickerControlData*)AllocateRaw(2216ul);
+        var constructed = false;
         try
         {
-            if (ptr != null)
+            if (memory != null)
             {
-                var created = ConstructTimePickerControl(ptr);
-                flag = true;
+                var created = ConstructTimePickerControl(memory);
+                constructed = true;
                 return (ObjectData*)created;
             }
 
-            flag = true;
+            constructed = true;
             return null;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                FreeRaw(ptr);
+                FreeRaw(memory);
             }
         }
     }
 
-    internal static void InitTimePickerDisplayProperties(TimePickerControlData* b, ObjectDisplayProperties* displayProperties)
+    internal static void InitTimePickerDisplayProperties(TimePickerControlData* self, ObjectDisplayProperties* displayProperties)
     {
-        InitBaseDisplayProperties((ObjectData*)b, displayProperties);
+        InitBaseDisplayProperties((ObjectData*)self, displayProperties);
         if (ShouldSetDisplayIcon(displayProperties))
         {
             SetDisplayIconId(displayProperties, 33220);
         }
     }
 
-    internal static void TimePickerSetParent(TimePickerControlData* b, CWnd* pParent)
+    internal static void TimePickerSetParent(TimePickerControlData* self, CWnd* pParent)
     {
     }
 
-    internal static int GetTimePickerCommandId(TimePickerControlData* b)
+    internal static int GetTimePickerCommandId(TimePickerControlData* self)
     {
         return 51;
     }
 
-    internal static bool TimePickerIsEnabled(TimePickerControlData* b)
+    internal static bool TimePickerIsEnabled(TimePickerControlData* self)
     {
         return true;
     }
 
-    internal static int GetTimePickerFlagCode(TimePickerControlData* b)
+    internal static int GetTimePickerFlagCode(TimePickerControlData* self)
     {
         return 3;
     }
 
-    internal static bool TimePickerIsVisible(TimePickerControlData* b)
+    internal static bool TimePickerIsVisible(TimePickerControlData* self)
     {
         return true;
     }
 
-    internal static int GetTimePickerStyleCode(TimePickerControlData* b)
+    internal static int GetTimePickerStyleCode(TimePickerControlData* self)
     {
         return 5812;
     }
 
-    internal static int GetTimePickerExStyle(TimePickerControlData* b)
+    internal static int GetTimePickerExStyle(TimePickerControlData* self)
     {
         return 524290;
     }
 
-    internal static int GetTimePickerPromptId(TimePickerControlData* b)
+    internal static int GetTimePickerPromptId(TimePickerControlData* self)
     {
         return 16044;
     }
 
-    internal static bool TimePickerHasTabStop(TimePickerControlData* b)
+    internal static bool TimePickerHasTabStop(TimePickerControlData* self)
     {
         return true;
     }
 
-    internal static bool TimePickerAllowsInput(TimePickerControlData* b)
+    internal static bool TimePickerAllowsInput(TimePickerControlData* self)
     {
         return true;
     }
 
-    internal static int GetTimePickerLockOption(TimePickerControlData* b, bool bCheckLock)
+    internal static int GetTimePickerLockOption(TimePickerControlData* self, bool bCheckLock)
     {
         return 2;
     }
 
-    internal static int GetTimePickerClassId(TimePickerControlData* b)
+    internal static int GetTimePickerClassId(TimePickerControlData* self)
     {
         return 88619;
     }
 
-    internal static ObjectData.SizeSupport GetTimePickerSizeSupport(TimePickerControlData* b)
+    internal static ObjectData.SizeSupport GetTimePickerSizeSupport(TimePickerControlData* self)
     {
         return ObjectData.SizeSupport.WidthVariable;
     }
 
-    internal static uint GetTimePickerFlagMask(TimePickerControlData* b)
+    internal static uint GetTimePickerFlagMask(TimePickerControlData* self)
     {
         return 267u;
     }
@@ -1279,24 +1279,24 @@ internal unsafe partial class Module1
     /// <summary>
     /// Always returns null, so callers must handle a missing reference.
     /// </summary>
-    internal static WinFormsControlRef* GetWinFormsControlRef(WinFormsDataEntryControl* b)
+    internal static WinFormsControlRef* GetWinFormsControlRef(WinFormsDataEntryControl* self)
     {
         return null;
     }
 
-    internal static Control GetHostedControl(WinFormsControlRef* b)
+    internal static Control GetHostedControl(WinFormsControlRef* self)
     {
-        return GetHostedControlCore(b);
+        return GetHostedControlCore(self);
     }
 
-    internal static bool TableLayoutIsSupported(TableLayoutPage* b)
+    internal static bool TableLayoutIsSupported(TableLayoutPage* self)
     {
         return true;
     }
 
-    internal static void DisposeMfcAdapter(MfcAdapterRef* b)
+    internal static void DisposeMfcAdapter(MfcAdapterRef* self)
     {
-        DestroyNativeWindow((CWnd*)b);
+        DestroyNativeWindow((CWnd*)self);
     }
 
     /// <summary>
@@ -1305,44 +1305,44 @@ internal unsafe partial class Module1
     /// </summary>
     [DebuggerStepThrough]
     [SecuritySafeCritical]
-    internal static TableDataHandle* AllocateTableDataHandle(TableDataHandle* b)
+    internal static TableDataHandle* AllocateTableDataHandle(TableDataHandle* self)
     {
         var handle = (IntPtr)GCHandle.Alloc(null);
-        *(long*)b = (long)handle;
-        return b;
+        *(long*)self = (long)handle;
+        return self;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static void FreeTableDataHandle(TableDataHandle* b)
+    internal static void FreeTableDataHandle(TableDataHandle* self)
     {
         // Zeroing after Free leaves the slot empty, matching FreeDataValuesHandle.
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         handle.Free();
-        *(long*)b = 0L;
+        *(long*)self = 0L;
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static TableDataHandle* SetTableDataDelegate(TableDataHandle* b, TableDataPage.delegate_proxy_type t)
+    internal static TableDataHandle* SetTableDataDelegate(TableDataHandle* self, TableDataPage.delegate_proxy_type target)
     {
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         // The delegate stays rooted until FreeTableDataHandle runs.
-        handle.Target = t;
-        return b;
+        handle.Target = target;
+        return self;
     }
 
     [SecuritySafeCritical]
-    internal static TableDataPage.delegate_proxy_type GetTableDataDelegate(TableDataHandle* b)
+    internal static TableDataPage.delegate_proxy_type GetTableDataDelegate(TableDataHandle* self)
     {
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         return (TableDataPage.delegate_proxy_type)handle.Target;
     }
 
     [SecuritySafeCritical]
-    internal static TableDataPage.delegate_proxy_type GetTableDataTarget(TableDataHandle* b)
+    internal static TableDataPage.delegate_proxy_type GetTableDataTarget(TableDataHandle* self)
     {
-        var handle = (GCHandle)new IntPtr(*(long*)b);
+        var handle = (GCHandle)new IntPtr(*(long*)self);
         return (TableDataPage.delegate_proxy_type)handle.Target;
     }
 }
