@@ -309,7 +309,7 @@ internal partial class Module1
         // For example, 3 pointers give 24 bytes. Source and destination may overlap because
         // memmove_s is used.
         ulong size = nElements * 8ul;
-        int result = memmove_s((void*)pDest, size, (void*)pSrc, size);
+        int result = memmove_s(pDest, size, pSrc, size);
         switch (result)
         {
             case 0:
@@ -329,7 +329,7 @@ internal partial class Module1
         // Each instruction is 16 bytes, so 4 instructions give 64 bytes. The destination size is
         // taken to be equal to the source size, so the caller must guarantee that capacity.
         ulong size = nElements * 16ul;
-        int result = memmove_s((void*)pDest, size, (void*)pSrc, size);
+        int result = memmove_s(pDest, size, pSrc, size);
         switch (result)
         {
             case 0:
@@ -600,14 +600,14 @@ internal partial class Module1
         return GetBaseRuntimeClassInfo();
     }
 
-    internal static unsafe SMsgTargetDataServices* AssignDataServices(SMsgTargetDataServices* p0, SMsgTargetDataServices* rhObj)
+    internal static unsafe SMsgTargetDataServices* AssignDataServices(SMsgTargetDataServices* self, SMsgTargetDataServices* rhObj)
     {
         // Self-assignment is skipped, so the object is never copied onto itself.
-        if (p0 != rhObj)
+        if (self != rhObj)
         {
-            AssignSObject((SObject*)p0, (SObject*)rhObj);
+            AssignSObject((SObject*)self, (SObject*)rhObj);
         }
-        return p0;
+        return self;
     }
 
     internal static unsafe uint GetDataServicesSize(SMsgTargetDataServices* dataServices)
@@ -619,7 +619,6 @@ internal partial class Module1
     internal static bool IsSystemDatabaseSetup()
     {
         XmlDataService serverProperties;
-        bool flag;
         try
         {
             // Any failure reaching the server, or a missing properties object, is reported as "not
@@ -633,9 +632,8 @@ internal partial class Module1
         }
         catch (Exception)
         {
-            flag = false;
         }
-        return flag;
+        return false;
     }
 
     internal static unsafe void RegisterSecondaryWindowMessage()
@@ -756,15 +754,15 @@ internal partial class Module1
         return (UnmanagedClientSupport)gCHandle.Target;
     }
 
-    internal static unsafe ScopedSecurityContext* BeginScopedSecurityTransaction(ScopedSecurityContext* p0)
+    internal static unsafe ScopedSecurityContext* BeginScopedSecurityTransaction(ScopedSecurityContext* context)
     {
         // Begin and End must be paired around one scope. The context pointer is returned unchanged
         // so that native code can use it as a scope object.
         SecurityContext.Instance.BeginTransaction();
-        return p0;
+        return context;
     }
 
-    internal static unsafe void EndScopedSecurityTransaction(ScopedSecurityContext* p0)
+    internal static unsafe void EndScopedSecurityTransaction(ScopedSecurityContext* context)
     {
         SecurityContext.Instance.EndTransaction();
     }
