@@ -124,7 +124,7 @@ internal partial class Module1
     /// together with the new serialized XML to WriteUpdatedSecurityXmlDocument, so the two must
     /// come from the same read.
     /// </summary>
-    internal static Doc LoadSecurityDoc2()
+    internal static Doc LoadSecurityDoc()
     {
         Doc result;
         SecurityXmlDoc securityDoc;
@@ -240,7 +240,7 @@ internal partial class Module1
         if (HasGlobalPermission(SSecurityCenterSupport.SecurityPermission.ModifySecurityWindowsUAC, SSecurityCenterSupport.InteractiveType.ModalPromptUserAccountControlSecurity, false))
         {
             SecurityXmlDoc securityDoc;
-            Doc loaded = LoadSecurityDoc2();
+            Doc loaded = LoadSecurityDoc();
             securityDoc = loaded.doc;
             // Only the master switch is cleared. Signature, logging and encryption settings stay
             // in the document as they were.
@@ -259,7 +259,7 @@ internal partial class Module1
         if (HasGlobalPermission(SSecurityCenterSupport.SecurityPermission.ModifySecurityWindowsUAC, SSecurityCenterSupport.InteractiveType.ModalPromptUserAccountControlSecurity, false))
         {
             SecurityXmlDoc securityDoc;
-            Doc loaded = LoadSecurityDoc2();
+            Doc loaded = LoadSecurityDoc();
             securityDoc = loaded.doc;
             Dictionary<SecurityApplication, ApplicationLoggingElement>.ValueCollection.Enumerator loggingEnumerator;
             Dictionary<SecurityApplication, ApplicationSignatureElement>.ValueCollection.Enumerator signatureEnumerator = securityDoc.DigitalSignatures.Values.GetEnumerator();
@@ -344,7 +344,7 @@ internal partial class Module1
         if (HasGlobalPermission(SSecurityCenterSupport.SecurityPermission.ModifySecurityWindowsUAC, SSecurityCenterSupport.InteractiveType.ModalPromptUserAccountControlSecurity, false))
         {
             SecurityXmlDoc securityDoc;
-            Doc loaded = LoadSecurityDoc2();
+            Doc loaded = LoadSecurityDoc();
             securityDoc = loaded.doc;
             // Only the encryption flag is cleared. The master security switch stays as it is.
             securityDoc.EncryptWhenSaving = false;
@@ -396,7 +396,7 @@ internal partial class Module1
         // that follows is the same count times two bytes. For example, a 5-character string writes
         // length 5, then 10 bytes.
         AfxWriteStringLength(archive, (ulong)GetStringLength((ATL.NativeCharBuffer*)str), 1);
-        WriteArchiveBytes(archive, (void*)GetStringBuffer((ATL.NativeCharBuffer*)str), (uint)(GetStringLength((ATL.NativeCharBuffer*)str) * 2));
+        WriteArchiveBytes(archive, GetStringBuffer((ATL.NativeCharBuffer*)str), (uint)(GetStringLength((ATL.NativeCharBuffer*)str) * 2));
         return archive;
     }
     
@@ -416,7 +416,7 @@ internal partial class Module1
     
     internal static unsafe __POSITION* AddFieldToList(FieldList* list, DbFieldName* newElement)
     {
-        return AddTailToList((CPtrList*)list, (void*)newElement);
+        return AddTailToList((CPtrList*)list, newElement);
     }
     
     [return: MarshalAs(UnmanagedType.U1)]
@@ -437,7 +437,7 @@ internal partial class Module1
     
     internal static unsafe void ReleaseStdNode(std.NodeAllocator* allocator, std.NodeList._Node* _Ptr, ulong __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
     
     [global::System.Diagnostics.DebuggerStepThrough]
@@ -579,7 +579,7 @@ internal partial class Module1
             {
                 // This runs only on the exception path. On a normal return constructed is true and
                 // ownership passes to the caller.
-                ___CxxCallUnwindDelDtor(&FreeRaw, (void*)memory);
+                ___CxxCallUnwindDelDtor(&FreeRaw, memory);
             }
         }
         
@@ -672,14 +672,14 @@ internal partial class Module1
         return (DropdownListBoxPage.delegate_proxy_type)handle.Target;
     }
     
-    internal static unsafe void DestroyWindowIa(Microsoft.VisualC.MFC.ColumnsPageHost* window)
+    internal static unsafe void DestroyColumnsPageWindow(Microsoft.VisualC.MFC.ColumnsPageHost* window)
     {
         DestroyCWnd((CWnd*)window);
     }
     
     [global::System.Security.SecuritySafeCritical()]
     [global::System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe ColumnsProxyHolder* AllocateIcHandle(ColumnsProxyHolder* holder)
+    internal static unsafe ColumnsProxyHolder* AllocateLayoutColumnsProxy(ColumnsProxyHolder* holder)
     {
         // Holds the columns page delegate proxy with the same lifetime rule as the dropdown proxy.
         System.IntPtr handlePointer = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(null));
@@ -689,7 +689,7 @@ internal partial class Module1
     
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical()]
-    internal static unsafe void FreeIcHandle(ColumnsProxyHolder* holder)
+    internal static unsafe void FreeLayoutColumnsProxy(ColumnsProxyHolder* holder)
     {
         System.IntPtr handlePointer = new System.IntPtr(*((long*)holder));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
@@ -728,14 +728,14 @@ internal partial class Module1
         return GetColumnsPageControl(host);
     }
     
-    internal static unsafe void DestroyWindowIi(Microsoft.VisualC.MFC.RowsPageHost* window)
+    internal static unsafe void DestroyRowsPageWindow(Microsoft.VisualC.MFC.RowsPageHost* window)
     {
         DestroyCWnd((CWnd*)window);
     }
     
     [global::System.Security.SecuritySafeCritical()]
     [global::System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe RowsProxyHolder* AllocateIkHandle(RowsProxyHolder* holder)
+    internal static unsafe RowsProxyHolder* AllocateLayoutRowsProxy(RowsProxyHolder* holder)
     {
         // Holds the rows page delegate proxy. It must be freed exactly once, after its last native
         // use.
@@ -746,7 +746,7 @@ internal partial class Module1
     
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical()]
-    internal static unsafe void FreeIkHandle(RowsProxyHolder* holder)
+    internal static unsafe void FreeLayoutRowsProxy(RowsProxyHolder* holder)
     {
         System.IntPtr handlePointer = new System.IntPtr(*((long*)holder));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
@@ -797,7 +797,7 @@ internal partial class Module1
     
     [global::System.Security.SecuritySafeCritical()]
     [global::System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe DataTypeProxyHolder* AllocateIpHandle(DataTypeProxyHolder* holder)
+    internal static unsafe DataTypeProxyHolder* AllocateDataTypeFormProxy(DataTypeProxyHolder* holder)
     {
         // Holds the data type form delegate proxy. The pattern is the same as the other proxy
         // holders.
@@ -808,7 +808,7 @@ internal partial class Module1
     
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical()]
-    internal static unsafe void FreeIpHandle(DataTypeProxyHolder* holder)
+    internal static unsafe void FreeDataTypeFormProxy(DataTypeProxyHolder* holder)
     {
         System.IntPtr handlePointer = new System.IntPtr(*((long*)holder));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
@@ -883,7 +883,7 @@ internal partial class Module1
     
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecuritySafeCritical()]
-    internal static unsafe DynamicLayoutProxyHolder* AllocateIwHandle(DynamicLayoutProxyHolder* holder)
+    internal static unsafe DynamicLayoutProxyHolder* AllocateDynamicLayoutProxy(DynamicLayoutProxyHolder* holder)
     {
         // Holds the dynamic layout page delegate proxy. It must stay allocated for as long as the
         // page can call back.
@@ -894,7 +894,7 @@ internal partial class Module1
     
     [global::System.Diagnostics.DebuggerStepThrough]
     [global::System.Security.SecurityCritical()]
-    internal static unsafe void FreeIwHandle(DynamicLayoutProxyHolder* holder)
+    internal static unsafe void FreeDynamicLayoutProxy(DynamicLayoutProxyHolder* holder)
     {
         System.IntPtr handlePointer = new System.IntPtr(*((long*)holder));
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePointer;
