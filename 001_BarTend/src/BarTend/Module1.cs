@@ -20,382 +20,382 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 	internal partial class Module1
 	{
 		/// <summary>
-		/// Every slot reader below treats the first 8 bytes at b as a GCHandle stored as a 64-bit
-		/// integer. The slot must have been filled by the matching Alloc method and not yet freed.
-		/// A zeroed slot makes the GCHandle conversion throw InvalidOperationException.
+		/// Every slot reader below treats the first 8 bytes at self as a GCHandle stored as a
+		/// 64-bit integer. The slot must have been filled by the matching Alloc method and not yet
+		/// freed. A zeroed slot makes the GCHandle conversion throw InvalidOperationException.
 		/// </summary>
 		[SecuritySafeCritical]
-		internal unsafe static DataSourceDataTypePage.delegate_proxy_type ReadDataSourceProxy(DataSourceHandleSlot* b)
+		internal unsafe static DataSourceDataTypePage.delegate_proxy_type ReadDataSourceProxy(DataSourceHandleSlot* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
 			// A target of another type throws InvalidCastException here. An unset target comes
 			// back as null.
-			return (DataSourceDataTypePage.delegate_proxy_type)gchandle.Target;
+			return (DataSourceDataTypePage.delegate_proxy_type)handle.Target;
 		}
 
-		internal unsafe static DataTypePropertiesPage ReadDataTypePropertiesPage(su* b)
+		internal unsafe static DataTypePropertiesPage ReadDataTypePropertiesPage(su* self)
 		{
-			return abiz(b);
+			return abiz(self);
 		}
 
-		internal unsafe static void SetFillOptionsParentControl(BtFillOptionsPageManaged* b, HWND__* parentControl)
+		internal unsafe static void SetFillOptionsParentControl(BtFillOptionsPageManaged* self, HWND__* parentControl)
 		{
-			IntPtr value = new IntPtr((void*)parentControl);
+			IntPtr windowHandle = new IntPtr(parentControl);
 			// A new wrapper is created on every call. The form keeps only the wrapper, not
 			// ownership of the native window.
-			GetFillOptionsFormTarget((sw*)b).ParentControl = new WindowWrapper(value);
+			GetFillOptionsFormTarget((sw*)self).ParentControl = new WindowWrapper(windowHandle);
 		}
 
-		internal unsafe static void SetFillOptionsNoColorText(BtFillOptionsPageManaged* b, NativeStringRef* text)
+		internal unsafe static void SetFillOptionsNoColorText(BtFillOptionsPageManaged* self, NativeStringRef* text)
 		{
 			// The native buffer is copied into a managed string, so the form does not depend on
 			// the buffer after this returns.
-			GetFillOptionsFormTarget((sw*)b).NoColorText = new string(aedi((NativeCharBuffer*)text));
+			GetFillOptionsFormTarget((sw*)self).NoColorText = new string(aedi((NativeCharBuffer*)text));
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal unsafe static bool ShowFillOptionsDialog(BtFillOptionsPageManaged* b, HWND__* parent)
+		internal unsafe static bool ShowFillOptionsDialog(BtFillOptionsPageManaged* self, HWND__* parent)
 		{
-			IntPtr value = new IntPtr((void*)parent);
+			IntPtr windowHandle = new IntPtr(parent);
 			// The native HWND is wrapped so WinForms can use it as the dialog owner. Only
 			// DialogResult.OK counts as true; Cancel or closing the window gives false.
-			return GetFillOptionsFormTarget((sw*)b).ShowDialog(new WindowWrapper(value)) == DialogResult.OK;
+			return GetFillOptionsFormTarget((sw*)self).ShowDialog(new WindowWrapper(windowHandle)) == DialogResult.OK;
 		}
 
-		internal unsafe static void SetShowColorDropDownCallback(BtFillOptionsPageManaged* b, DelegateShowColorDropDown callback)
+		internal unsafe static void SetShowColorDropDownCallback(BtFillOptionsPageManaged* self, DelegateShowColorDropDown callback)
 		{
-			GetFillOptionsFormTarget((sw*)b).ShowColorDropDownCallback = callback;
+			GetFillOptionsFormTarget((sw*)self).ShowColorDropDownCallback = callback;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal unsafe static bool IsFillModeDefault(BtFillOptionsPageManaged* b)
+		internal unsafe static bool IsFillModeDefault(BtFillOptionsPageManaged* self)
 		{
-			return GetFillOptionsFormTarget((sw*)b).Mode == FillOptionsForm.FillMode.Line;
+			return GetFillOptionsFormTarget((sw*)self).Mode == FillOptionsForm.FillMode.Line;
 		}
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static sw* AllocFillOptionsFormHandle(sw* b)
+		internal unsafe static sw* AllocFillOptionsFormHandle(sw* self)
 		{
 			// This allocates a normal (not pinned) handle with no target, so the slot is valid
 			// before any object exists. A later Set call fills it. While the handle lives, it
 			// keeps its target reachable for the garbage collector.
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeFillOptionsFormHandle(sw* b)
+		internal unsafe static void FreeFillOptionsFormHandle(sw* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
 			// Free must run exactly once per Alloc. A second call on the same handle throws, which
 			// is why the slot is zeroed right after.
-			gchandle.Free();
-			*(long*)b = 0L;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static sw* SetFillOptionsFormTarget(sw* b, FillOptionsForm t)
+		internal unsafe static sw* SetFillOptionsFormTarget(sw* self, FillOptionsForm target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
 			// Replacing the target keeps the same handle value, so native copies of the slot stay
 			// valid.
-			gchandle.Target = t;
-			return b;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static FillOptionsForm GetFillOptionsFormTarget(sw* b)
+		internal unsafe static FillOptionsForm GetFillOptionsFormTarget(sw* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (FillOptionsForm)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (FillOptionsForm)handle.Target;
 		}
 
-		internal unsafe static AFX_MSGMAP* GetModifyRfidMessageMap(ModifyRFIDPage* b)
+		internal unsafe static AFX_MSGMAP* GetModifyRfidMessageMap(ModifyRFIDPage* self)
 		{
 			return abki();
 		}
 
-		internal unsafe static void DetachCWndSx(sx* b)
+		internal unsafe static void DetachCWndSx(sx* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static sy* AllocRfidEncoderHandle(sy* b)
+		internal unsafe static sy* AllocRfidEncoderHandle(sy* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[SecurityCritical]
 		[DebuggerStepThrough]
-		internal unsafe static void FreeRfidEncoderHandle(sy* b)
+		internal unsafe static void FreeRfidEncoderHandle(sy* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[SecurityCritical]
 		[DebuggerStepThrough]
-		internal unsafe static sy* SetRfidEncoderProperties(sy* b, RFIDEncoderProperties t)
+		internal unsafe static sy* SetRfidEncoderProperties(sy* self, RFIDEncoderProperties target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static RFIDEncoderProperties GetRfidEncoderProperties(sy* b)
+		internal unsafe static RFIDEncoderProperties GetRfidEncoderProperties(sy* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (RFIDEncoderProperties)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (RFIDEncoderProperties)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static RFIDEncoderProperties ReadRfidEncoderProperties(sy* b)
+		internal unsafe static RFIDEncoderProperties ReadRfidEncoderProperties(sy* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (RFIDEncoderProperties)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (RFIDEncoderProperties)handle.Target;
 		}
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static nb* AllocListBoxProxyHandle(nb* b)
+		internal unsafe static nb* AllocListBoxProxyHandle(nb* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeListBoxProxyHandle(nb* b)
+		internal unsafe static void FreeListBoxProxyHandle(nb* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[SecurityCritical]
 		[DebuggerStepThrough]
-		internal unsafe static nb* SetListBoxProxy(nb* b, ListBoxPage.delegate_proxy_type t)
+		internal unsafe static nb* SetListBoxProxy(nb* self, ListBoxPage.delegate_proxy_type target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ListBoxPage.delegate_proxy_type GetListBoxProxy(nb* b)
+		internal unsafe static ListBoxPage.delegate_proxy_type GetListBoxProxy(nb* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ListBoxPage.delegate_proxy_type)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ListBoxPage.delegate_proxy_type)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ListBoxPage.delegate_proxy_type ReadListBoxProxy(nb* b)
+		internal unsafe static ListBoxPage.delegate_proxy_type ReadListBoxProxy(nb* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ListBoxPage.delegate_proxy_type)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ListBoxPage.delegate_proxy_type)handle.Target;
 		}
 
-		internal unsafe static AFX_MSGMAP* GetScalePageMessageMap(ScalePage* b)
+		internal unsafe static AFX_MSGMAP* GetScalePageMessageMap(ScalePage* self)
 		{
 			return abmx();
 		}
 
-		internal unsafe static void DetachScaleWindow(ta* b)
+		internal unsafe static void DetachScaleWindow(ta* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
-		internal unsafe static void HandleScaleVisibilityChange(ScalePage* b, int bShow, uint nStatus)
+		internal unsafe static void HandleScaleVisibilityChange(ScalePage* self, int bShow, uint nStatus)
 		{
-			abnj(b);
-			abnd(b);
+			abnj(self);
+			abnd(self);
 		}
 
 		[DebuggerStepThrough]
 		[SecuritySafeCritical]
-		internal unsafe static tb* AllocScaleSettingsHandle(tb* b)
+		internal unsafe static tb* AllocScaleSettingsHandle(tb* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeScaleSettingsHandle(tb* b)
+		internal unsafe static void FreeScaleSettingsHandle(tb* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static tb* SetScaleSettings(tb* b, ScaleSettings t)
+		internal unsafe static tb* SetScaleSettings(tb* self, ScaleSettings target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScaleSettings GetScaleSettings(tb* b)
+		internal unsafe static ScaleSettings GetScaleSettings(tb* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScaleSettings)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScaleSettings)handle.Target;
 		}
 
 		[DebuggerStepThrough]
 		[SecuritySafeCritical]
-		internal unsafe static tc* AllocScalesDepotHandle(tc* b)
+		internal unsafe static tc* AllocScalesDepotHandle(tc* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
-		}
-
-		[DebuggerStepThrough]
-		[SecurityCritical]
-		internal unsafe static void FreeScalesDepotHandle(tc* b)
-		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static tc* SetScalesDepot(tc* b, ScalesDepot t)
+		internal unsafe static void FreeScalesDepotHandle(tc* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
-		}
-
-		[SecuritySafeCritical]
-		internal unsafe static ScalesDepot GetScalesDepot(tc* b)
-		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScalesDepot)gchandle.Target;
-		}
-
-		[SecuritySafeCritical]
-		internal unsafe static ScalesDepot ReadScalesDepot(tc* b)
-		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScalesDepot)gchandle.Target;
-		}
-
-		[DebuggerStepThrough]
-		[SecuritySafeCritical]
-		internal unsafe static td* AllocScaleModelsDepotHandle(td* b)
-		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeScaleModelsDepotHandle(td* b)
+		internal unsafe static tc* SetScalesDepot(tc* self, ScalesDepot target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
+		}
+
+		[SecuritySafeCritical]
+		internal unsafe static ScalesDepot GetScalesDepot(tc* self)
+		{
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScalesDepot)handle.Target;
+		}
+
+		[SecuritySafeCritical]
+		internal unsafe static ScalesDepot ReadScalesDepot(tc* self)
+		{
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScalesDepot)handle.Target;
+		}
+
+		[DebuggerStepThrough]
+		[SecuritySafeCritical]
+		internal unsafe static td* AllocScaleModelsDepotHandle(td* self)
+		{
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static td* SetScaleModelsDepot(td* b, ScaleModelsDepot t)
+		internal unsafe static void FreeScaleModelsDepotHandle(td* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
+		}
+
+		[DebuggerStepThrough]
+		[SecurityCritical]
+		internal unsafe static td* SetScaleModelsDepot(td* self, ScaleModelsDepot target)
+		{
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScaleModelsDepot GetScaleModelsDepot(td* b)
+		internal unsafe static ScaleModelsDepot GetScaleModelsDepot(td* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScaleModelsDepot)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScaleModelsDepot)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScaleModelsDepot ReadScaleModelsDepot(td* b)
+		internal unsafe static ScaleModelsDepot ReadScaleModelsDepot(td* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScaleModelsDepot)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScaleModelsDepot)handle.Target;
 		}
 
-		internal unsafe static ScaleControl GetScaleControl(ta* b)
+		internal unsafe static ScaleControl GetScaleControl(ta* self)
 		{
-			return abow(b);
+			return abow(self);
 		}
 
-		internal unsafe static BtImageBox GetImageBox(tf* b)
+		internal unsafe static BtImageBox GetImageBox(tf* self)
 		{
-			return abpq(b);
+			return abpq(self);
 		}
 
-		internal unsafe static int CreateImageBox(tf* b, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, int nID)
+		internal unsafe static int CreateImageBox(tf* self, uint dwStyle, tagRECT* rect, CWnd* pParentWnd, int nID)
 		{
-			return abpn(b, typeof(BtImageBox), dwStyle, rect, pParentWnd, nID);
+			return abpn(self, typeof(BtImageBox), dwStyle, rect, pParentWnd, nID);
 		}
 
-		internal unsafe static void DetachImageBoxWindow(tf* b)
+		internal unsafe static void DetachImageBoxWindow(tf* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
-		internal unsafe static BtFillOptionsForm* CreateFillOptionsForm(BtFillOptionsForm* b)
+		internal unsafe static BtFillOptionsForm* CreateFillOptionsForm(BtFillOptionsForm* self)
 		{
 			// This is raw native storage of 312 bytes; the constructor runs separately below. If
 			// allocation returns null, null is stored and no constructor runs.
-			BtFillOptionsPageManaged* value = (BtFillOptionsPageManaged*)@new(312UL);
-			BtFillOptionsPageManaged* value2;
+			BtFillOptionsPageManaged* memory = (BtFillOptionsPageManaged*)@new(312UL);
+			BtFillOptionsPageManaged* form;
 			try
 			{
-				if (value != null)
+				if (memory != null)
 				{
-					value2 = abjc(value);
+					form = abjc(memory);
 				}
 				else
 				{
-					value2 = null;
+					form = null;
 				}
 			}
 			catch
@@ -403,78 +403,78 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 				// If the constructor throws, the raw block is released before rethrowing, so a
 				// failed construction never leaks and never leaves a half-built object in the
 				// slot.
-				if (value != null)
+				if (memory != null)
 				{
-					delete((void*)value);
+					delete(memory);
 				}
-				// The slot at b is written only after construction succeeds, so on failure it
+				// The slot at self is written only after construction succeeds, so on failure it
 				// keeps its previous contents.
 				throw;
 			}
-			*(BtFillOptionsPageManaged**)b = value2;
-			return b;
+			*(BtFillOptionsPageManaged**)self = form;
+			return self;
 		}
 
-		internal unsafe static void DestroyFillOptionsForm(BtFillOptionsForm* b)
+		internal unsafe static void DestroyFillOptionsForm(BtFillOptionsForm* self)
 		{
 			// A null pointer is allowed, so destroying after a failed or null creation does
 			// nothing. The destructor runs before the memory is released.
-			BtFillOptionsPageManaged* value = *(BtFillOptionsPageManaged**)b;
-			if (value != null)
+			BtFillOptionsPageManaged* form = *(BtFillOptionsPageManaged**)self;
+			if (form != null)
 			{
-				abjd(value);
-				delete((void*)value);
+				abjd(form);
+				delete(form);
 			}
 		}
 
-		internal unsafe static void InitializeFillOptions(BtFillOptionsForm* b, FillStyleData* fillStyleData)
+		internal unsafe static void InitializeFillOptions(BtFillOptionsForm* self, FillStyleData* fillStyleData)
 		{
 			// The fill data is applied before the color drop-down callback is attached.
-			abji(*(BtFillOptionsPageManaged**)b, fillStyleData);
-			Delegate d;
-			IntPtr function = new IntPtr((void*)pbo);
+			abji(*(BtFillOptionsPageManaged**)self, fillStyleData);
+			Delegate callback;
+			IntPtr function = new IntPtr(pbo);
 			// The managed delegate wraps the native function pbo. Every call from the form jumps
 			// straight into native code.
-			d = Marshal.GetDelegateForFunctionPointer(function, typeof(DelegateShowColorDropDown));
-			SetShowColorDropDownCallback(*(BtFillOptionsPageManaged**)b, (DelegateShowColorDropDown)d);
+			callback = Marshal.GetDelegateForFunctionPointer(function, typeof(DelegateShowColorDropDown));
+			SetShowColorDropDownCallback(*(BtFillOptionsPageManaged**)self, (DelegateShowColorDropDown)callback);
 		}
 
-		internal unsafe static void SetFillOptionsParent(BtFillOptionsForm* b, HWND__* parentControl)
+		internal unsafe static void SetFillOptionsParent(BtFillOptionsForm* self, HWND__* parentControl)
 		{
-			SetFillOptionsParentControl(*(BtFillOptionsPageManaged**)b, parentControl);
+			SetFillOptionsParentControl(*(BtFillOptionsPageManaged**)self, parentControl);
 		}
 
-		internal unsafe static void SetFillOptionsText(BtFillOptionsForm* b, NativeStringRef* text)
+		internal unsafe static void SetFillOptionsText(BtFillOptionsForm* self, NativeStringRef* text)
 		{
-			SetFillOptionsNoColorText(*(BtFillOptionsPageManaged**)b, text);
+			SetFillOptionsNoColorText(*(BtFillOptionsPageManaged**)self, text);
 		}
 
-		internal unsafe static FillStyleData* GetFillStyleData(BtFillOptionsForm* b)
+		internal unsafe static FillStyleData* GetFillStyleData(BtFillOptionsForm* self)
 		{
-			return abjj(*(BtFillOptionsPageManaged**)b);
-		}
-
-		[return: MarshalAs(UnmanagedType.U1)]
-		internal unsafe static bool ShowFillOptionsForm(BtFillOptionsForm* b, HWND__* parent)
-		{
-			return ShowFillOptionsDialog(*(BtFillOptionsPageManaged**)b, parent);
+			return abjj(*(BtFillOptionsPageManaged**)self);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal unsafe static bool IsFillOptionsDefaultMode(BtFillOptionsForm* b)
+		internal unsafe static bool ShowFillOptionsForm(BtFillOptionsForm* self, HWND__* parent)
 		{
-			return IsFillModeDefault(*(BtFillOptionsPageManaged**)b);
+			return ShowFillOptionsDialog(*(BtFillOptionsPageManaged**)self, parent);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal unsafe static bool IsFillOptionsDefaultMode(BtFillOptionsForm* self)
+		{
+			return IsFillModeDefault(*(BtFillOptionsPageManaged**)self);
 		}
 
 		internal unsafe static CObject* CreateColorPickerButton()
 		{
-			ColorPickerButton* value = (ColorPickerButton*)@new(616UL);
+			ColorPickerButton* memory = (ColorPickerButton*)@new(616UL);
 			ColorPickerButton* result;
 			try
 			{
-				if (value != null)
+				if (memory != null)
 				{
-					result = abqf(value, false);
+					result = abqf(memory, false);
 				}
 				else
 				{
@@ -483,11 +483,11 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 			}
 			catch
 			{
-				if (value != null)
+				if (memory != null)
 				{
 					// Same rule as the fill-options form: if construction fails, the 616-byte raw
 					// block is released through the unwind helper and the exception continues.
-					___CxxCallUnwindDelDtor(&FreeRaw, (void*)value);
+					___CxxCallUnwindDelDtor(&FreeRaw, memory);
 				}
 				throw;
 			}
@@ -499,52 +499,52 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 			return ahdt();
 		}
 
-		internal unsafe static AFX_MSGMAP* GetColorPickerMessageMap(ColorPickerButton* b)
+		internal unsafe static AFX_MSGMAP* GetColorPickerMessageMap(ColorPickerButton* self)
 		{
 			return abqe();
 		}
 
-		internal unsafe static int OnColorPickerCreate(ColorPickerButton* b, tagCREATESTRUCTW* lpCreateStruct)
+		internal unsafe static int OnColorPickerCreate(ColorPickerButton* self, tagCREATESTRUCTW* lpCreateStruct)
 		{
 			// Returning -1 from the create handler follows the Windows WM_CREATE convention and
 			// stops the window from being created. Setup runs only after the base create succeeds.
-			if (afnk((CWnd*)b) == -1)
+			if (afnk((CWnd*)self) == -1)
 			{
 				return -1;
 			}
-			abqv(b);
+			abqv(self);
 			return 0;
 		}
 
-		internal unsafe static void InitializeColorPicker(ColorPickerButton* b)
+		internal unsafe static void InitializeColorPicker(ColorPickerButton* self)
 		{
 			// The style change is applied before the picker is set up, so setup sees the final
 			// style.
-			aglq((CWnd*)b, 0U, 11U, 0U);
-			ahds((CWnd*)b);
-			abqv(b);
+			aglq((CWnd*)self, 0U, 11U, 0U);
+			ahds((CWnd*)self);
+			abqv(self);
 		}
 
-		internal unsafe static void DestroyColorPickerParts(ColorPickerButton* b)
+		internal unsafe static void DestroyColorPickerParts(ColorPickerButton* self)
 		{
-			ahdi((CWnd*)b);
-			ahdh((CWnd*)b);
+			ahdi((CWnd*)self);
+			ahdh((CWnd*)self);
 		}
 
-		internal unsafe static void DeletePenHandle(Pen* b)
+		internal unsafe static void DeletePenHandle(Pen* self)
 		{
 			// The native GDI+ pen pointer is read from the first 8 bytes of the Pen object.
-			GdipDeletePen(*(long*)b);
+			GdipDeletePen(*(long*)self);
 		}
 
-		internal unsafe static void ReleaseTjWindow(tj* b)
+		internal unsafe static void ReleaseTjWindow(tj* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
-		internal unsafe static void ReleaseTlWindow(tl* b)
+		internal unsafe static void ReleaseTlWindow(tl* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
 		/// <summary>
@@ -552,7 +552,7 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 		/// 64|1024 gives 64123, because 64 is tested before 1024. Any of 2048, 4096 or 8192 gives
 		/// 64124. With none of the tested bits set, the result is 1741.
 		/// </summary>
-		internal unsafe static int GetScriptErrorCode(BtScriptEditorDialog* b, Seagull.Editors.Script.ScriptDocumentItem.ScriptDocumentItemType itemType)
+		internal unsafe static int GetScriptErrorCode(BtScriptEditorDialog* self, Seagull.Editors.Script.ScriptDocumentItem.ScriptDocumentItemType itemType)
 		{
 			bool flag64 = ((int)itemType & 64) == 64;
 			bool flag1024 = ((int)itemType & 1024) == 1024;
@@ -591,114 +591,114 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScriptDocumentFolder GetScriptFolder(tn* b)
+		internal unsafe static ScriptDocumentFolder GetScriptFolder(tn* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScriptDocumentFolder)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScriptDocumentFolder)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScriptDocumentFolder ReadScriptFolder(tn* b)
+		internal unsafe static ScriptDocumentFolder ReadScriptFolder(tn* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScriptDocumentFolder)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScriptDocumentFolder)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScriptEditor GetScriptEditor(to* b)
+		internal unsafe static ScriptEditor GetScriptEditor(to* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScriptEditor)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScriptEditor)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static ScriptEditor ReadScriptEditor(to* b)
+		internal unsafe static ScriptEditor ReadScriptEditor(to* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (ScriptEditor)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (ScriptEditor)handle.Target;
 		}
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static tn* AllocScriptFolderHandle(tn* b)
+		internal unsafe static tn* AllocScriptFolderHandle(tn* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
-		}
-
-		[DebuggerStepThrough]
-		[SecurityCritical]
-		internal unsafe static void FreeScriptFolderHandle(tn* b)
-		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static tn* SetScriptFolder(tn* b, ScriptDocumentFolder t)
+		internal unsafe static void FreeScriptFolderHandle(tn* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
-		internal unsafe static void RunScriptMethod(ScriptEditorEngine_PCT* b, NativeStringRef* methodName, NativeStringRef* scriptCode)
+		[DebuggerStepThrough]
+		[SecurityCritical]
+		internal unsafe static tn* SetScriptFolder(tn* self, ScriptDocumentFolder target)
+		{
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
+		}
+
+		internal unsafe static void RunScriptMethod(ScriptEditorEngine_PCT* self, NativeStringRef* methodName, NativeStringRef* scriptCode)
 		{
 			// Both native strings are passed as character pointers without copying. They must stay
 			// valid for the length of the call.
-			abyi(b, false, aedi((NativeCharBuffer*)methodName), aedi((NativeCharBuffer*)scriptCode));
+			abyi(self, false, aedi((NativeCharBuffer*)methodName), aedi((NativeCharBuffer*)scriptCode));
 		}
 
-		internal unsafe static void RunEmptyScript(ScriptEditorEngine_PCT* b)
+		internal unsafe static void RunEmptyScript(ScriptEditorEngine_PCT* self)
 		{
 			// Null method name and null code run the engine with nothing to execute.
-			abyi(b, false, null, null);
+			abyi(self, false, null, null);
 		}
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static ts* AllocScriptItemHandle(ts* b)
+		internal unsafe static ts* AllocScriptItemHandle(ts* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeScriptItemHandle(ts* b)
+		internal unsafe static void FreeScriptItemHandle(ts* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static ts* SetScriptItem(ts* b, Seagull.Editors.Script.ScriptDocumentItem t)
+		internal unsafe static ts* SetScriptItem(ts* self, Seagull.Editors.Script.ScriptDocumentItem target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static Seagull.Editors.Script.ScriptDocumentItem GetScriptItem(ts* b)
+		internal unsafe static Seagull.Editors.Script.ScriptDocumentItem GetScriptItem(ts* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (Seagull.Editors.Script.ScriptDocumentItem)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (Seagull.Editors.Script.ScriptDocumentItem)handle.Target;
 		}
 
 		internal unsafe static void BindDataSourceEvent(FormatDoc* pFormatDoc, NativeStringRef* objectName, _GUID dataSourceGuid, NativeStringRef* eventName)
@@ -715,7 +715,7 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 			qxu = RegisterWindowMessageW(rgm);
 		}
 
-		internal unsafe static void OnLocationSettingChanged(BTLocationManager* b, int settingId)
+		internal unsafe static void OnLocationSettingChanged(BTLocationManager* self, int settingId)
 		{
 			// Only setting 6 triggers a reload of the printing features; every other id is
 			// ignored.
@@ -726,11 +726,11 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static LocationSetup GetLocationSetup(ud* b)
+		internal unsafe static LocationSetup GetLocationSetup(ud* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (LocationSetup)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (LocationSetup)handle.Target;
 		}
 
 		internal unsafe static void RegisterLocationWindowMessage()
@@ -740,95 +740,95 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static ud* SetLocationSetup(ud* b, LocationSetup t)
+		internal unsafe static ud* SetLocationSetup(ud* self, LocationSetup target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
-		internal unsafe static void ReleaseUjWindow(uj* b)
+		internal unsafe static void ReleaseUjWindow(uj* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
-		internal unsafe static void ApplyRichTextUpdate(RichTextDotNetView* b, RichTextDotNetView.UpdateLevel d)
+		internal unsafe static void ApplyRichTextUpdate(RichTextDotNetView* self, RichTextDotNetView.UpdateLevel level)
 		{
 			// Values outside these four cases fall through and do nothing.
-			switch (d)
+			switch (level)
 			{
 			case RichTextDotNetView.UpdateLevel.UpdateNone:
-				acck(b);
+				acck(self);
 				return;
 			case RichTextDotNetView.UpdateLevel.UpdateAutoSize:
-				accl(b);
+				accl(self);
 				return;
 			case RichTextDotNetView.UpdateLevel.UpdateContent:
-				accm(b);
+				accm(self);
 				return;
 			case RichTextDotNetView.UpdateLevel.UpdateDisplay:
-				accn(b);
+				accn(self);
 				return;
 			}
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal unsafe static bool GetRichTextPreferredWidth(RichTextDotNetView* b, float* width)
+		internal unsafe static bool GetRichTextPreferredWidth(RichTextDotNetView* self, float* width)
 		{
-			// The view is looked up by the string read from b, so b must start with a readable
-			// character buffer. The width is written even when it is not positive.
-			float preferredWidth = BarTender.Managed.RichTextViewManager.GetView(new string(aedi((NativeCharBuffer*)b))).PreferredWidth;
+			// The view is looked up by the string read from self, so self must start with a
+			// readable character buffer. The width is written even when it is not positive.
+			float preferredWidth = BarTender.Managed.RichTextViewManager.GetView(new string(aedi((NativeCharBuffer*)self))).PreferredWidth;
 			*width = preferredWidth;
 			// Returning false tells the caller that 0 or a negative width is not usable, even
 			// though *width was still set.
 			return preferredWidth > 0f;
 		}
 
-		internal unsafe static float GetRichTextCorrectiveZoom(RichTextDotNetView* b)
+		internal unsafe static float GetRichTextCorrectiveZoom(RichTextDotNetView* self)
 		{
 			// Each call repeats the lookup; nothing is cached between calls.
-			return BarTender.Managed.RichTextViewManager.GetView(new string(aedi((NativeCharBuffer*)b))).ViewInfo.CorrectiveZoomLevel;
+			return BarTender.Managed.RichTextViewManager.GetView(new string(aedi((NativeCharBuffer*)self))).ViewInfo.CorrectiveZoomLevel;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		internal unsafe static bool HasRichTextImages(RichTextDotNetView* b)
+		internal unsafe static bool HasRichTextImages(RichTextDotNetView* self)
 		{
-			return BarTender.Managed.RichTextViewManager.GetView(new string(aedi((NativeCharBuffer*)b))).HasImages;
+			return BarTender.Managed.RichTextViewManager.GetView(new string(aedi((NativeCharBuffer*)self))).HasImages;
 		}
 
-		internal unsafe static void ReleaseUlWindow(ul* b)
+		internal unsafe static void ReleaseUlWindow(ul* self)
 		{
-			aeln((CWnd*)b);
+			aeln((CWnd*)self);
 		}
 
-		internal unsafe static BTDataNavigator* CreateDataNavigator(BTDataNavigator* b)
+		internal unsafe static BTDataNavigator* CreateDataNavigator(BTDataNavigator* self)
 		{
 			// A 296-byte raw block is constructed in place. On exception it is released and the
-			// exception is rethrown; the slot at b is written only on success.
-			BTWinFormsDataNavigator* value = (BTWinFormsDataNavigator*)@new(296UL);
-			BTWinFormsDataNavigator* value2;
+			// exception is rethrown; the slot at self is written only on success.
+			BTWinFormsDataNavigator* memory = (BTWinFormsDataNavigator*)@new(296UL);
+			BTWinFormsDataNavigator* navigator;
 			try
 			{
-				if (value != null)
+				if (memory != null)
 				{
-					value2 = acdp(value);
+					navigator = acdp(memory);
 				}
 				else
 				{
-					value2 = null;
+					navigator = null;
 				}
 			}
 			catch
 			{
-				if (value != null)
+				if (memory != null)
 				{
-					___CxxCallUnwindDelDtor(&FreeRaw, (void*)value);
+					___CxxCallUnwindDelDtor(&FreeRaw, memory);
 				}
 				throw;
 			}
-			*(BTWinFormsDataNavigator**)b = value2;
-			return b;
+			*(BTWinFormsDataNavigator**)self = navigator;
+			return self;
 		}
 
 		internal static int GetDataNavigationStripWidth()
@@ -840,66 +840,66 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static un* AllocNavigatorHandle(un* b)
+		internal unsafe static un* AllocNavigatorHandle(un* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeNavigatorHandle(un* b)
+		internal unsafe static void FreeNavigatorHandle(un* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static uo* AllocWinFormsNavigatorHandle(uo* b)
+		internal unsafe static uo* AllocWinFormsNavigatorHandle(uo* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
-		}
-
-		[DebuggerStepThrough]
-		[SecurityCritical]
-		internal unsafe static void FreeWinFormsNavigatorHandle(uo* b)
-		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static uo* SetWinFormsNavigatorProxy(uo* b, BTWinFormsDataNavigator.delegate_proxy_type t)
+		internal unsafe static void FreeWinFormsNavigatorHandle(uo* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
+		}
+
+		[DebuggerStepThrough]
+		[SecurityCritical]
+		internal unsafe static uo* SetWinFormsNavigatorProxy(uo* self, BTWinFormsDataNavigator.delegate_proxy_type target)
+		{
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static BTWinFormsDataNavigator.delegate_proxy_type GetWinFormsNavigatorProxy(uo* b)
+		internal unsafe static BTWinFormsDataNavigator.delegate_proxy_type GetWinFormsNavigatorProxy(uo* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (BTWinFormsDataNavigator.delegate_proxy_type)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (BTWinFormsDataNavigator.delegate_proxy_type)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static BTWinFormsDataNavigator.delegate_proxy_type ReadWinFormsNavigatorProxy(uo* b)
+		internal unsafe static BTWinFormsDataNavigator.delegate_proxy_type ReadWinFormsNavigatorProxy(uo* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (BTWinFormsDataNavigator.delegate_proxy_type)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (BTWinFormsDataNavigator.delegate_proxy_type)handle.Target;
 		}
 
 		internal unsafe static CRuntimeClass* GetDataNavigatorRuntimeClass()
@@ -915,47 +915,47 @@ using ScaleControl = Seagull.Scales.Configuration.ScaleControl;
 
 		[SecuritySafeCritical]
 		[DebuggerStepThrough]
-		internal unsafe static up* AllocLayerPropertiesHandle(up* b)
+		internal unsafe static up* AllocLayerPropertiesHandle(up* self)
 		{
-			IntPtr value = (IntPtr)GCHandle.Alloc(null);
-			*(long*)b = (long)value.ToPointer();
-			return b;
+			IntPtr handlePointer = (IntPtr)GCHandle.Alloc(null);
+			*(long*)self = (long)handlePointer.ToPointer();
+			return self;
 		}
 
 		[DebuggerStepThrough]
 		[SecurityCritical]
-		internal unsafe static void FreeLayerPropertiesHandle(up* b)
+		internal unsafe static void FreeLayerPropertiesHandle(up* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Free();
-			*(long*)b = 0L;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Free();
+			*(long*)self = 0L;
 		}
 
 		[SecurityCritical]
 		[DebuggerStepThrough]
-		internal unsafe static up* SetLayerPropertiesForm(up* b, LayerPropertiesForm t)
+		internal unsafe static up* SetLayerPropertiesForm(up* self, LayerPropertiesForm target)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			gchandle.Target = t;
-			return b;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			handle.Target = target;
+			return self;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static LayerPropertiesForm GetLayerPropertiesForm(up* b)
+		internal unsafe static LayerPropertiesForm GetLayerPropertiesForm(up* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (LayerPropertiesForm)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (LayerPropertiesForm)handle.Target;
 		}
 
 		[SecuritySafeCritical]
-		internal unsafe static LayerPropertiesForm ReadLayerPropertiesForm(up* b)
+		internal unsafe static LayerPropertiesForm ReadLayerPropertiesForm(up* self)
 		{
-			IntPtr value = new IntPtr(*(long*)b);
-			GCHandle gchandle = (GCHandle)value;
-			return (LayerPropertiesForm)gchandle.Target;
+			IntPtr handlePointer = new IntPtr(*(long*)self);
+			GCHandle handle = (GCHandle)handlePointer;
+			return (LayerPropertiesForm)handle.Target;
 		}
 
 		internal unsafe static void RegisterSkhWindowMessage()
