@@ -11,49 +11,49 @@ internal partial class Module1
 {
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal unsafe static NativeSymbolDialogHandle* AllocSymbolDialogHandle(NativeSymbolDialogHandle* bsrc)
+    internal unsafe static NativeSymbolDialogHandle* AllocSymbolDialogHandle(NativeSymbolDialogHandle* slot)
     {
         // The handle is allocated with a null target and written into the first 8 bytes of the
         // slot. Once SetSymbolDialogTarget assigns a target, that target stays alive until
         // FreeSymbolDialogHandle runs.
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)bsrc = (long)value;
-        return bsrc;
+        IntPtr handlePointer = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)slot = (long)handlePointer;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeSymbolDialogHandle(NativeSymbolDialogHandle* bsrc)
+    internal unsafe static void FreeSymbolDialogHandle(NativeSymbolDialogHandle* slot)
     {
         // The slot must hold a live handle. After a free the slot is zero, and GCHandle.FromIntPtr
         // rejects zero, so freeing twice throws instead of freeing another handle.
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Free();
-        *(long*)bsrc = 0L;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Free();
+        *(long*)slot = 0L;
     }
 
     [System.Security.SecurityCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal unsafe static NativeSymbolDialogHandle* SetSymbolDialogTarget(NativeSymbolDialogHandle* bsrc, SSymbolDialog.delegate_proxy_type obj)
+    internal unsafe static NativeSymbolDialogHandle* SetSymbolDialogTarget(NativeSymbolDialogHandle* slot, SSymbolDialog.delegate_proxy_type target)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Target = obj;
-        return bsrc;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Target = target;
+        return slot;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static SSymbolDialog.delegate_proxy_type GetSymbolDialogTarget(NativeSymbolDialogHandle* bsrc)
+    internal unsafe static SSymbolDialog.delegate_proxy_type GetSymbolDialogTarget(NativeSymbolDialogHandle* slot)
     {
         // Returns null if no target has been set since the handle was allocated.
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (SSymbolDialog.delegate_proxy_type)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (SSymbolDialog.delegate_proxy_type)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static SSymbolDialog.delegate_proxy_type ReadSymbolDialogTarget(NativeSymbolDialogHandle* bsrc)
+    internal unsafe static SSymbolDialog.delegate_proxy_type ReadSymbolDialogTarget(NativeSymbolDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (SSymbolDialog.delegate_proxy_type)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (SSymbolDialog.delegate_proxy_type)handle.Target;
     }
 
     internal unsafe static void NotifySettingChanged(SLocationManager* manager, int settingId)
@@ -66,99 +66,99 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal unsafe static NativeLocationHandle* AllocLocationManagerHandle(NativeLocationHandle* bsrc)
+    internal unsafe static NativeLocationHandle* AllocLocationManagerHandle(NativeLocationHandle* slot)
     {
         // This uses the same slot layout as the symbol dialog handle: an 8-byte GCHandle value
         // with a null target until SetLocationManagerTarget runs.
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)bsrc = (long)value;
-        return bsrc;
+        IntPtr handlePointer = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)slot = (long)handlePointer;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeLocationManagerHandle(NativeLocationHandle* bsrc)
+    internal unsafe static void FreeLocationManagerHandle(NativeLocationHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Free();
-        *(long*)bsrc = 0L;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Free();
+        *(long*)slot = 0L;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static NativeLocationHandle* SetLocationManagerTarget(NativeLocationHandle* bsrc, LocationManager obj)
+    internal unsafe static NativeLocationHandle* SetLocationManagerTarget(NativeLocationHandle* slot, LocationManager target)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Target = obj;
-        return bsrc;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Target = target;
+        return slot;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static LocationManager GetLocationManagerTarget(NativeLocationHandle* bsrc)
+    internal unsafe static LocationManager GetLocationManagerTarget(NativeLocationHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (LocationManager)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (LocationManager)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static LocationManager ReadLocationManagerTarget(NativeLocationHandle* bsrc)
+    internal unsafe static LocationManager ReadLocationManagerTarget(NativeLocationHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (LocationManager)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (LocationManager)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal unsafe static NativePageHandle* AllocPageHandle(NativePageHandle* bsrc)
+    internal unsafe static NativePageHandle* AllocPageHandle(NativePageHandle* slot)
     {
         // This slot layout matches the other native handles. It is zeroed again by FreePageHandle.
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)bsrc = (long)value;
-        return bsrc;
+        IntPtr handlePointer = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)slot = (long)handlePointer;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreePageHandle(NativePageHandle* bsrc)
+    internal unsafe static void FreePageHandle(NativePageHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Free();
-        *(long*)bsrc = 0L;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Free();
+        *(long*)slot = 0L;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal unsafe static NativeDialogHandle* AllocDialogHandle(NativeDialogHandle* bsrc)
+    internal unsafe static NativeDialogHandle* AllocDialogHandle(NativeDialogHandle* slot)
     {
         // NativeDialogHandle slots are read back as SLocationManager proxies by
         // GetLocationManagerProxy, so the target set here must be of that type or the cast there
         // throws.
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)bsrc = (long)value;
-        return bsrc;
+        IntPtr handlePointer = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)slot = (long)handlePointer;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeDialogHandle(NativeDialogHandle* bsrc)
+    internal unsafe static void FreeDialogHandle(NativeDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Free();
-        *(long*)bsrc = 0L;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Free();
+        *(long*)slot = 0L;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static SLocationManager.delegate_proxy_type GetLocationManagerProxy(NativeDialogHandle* bsrc)
+    internal unsafe static SLocationManager.delegate_proxy_type GetLocationManagerProxy(NativeDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (SLocationManager.delegate_proxy_type)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (SLocationManager.delegate_proxy_type)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static SLocationManager.delegate_proxy_type ReadLocationManagerProxy(NativeDialogHandle* bsrc)
+    internal unsafe static SLocationManager.delegate_proxy_type ReadLocationManagerProxy(NativeDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (SLocationManager.delegate_proxy_type)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (SLocationManager.delegate_proxy_type)handle.Target;
     }
 
     internal unsafe static void InitializeSaveMessage()
@@ -199,70 +199,70 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal unsafe static NativeScriptEditorHandle* AllocScriptEditorHandle(NativeScriptEditorHandle* bsrc)
+    internal unsafe static NativeScriptEditorHandle* AllocScriptEditorHandle(NativeScriptEditorHandle* slot)
     {
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)bsrc = (long)value;
-        return bsrc;
+        IntPtr handlePointer = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)slot = (long)handlePointer;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeScriptEditorHandle(NativeScriptEditorHandle* bsrc)
+    internal unsafe static void FreeScriptEditorHandle(NativeScriptEditorHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Free();
-        *(long*)bsrc = 0L;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Free();
+        *(long*)slot = 0L;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static NativeScriptEditorHandle* SetScriptEditorTarget(NativeScriptEditorHandle* bsrc, ScriptEditor obj)
+    internal unsafe static NativeScriptEditorHandle* SetScriptEditorTarget(NativeScriptEditorHandle* slot, ScriptEditor target)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Target = obj;
-        return bsrc;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Target = target;
+        return slot;
     }
 
     [System.Security.SecuritySafeCritical]
     [System.Diagnostics.DebuggerStepThrough]
-    internal unsafe static NativeScriptDialogHandle* AllocScriptDialogHandle(NativeScriptDialogHandle* bsrc)
+    internal unsafe static NativeScriptDialogHandle* AllocScriptDialogHandle(NativeScriptDialogHandle* slot)
     {
-        IntPtr value = GCHandle.ToIntPtr(GCHandle.Alloc(null));
-        *(long*)bsrc = (long)value;
-        return bsrc;
+        IntPtr handlePointer = GCHandle.ToIntPtr(GCHandle.Alloc(null));
+        *(long*)slot = (long)handlePointer;
+        return slot;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeScriptDialogHandle(NativeScriptDialogHandle* bsrc)
+    internal unsafe static void FreeScriptDialogHandle(NativeScriptDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Free();
-        *(long*)bsrc = 0L;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Free();
+        *(long*)slot = 0L;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static NativeScriptDialogHandle* SetScriptDialogTarget(NativeScriptDialogHandle* bsrc, ScriptEditorDialog.delegate_proxy_type obj)
+    internal unsafe static NativeScriptDialogHandle* SetScriptDialogTarget(NativeScriptDialogHandle* slot, ScriptEditorDialog.delegate_proxy_type target)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        gCHandle.Target = obj;
-        return bsrc;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        handle.Target = target;
+        return slot;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static ScriptEditorDialog.delegate_proxy_type GetScriptDialogTarget(NativeScriptDialogHandle* bsrc)
+    internal unsafe static ScriptEditorDialog.delegate_proxy_type GetScriptDialogTarget(NativeScriptDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (ScriptEditorDialog.delegate_proxy_type)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (ScriptEditorDialog.delegate_proxy_type)handle.Target;
     }
 
     [System.Security.SecuritySafeCritical]
-    internal unsafe static ScriptEditorDialog.delegate_proxy_type ReadScriptDialogTarget(NativeScriptDialogHandle* bsrc)
+    internal unsafe static ScriptEditorDialog.delegate_proxy_type ReadScriptDialogTarget(NativeScriptDialogHandle* slot)
     {
-        GCHandle gCHandle = GCHandle.FromIntPtr(new IntPtr(*(long*)bsrc));
-        return (ScriptEditorDialog.delegate_proxy_type)gCHandle.Target;
+        GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(long*)slot));
+        return (ScriptEditorDialog.delegate_proxy_type)handle.Target;
     }
 
     internal unsafe static void ReleaseScriptEngine(ScriptEditorEngine* engine)
@@ -420,9 +420,9 @@ internal partial class Module1
         {
             // Whether this was the last reference is decided before the exit callback runs, so
             // aebh runs once, after the callback, and only for the last reference.
-            bool flag = System.Threading.Interlocked.Decrement(ref loadRefCount) == 0;
+            bool lastReference = System.Threading.Interlocked.Decrement(ref loadRefCount) == 0;
             InvokeAppExitCallback();
-            if (flag)
+            if (lastReference)
             {
                 aebh();
             }
@@ -439,9 +439,9 @@ internal partial class Module1
             // This has the same order as OnModuleUnload: decrement, run the exit callback, then
             // aebh only when the count reaches zero. It has no exitGuard check because it runs
             // only on a failed load.
-            bool flag = System.Threading.Interlocked.Decrement(ref loadRefCount) == 0;
+            bool lastReference = System.Threading.Interlocked.Decrement(ref loadRefCount) == 0;
             InvokeAppExitCallback();
-            if (flag)
+            if (lastReference)
             {
                 aebh();
             }
@@ -477,10 +477,10 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal unsafe static void LoadModule(CppRuntime.LanguageSupport* instance)
     {
-        bool flag = false;
+        bool referenceTaken = false;
         // The reference count is raised inside the finally of an empty try in a constrained
-        // region, so a thread abort cannot land between the increment and setting flag. The catch
-        // blocks rely on flag to undo the increment exactly once.
+        // region, so a thread abort cannot land between the increment and setting referenceTaken.
+        // The catch blocks rely on referenceTaken to undo the increment exactly once.
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -494,7 +494,7 @@ internal partial class Module1
             finally
             {
                 System.Threading.Interlocked.Increment(ref loadRefCount);
-                flag = true;
+                referenceTaken = true;
             }
             aebe(instance);
         }
@@ -502,7 +502,7 @@ internal partial class Module1
         {
             // The reference is released only if it was taken. The load failure is then rethrown
             // with the stored stage message, keeping the original exception as inner.
-            if (flag)
+            if (referenceTaken)
             {
                 ReleaseLoadReference(instance, innerException);
             }
@@ -510,7 +510,7 @@ internal partial class Module1
         }
         catch
         {
-            if (flag)
+            if (referenceTaken)
             {
                 ReleaseLoadReference(instance, null);
             }
@@ -639,9 +639,8 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal unsafe static int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
-        if (BeginScope() == flag)
+        if (BeginScope())
         {
             // 256 bytes hold 32 entries of 8 bytes each, which is why the size is set to 32. The
             // begin pointer is stored encoded, and begin equal to end means the list is empty.
@@ -659,10 +658,9 @@ internal partial class Module1
     [System.Security.SecurityCritical]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool flag = true;
         // Unlike _initatexit_m, this returns 1 even when BeginScope fails and nothing is
         // allocated.
-        if (BeginScope() == flag)
+        if (BeginScope())
         {
             __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
