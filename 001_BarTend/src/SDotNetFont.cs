@@ -86,7 +86,7 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 	{
 		try
 		{
-			int num = 0;
+			FontStyle style = FontStyle.Regular;
 			// Used only when no DC is available.
 			float emSize = 10f;
 			CDC* dC = Module1.zin((CWnd*)pControl);
@@ -94,10 +94,9 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 			{
 				// Points = |height| × 72 / the value zim returns for index 90. Example: height -16
 				// with a returned value of 96 gives 16 × 72 / 96 = 12 pt.
-				double num2 = (double)Math.Abs(lfHeight) * 72.0;
-				CDC* info = dC;
-				double num3 = num2 / (double)Module1.zim(info, 90);
-				emSize = (float)num3;
+				double scaledHeight = (double)Math.Abs(lfHeight) * 72.0;
+				double points = scaledHeight / (double)Module1.zim(dC, 90);
+				emSize = (float)points;
 				// The DC is handed back to the same control that supplied it.
 				Module1.zil((CWnd*)pControl, dC);
 				dC = null;
@@ -105,25 +104,24 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 			// Weights from 700 up count as bold; lighter weights give a regular face.
 			if (lfWeight >= 700)
 			{
-				num = 1;
+				style = FontStyle.Bold;
 			}
 			if (lfItalic != 0)
 			{
-				// Italic 2, underline 4 and strikeout 8 combine with bold 1 into a single style
-				// mask.
-				num |= 2;
+				// Italic, underline and strikeout combine with bold into a single style mask.
+				style |= FontStyle.Italic;
 			}
 			if (lfStrikeOut != 0)
 			{
-				num |= 8;
+				style |= FontStyle.Strikeout;
 			}
 			if (lfUnderline != 0)
 			{
-				num |= 4;
+				style |= FontStyle.Underline;
 			}
 			// The Font constructor can throw on a bad face name or size, and the catch below turns
 			// that into null.
-			return new Font(lfFaceName, emSize, (FontStyle)num, GraphicsUnit.Point, lfCharSet, false);
+			return new Font(lfFaceName, emSize, style, GraphicsUnit.Point, lfCharSet, false);
 		}
 		catch (Exception)
 		{
@@ -146,9 +144,9 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 			}
 			// Swaps "Microsoft" for "MS" in both names, so an abbreviated face name matches the
 			// full one, e.g. "Microsoft Sans Serif" and "MS Sans Serif".
-			string value = lfFaceName.Replace("Microsoft", "MS");
-			string value2 = rhs.lfFaceName.Replace("Microsoft", "MS");
-			if (string.Equals(value, value2))
+			string faceName = lfFaceName.Replace("Microsoft", "MS");
+			string otherFaceName = rhs.lfFaceName.Replace("Microsoft", "MS");
+			if (string.Equals(faceName, otherFaceName))
 			{
 				return true;
 			}
@@ -163,35 +161,34 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 	{
 		try
 		{
-			int num = 0;
+			FontStyle style = FontStyle.Regular;
 			float emSize = 10f;
 			CDC* dC = Module1.zin((CWnd*)pControl);
 			if (dC != null)
 			{
-				double num2 = (double)Math.Abs(lfHeight) * 72.0;
-				CDC* info = dC;
-				double num3 = num2 / (double)Module1.zim(info, 90);
-				emSize = (float)num3;
+				double scaledHeight = (double)Math.Abs(lfHeight) * 72.0;
+				double points = scaledHeight / (double)Module1.zim(dC, 90);
+				emSize = (float)points;
 				Module1.zil((CWnd*)pControl, dC);
 				dC = null;
 			}
 			if (lfWeight >= 700)
 			{
-				num = 1;
+				style = FontStyle.Bold;
 			}
 			if (lfItalic != 0)
 			{
-				num |= 2;
+				style |= FontStyle.Italic;
 			}
 			if (lfStrikeOut != 0)
 			{
-				num |= 8;
+				style |= FontStyle.Strikeout;
 			}
 			if (lfUnderline != 0)
 			{
-				num |= 4;
+				style |= FontStyle.Underline;
 			}
-			return new Font(lfFaceName, emSize, (FontStyle)num, GraphicsUnit.Point, lfCharSet, false);
+			return new Font(lfFaceName, emSize, style, GraphicsUnit.Point, lfCharSet, false);
 		}
 		catch (Exception)
 		{
@@ -206,35 +203,34 @@ internal partial class SDotNetFont : IEquatable<SDotNetFont>
 	{
 		try
 		{
-			int num = 0;
+			FontStyle style = FontStyle.Regular;
 			float emSize = 10f;
 			CDC* dC = Module1.zin((CWnd*)pControl);
 			if (dC != null)
 			{
-				double num2 = (double)Math.Abs(lfHeight) * 72.0;
-				CDC* info = dC;
-				double num3 = num2 / (double)Module1.zim(info, 90);
-				emSize = (float)num3;
+				double scaledHeight = (double)Math.Abs(lfHeight) * 72.0;
+				double points = scaledHeight / (double)Module1.zim(dC, 90);
+				emSize = (float)points;
 				Module1.zil((CWnd*)pControl, dC);
 				dC = null;
 			}
 			if (lfWeight >= 700)
 			{
-				num = 1;
+				style = FontStyle.Bold;
 			}
 			if (lfItalic != 0)
 			{
-				num |= 2;
+				style |= FontStyle.Italic;
 			}
 			if (lfStrikeOut != 0)
 			{
-				num |= 8;
+				style |= FontStyle.Strikeout;
 			}
 			if (lfUnderline != 0)
 			{
-				num |= 4;
+				style |= FontStyle.Underline;
 			}
-			return new Font(lfFaceName, emSize, (FontStyle)num, GraphicsUnit.Point, lfCharSet, false);
+			return new Font(lfFaceName, emSize, style, GraphicsUnit.Point, lfCharSet, false);
 		}
 		catch (Exception)
 		{
