@@ -157,7 +157,6 @@ public partial class BTScriptEditor_ScriptLibraryFile : IScriptLibraryFile, IDis
     {
         if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
         {
-            Exception exception = null;
             FileStream fileStream = null;
             try
             {
@@ -165,37 +164,36 @@ public partial class BTScriptEditor_ScriptLibraryFile : IScriptLibraryFile, IDis
                 fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // The first five bytes are read; only the first four are compared.
                 fileStream.Read(data, 0, 5);
-                byte b = data[0];
-                if (b == 239 && data[1] == 187 && data[2] == 191)
+                byte firstByte = data[0];
+                if (firstByte == 239 && data[1] == 187 && data[2] == 191)
                 {
                     return Encoding.UTF8;
                 }
-                if (b == 254 && data[1] == 255)
+                if (firstByte == 254 && data[1] == 255)
                 {
                     return Encoding.BigEndianUnicode;
                 }
                 // This test must come before the UTF-32 little-endian test below. Both marks start
                 // with the same two bytes, and the third and fourth bytes decide between them.
-                if (b == 255 && data[1] == 254 && (data[2] != 0 || data[3] != 0))
+                if (firstByte == 255 && data[1] == 254 && (data[2] != 0 || data[3] != 0))
                 {
                     return Encoding.Unicode;
                 }
-                if (b == 0 && data[1] == 0 && data[2] == 254 && data[3] == 255)
+                if (firstByte == 0 && data[1] == 0 && data[2] == 254 && data[3] == 255)
                 {
                     return Encoding.GetEncoding("utf-32BE");
                 }
-                if (b == 255 && data[1] == 254 && data[2] == 0 && data[3] == 0)
+                if (firstByte == 255 && data[1] == 254 && data[2] == 0 && data[3] == 0)
                 {
                     return Encoding.UTF32;
                 }
-                if (b == 43 && data[1] == 47 && data[2] == 118)
+                if (firstByte == 43 && data[1] == 47 && data[2] == 118)
                 {
                     return Encoding.UTF7;
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                exception = exception2;
                 Support.HandleException(exception);
                 // A read failure is reported and the default encoding is returned, so callers
                 // always get an encoding.
