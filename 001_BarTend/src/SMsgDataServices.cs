@@ -16,7 +16,7 @@ class SMsgDataServices : IDisposable
     public static unsafe bool LogMessageXml(char* xml)
     {
         string xmlStr;
-        var xmlPtr = new IntPtr((void*)xml);
+        var xmlPtr = new IntPtr(xml);
         xmlStr = Marshal.PtrToStringUni(xmlPtr);
         return _ssc.LogMessageXml(xmlStr);
     }
@@ -106,6 +106,6 @@ class SMsgDataServices : IDisposable
 
     static unsafe string NativeToString(char* text)
     {
-        return Marshal.PtrToStringUni(new IntPtr((void*)text));
+        return Marshal.PtrToStringUni(new IntPtr(text));
     }
 }

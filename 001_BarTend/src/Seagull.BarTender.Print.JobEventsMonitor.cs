@@ -107,7 +107,7 @@ internal partial class JobEventsMonitor : IDisposable
     /// </summary>
     public static unsafe void Initialize(char* printerName, uint spoolerId)
     {
-        Initialize(Marshal.PtrToStringUni(new IntPtr((void*)printerName)), spoolerId);
+        Initialize(Marshal.PtrToStringUni(new IntPtr(printerName)), spoolerId);
     }
 
     /// <summary>
