@@ -23,7 +23,6 @@ internal class SDSChannelRegistrar : System.IDisposable
 	private bool RegisterChannel()
 	{
 		System.Collections.IDictionary dictionary = null;
-		bool result = true;
 		try
 		{
 			// A channel is already registered. The method returns false and leaves it in place, so
@@ -43,17 +42,16 @@ internal class SDSChannelRegistrar : System.IDisposable
 			// Any failure while building or registering the channel makes the method return false
 			// instead of throwing.
 			System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(m_ipcChannel, false);
-			return result;
+			return true;
 		}
 		catch (System.Exception)
 		{
-			return result = false;
+			return false;
 		}
 	}
 
 	private bool UnregisterChannel()
 	{
-		bool result = true;
 		try
 		{
 			if (m_ipcChannel != null)
@@ -68,11 +66,11 @@ internal class SDSChannelRegistrar : System.IDisposable
 				System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(m_tcpChannel);
 				m_tcpChannel = null;
 			}
-			return result;
+			return true;
 		}
 		catch (System.Exception)
 		{
-			return result = false;
+			return false;
 		}
 	}
 
@@ -188,52 +186,44 @@ internal class SDSInterfaceHelper : System.IDisposable
 
 	private static Seagull.BtSystem.IServerProperties QueryServerProperties()
 	{
-		Seagull.BtSystem.IServerProperties result = null;
 		Seagull.BtSystem.IDataServices dataService = DataService;
 		if (dataService == null)
 		{
-			return result;
+			return null;
 		}
 		// This call crosses the IPC channel, so a remoting failure can throw here. The public
 		// getters catch it.
-		result = dataService.GetProperties();
-		return result;
+		return dataService.GetProperties();
 	}
 
 	private static Seagull.BtSystem.IMessageLog QueryMessageLog()
 	{
-		Seagull.BtSystem.IMessageLog result = null;
 		Seagull.BtSystem.IDataServices dataService = DataService;
 		if (dataService == null)
 		{
-			return result;
+			return null;
 		}
-		result = dataService.GetMessageLog();
-		return result;
+		return dataService.GetMessageLog();
 	}
 
 	private static Seagull.BtSystem.IBtPrintJob QueryBtPrintJob()
 	{
-		Seagull.BtSystem.IBtPrintJob result = null;
 		Seagull.BtSystem.IDataServices dataService = DataService;
 		if (dataService == null)
 		{
-			return result;
+			return null;
 		}
-		result = dataService.GetBtPrintJob();
-		return result;
+		return dataService.GetBtPrintJob();
 	}
 
 	private static Seagull.BtSystem.IBtGlobalData QueryBtGlobalData()
 	{
-		Seagull.BtSystem.IBtGlobalData result = null;
 		Seagull.BtSystem.IDataServices dataService = DataService;
 		if (dataService == null)
 		{
-			return result;
+			return null;
 		}
-		result = dataService.GetBtGlobalData();
-		return result;
+		return dataService.GetBtGlobalData();
 	}
 
 	protected virtual void Dispose(bool bDispose)
