@@ -274,7 +274,7 @@ internal partial class Module1
 	{
 		// The native callback is wrapped as a managed Action; the function it points to must stay
 		// valid for as long as the registry watch runs.
-		IntPtr fnPtr = new IntPtr((void*)PrinterSettingsChangedCallback);
+		IntPtr fnPtr = new IntPtr(PrinterSettingsChangedCallback);
 		DefaultPrinterSetupUtility.StartWatchingPrinterSettingsRegistry(Marshal.GetDelegateForFunctionPointer<Action>(fnPtr));
 	}
 
@@ -314,7 +314,7 @@ internal partial class Module1
 		if (xmlString != null)
 		{
 			DestroyXmlString(xmlString);
-			delete((void*)xmlString);
+			delete(xmlString);
 		}
 	}
 
@@ -616,7 +616,7 @@ internal partial class Module1
 
 	internal unsafe static __POSITION* AddFieldDataToList(PointerListC* list, DbFieldData* newElement)
 	{
-		return AddTailToPtrList((CPtrList*)list, (void*)newElement);
+		return AddTailToPtrList((CPtrList*)list, newElement);
 	}
 
 	internal unsafe static void ReleaseTr1Entries(std.tr1.Tr1EntryContainer* container)
