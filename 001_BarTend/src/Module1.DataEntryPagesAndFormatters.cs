@@ -920,13 +920,13 @@ internal partial class Module1
 		return (DotNetPathAwareDropDown.delegate_proxy_type)instanceHandle.Target;
 	}
 
-	internal static unsafe void FreeMapNode(std.MapNodeAllocator* @this, std.MapTree._Node* _Ptr, ulong __unnamed001)
+	internal static unsafe void FreeMapNode(std.MapNodeAllocator* @this, std.MapTree._Node* _Ptr, ulong count)
 	{
 		// The size argument is ignored; each node is freed individually.
 		delete(_Ptr);
 	}
 
-	internal static unsafe void FreePathItemNode(NativeSlotOne* @this, PathItemInfo* _Ptr, ulong __unnamed001)
+	internal static unsafe void FreePathItemNode(NativeSlotOne* @this, PathItemInfo* _Ptr, ulong count)
 	{
 		// The size argument is ignored; each item is freed individually.
 		delete(_Ptr);

@@ -435,7 +435,7 @@ internal partial class Module1
         delete(*((void**)buffer));
     }
     
-    internal static unsafe void ReleaseStdNode(std.NodeAllocator* allocator, std.NodeList._Node* _Ptr, ulong __unnamed001)
+    internal static unsafe void ReleaseStdNode(std.NodeAllocator* allocator, std.NodeList._Node* _Ptr, ulong count)
     {
         delete(_Ptr);
     }
