@@ -57,7 +57,7 @@ namespace msclr.interop
 
     /// <summary>
     /// The finalizer frees the native buffer even when Dispose is never called; Dispose suppresses
-    /// the finalizer so the buffer is freed only once.
+    /// the finalizer and the pointer is cleared after freeing, so the buffer is freed only once.
     /// </summary>
     internal class NativeBufferHolder : context_node_base, IDisposable
     {
@@ -72,6 +72,7 @@ namespace msclr.interop
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
         {
             Module1.FreeNativeBuffer(_ptr);
+            _ptr = null;
         }
 
         public void Dispose()
