@@ -4,6 +4,9 @@ using System.Text.RegularExpressions;
 using msclr.interop;
 using Xunit;
 
+// Mono can crash loading assemblies on several test threads at once, so the classes run one by one.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class InteropTests
 {
     [Fact]
