@@ -489,12 +489,7 @@ namespace LabelConnector
                                                 XMLNode["linebreak"].InnerText = !string.IsNullOrWhiteSpace(pobjTemplatexml.linebreak) ? pobjTemplatexml.linebreak.ToString().Trim() : null;
                                             }
                                         }
-                                        // An empty orientation is stored as "0". A null one or a
-                                        // missing element is left to the orientation block below.
-                                        if (XMLNode["orientation"] != null && pobjTemplatexml.orientation != null)
-                                        {
-                                            XMLNode["orientation"].InnerText = pobjTemplatexml.orientation != "" ? pobjTemplatexml.orientation.ToString() : "0";
-                                        }
+                                        // The orientation is written by the orientation block below.
                                         XMLNode["xposition"].InnerText = pobjTemplatexml.xposition.ToString();
                                         XMLNode["yposition"].InnerText = pobjTemplatexml.yposition.ToString();
                                         XMLNode["fontsize"].InnerText = pobjTemplatexml.fontsize.ToString();
