@@ -386,17 +386,17 @@ internal partial class Module1
 		foreach (QueryDataInfo queryDataInfo in parserComponents.Queries)
 		{
 			string openBrace = queryDataInfo.OpenBrace;
-			// Returns true as soon as any query's open brace holds a character other than '(';
-			// false only when every open brace is empty or all '('.
+			// Returns false as soon as any query's open brace holds a character other than '(';
+			// true when every open brace is empty or all '('.
 			for (int i = 0; i < openBrace.Length; i++)
 			{
 				if (openBrace[i] != '(')
 				{
-					return true;
+					return false;
 				}
 			}
 		}
-		return false;
+		return true;
 	}
 
 	[return : MarshalAs(UnmanagedType.U1)]

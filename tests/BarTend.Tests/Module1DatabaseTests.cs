@@ -5,6 +5,7 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using BarTender.Managed.ConditionalPrinting;
 using Seagull.Data;
 using Seagull.Data.Core;
 using Seagull.Data.XmlSerialization;
@@ -260,5 +261,13 @@ public unsafe class Module1DatabaseTests
         Assert.Equal(typeof(TimeSpan), Module1.MapDbTypeToClrType(DbType.Time));
         Assert.Equal(typeof(ulong), Module1.MapDbTypeToClrType(DbType.UInt64));
         Assert.Equal(typeof(string), Module1.MapDbTypeToClrType(DbType.Guid));
+    }
+
+    [Fact]
+    public void QueriesOpenWithParenthesisOnlyWhenEveryOpenBraceIsMadeOfThem()
+    {
+        SqlParserComponents Queries(params string[] openBraces) => new SqlParserComponents { Queries = openBraces.Select(brace => new QueryDataInfo { OpenBrace = brace }).ToList() };
+        Assert.True(Module1.AllQueriesOpenWithParenthesis(Queries("((", "(", "")));
+        Assert.False(Module1.AllQueriesOpenWithParenthesis(Queries("(", "( [")));
     }
 }
