@@ -275,7 +275,7 @@ internal partial class Module1
 
     internal static unsafe int ResizeRegexMatchSet(ATL.RegexMatchSet* matchSet, ulong n)
     {
-        return ResizeRegexMatchSet(matchSet, n);
+        return ResizeNativeRegexMatchSet(matchSet, n);
     }
 
     internal static unsafe ATL.RegexMatchSet.MatchGroup* GetNativeBlockMatchGroup(ATL.NativeBlockRef* block)

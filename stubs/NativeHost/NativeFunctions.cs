@@ -232,6 +232,7 @@ internal unsafe partial class Module1
     internal static void RemoveAllFromPtrList(CPtrList* a0) { }
     internal static void ResetButton(CButton* a0) { }
     internal static void ResetConditionalFields(object a0, long a1) { }
+    internal static int ResizeNativeRegexMatchSet(ATL.RegexMatchSet* a0, ulong a1) => default;
     internal static AFX_MSGMAP* RfidSecurityPageMessageMap() => default;
     internal static int RunActivationWizardPage(ActivationWizardPage* a0) => default;
     internal static DocumentDatabaseConnectionManager* SDK_GetDocumentDatabaseConnectionMgr(FormatDoc* a0) => default;

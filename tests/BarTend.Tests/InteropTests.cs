@@ -35,5 +35,7 @@ public class InteropTests
             Assert.Equal("Label 1", new string(native));
         }
         marshaler.Dispose(); // a second release frees nothing
+        ATL.RegexMatchSet matchSet = default;
+        Module1.ResizeRegexMatchSet(&matchSet, 4); // handed to the host, not to itself
     }
 }
