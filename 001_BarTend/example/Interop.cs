@@ -6,9 +6,10 @@ using msclr.interop;
 
 static partial class Program
 {
-    // regexevaluator <input> <pattern>: the input with each match run through the insert-before and insert-after evaluators.
+    // regexevaluator <input> <pattern> [text]: the input with the text inserted before, then after, each match.
     static void RegexEvaluator(string[] args)
     {
+        RegexMatchEvaluator.ReplaceString = args.Length > 2 ? args[2] : "";
         Console.WriteLine("insert before: " + Regex.Replace(args[0], args[1], RegexMatchEvaluator.InsertBefore));
         Console.WriteLine("insert after: " + Regex.Replace(args[0], args[1], RegexMatchEvaluator.InsertAfter));
     }

@@ -52,5 +52,14 @@ class RegexMatchEvaluator
         return pMatchResult.Value + sReplacedString;
     }
 
+    /// <summary>
+    /// The text that InsertBefore and InsertAfter insert, with escapes such as "\t".
+    /// </summary>
+    public static string ReplaceString
+    {
+        get { return m_sReplaceString; }
+        set { m_sReplaceString = value; }
+    }
+
     private static string m_sReplaceString = "";
 }

@@ -10,10 +10,13 @@ using Xunit;
 public class InteropTests
 {
     [Fact]
-    public void MatchEvaluatorsKeepEachMatchInPlace()
+    public void MatchEvaluatorsInsertTheUnescapedTextBeforeOrAfterEachMatch()
     {
         Assert.Equal("a1b22", Regex.Replace("a1b22", @"\d+", RegexMatchEvaluator.InsertBefore));
-        Assert.Equal("a1b22", Regex.Replace("a1b22", @"\d+", RegexMatchEvaluator.InsertAfter));
+        RegexMatchEvaluator.ReplaceString = @"\t";
+        Assert.Equal("a\t1b\t22", Regex.Replace("a1b22", @"\d+", RegexMatchEvaluator.InsertBefore));
+        Assert.Equal("a1\tb22\t", Regex.Replace("a1b22", @"\d+", RegexMatchEvaluator.InsertAfter));
+        RegexMatchEvaluator.ReplaceString = "";
     }
 
     [Fact]
