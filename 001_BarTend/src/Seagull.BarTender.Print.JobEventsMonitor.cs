@@ -40,8 +40,8 @@ internal partial class JobEventsMonitor : IDisposable
     }
 
     /// <summary>
-    /// Shared end-of-job path. It records the page count if return data is pending, then signals
-    /// waiters, and only then unsubscribes and clears the initialized flag.
+    /// Shared end-of-job path. It records the page count if return data is pending, unsubscribes and
+    /// clears the initialized flag, and only then signals waiters, which may start the next job.
     /// </summary>
     private static unsafe void FinalizeJob(JobEventInfo eventInfo)
     {
@@ -52,11 +52,11 @@ internal partial class JobEventsMonitor : IDisposable
             // data.
             Module1.saveInCollection(singleton, 0, (int)eventInfo.PagesPrinted);
         }
-        // CompletedEvent is manual-reset, so once it is set it stays signalled for every waiter.
-        m_completedEvent.Set();
         m_eventMonitor.UnsubscribeJobEvents(m_printerName, m_spoolerId);
         m_eventMonitor.ErrorHandler = null;
         m_initialized = false;
+        // CompletedEvent is manual-reset, so once it is set it stays signalled for every waiter.
+        m_completedEvent.Set();
     }
 
     public static EventWaitHandle CompletedEvent
@@ -205,10 +205,10 @@ internal partial class JobEventsMonitor : IDisposable
             // An unknown error type leaves the previous description in place.
             System.Diagnostics.Debug.Assert(false);
         }
-        m_completedEvent.Set();
         m_eventMonitor.UnsubscribeJobEvents(m_printerName, m_spoolerId);
         m_eventMonitor.ErrorHandler = null;
         m_initialized = false;
+        m_completedEvent.Set();
     }
 
     /// <summary>
