@@ -688,16 +688,6 @@ namespace LabelConnector
                                                                         retstr = propertyinfo.GetValue(objdatasource1[i], null);
                                                                     }
                                                                 }
-                                                                // The value resolution matches the Code 128 branch,
-                                                                // but the append sits inside the try. A part that
-                                                                // only resolves through the extension-data fallback
-                                                                // in the catch is therefore not added to the QR
-                                                                // text.
-                                                                if (!string.IsNullOrEmpty(Convert.ToString(retstr)))
-                                                                {
-                                                                    strbuild.Append(retstr);
-                                                                    strbuild.Append(deliem);
-                                                                }
                                                             }
                                                             catch (Exception ex)
                                                             {
@@ -725,6 +715,14 @@ namespace LabelConnector
                                                                 {
                                                                     retstr = string.Empty;
                                                                 }
+                                                            }
+                                                            // As in the Code 128 branch, the append follows the
+                                                            // catch, so a part resolved through the extension-data
+                                                            // fallback is added to the QR text too.
+                                                            if (!string.IsNullOrEmpty(Convert.ToString(retstr)))
+                                                            {
+                                                                strbuild.Append(retstr);
+                                                                strbuild.Append(deliem);
                                                             }
                                                         }
                                                         if (strbuild.Length != 0)
@@ -929,14 +927,6 @@ namespace LabelConnector
                                                                         retstr = propertyinfo.GetValue(objdatasource1[i], null);
                                                                     }
                                                                 }
-                                                                // As in the QR branch, only values resolved inside
-                                                                // the try are appended. Values found through the
-                                                                // extension-data fallback in the catch are left out.
-                                                                if (!string.IsNullOrEmpty(Convert.ToString(retstr)))
-                                                                {
-                                                                    strbuild.Append(retstr);
-                                                                    strbuild.Append(deliem);
-                                                                }
                                                             }
                                                             catch (Exception ex)
                                                             {
@@ -964,6 +954,14 @@ namespace LabelConnector
                                                                 {
                                                                     retstr = string.Empty;
                                                                 }
+                                                            }
+                                                            // As in the QR branch, the append follows the catch,
+                                                            // so values found through the extension-data fallback
+                                                            // are added too.
+                                                            if (!string.IsNullOrEmpty(Convert.ToString(retstr)))
+                                                            {
+                                                                strbuild.Append(retstr);
+                                                                strbuild.Append(deliem);
                                                             }
                                                         }
                                                         if (strbuild.Length != 0)

@@ -134,6 +134,23 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void SalesReceiptFilter_ExtensionField_JoinsInQrCodeAndDataMatrix()
+        {
+            using (var data = new AppData())
+            {
+                var qr = LabelPdf.Barcode("QR", "qrcode", "SalesReceiptLineItemRefFullName|Color", "Box", "0.2", "0.2", "1.2", "1.2");
+                var matrix = LabelPdf.Barcode("Matrix", "datamatrix", "SalesReceiptLineItemRefFullName|Color", "D", "3.2", "0.1", "60", "0.6");
+                qr.delimiter = matrix.delimiter = "|";
+                matrix.imgnewwidth = "0.6";
+                var rows = new ArrayList { new clsSalesReceiptLineItems { RefNumber = "R1", SalesReceiptLineTxnLineID = "L1", SalesReceiptQty = "1", SalesReceiptLineItemRefFullName = "Bolt-10" } };
+                var extension = new List<Dictionary<string, string>> { new Dictionary<string, string> { { "refnumber", "R1&L1" }, { "COLOR", "Green" } } };
+                work.GetSalesReceiptUDFFilterOrders("R1", "SR", "4", "2", "sales receipt", LabelPdf.Template("SR", "", "4", "2", qr, matrix), rows, PrinterOut.Queue, extension, PrinterOut.Queue);
+                var areas = new[] { new System.Drawing.RectangleF(0, 0, 192, 192), new System.Drawing.RectangleF(290, 0, 94, 90) }; // the QR's half, the Data Matrix's corner
+                Assert.Equal(new[] { "Bolt-10|Green", "Bolt-10|Green" }, areas.SelectMany(area => LabelPdf.Barcodes(Pdf(data, "SR"), area)).ToArray());
+            }
+        }
+
+        [Fact]
         public void SalesReceipt_OnePageOfAllRows()
         {
             using (var data = new AppData())
