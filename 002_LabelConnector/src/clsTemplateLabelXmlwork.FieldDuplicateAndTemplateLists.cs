@@ -424,13 +424,12 @@ namespace LabelConnector
         /// <returns></returns>
         public static string AutoIncrement()
         {
-            // The result is day-month-year, a dash, then DateTime.Now.Millisecond (0 to 999, not
-            // padded). Only the millisecond part varies within a day, so at most 1000 distinct
-            // values exist per day.
+            // The result is day-month-year, a dash, then a new Guid as 32 hex digits, so every
+            // call gives a different Id.
             string apppath = string.Empty;
             string tempDate = string.Empty;
             tempDate = DateTime.Today.ToString("dd-MM-yyyy");
-            apppath = tempDate + "-" + DateTime.Now.Millisecond.ToString();
+            apppath = tempDate + "-" + Guid.NewGuid().ToString("N");
             return apppath;
         }
 

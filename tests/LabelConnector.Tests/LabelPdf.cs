@@ -25,7 +25,6 @@ namespace LabelConnector.Tests
             foreach (var field in fields)
             {
                 field.TemplateName = name;
-                System.Threading.Thread.Sleep(2); // Ids are made of the date and the millisecond
                 if (field.fieldtype == "image") work.AddTemplateImageDetails(field);
                 else if (field.fieldtype == "line") work.AddTemplateLineDetails(field);
                 else work.AddTemplateDetails(field, "", transtype);

@@ -67,8 +67,10 @@ namespace LabelConnector.Tests
             {
                 Header("Box", "Box");
                 work.AddTemplateDetails(Text("Box", "Name"), "", "item list");
-                System.Threading.Thread.Sleep(5); // Ids are made of the date and the millisecond
                 work.AddTemplateDetails(Text("Box", "Price"), "", "item list");
+                Assert.Equal(2, work.GetFieldPropertiesList("Box", "").Select(f => f.Id).Distinct().Count());
+                // more calls than a second has millisecond values, each giving an Id of its own
+                Assert.Equal(1001, Enumerable.Range(0, 1001).Select(i => clsTemplateLabelXmlwork.AutoIncrement()).Distinct().Count());
                 string id = work.GetFieldPropertiesList("Box", "").First().Id;
 
                 var edit = Text("Box", "Title", id);
