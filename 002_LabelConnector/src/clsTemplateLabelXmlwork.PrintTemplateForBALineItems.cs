@@ -2178,7 +2178,7 @@ namespace LabelConnector
                                                                         lfPageMarginHeight = lfPageMarginHeight + 0;
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                                 {
                                                                     // LabelAlign 1 centres the block on the page height.
                                                                     // It uses the width of the wrapped testdata as GDI
@@ -2213,7 +2213,7 @@ namespace LabelConnector
                                                             // point at y plus half the measured testdata width.
                                                             // y thus stays the start of a box as wide as the
                                                             // sample text.
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2243,9 +2243,9 @@ namespace LabelConnector
                                                                 // other. The plain draw is skipped whenever
                                                                 // textAlign is 3 or 1 or LabelAlign is 1, so no
                                                                 // offsets are shared between layouts.
-                                                                // A blank textAlign takes the plain draw. Otherwise
-                                                                // LabelAlign must hold a number or be null.
-                                                                if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                                // A blank textAlign takes the plain draw, and a blank
+                                                                // or missing LabelAlign counts as 0.
+                                                                if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1) || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                                 {
 
                                                                 }
@@ -2286,7 +2286,7 @@ namespace LabelConnector
                                                                         lfPageMarginHeight = lfPageMarginHeight + Convert.ToInt32(item.fontsize);
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                                 {
                                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2321,7 +2321,7 @@ namespace LabelConnector
                                                             // place, so any code added below sees the reversed
                                                             // order.
                                                             Array.Reverse(Linesplit);
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2347,7 +2347,7 @@ namespace LabelConnector
                                                                     lfPageMarginHeight = lfPageMarginHeight + Convert.ToInt32(item.fontsize);
                                                                 }
                                                             }
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1) || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
 
                                                             }
@@ -2390,7 +2390,7 @@ namespace LabelConnector
                                                                         lfPageMarginHeight = lfPageMarginHeight + 0;
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                                 {
                                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2419,7 +2419,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2446,7 +2446,7 @@ namespace LabelConnector
                                                                 }
 
                                                             }
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1) || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
 
                                                             }
@@ -2500,7 +2500,7 @@ namespace LabelConnector
                                                                         lfPageMarginHeight = lfPageMarginHeight + Convert.ToInt32(item.fontsize);
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                                 {
                                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                     System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2526,7 +2526,7 @@ namespace LabelConnector
                                                                     }
                                                                 }
                                                             }
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2551,7 +2551,7 @@ namespace LabelConnector
                                                                     lfPageMarginHeight = lfPageMarginHeight + Convert.ToInt32(item.fontsize);
                                                                 }
                                                             }
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1) || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
 
                                                             }
@@ -2583,7 +2583,7 @@ namespace LabelConnector
                                                         {
                                                             cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, value.ToString(), PageWidth / 2, y, 0);
                                                         }
-                                                        else if (Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                        else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                         {
                                                             System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                             System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2600,10 +2600,9 @@ namespace LabelConnector
                                                             cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_LEFT, value.ToString(), cal2, y, 0);
                                                         }
                                                     }
-                                                    // This check has no blank guard for LabelAlign.
-                                                    // Convert.ToInt16 reads null as 0 but throws on an
-                                                    // empty string.
-                                                    if (!string.IsNullOrWhiteSpace(item.textAlign) && Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_LEFT && Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
+                                                    // A blank or missing LabelAlign counts as 0 here and
+                                                    // in the checks around it.
+                                                    if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_LEFT) && Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                     {
                                                         System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                         System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2621,7 +2620,7 @@ namespace LabelConnector
                                                     // The plain draw at x, y with the stored rotation is
                                                     // skipped for the centred cases above, so the text
                                                     // isn't drawn twice.
-                                                    if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || Convert.ToInt16(item.LabelAlign) == 1 || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                    if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1) || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                     {
 
                                                     }

@@ -118,15 +118,19 @@ namespace LabelConnector.Tests
         /// A build-assembly line label whose text fields read: fullname, qtyonlabel, the date with its shift,
         /// a custom field found by datasource when datasourcetext names nothing, a description trimmed after
         /// a separator, and nothing at all; and a UPC-A code with a wrong check digit, which isn't drawn.
+        /// Two of the texts have a blank LabelAlign, one drawn on one line and one wrapped.
         /// </summary>
         [Fact]
         public void BuildAssemblyLineLabel_ReadsReservedNamesCustomFieldsAndTrims()
         {
             var tint = LabelPdf.Text("Tint", "Tint", "", "0.2", "2.0");
             tint.datasource = "Color";
+            tint.LabelAlign = "";
             var kind = LabelPdf.Text("Kind", "AssemblyDesc", "", "0.2", "1.5");
             kind.trimTextValue = "ing ";
             kind.trimSelection = "trimafter";
+            kind.LabelAlign = " ";
+            kind.wordwrap = "20";
             var fields = LabelPdf.Template("Rules", "build assembly", "4", "3",
                 LabelPdf.Text("Assembly", "fullname", "", "0.2", "2.7"),
                 LabelPdf.Text("Quantity", "qtyonlabel", "", "2.5", "2.7"),
