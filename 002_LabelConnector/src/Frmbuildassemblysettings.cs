@@ -548,6 +548,7 @@ namespace LabelConnector
                     else
                     {
                         MessageBox.Show("Please select build assembly templates and add to Macro");
+                        return;
                     }
                 }
                 XmlDocument doc2 = new XmlDocument();

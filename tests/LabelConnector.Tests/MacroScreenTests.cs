@@ -144,9 +144,14 @@ namespace LabelConnector.Tests
             {
                 data.Template("Box");
                 var form = Start(out _);
+                var name = Get<TextBox>(form, "txtFolder");
+                name.Text = "Mac1";
+                form.button2_Click(null, null);
+                Assert.Equal("Please select build assembly templates and add to Macro", data.Messages.Last());
+                Assert.False(File.Exists(MacroFile(data)));
+
                 Call(form, "btnaddall_Click", null, null);
                 Call(form, "button1_Click", null, null);
-                var name = Get<TextBox>(form, "txtFolder");
                 name.Text = " ";
                 form.button2_Click(null, null);
                 Assert.Equal("Please enter a name to save the macro!", data.Messages.Last());
