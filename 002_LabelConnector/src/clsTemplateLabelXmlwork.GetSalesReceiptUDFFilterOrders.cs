@@ -120,10 +120,10 @@ namespace LabelConnector
 
                         // Each extension dictionary must carry a lower-case "refnumber" key shaped
                         // "RefNumber&TxnLineID". Single throws when the key is missing, and
-                        // refsplit[1] throws when there is no '&'; either one skips drawing this
-                        // whole line. When several dictionaries match, the last one wins. When
-                        // none match, Extendet stays empty and every extension lookup below yields
-                        // an empty value.
+                        // refsplit[1] throws when there is no '&'; either one is rethrown to the
+                        // caller and nothing is printed for this line. When several dictionaries
+                        // match, the last one wins. When none match, Extendet stays empty and every
+                        // extension lookup below yields an empty value.
                         foreach (Dictionary<string, string> Table2 in lobjDataExtension1)
                         {
                             KeyValuePair<string, string> myKVP = Table2.Single(x => x.Key == "refnumber");
@@ -181,8 +181,8 @@ namespace LabelConnector
                             {
                                 // An exception thrown while drawing a field, and not caught closer
                                 // in, ends this try. The remaining fields, the PDF close and the
-                                // image conversion are then skipped for this line, but the print
-                                // call after the outer try still runs.
+                                // image conversion are then skipped for this line, and the
+                                // exception is rethrown, so nothing is printed for it.
                                 foreach (clsTemplateLabelXmlwork nq in objtemplatedetailslist)
                                 {
                                     // Template coordinates are scaled by about 96; an xposition of
@@ -3204,18 +3204,19 @@ namespace LabelConnector
                         }
                         catch (Exception ex)
                         {
-
+                            throw;
                         }
                         #endregion
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                     // finalstring is the same path as templatepath, the image cleared at the start
                     // of this line.
                     finalstring = System.Environment.ExpandEnvironmentVariables("%appdata%\\QuickBooks Label Connector\\PdfPrintImagesList\\" + Templatename + "\\" + Templatename + ".Tiff");
-                    // This call runs even when drawing or conversion failed above, because both
-                    // catches are empty. rcounter is passed along as the copy count.
+                    // A failure in drawing or conversion above is rethrown, so this call only
+                    // runs for a line that was drawn. rcounter is passed along as the copy count.
                     PrintDateRangeUDFLabel(finalstring, Convert.ToInt32(rcounter), pstrprintername);
                 }
             }

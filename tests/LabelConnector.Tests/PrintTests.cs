@@ -188,6 +188,19 @@ namespace LabelConnector.Tests
         }
 
         [Fact]
+        public void SalesReceiptOrderFilter_DrawingError_ReachesTheCaller_AndPrintsNothing()
+        {
+            using (new AppData())
+            {
+                var fields = LabelPdf.Template("Box", "invoice", "4", "2", LabelPdf.Text("Item", "SalesReceiptLineItemRefFullName", "Widget", "0.5", "1", "14", "sideways"));
+                var printer = new PrinterOut();
+                Assert.Throws<FormatException>(() => work.GetSalesReceiptUDFFilterOrders("R1", "Box", "4", "2", "sales receipt", fields,
+                    new System.Collections.ArrayList { ReceiptLine("R1", "Bolt", "2") }, PrinterOut.Queue, new List<Dictionary<string, string>>(), PrinterOut.Queue));
+                Assert.Empty(printer.Jobs());
+            }
+        }
+
+        [Fact]
         public void SalesReceiptEndOfJob_PrintsOneLabelPerMatchingReceipt()
         {
             using (var data = new AppData())
