@@ -2213,7 +2213,7 @@ namespace LabelConnector
                                                             // point at y plus half the measured testdata width.
                                                             // y thus stays the start of a box as wide as the
                                                             // sample text.
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2244,7 +2244,7 @@ namespace LabelConnector
                                                                 // textAlign is 3 or 1 or LabelAlign is 1, so no
                                                                 // offsets are shared between layouts.
                                                                 // A blank textAlign takes the plain draw, and a blank
-                                                                // or missing LabelAlign counts as 0.
+                                                                // LabelAlign is read like a missing one.
                                                                 if (!string.IsNullOrWhiteSpace(item.textAlign) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_JUSTIFIED || (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1) || Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                                 {
 
@@ -2321,7 +2321,7 @@ namespace LabelConnector
                                                             // place, so any code added below sees the reversed
                                                             // order.
                                                             Array.Reverse(Linesplit);
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2419,7 +2419,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2526,7 +2526,7 @@ namespace LabelConnector
                                                                     }
                                                                 }
                                                             }
-                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
+                                                            if (!string.IsNullOrWhiteSpace(item.textAlign) && !string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 0 && (Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER))
                                                             {
                                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                                 System.Drawing.Graphics graphic = frm.CreateGraphics();
@@ -2600,8 +2600,8 @@ namespace LabelConnector
                                                             cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_LEFT, value.ToString(), cal2, y, 0);
                                                         }
                                                     }
-                                                    // A blank or missing LabelAlign counts as 0 here and
-                                                    // in the checks around it.
+                                                    // A blank LabelAlign is read like a missing one, as 0,
+                                                    // here and in the checks around it.
                                                     if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == iTextSharp.text.Element.ALIGN_LEFT) && Convert.ToInt16(item.textAlign) == iTextSharp.text.Element.ALIGN_CENTER)
                                                     {
                                                         System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
