@@ -1723,7 +1723,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     // The sample text is measured with GDI+ in bold
@@ -1800,7 +1800,7 @@ namespace LabelConnector
                                                             // The default path for 90 degrees adds SplitTemp to
                                                             // y instead of subtracting it. SplitTemp stays 0 at
                                                             // this angle, so every column starts at the same y.
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -1845,7 +1845,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -1919,7 +1919,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -1961,7 +1961,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -2024,7 +2024,7 @@ namespace LabelConnector
 
                                                                 }
                                                             }
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2088,7 +2088,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -2156,7 +2156,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2612,7 +2612,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -2671,7 +2671,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2709,7 +2709,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -2773,7 +2773,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2811,7 +2811,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -2868,7 +2868,7 @@ namespace LabelConnector
 
                                                                 }
                                                             }
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -2925,7 +2925,7 @@ namespace LabelConnector
 
                                                                     }
                                                                 }
-                                                                else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                                else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                                 {
 
                                                                     System.Windows.Forms.Form form = new Form();
@@ -2985,7 +2985,7 @@ namespace LabelConnector
                                                                 }
                                                             }
 
-                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && Convert.ToInt16(ltbl.LabelAlign) != 1 && Convert.ToInt16(ltbl.textAlign) != 1))
+                                                            if (string.IsNullOrWhiteSpace(ltbl.textAlign) || (Convert.ToInt16(ltbl.textAlign) != 3 && (string.IsNullOrWhiteSpace(ltbl.LabelAlign) || Convert.ToInt16(ltbl.LabelAlign) != 1) && Convert.ToInt16(ltbl.textAlign) != 1))
                                                             {
                                                                 foreach (var lineRow in thirdline)
                                                                 {
@@ -3020,7 +3020,7 @@ namespace LabelConnector
                                                         {
                                                             pdfContentByte.ShowTextAligned(Element.ALIGN_CENTER, shareddata.ToString(), settempwidth / 2, tempy, 0);
                                                         }
-                                                        else if (Convert.ToInt16(ltbl.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(ltbl.LabelAlign) && Convert.ToInt16(ltbl.LabelAlign) == 1)
                                                         {
                                                             System.Windows.Forms.Form form = new Form();
                                                             System.Drawing.Graphics gra = form.CreateGraphics();

@@ -2323,7 +2323,7 @@ namespace LabelConnector
                                                                 PY = PY + 0.0f;
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             // A Form is created only to get a Graphics for
                                                             // MeasureString. The width comes from bold GDI Arial
@@ -2376,11 +2376,10 @@ namespace LabelConnector
                                                         }
                                                     }
                                                     // This general path runs only when none of the
-                                                    // centred cases above applied. Convert.ToInt16
-                                                    // returns 0 for null but throws on an empty string,
-                                                    // so a blank LabelAlign ends the run here. A blank
+                                                    // centred cases above applied. A blank LabelAlign is
+                                                    // read like a missing one, as 0. A blank
                                                     // textAlign draws here.
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2412,7 +2411,7 @@ namespace LabelConnector
                                                                 PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             Form frmdtails = new Form();
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
@@ -2464,7 +2463,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2494,7 +2493,7 @@ namespace LabelConnector
                                                                 PY = PY + 0.0f;
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             Form frmdtails = new Form();
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
@@ -2539,7 +2538,7 @@ namespace LabelConnector
                                                             PY = PY + 0.0f;
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2580,7 +2579,7 @@ namespace LabelConnector
                                                                 PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             Form frmdtails = new Form();
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
@@ -2626,7 +2625,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2922,7 +2921,7 @@ namespace LabelConnector
                                                                 PY = PY + 0.0f;
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
 
                                                             Form frmdtails = new Form();
@@ -2967,7 +2966,7 @@ namespace LabelConnector
 
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -2994,7 +2993,7 @@ namespace LabelConnector
                                                                 PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             Form frmdtails = new Form();
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
@@ -3038,7 +3037,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -3065,7 +3064,7 @@ namespace LabelConnector
                                                                 PY = PY + 0.0f;
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             Form frmdtails = new Form();
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
@@ -3106,7 +3105,7 @@ namespace LabelConnector
                                                             PY = PY + 0.0f;
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -3147,7 +3146,7 @@ namespace LabelConnector
                                                                 PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                         {
                                                             Form frmdtails = new Form();
                                                             Graphics grphdtails = frmdtails.CreateGraphics();
@@ -3188,7 +3187,7 @@ namespace LabelConnector
                                                             PY = PY + Convert.ToInt32(objtempdetails.fontsize);
                                                         }
                                                     }
-                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     {
                                                         foreach (string item in strArray1)
                                                         {
@@ -3211,7 +3210,7 @@ namespace LabelConnector
                                                     // 0, whatever the orientation.
                                                     if (Convert.ToInt16(objtempdetails.textAlign) == 3)
                                                         pdfCB.ShowTextAligned(1, testdataval.ToString(), HeaderWidth / 2, y, 0);
-                                                    else if (Convert.ToInt16(objtempdetails.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 1)
                                                     {
                                                         Form frmdtails = new Form();
                                                         Graphics grphdtails = frmdtails.CreateGraphics();
@@ -3230,10 +3229,8 @@ namespace LabelConnector
                                                         pdfCB.ShowTextAligned(0, testdataval.ToString(), WR, y, 0);
                                                     }
                                                 }
-                                                // Unlike the checks above there is no blank guard for
-                                                // LabelAlign here. An empty LabelAlign throws in
-                                                // Convert.ToInt16 and ends the run.
-                                                if (!string.IsNullOrWhiteSpace(objtempdetails.textAlign) && Convert.ToInt16(objtempdetails.LabelAlign) == 0 && Convert.ToInt16(objtempdetails.textAlign) == 1)
+                                                // A blank LabelAlign is read like a missing one, as 0.
+                                                if (!string.IsNullOrWhiteSpace(objtempdetails.textAlign) && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) == 0) && Convert.ToInt16(objtempdetails.textAlign) == 1)
                                                 {
                                                     Form frmdtails = new Form();
                                                     Graphics grphdtails = frmdtails.CreateGraphics();
@@ -3249,7 +3246,7 @@ namespace LabelConnector
                                                 }
                                                 // The general single-line draw. A textAlign of 2
                                                 // makes x the right edge of the text.
-                                                if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && Convert.ToInt16(objtempdetails.LabelAlign) != 1 && Convert.ToInt16(objtempdetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtempdetails.textAlign) || (Convert.ToInt16(objtempdetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtempdetails.LabelAlign) || Convert.ToInt16(objtempdetails.LabelAlign) != 1) && Convert.ToInt16(objtempdetails.textAlign) != 1))
                                                     pdfCB.ShowTextAligned(!string.IsNullOrWhiteSpace(objtempdetails.textAlign) ? (Convert.ToInt16(objtempdetails.textAlign) != 3 ? Convert.ToInt16(objtempdetails.textAlign) : 0) : (Convert.ToInt16(0)), testdataval.ToString(), x, y, objtempdetails.orientation != "" ? Convert.ToSingle(objtempdetails.orientation) : 0);
                                                 QBHelper.WriteLog("Step14: Print text value");
                                             }

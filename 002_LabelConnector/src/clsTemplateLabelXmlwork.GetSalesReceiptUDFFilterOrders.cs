@@ -2150,7 +2150,7 @@ namespace LabelConnector
                                                                     textheight = textheight + 0;
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 // Half the sample text's width, measured in Arial
                                                                 // Bold through GDI, is used to centre the block. The
@@ -2206,7 +2206,7 @@ namespace LabelConnector
                                                         // Any other combination passes textAlign straight
                                                         // through as the alignment (0 left, 1 centre, 2
                                                         // right), with 3 mapped to left.
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2238,7 +2238,7 @@ namespace LabelConnector
                                                                     textheight = textheight + Convert.ToInt32(nq.fontsize);
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 Form strform = new Form();
                                                                 var graphics = strform.CreateGraphics();
@@ -2286,7 +2286,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2322,7 +2322,7 @@ namespace LabelConnector
                                                                     textheight = textheight + 0;
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 Form strform = new Form();
                                                                 var graphics = strform.CreateGraphics();
@@ -2368,7 +2368,7 @@ namespace LabelConnector
                                                             }
                                                         }
 
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2421,7 +2421,7 @@ namespace LabelConnector
                                                                     textheight = textheight + Convert.ToInt32(nq.fontsize);
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 Form strform = new Form();
                                                                 var graphics = strform.CreateGraphics();
@@ -2468,7 +2468,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2807,7 +2807,7 @@ namespace LabelConnector
                                                                     textheight = textheight + 0;
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
 
                                                                 Form strform = new Form();
@@ -2854,7 +2854,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2886,7 +2886,7 @@ namespace LabelConnector
                                                                     textheight = textheight + Convert.ToInt32(nq.fontsize);
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 Form strform = new Form();
                                                                 var graphics = strform.CreateGraphics();
@@ -2931,7 +2931,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -2964,7 +2964,7 @@ namespace LabelConnector
                                                                     textheight = textheight + 0;
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 Form strform = new Form();
                                                                 var graphics = strform.CreateGraphics();
@@ -3010,7 +3010,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -3059,7 +3059,7 @@ namespace LabelConnector
                                                                     textheight = textheight + Convert.ToInt32(nq.fontsize);
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                             {
                                                                 Form strform = new Form();
                                                                 var graphics = strform.CreateGraphics();
@@ -3105,7 +3105,7 @@ namespace LabelConnector
                                                             }
 
                                                         }
-                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                         {
                                                             foreach (string wordspstring in wordsplit)
                                                             {
@@ -3132,7 +3132,7 @@ namespace LabelConnector
                                                         {
                                                             cb.ShowTextAligned(1, retstr?.ToString(), width / 2, Lableposy, 0);
                                                         }
-                                                        else if (Convert.ToInt16(nq.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(nq.LabelAlign) && Convert.ToInt16(nq.LabelAlign) == 1)
                                                         {
                                                             Form strform = new Form();
                                                             var graphics = strform.CreateGraphics();
@@ -3148,7 +3148,7 @@ namespace LabelConnector
                                                     }
                                                     // This test sits outside the blank check above, so
                                                     // it makes its own.
-                                                    if (!string.IsNullOrWhiteSpace(nq.textAlign) && Convert.ToInt16(nq.LabelAlign) == 0 && Convert.ToInt16(nq.textAlign) == 1)
+                                                    if (!string.IsNullOrWhiteSpace(nq.textAlign) && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) == 0) && Convert.ToInt16(nq.textAlign) == 1)
                                                     {
                                                         Form strform = new Form();
                                                         var graphics = strform.CreateGraphics();
@@ -3164,7 +3164,7 @@ namespace LabelConnector
                                                     // Fallback placement: the text is anchored at
                                                     // Lableposx, with textAlign as the alignment and the
                                                     // template angle as the rotation.
-                                                    if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && Convert.ToInt16(nq.LabelAlign) != 1 && Convert.ToInt16(nq.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(nq.textAlign) || (Convert.ToInt16(nq.textAlign) != 3 && (string.IsNullOrWhiteSpace(nq.LabelAlign) || Convert.ToInt16(nq.LabelAlign) != 1) && Convert.ToInt16(nq.textAlign) != 1))
                                                     {
                                                         cb.ShowTextAligned((!string.IsNullOrWhiteSpace(nq.textAlign) ? (Convert.ToInt16(nq.textAlign) != 3 ? Convert.ToInt16(nq.textAlign) : 0) : 0), retstr?.ToString(), Lableposx, Lableposy, nq.orientation != "" ? Convert.ToSingle(nq.orientation) : 0);
 

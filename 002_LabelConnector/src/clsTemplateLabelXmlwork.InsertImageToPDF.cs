@@ -648,7 +648,7 @@ namespace LabelConnector
                                         multilineheight = 0;
                                         if (!string.IsNullOrWhiteSpace(objitem.textAlign))
                                         {
-                                            if (Convert.ToInt16(objitem.LabelAlign) == 0 && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
+                                            if ((string.IsNullOrWhiteSpace(objitem.LabelAlign) || Convert.ToInt16(objitem.LabelAlign) == 0) && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
                                             {
                                                 // The measuring form is shown and hidden before valH
                                                 // is read. This code relies on the form having
@@ -697,7 +697,7 @@ namespace LabelConnector
                                         multilineheight = 0;
                                         if (!string.IsNullOrWhiteSpace(objitem.textAlign))
                                         {
-                                            if (Convert.ToInt16(objitem.LabelAlign) == 0 && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
+                                            if ((string.IsNullOrWhiteSpace(objitem.LabelAlign) || Convert.ToInt16(objitem.LabelAlign) == 0) && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
                                             {
                                                 frmgetsize objfrmgetsize = new frmgetsize(myString, objitem.fontsize);
                                                 objfrmgetsize.Show();
@@ -745,7 +745,7 @@ namespace LabelConnector
                                         multilineheight = 0;
                                         if (!string.IsNullOrWhiteSpace(objitem.textAlign))
                                         {
-                                            if (Convert.ToInt16(objitem.LabelAlign) == 0 && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
+                                            if ((string.IsNullOrWhiteSpace(objitem.LabelAlign) || Convert.ToInt16(objitem.LabelAlign) == 0) && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
                                             {
                                                 multilinewidth = 18;
                                                 frmgetsize objfrmgetsize = new frmgetsize(myString, objitem.fontsize);
@@ -806,7 +806,7 @@ namespace LabelConnector
                                         multilineheight = 0;
                                         if (!string.IsNullOrWhiteSpace(objitem.textAlign))
                                         {
-                                            if (Convert.ToInt16(objitem.LabelAlign) == 0 && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
+                                            if ((string.IsNullOrWhiteSpace(objitem.LabelAlign) || Convert.ToInt16(objitem.LabelAlign) == 0) && Convert.ToInt16(objitem.textAlign) == 1) // landscape - center
                                             {
                                                 frmgetsize objfrmgetsize = new frmgetsize(myString, objitem.fontsize);
                                                 objfrmgetsize.Show();

@@ -2404,7 +2404,7 @@ namespace LabelConnector
                                                     on = on + Convert.ToInt32(clsmain.fontsize);
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 // A hidden form supplies a screen Graphics to
                                                 // measure the sample in Arial Bold at fontSize. The
@@ -2467,7 +2467,7 @@ namespace LabelConnector
                                         // or LabelAlign 1 is handled by the first, LabelAlign 0
                                         // with textAlign 1 by the second, and every other
                                         // combination by this one.
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var builder in delimitedText)
                                             {
@@ -2510,7 +2510,7 @@ namespace LabelConnector
                                                     or = or + Convert.ToInt32(clsmain.fontsize);
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -2563,7 +2563,7 @@ namespace LabelConnector
                                             }
                                         }
 
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var pdfline in delimitedText)
                                             {
@@ -2605,7 +2605,7 @@ namespace LabelConnector
                                                     @or = @or + 0;
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -2661,7 +2661,7 @@ namespace LabelConnector
 
 
 
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -2724,7 +2724,7 @@ namespace LabelConnector
                                                     or = or + Convert.ToInt32(clsmain.fontsize);
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -2777,7 +2777,7 @@ namespace LabelConnector
 
 
 
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -3185,7 +3185,7 @@ namespace LabelConnector
                                                     on = on + Convert.ToInt32(clsmain.fontsize);
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -3239,7 +3239,7 @@ namespace LabelConnector
 
                                         // As in the word-wrap path, exactly one of the three
                                         // drawing blocks runs.
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var builder in delimitedText)
                                             {
@@ -3279,7 +3279,7 @@ namespace LabelConnector
                                                     or = or + Convert.ToInt32(clsmain.fontsize);
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -3330,7 +3330,7 @@ namespace LabelConnector
 
 
 
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (var pdfline in delimitedText)
                                             {
@@ -3370,7 +3370,7 @@ namespace LabelConnector
                                                     @or = @or + 0;
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -3420,7 +3420,7 @@ namespace LabelConnector
 
 
 
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -3481,7 +3481,7 @@ namespace LabelConnector
                                                     or = or + Convert.ToInt32(clsmain.fontsize);
                                                 }
                                             }
-                                            else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -3532,7 +3532,7 @@ namespace LabelConnector
 
 
 
-                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                         {
                                             foreach (string pdfline in delimitedText)
                                             {
@@ -3564,7 +3564,7 @@ namespace LabelConnector
                                             // ignores posX.
                                             cb.ShowTextAligned(Element.ALIGN_CENTER, val.ToString(), m_width / 2, posY, 0);
                                         }
-                                        else if (Convert.ToInt16(clsmain.LabelAlign) == 1)
+                                        else if (!string.IsNullOrWhiteSpace(clsmain.LabelAlign) && Convert.ToInt16(clsmain.LabelAlign) == 1)
                                         {
                                             System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                             System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -3584,7 +3584,7 @@ namespace LabelConnector
                                     }
                                     // A sample-length line starts at posX. For example, a measured
                                     // width of 120 centers it at posX + 60.
-                                    if (!string.IsNullOrWhiteSpace(clsmain.textAlign) && Convert.ToInt16(clsmain.LabelAlign) == 0 && Convert.ToInt16(clsmain.textAlign) == 1)
+                                    if (!string.IsNullOrWhiteSpace(clsmain.textAlign) && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) == 0) && Convert.ToInt16(clsmain.textAlign) == 1)
                                     {
                                         System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                         System.Drawing.Graphics graphics = frm.CreateGraphics();
@@ -3600,7 +3600,7 @@ namespace LabelConnector
                                     }
                                     // Every remaining combination draws at the template position
                                     // with the mapped alignment.
-                                    if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && Convert.ToInt16(clsmain.LabelAlign) != 1 && Convert.ToInt16(clsmain.textAlign) != 1))
+                                    if (string.IsNullOrWhiteSpace(clsmain.textAlign) || (Convert.ToInt16(clsmain.textAlign) != 3 && (string.IsNullOrWhiteSpace(clsmain.LabelAlign) || Convert.ToInt16(clsmain.LabelAlign) != 1) && Convert.ToInt16(clsmain.textAlign) != 1))
                                     {
                                         cb.ShowTextAligned(
                                            !string.IsNullOrWhiteSpace(clsmain.textAlign) ?

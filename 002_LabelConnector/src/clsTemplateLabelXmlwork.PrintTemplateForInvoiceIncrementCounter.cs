@@ -2215,7 +2215,7 @@ namespace LabelConnector
                                                         k = k + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     // The form exists only to get a Graphics object for
                                                     // measuring. The width is taken in Arial Bold at
@@ -2273,7 +2273,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2309,7 +2309,7 @@ namespace LabelConnector
                                                         k = k + Convert.ToInt32(objlabel.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     Form frm = new Form();
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -2367,7 +2367,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2406,7 +2406,7 @@ namespace LabelConnector
                                                         k = k + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     // Page-centred measurement at 270 degrees uses the
                                                     // same Arial Bold sample width.
@@ -2454,7 +2454,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2510,7 +2510,7 @@ namespace LabelConnector
                                                         k = k + Convert.ToInt32(objlabel.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     // Page-centred text at 0 degrees is left-aligned
                                                     // from the computed start, so every line shares one
@@ -2562,7 +2562,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2822,7 +2822,7 @@ namespace LabelConnector
                                                         k = k + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     Form frm = new Form();
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -2864,7 +2864,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2899,7 +2899,7 @@ namespace LabelConnector
                                                         k = k + Convert.ToInt32(objlabel.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     Form frm = new Form();
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -2942,7 +2942,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -2974,7 +2974,7 @@ namespace LabelConnector
                                                         k = k + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     Form frm = new Form();
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -3016,7 +3016,7 @@ namespace LabelConnector
                                                     k = k + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -3064,7 +3064,7 @@ namespace LabelConnector
                                                         k = k + Convert.ToInt32(objlabel.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                                 {
                                                     Form frm = new Form();
                                                     System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -3106,7 +3106,7 @@ namespace LabelConnector
                                                     k = k + Convert.ToInt32(objlabel.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                             {
                                                 foreach (string s in lines)
                                                 {
@@ -3305,7 +3305,7 @@ namespace LabelConnector
                                                 // are always drawn unrotated.
                                                 contentByte.ShowTextAligned(Element.ALIGN_CENTER, mObj.ToString(), pagewidth / 2, j, 0);
                                             }
-                                            else if (Convert.ToInt16(objlabel.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objlabel.LabelAlign) && Convert.ToInt16(objlabel.LabelAlign) == 1)
                                             {
                                                 Form frm = new Form();
                                                 System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -3322,9 +3322,8 @@ namespace LabelConnector
                                                 contentByte.ShowTextAligned(Element.ALIGN_LEFT, mObj.ToString(), valy, j, 0);
                                             }
                                         // This check sits outside the non-blank test above, so it
-                                        // tests textAlign itself. LabelAlign holding empty text
-                                        // throws here and ends the job through the outer catch.
-                                        if (!string.IsNullOrWhiteSpace(objlabel.textAlign) && Convert.ToInt16(objlabel.LabelAlign) == 0 && Convert.ToInt16(objlabel.textAlign) == 1)
+                                        // tests textAlign itself. A blank LabelAlign reads as 0.
+                                        if (!string.IsNullOrWhiteSpace(objlabel.textAlign) && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) == 0) && Convert.ToInt16(objlabel.textAlign) == 1)
                                         {
                                             Form frm = new Form();
                                             System.Drawing.Graphics graph = frm.CreateGraphics();
@@ -3345,9 +3344,8 @@ namespace LabelConnector
                                         // page centre for textAlign 3, measured centring for
                                         // LabelAlign 1, centring on the sample for LabelAlign 0
                                         // with textAlign 1, and this one otherwise, as for a blank
-                                        // textAlign. Convert.ToInt16 accepts null as 0, but an
-                                        // empty LabelAlign throws to the outer catch.
-                                        if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && Convert.ToInt16(objlabel.LabelAlign) != 1 && Convert.ToInt16(objlabel.textAlign) != 1))
+                                        // textAlign. A blank or missing LabelAlign reads as 0.
+                                        if (string.IsNullOrWhiteSpace(objlabel.textAlign) || (Convert.ToInt16(objlabel.textAlign) != 3 && (string.IsNullOrWhiteSpace(objlabel.LabelAlign) || Convert.ToInt16(objlabel.LabelAlign) != 1) && Convert.ToInt16(objlabel.textAlign) != 1))
                                         {
                                             // The template's orientation is applied only in this
                                             // default case of the single-line branch.

@@ -2038,7 +2038,7 @@ namespace LabelConnector
                                                         x = x + Convert.ToInt32(item.fontsize); y = y + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     // Centring measures the sample testdata, not the
                                                     // real value, with bold Arial at fSize in GDI+,
@@ -2086,9 +2086,8 @@ namespace LabelConnector
 
                                             // The remaining alignment combinations use the
                                             // template position directly, as does a blank textAlign.
-                                            // Otherwise Convert.ToInt16 here requires both textAlign
-                                            // and LabelAlign to be whole numbers.
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            // A blank LabelAlign reads as 0.
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2116,7 +2115,7 @@ namespace LabelConnector
                                                         x = x + 0; y = y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2166,7 +2165,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2193,7 +2192,7 @@ namespace LabelConnector
                                                         x = x + Convert.ToInt32(item.fontsize); y = y + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2237,7 +2236,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2278,7 +2277,7 @@ namespace LabelConnector
                                                         x = x + 0; y = y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2321,7 +2320,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2629,7 +2628,7 @@ namespace LabelConnector
                                                         x = x + Convert.ToInt32(item.fontsize); y = y + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2667,7 +2666,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2691,7 +2690,7 @@ namespace LabelConnector
                                                         x = x + 0; y = y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2730,7 +2729,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2754,7 +2753,7 @@ namespace LabelConnector
                                                         x = x + Convert.ToInt32(item.fontsize); y = y + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2792,7 +2791,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {
@@ -2830,7 +2829,7 @@ namespace LabelConnector
                                                         x = x + 0; y = y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form dummy_form = new Form();
                                                     System.Drawing.Graphics g = dummy_form.CreateGraphics();
@@ -2868,7 +2867,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string line in mylines)
                                                 {

@@ -2105,7 +2105,7 @@ namespace LabelConnector
                                                             linevalue = linevalue + 0;
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
                                                     {
                                                         // A throwaway Form supplies a Graphics object only
                                                         // so that MeasureString can be called.
@@ -2142,7 +2142,7 @@ namespace LabelConnector
                                                 // The upward line therefore begins at yposition
                                                 // instead of straddling it.
                                                 if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && !string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign)
-                                                  && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
+                                                  && (string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0) && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                     System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2165,7 +2165,7 @@ namespace LabelConnector
                                                 // LabelAlign is 1. For LabelAlign 0 or 1 each line
                                                 // is therefore drawn by exactly one of the two
                                                 // blocks above or by this loop, never twice.
-                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1) || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     // The generic loop draws lines one font size apart
@@ -2200,7 +2200,7 @@ namespace LabelConnector
                                                             linevalue = linevalue + Convert.ToInt32(lobjtmplatedetaillist.fontsize);
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                         System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2236,7 +2236,7 @@ namespace LabelConnector
                                                 // reversed order.
                                                 Array.Reverse(wordfont);
                                                 if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && !string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign)
-                                                    && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
+                                                    && (string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0) && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                     System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2258,7 +2258,7 @@ namespace LabelConnector
                                                         linevalue = linevalue + Convert.ToInt32(lobjtmplatedetaillist.fontsize);
                                                     }
                                                 }
-                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1) || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     foreach (var line in wordfont)
@@ -2292,7 +2292,7 @@ namespace LabelConnector
                                                             linevalue = linevalue + 0;
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                         System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2318,7 +2318,7 @@ namespace LabelConnector
 
                                                 }
                                                 if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && !string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign)
-                                                    && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
+                                                    && (string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0) && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                     System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2340,7 +2340,7 @@ namespace LabelConnector
                                                         linevalue = linevalue + 0;
                                                     }
                                                 }
-                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1) || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     foreach (var line in wordfont)
@@ -2382,7 +2382,7 @@ namespace LabelConnector
                                                             linevalue = linevalue + Convert.ToInt32(lobjtmplatedetaillist.fontsize);
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                         System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2408,7 +2408,7 @@ namespace LabelConnector
 
                                                 }
                                                 if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && !string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign)
-                                                    && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
+                                                    && (string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0) && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                                     System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();
@@ -2431,7 +2431,7 @@ namespace LabelConnector
                                                         linevalue = linevalue + Convert.ToInt32(lobjtmplatedetaillist.fontsize);
                                                     }
                                                 }
-                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1 || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
+                                                if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && (Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 3 || (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 1) || Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)) { }
                                                 else
                                                 {
                                                     foreach (var line in wordfont)
@@ -2633,7 +2633,7 @@ namespace LabelConnector
                                         // the line starts at xposition. A blank setting skips
                                         // this draw.
                                         if (!string.IsNullOrWhiteSpace(lobjtmplatedetaillist.textAlign) && !string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign)
-                                            && Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0 && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
+                                            && (string.IsNullOrWhiteSpace(lobjtmplatedetaillist.LabelAlign) || Convert.ToInt16(lobjtmplatedetaillist.LabelAlign) == 0) && Convert.ToInt16(lobjtmplatedetaillist.textAlign) == 1)
                                         {
                                             System.Windows.Forms.Form dummyFormForGraphics = new System.Windows.Forms.Form();
                                             System.Drawing.Graphics factoryGraphics = dummyFormForGraphics.CreateGraphics();

@@ -2515,7 +2515,7 @@ namespace LabelConnector
                                                         Y = Y + 0f;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     // The form is used only to get a Graphics for
                                                     // MeasureString. The width comes back in screen
@@ -2593,7 +2593,7 @@ namespace LabelConnector
                                             // or this default. A LabelAlign other than 0 or 1
                                             // combined with textAlign 1 matches none of the paths
                                             // and draws nothing.
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -2633,7 +2633,7 @@ namespace LabelConnector
                                                         Y = Y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
 
                                                     Form f1 = new Form();
@@ -2707,7 +2707,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -2748,7 +2748,7 @@ namespace LabelConnector
                                                         Y = Y + 0f;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form f1 = new Form();
 
@@ -2811,7 +2811,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -2868,7 +2868,7 @@ namespace LabelConnector
                                                         Y = Y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
 
                                                     Form f1 = new Form();
@@ -2929,7 +2929,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3204,7 +3204,7 @@ namespace LabelConnector
                                                         Y = Y + 0f;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form f1 = new Form();
 
@@ -3261,7 +3261,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3299,7 +3299,7 @@ namespace LabelConnector
                                                         Y = Y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
 
                                                     Form f1 = new Form();
@@ -3360,7 +3360,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3397,7 +3397,7 @@ namespace LabelConnector
                                                         Y = Y + 0f;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
                                                     Form f1 = new Form();
 
@@ -3455,7 +3455,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3506,7 +3506,7 @@ namespace LabelConnector
                                                         Y = Y + Convert.ToInt32(item.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                                 {
 
                                                     Form f1 = new Form();
@@ -3564,7 +3564,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             {
                                                 foreach (string data in TestString1)
                                                 {
@@ -3775,7 +3775,7 @@ namespace LabelConnector
                                                 // joined delimited value.
                                                 cb.ShowTextAligned(1, (propVal).ToString(), templateheaderWidth / 2f, yposition, 0);
                                             }
-                                            else if (Convert.ToInt16(item.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(item.LabelAlign) && Convert.ToInt16(item.LabelAlign) == 1)
                                             {
                                                 Form f1 = new Form();
 
@@ -3800,7 +3800,7 @@ namespace LabelConnector
                                         // Same centred-in-a-box rule as the wrapped layouts: a box
                                         // as wide as the sample starts at x, and the value is
                                         // centred in it.
-                                        if (!string.IsNullOrWhiteSpace(item.textAlign) && Convert.ToInt16(item.LabelAlign) == 0 && Convert.ToInt16(item.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(item.textAlign) && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) == 0) && Convert.ToInt16(item.textAlign) == 1)
                                         {
                                             Form f1 = new Form();
 
@@ -3820,7 +3820,7 @@ namespace LabelConnector
 
                                         // Default: drawn at the template position with its own
                                         // alignment and rotation.
-                                        if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && Convert.ToInt16(item.LabelAlign) != 1 && Convert.ToInt16(item.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(item.textAlign) || (Convert.ToInt16(item.textAlign) != 3 && (string.IsNullOrWhiteSpace(item.LabelAlign) || Convert.ToInt16(item.LabelAlign) != 1) && Convert.ToInt16(item.textAlign) != 1))
                                             cb.ShowTextAligned((!string.IsNullOrWhiteSpace(item.textAlign)) ? (Convert.ToInt16(item.textAlign) != 3 ? Convert.ToInt16(item.textAlign) : 0) : 0, (propVal).ToString(), xposition, yposition, (item.orientation != "" ? Convert.ToSingle(item.orientation) : 0));
 
                                     }

@@ -2064,7 +2064,7 @@ public partial class clsTemplateLabelXmlwork
 											lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
-									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									else if (!string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 									{
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
@@ -2114,10 +2114,9 @@ public partial class clsTemplateLabelXmlwork
 										lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								// A blank textAlign draws here. Unlike the two checks above,
-								// this one parses LabelAlign with no blank guard, so an empty
-								// string throws FormatException and ends the print.
-								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
+								// A blank textAlign draws here, and a blank LabelAlign
+								// reads as 0, as in the two checks above.
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) || Convert.ToInt16(objtemplatedetail.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in lines)
 									{
@@ -2154,7 +2153,7 @@ public partial class clsTemplateLabelXmlwork
 											lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
-									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									else if (!string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 									{
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
@@ -2198,7 +2197,7 @@ public partial class clsTemplateLabelXmlwork
 										lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) || Convert.ToInt16(objtemplatedetail.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in lines)
 									{
@@ -2234,7 +2233,7 @@ public partial class clsTemplateLabelXmlwork
 											lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
-									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									else if (!string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 									{
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
@@ -2275,7 +2274,7 @@ public partial class clsTemplateLabelXmlwork
 										lineOffsetX += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) || Convert.ToInt16(objtemplatedetail.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in lines)
 									{
@@ -2336,7 +2335,7 @@ public partial class clsTemplateLabelXmlwork
 											lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 										}
 									}
-									else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+									else if (!string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 									{
 										Form form = new Form();
 										System.Drawing.Graphics graphics = form.CreateGraphics();
@@ -2377,7 +2376,7 @@ public partial class clsTemplateLabelXmlwork
 										lineOffsetY += Convert.ToInt32(objtemplatedetail.fontsize);
 									}
 								}
-								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
+								if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) || Convert.ToInt16(objtemplatedetail.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 								{
 									foreach (string line in lines)
 									{
@@ -2651,7 +2650,7 @@ public partial class clsTemplateLabelXmlwork
 								{
 									pcb.ShowTextAligned(1, objValue.ToString(), pageWidth / 2f, y, 0f);
 								}
-								else if (Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
+								else if (!string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) && Convert.ToInt16(objtemplatedetail.LabelAlign) == 1)
 								{
 									Form form = new Form();
 									System.Drawing.Graphics graphics = form.CreateGraphics();
@@ -2682,7 +2681,7 @@ public partial class clsTemplateLabelXmlwork
 								centerX = x + centerX;
 								pcb.ShowTextAligned(1, objValue.ToString(), centerX, y, 0f);
 							}
-							if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && Convert.ToInt16(objtemplatedetail.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
+							if (string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) || (Convert.ToInt16(objtemplatedetail.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetail.LabelAlign) || Convert.ToInt16(objtemplatedetail.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetail.textAlign) != 1))
 							{
 								int alignment = 0;
 								if (!string.IsNullOrWhiteSpace(objtemplatedetail.textAlign) && Convert.ToInt16(objtemplatedetail.textAlign) != 3)

@@ -2636,7 +2636,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 // The text is measured with the Graphics of a
                                                 // throwaway form, in bold Arial whatever PDF font
@@ -2692,13 +2692,11 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 }
                                             }
                                             #endregion
-                                            // A blank textAlign draws here. Convert.ToInt16
-                                            // receives LabelAlign without a blank check, so it must
-                                            // be null or numeric. An empty string throws and ends
-                                            // the whole render. With textAlign 0–3 and LabelAlign 0 or 1,
+                                            // A blank textAlign draws here, and a blank LabelAlign
+                                            // reads as 0. With textAlign 0–3 and LabelAlign 0 or 1,
                                             // exactly one of the drawing passes in this
                                             // orientation runs.
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -2732,7 +2730,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -2790,7 +2788,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 }
                                             }
                                             #endregion
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -2822,7 +2820,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -2873,7 +2871,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 }
                                             }
                                             #endregion
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -2934,7 +2932,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -2988,7 +2986,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             }
 
                                             #endregion
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3359,7 +3357,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -3401,7 +3399,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3427,7 +3425,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -3472,7 +3470,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3498,7 +3496,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -3540,7 +3538,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += Convert.ToInt32(objtemplateEle.fontsize); onnautto1YMargin += 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3592,7 +3590,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && !string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 System.Drawing.Graphics g = frm.CreateGraphics();
@@ -3634,7 +3632,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     onnautto1Xmargin += 0; onnautto1YMargin += Convert.ToInt32(objtemplateEle.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                             {
                                                 foreach (string str in subs)
                                                 {
@@ -3921,7 +3919,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 cb.ShowTextAligned(Element.ALIGN_CENTER, sampletxt.ToString(), Wemm / 2, y, 0);
                                             }
 
-                                            else if (Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 1)
                                             {
                                                 // Single lines with LabelAlign 1 are measured on the
                                                 // test data, not the printed value, and drawn
@@ -3941,10 +3939,8 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                 cb.ShowTextAligned(Element.ALIGN_LEFT, sampletxt.ToString(), xForLable, y, 0);
                                             }
                                         }
-                                        // This test has no blank check for LabelAlign, so it
-                                        // must be null or numeric here. An empty string throws
-                                        // and ends the render.
-                                        if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && Convert.ToInt16(objtemplateEle.LabelAlign) == 0 && Convert.ToInt16(objtemplateEle.textAlign) == 1)
+                                        // A blank LabelAlign reads as 0 here, as a missing one does.
+                                        if (!string.IsNullOrWhiteSpace(objtemplateEle.textAlign) && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) == 0) && Convert.ToInt16(objtemplateEle.textAlign) == 1)
                                         {
                                             System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                             System.Drawing.Graphics g = frm.CreateGraphics();
@@ -3960,7 +3956,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                             cb.ShowTextAligned(Element.ALIGN_CENTER, sampletxt.ToString(), yForLable, y, 0);
                                         }
 
-                                        if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && Convert.ToInt16(objtemplateEle.LabelAlign) != 1 && Convert.ToInt16(objtemplateEle.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(objtemplateEle.textAlign) || (Convert.ToInt16(objtemplateEle.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplateEle.LabelAlign) || Convert.ToInt16(objtemplateEle.LabelAlign) != 1) && Convert.ToInt16(objtemplateEle.textAlign) != 1))
                                         {
                                             // Only this default pass applies orientation. The
                                             // three passes above always draw at 0 degrees.

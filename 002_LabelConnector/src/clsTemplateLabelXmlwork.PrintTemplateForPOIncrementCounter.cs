@@ -2556,7 +2556,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     // LabelAlign 1 centres the width of the sample text
                                                     // along the page height, with every line starting at
@@ -2615,7 +2615,7 @@ namespace LabelConnector
                                             }
                                             // In this last block the y step is 0, so lines differ
                                             // only in x.
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -2653,7 +2653,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -2712,7 +2712,7 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -2752,7 +2752,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -2804,7 +2804,7 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -2861,7 +2861,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -2913,7 +2913,7 @@ namespace LabelConnector
 
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3290,7 +3290,7 @@ namespace LabelConnector
                                                         CurrPageheight += 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -3339,7 +3339,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3374,7 +3374,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -3426,7 +3426,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3460,7 +3460,7 @@ namespace LabelConnector
                                                         CurrPageheight += 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -3507,7 +3507,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3560,7 +3560,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                                 {
                                                     System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                     Graphics graphics = frm.CreateGraphics();
@@ -3609,7 +3609,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                             {
                                                 foreach (string inneritem in lines)
                                                 {
@@ -3639,7 +3639,7 @@ namespace LabelConnector
                                                 // page width at Y.
                                                 cb.ShowTextAligned(PdfContentByte.ALIGN_CENTER, stringValue.ToString(), TemplatePageWidth / 2, YTextCoordinate, 0);
                                             }
-                                            else if (Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                                 Graphics graphics = frm.CreateGraphics();
@@ -3664,7 +3664,7 @@ namespace LabelConnector
                                         // With LabelAlign 0 and textAlign 1, the value is centred
                                         // at X plus half the sample width. Example: X 50 and a
                                         // sample 120 wide centre at 110.
-                                        if (!string.IsNullOrWhiteSpace(objdetailscollections.textAlign) && Convert.ToInt16(objdetailscollections.LabelAlign) == 0 && Convert.ToInt16(objdetailscollections.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(objdetailscollections.textAlign) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) == 0) && Convert.ToInt16(objdetailscollections.textAlign) == 1)
                                         {
                                             System.Windows.Forms.Form frm = new System.Windows.Forms.Form();
                                             Graphics graphics = frm.CreateGraphics();
@@ -3678,7 +3678,7 @@ namespace LabelConnector
                                             cb.ShowTextAligned(PdfContentByte.ALIGN_CENTER, stringValue.ToString(), txtwidth, YTextCoordinate, 0);
                                         }
 
-                                        if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(objdetailscollections.textAlign) || ((Convert.ToInt16(objdetailscollections.textAlign) != 3) && (string.IsNullOrWhiteSpace(objdetailscollections.LabelAlign) || Convert.ToInt16(objdetailscollections.LabelAlign) != 1) && Convert.ToInt16(objdetailscollections.textAlign) != 1))
                                         {
                                             // The last call draws at X, Y with textAlign as left,
                                             // centre or right. Orientation values of 0 or below

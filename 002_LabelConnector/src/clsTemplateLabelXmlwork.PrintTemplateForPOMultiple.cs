@@ -2667,7 +2667,7 @@ namespace LabelConnector
                                                         xp += Convert.ToInt32(objTemplateInfo.fontsize); yp += 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     // LabelAlign 1 centres the block by a measured
                                                     // width. The testdata text is measured, not the
@@ -2732,7 +2732,7 @@ namespace LabelConnector
                                             // LabelAlign 0 with textAlign 1. This one covers
                                             // everything else, so xp carrying over between blocks
                                             // never matters.
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -2771,7 +2771,7 @@ namespace LabelConnector
                                                         xp += 0; yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     Form newform = new Form();
                                                     Graphics graphics = newform.CreateGraphics();
@@ -2825,7 +2825,7 @@ namespace LabelConnector
                                             }
                                             // This draws the remaining combinations at the stored
                                             // point, from the reversed lines.
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -2861,7 +2861,7 @@ namespace LabelConnector
 
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     Form newform = new Form();
                                                     Graphics graphics = newform.CreateGraphics();
@@ -2910,7 +2910,7 @@ namespace LabelConnector
                                                 }
                                             }
 
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -2961,7 +2961,7 @@ namespace LabelConnector
                                                         yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     Form newform = new Form();
                                                     Graphics graphics = newform.CreateGraphics();
@@ -3013,7 +3013,7 @@ namespace LabelConnector
                                             }
                                             // All other combinations draw at newX with the
                                             // alignment taken from textAlign.
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3376,7 +3376,7 @@ namespace LabelConnector
 
 
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     // testdata is measured in Arial Bold, so the
                                                     // centring follows testdata's width rather than the
@@ -3424,7 +3424,7 @@ namespace LabelConnector
                                                     xp += Convert.ToInt32(objTemplateInfo.fontsize); yp += 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3460,7 +3460,7 @@ namespace LabelConnector
                                                         xp += 0; yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     Form newform = new Form();
                                                     Graphics graphics = newform.CreateGraphics();
@@ -3510,7 +3510,7 @@ namespace LabelConnector
                                                     xp += 0; yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3544,7 +3544,7 @@ namespace LabelConnector
                                                         yp += 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     Form newform = new Form();
                                                     Graphics graphics = newform.CreateGraphics();
@@ -3594,7 +3594,7 @@ namespace LabelConnector
                                                     xp += Convert.ToInt32(objTemplateInfo.fontsize); yp += 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3640,7 +3640,7 @@ namespace LabelConnector
                                                         yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                                 {
                                                     Form newform = new Form();
                                                     Graphics graphics = newform.CreateGraphics();
@@ -3690,7 +3690,7 @@ namespace LabelConnector
                                                     xp += 0; yp += Convert.ToInt32(objTemplateInfo.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                            if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                             {
                                                 foreach (string tmpwrapresult in chkReplacedDataLength)
                                                 {
@@ -3717,7 +3717,7 @@ namespace LabelConnector
                                                 // unrotated, and ignores newX.
                                                 cb.ShowTextAligned(1, item.ToString(), docWidth / 2, newY, 0);
                                             }
-                                            else if (Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 1)
                                             {
 
                                                 Form newform = new Form();
@@ -3742,7 +3742,7 @@ namespace LabelConnector
 
                                         // LabelAlign 0 with textAlign 1 centres the value around
                                         // newX plus half the width of testdata.
-                                        if (!string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) && Convert.ToInt16(objTemplateInfo.LabelAlign) == 0 && Convert.ToInt16(objTemplateInfo.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) && (string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) == 0) && Convert.ToInt16(objTemplateInfo.textAlign) == 1)
                                         {
 
                                             Form newform = new Form();
@@ -3762,7 +3762,7 @@ namespace LabelConnector
 
                                         // The remaining combinations draw at the stored point. A
                                         // negative orientation rotates the text clockwise.
-                                        if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && (Convert.ToInt16(objTemplateInfo.LabelAlign) != 1 && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
+                                        if (string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) || (Convert.ToInt16(objTemplateInfo.textAlign) != 3 && ((string.IsNullOrWhiteSpace(objTemplateInfo.LabelAlign) || Convert.ToInt16(objTemplateInfo.LabelAlign) != 1) && Convert.ToInt16(objTemplateInfo.textAlign) != 1)))
                                         {
                                             cb.ShowTextAligned(
                                                 !string.IsNullOrWhiteSpace(objTemplateInfo.textAlign) ? Convert.ToInt16(objTemplateInfo.textAlign) != 3 ? Convert.ToInt16(objTemplateInfo.textAlign) : PdfContentByte.ALIGN_LEFT : PdfContentByte.ALIGN_LEFT, item.ToString(),

@@ -2451,7 +2451,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     // A throwaway form supplies a screen Graphics so the
                                                     // sample text can be measured with GDI Arial Bold at
@@ -2511,9 +2511,9 @@ namespace LabelConnector
                                             }
                                             // This covers the remaining cases: textAlign 0, 2, null
                                             // or blank, with LabelAlign other than 1, and a blank
-                                            // textAlign with any LabelAlign. Convert.ToInt16 turns
-                                            // null into 0.
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            // textAlign with any LabelAlign. A null or blank
+                                            // LabelAlign reads as 0.
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2550,7 +2550,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -2606,7 +2606,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2639,7 +2639,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -2686,7 +2686,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -2735,7 +2735,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -2785,7 +2785,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3026,7 +3026,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -3069,7 +3069,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3102,7 +3102,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -3150,7 +3150,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3181,7 +3181,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + 0;
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -3224,7 +3224,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + 0;
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3269,7 +3269,7 @@ namespace LabelConnector
                                                         decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                     }
                                                 }
-                                                else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
+                                                else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1) //for center for barcode
                                                 {
                                                     Form TempForm = new Form();
                                                     Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -3312,7 +3312,7 @@ namespace LabelConnector
                                                     decreaseheight = decreaseheight + Convert.ToInt32(itemdetailslist.fontsize);
                                                 }
                                             }
-                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                             {
                                                 foreach (var filevar in lines)
                                                 {
@@ -3499,7 +3499,7 @@ namespace LabelConnector
                                                 // orientation the element has.
                                                 content.ShowTextAligned(iTextSharp.text.pdf.PdfContentByte.ALIGN_CENTER, testdata.ToString(), vPageWidth / 2, vYposition, 0);
                                             }
-                                            else if (Convert.ToInt16(itemdetailslist.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 1)
                                             {
                                                 Form TempForm = new Form();
                                                 Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -3518,7 +3518,7 @@ namespace LabelConnector
                                                 content.ShowTextAligned(iTextSharp.text.pdf.PdfContentByte.ALIGN_LEFT, testdata.ToString(), newval, vYposition, 0);
                                             }
                                         }
-                                        if (!string.IsNullOrWhiteSpace(itemdetailslist.textAlign) && Convert.ToInt16(itemdetailslist.LabelAlign) == 0 && Convert.ToInt16(itemdetailslist.textAlign) == 1)
+                                        if (!string.IsNullOrWhiteSpace(itemdetailslist.textAlign) && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) == 0) && Convert.ToInt16(itemdetailslist.textAlign) == 1)
                                         {
                                             Form TempForm = new Form();
                                             Graphics TempFormgraph = TempForm.CreateGraphics();
@@ -3533,7 +3533,7 @@ namespace LabelConnector
                                             width = vXposition + width;
                                             content.ShowTextAligned(iTextSharp.text.pdf.PdfContentByte.ALIGN_CENTER, testdata.ToString(), width, vYposition, 0);
                                         }
-                                        if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && Convert.ToInt16(itemdetailslist.LabelAlign) != 1 && Convert.ToInt16(itemdetailslist.textAlign) != 1))
+                                        if (string.IsNullOrWhiteSpace(itemdetailslist.textAlign) || (Convert.ToInt16(itemdetailslist.textAlign) != 3 && (string.IsNullOrWhiteSpace(itemdetailslist.LabelAlign) || Convert.ToInt16(itemdetailslist.LabelAlign) != 1) && Convert.ToInt16(itemdetailslist.textAlign) != 1))
                                         {
                                             // Only this path applies the element's orientation to
                                             // a single line.

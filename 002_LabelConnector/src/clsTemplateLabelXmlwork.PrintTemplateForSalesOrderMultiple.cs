@@ -2329,7 +2329,7 @@ namespace LabelConnector
                                                                     PreY += 0f;
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
@@ -2386,10 +2386,8 @@ namespace LabelConnector
                                                         // The first needs textAlign 3 or LabelAlign 1, the
                                                         // second needs LabelAlign 0 with textAlign 1, and
                                                         // this one takes everything else, a blank textAlign
-                                                        // included. LabelAlign is converted without a blank
-                                                        // check: null becomes 0, but an empty string throws and
-                                                        // the whole label is abandoned.
-                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                        // included. A blank or missing LabelAlign reads as 0.
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2425,7 +2423,7 @@ namespace LabelConnector
                                                                     PreY += Convert.ToInt32(objclsTemplateLabelXmlwork.fontsize);
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
@@ -2487,7 +2485,7 @@ namespace LabelConnector
 
 
 
-                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2521,7 +2519,7 @@ namespace LabelConnector
                                                                     PreY += 0f;
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
@@ -2577,7 +2575,7 @@ namespace LabelConnector
 
 
 
-                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -2623,7 +2621,7 @@ namespace LabelConnector
                                                                     PreY += Convert.ToInt32(objclsTemplateLabelXmlwork.fontsize);
                                                                 }
                                                             }
-                                                            else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                            else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                             {
                                                                 Form f = new Form();
                                                                 Graphics graphics = f.CreateGraphics();
@@ -2679,7 +2677,7 @@ namespace LabelConnector
 
 
 
-                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                        if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                         {
                                                             foreach (var item in strWrapArr)
                                                             {
@@ -3065,7 +3063,7 @@ namespace LabelConnector
                                                                 PreY += 0f;
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                         {
                                                             // The start is Height / 2 minus half the sample
                                                             // width.
@@ -3115,7 +3113,7 @@ namespace LabelConnector
                                                         }
                                                     }
 
-                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3147,7 +3145,7 @@ namespace LabelConnector
                                                                 PreY += Convert.ToInt32(objclsTemplateLabelXmlwork.fontsize);
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
@@ -3203,7 +3201,7 @@ namespace LabelConnector
 
 
 
-                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3235,7 +3233,7 @@ namespace LabelConnector
                                                                 PreY += 0f;
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
@@ -3286,7 +3284,7 @@ namespace LabelConnector
 
 
 
-                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3331,7 +3329,7 @@ namespace LabelConnector
                                                                 PreY += Convert.ToInt32(objclsTemplateLabelXmlwork.fontsize);
                                                             }
                                                         }
-                                                        else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                        else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                         {
                                                             Form f = new Form();
                                                             Graphics graphics = f.CreateGraphics();
@@ -3382,7 +3380,7 @@ namespace LabelConnector
 
 
 
-                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                    if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                     {
                                                         foreach (var item in strWrapArr)
                                                         {
@@ -3406,7 +3404,7 @@ namespace LabelConnector
                                                     {
                                                         cb.ShowTextAligned(iTextSharp.text.Element.ALIGN_CENTER, datasurceval.ToString(), Width / 2, yposition, 0);
                                                     }
-                                                    else if (Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 1)
                                                     {
                                                         Form f = new Form();
                                                         Graphics graphics = f.CreateGraphics();
@@ -3424,10 +3422,9 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                // A blank textAlign skips this block. LabelAlign is
-                                                // converted without a blank check: null becomes 0, but
-                                                // an empty string throws and abandons the label.
-                                                if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
+                                                // A blank textAlign skips this block. A blank or missing
+                                                // LabelAlign reads as 0.
+                                                if (!string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) == 0) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) == 1)
                                                 {
                                                     Form f = new Form();
                                                     Graphics graphics = f.CreateGraphics();
@@ -3444,7 +3441,7 @@ namespace LabelConnector
 
 
 
-                                                if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1 && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.textAlign) || (Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 3 && (string.IsNullOrWhiteSpace(objclsTemplateLabelXmlwork.LabelAlign) || Convert.ToInt16(objclsTemplateLabelXmlwork.LabelAlign) != 1) && Convert.ToInt16(objclsTemplateLabelXmlwork.textAlign) != 1))
                                                 {
                                                     // Orientation takes effect only here, so zero or
                                                     // negative angles reach this path and rotate the

@@ -2452,7 +2452,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + 0;
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         // The Form only supplies a Graphics for
                                                         // MeasureString; it is never shown.
@@ -2517,11 +2517,11 @@ namespace LabelConnector
                                                     }
                                                 }
                                           
-                                                // A blank textAlign draws here; a blank LabelAlign throws
-                                                // in Convert.ToInt16 (null reads as 0), and text
+                                                // A blank textAlign draws here; a blank or missing
+                                                // LabelAlign reads as 0, and text
                                                 // errors end the job. TtextblockY stays 0 at this
                                                 // angle, so lines differ only in X.
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -2560,7 +2560,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + Convert.ToInt32(objtemplateparameters.fontsize);
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -2617,7 +2617,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3)  && Convert.ToInt16(objtemplateparameters.LabelAlign)!=1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3)  && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign)!=1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                    
                                                     foreach (string tmpResult in split1)
@@ -2656,7 +2656,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + 0;   
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -2711,7 +2711,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign)!=1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))) 
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign)!=1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1))) 
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -2764,7 +2764,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + Convert.ToInt32(objtemplateparameters.fontsize);
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -2817,7 +2817,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3072,7 +3072,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + 0;
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -3121,7 +3121,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3155,7 +3155,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + Convert.ToInt32(objtemplateparameters.fontsize);
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -3202,7 +3202,7 @@ namespace LabelConnector
                                                         TtextblockY = TtextblockY + Convert.ToInt32(objtemplateparameters.fontsize);
                                                     }
                                                 }
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3235,7 +3235,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + 0;
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -3283,7 +3283,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3329,7 +3329,7 @@ namespace LabelConnector
                                                             TtextblockY = TtextblockY + Convert.ToInt32(objtemplateparameters.fontsize);
                                                         }
                                                     }
-                                                    else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                                    else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                                     {
                                                         System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                         Graphics g = f.CreateGraphics();
@@ -3377,7 +3377,7 @@ namespace LabelConnector
                                                     }
                                                 }
 
-                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && Convert.ToInt16(objtemplateparameters.LabelAlign) != 1 && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                                if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                                 {
                                                     foreach (string tmpResult in split1)
                                                     {
@@ -3572,7 +3572,7 @@ namespace LabelConnector
                                                 cb.ShowTextAligned(1, "" + val.ToString()+ "",
                                                                                (iBarcodeWidth / 2), YPos , 0);
                                             }
-                                            else if (Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) && Convert.ToInt16(objtemplateparameters.LabelAlign) == 1)
                                             {
                                                 System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                                 Graphics g = f.CreateGraphics();
@@ -3592,11 +3592,11 @@ namespace LabelConnector
                                             }
                                         }
 
-                                        // LabelAlign and textAlign must be whole-number text here,
-                                        // with null reading as 0. With LabelAlign 0 and textAlign
+                                        // A blank or missing LabelAlign reads as 0, and textAlign
+                                        // must be whole-number text here. With LabelAlign 0 and textAlign
                                         // 1 the value is centred on XPos plus half the sample
                                         // width, so a value as long as the sample starts at XPos.
-                                        if ((Convert.ToInt16(objtemplateparameters.LabelAlign) == 0) && (Convert.ToInt16(objtemplateparameters.textAlign) == 1))
+                                        if ((string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) == 0) && (Convert.ToInt16(objtemplateparameters.textAlign) == 1))
                                         {
                                             System.Windows.Forms.Form f = new System.Windows.Forms.Form();
                                             Graphics g = f.CreateGraphics();
@@ -3614,7 +3614,7 @@ namespace LabelConnector
                                         // This is the default placement at XPos and YPos, with
                                         // textAlign as the alignment and orientation as the
                                         // rotation angle.
-                                        if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
+                                        if (string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) || ((Convert.ToInt16(objtemplateparameters.textAlign) != 3) && (string.IsNullOrWhiteSpace(objtemplateparameters.LabelAlign) || Convert.ToInt16(objtemplateparameters.LabelAlign) != 1) && (Convert.ToInt16(objtemplateparameters.textAlign) != 1)))
                                         {
                                             cb.ShowTextAligned(!string.IsNullOrWhiteSpace(objtemplateparameters.textAlign) ? (Convert.ToInt16(objtemplateparameters.textAlign) != 3 ? Convert.ToInt16(objtemplateparameters.textAlign) : 0) : 0, "" + val.ToString() + "",
                                                          XPos, YPos, objtemplateparameters.orientation != "" ? Convert.ToSingle(objtemplateparameters.orientation) : 0);

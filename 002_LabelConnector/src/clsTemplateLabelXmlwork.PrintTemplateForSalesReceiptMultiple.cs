@@ -2301,7 +2301,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     // The bold Arial sample is measured with a new
                                                     // Form's Graphics. Size truncates and the halving is
@@ -2356,10 +2356,9 @@ namespace LabelConnector
                                                         heightneworgiginal += 0;
                                                     }
                                                 }
-                                                // A blank textAlign draws here. Convert.ToInt16 of an
-                                                // empty LabelAlign throws FormatException, so it must
-                                                // be set for rotated wrapped text.
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                // A blank textAlign draws here, and a blank LabelAlign
+                                                // reads as 0.
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
 
@@ -2390,7 +2389,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -2447,7 +2446,7 @@ namespace LabelConnector
 
 
 
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -2478,7 +2477,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -2525,7 +2524,7 @@ namespace LabelConnector
 
 
 
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -2568,7 +2567,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -2613,7 +2612,7 @@ namespace LabelConnector
                                                         heightneworgiginal += Convert.ToInt32(objtemplatedetails.fontsize);
                                                     }
                                                 }
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -2982,7 +2981,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -3022,7 +3021,7 @@ namespace LabelConnector
                                                         heightneworgiginal += 0;
                                                     }
                                                 }
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
                                                     foreach (string sp in spearatetext)
                                                     {
@@ -3048,7 +3047,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -3097,7 +3096,7 @@ namespace LabelConnector
 
 
 
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -3124,7 +3123,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -3167,7 +3166,7 @@ namespace LabelConnector
 
 
 
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -3206,7 +3205,7 @@ namespace LabelConnector
                                                     }
 
                                                 }
-                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                                else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                                 {
                                                     Form testform = new Form();
                                                     Graphics Graphics = testform.CreateGraphics();
@@ -3246,7 +3245,7 @@ namespace LabelConnector
                                                         heightneworgiginal += Convert.ToInt32(objtemplatedetails.fontsize);
                                                     }
                                                 }
-                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                                if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                                 {
 
                                                     foreach (string sp in spearatetext)
@@ -3268,7 +3267,7 @@ namespace LabelConnector
                                             {
                                                 cb.ShowTextAligned(Element.ALIGN_CENTER, result.ToString(), headerwidth / 2, positiony, 0);
                                             }
-                                            else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
+                                            else if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && !string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 1)
                                             {
                                                 Form testform = new Form();
                                                 Graphics Graphics = testform.CreateGraphics();
@@ -3291,7 +3290,7 @@ namespace LabelConnector
                                             // From here on, LabelAlign must be an integer string
                                             // and a blank textAlign draws plainly, because
                                             // Convert.ToInt16 of "" throws FormatException.
-                                            if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && Convert.ToInt16(objtemplatedetails.LabelAlign) == 0 && Convert.ToInt16(objtemplatedetails.textAlign) == 1)
+                                            if (!string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) == 0) && Convert.ToInt16(objtemplatedetails.textAlign) == 1)
                                             {
                                                 Form testform = new Form();
                                                 Graphics Graphics = testform.CreateGraphics();
@@ -3307,7 +3306,7 @@ namespace LabelConnector
                                                 wid = positionx + wid;
                                                 cb.ShowTextAligned(Element.ALIGN_CENTER, result.ToString(), wid, positiony, 0);
                                             }
-                                            if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && Convert.ToInt16(objtemplatedetails.LabelAlign) != 1 && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
+                                            if (string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) || (Convert.ToInt16(objtemplatedetails.textAlign) != 3 && (string.IsNullOrWhiteSpace(objtemplatedetails.LabelAlign) || Convert.ToInt16(objtemplatedetails.LabelAlign) != 1) && Convert.ToInt16(objtemplatedetails.textAlign) != 1))
                                             {
                                                 cb.ShowTextAligned(string.IsNullOrWhiteSpace(objtemplatedetails.textAlign) ? 0 : (Convert.ToInt16(objtemplatedetails.textAlign) == 3 ? 0 : Convert.ToInt16(objtemplatedetails.textAlign)), result.ToString(), positionx, positiony, objtemplatedetails.orientation != "" ? Convert.ToSingle(objtemplatedetails.orientation) : 0);
                                             }

@@ -69,13 +69,16 @@ namespace LabelConnector.Tests
         {
             using (var data = new AppData())
             {
-                var rows = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10" } };
+                var rows = new ArrayList { new clsPurchaseOrderLine { PurchaseOrderLineItemRefFullName = "Bolt-10", SalesDesc = "Steel bolt" } };
                 var centred = LabelPdf.Text("Item", "PurchaseOrderLineItemRefFullName", "Sample item", "0.2", "1.6");
                 centred.textAlign = "";
                 centred.LabelAlign = "1";
-                var fields = LabelPdf.Template("PO", "", "4", "2", LabelPdf.Barcode("Qr", "qrcode", "PurchaseOrderLineDesc", "Sample", "2.5", "0.2", "1", "1"), centred);
+                var unaligned = LabelPdf.Text("Desc", "SalesDesc", "Sample desc", "0.2", "1.0");
+                unaligned.LabelAlign = "";
+                var fields = LabelPdf.Template("PO", "", "4", "2", LabelPdf.Barcode("Qr", "qrcode", "PurchaseOrderLineDesc", "Sample", "2.5", "0.2", "1", "1"), centred, unaligned);
                 work.PrintTemplateForPOMultiple("PO", "4", "2", "PO", 1, fields, rows, NoExtension, null, "");
                 Assert.Contains("Bolt-10", LabelPdf.Text(Pdf(data, "PO")));
+                Assert.Contains("Steel bolt", LabelPdf.Text(Pdf(data, "PO")));
             }
         }
 
