@@ -2225,6 +2225,7 @@ namespace LabelConnector
                                                                 // template at the start of the next one. valH must
                                                                 // parse as a whole number for Convert.ToInt16.
                                                                 tempx = tempx + Convert.ToInt16(obj.valH) / 3.50f;
+                                                                obj.Close();
 
                                                             }
 
@@ -2260,6 +2261,7 @@ namespace LabelConnector
                                                                 obj.Show();
                                                                 obj.Hide();
                                                                 tempx = tempx + Convert.ToInt16(obj.valH) / 3.50f;
+                                                                obj.Close();
 
                                                             }
                                                             foreach (var lineRow in thirdline)
@@ -2312,6 +2314,7 @@ namespace LabelConnector
                                                                 obj.Show();
                                                                 obj.Hide();
                                                                 string alTestX = obj.valH;
+                                                                obj.Close();
                                                                 tempy = tempy + Convert.ToInt16(alTestX) / 4f;
 
 
@@ -2375,6 +2378,7 @@ namespace LabelConnector
                                                                 obj.Show();
                                                                 obj.Hide();
                                                                 tempx = tempx - Convert.ToInt16(obj.valH) / 4.00f;
+                                                                obj.Close();
 
                                                             }
                                                             foreach (var lineRow in thirdline)
@@ -2435,6 +2439,7 @@ namespace LabelConnector
                                                                 obj.Show();
                                                                 obj.Hide();
                                                                 string alTestX = obj.valH;
+                                                                obj.Close();
                                                                 tempy = tempy - Convert.ToInt16(alTestX) / 4f;
 
                                                             }
@@ -2473,6 +2478,7 @@ namespace LabelConnector
                                                                 obj.Show();
                                                                 obj.Hide();
                                                                 tempx = tempx + Convert.ToInt16(obj.valH) / 3.50f;
+                                                                obj.Close();
 
                                                             }
                                                             foreach (var lineRow in thirdline)
@@ -2525,6 +2531,7 @@ namespace LabelConnector
                                                                 obj.Show();
                                                                 obj.Hide();
                                                                 tempx = tempx + Convert.ToInt16(obj.valH) / 3.50f;
+                                                                obj.Close();
 
                                                             }
                                                             foreach (var lineRow in thirdline)

@@ -2660,6 +2660,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         x = x + Convert.ToInt16(fr.valH) / 3.5f;
+                                                        fr.Close();
                                                     }
                                                     foreach (string item in strArray1)
                                                     {
@@ -2685,6 +2686,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         x = x + Convert.ToInt16(fr.valH) / 3.5f;
+                                                        fr.Close();
                                                     }
                                                     foreach (string item in strArray1)
                                                     {
@@ -2724,6 +2726,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         string valH = fr.valH;
+                                                        fr.Close();
                                                         y = y + Convert.ToInt16(valH) / 4f;
                                                     }
                                                     foreach (string item in strArray1)
@@ -2763,6 +2766,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         x = x - Convert.ToInt16(fr.valH) / 4f;
+                                                        fr.Close();
                                                     }
                                                     foreach (string item in strArray1)
                                                     {
@@ -2797,6 +2801,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         string valH = fr.valH;
+                                                        fr.Close();
                                                         y = y - Convert.ToInt16(valH) / 4f;
                                                     }
                                                     foreach (string item in strArray1)
@@ -2820,6 +2825,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         x = x + Convert.ToInt16(fr.valH) / 3.5f;
+                                                        fr.Close();
                                                     }
                                                     foreach (string item in strArray1)
                                                     {
@@ -2854,6 +2860,7 @@ namespace LabelConnector
                                                         fr.Show();
                                                         fr.Hide();
                                                         x = x + Convert.ToInt16(fr.valH) / 3.5f;
+                                                        fr.Close();
                                                     }
                                                     foreach (string item in strArray1)
                                                     {

@@ -2517,6 +2517,7 @@ namespace LabelConnector
                                                             // Convert.ToInt16 on valH needs a whole-number
                                                             // string.
                                                             Lableposx = Lableposx + (Convert.ToInt16(frm.valH) / (float)3.5);
+                                                            frm.Close();
                                                         }
 
                                                         foreach (string wordspstring in wordsplit)
@@ -2540,6 +2541,7 @@ namespace LabelConnector
                                                             frm.Show();
                                                             frm.Hide();
                                                             Lableposx = Lableposx + (Convert.ToInt16(frm.valH) / (float)3.5);
+                                                            frm.Close();
                                                         }
                                                         foreach (string wordspstring in wordsplit)
                                                         {
@@ -2582,6 +2584,7 @@ namespace LabelConnector
                                                             frm.Show();
                                                             frm.Hide();
                                                             string width1 = frm.valH;
+                                                            frm.Close();
                                                             Lableposy = Lableposy + (Convert.ToInt16(width1) / (float)4);
                                                         }
 
@@ -2627,6 +2630,7 @@ namespace LabelConnector
                                                             frm.Show();
                                                             frm.Hide();
                                                             string width1 = frm.valH;
+                                                            frm.Close();
                                                             Lableposx = Lableposx - (Convert.ToInt16(width1) / (float)4);
                                                         }
                                                         foreach (string wordspstring in wordsplit)
@@ -2667,6 +2671,7 @@ namespace LabelConnector
                                                             frm.Show();
                                                             frm.Hide();
                                                             string width1 = frm.valH;
+                                                            frm.Close();
                                                             Lableposy = Lableposy - (Convert.ToInt16(width1) / (float)4);
                                                         }
                                                         foreach (string wordspstring in wordsplit)
@@ -2691,6 +2696,7 @@ namespace LabelConnector
                                                             frm.Show();
                                                             frm.Hide();
                                                             Lableposx = Lableposx + (Convert.ToInt16(frm.valH) / (float)3.5);
+                                                            frm.Close();
                                                         }
 
                                                         foreach (string wordspstring in wordsplit)
@@ -2728,6 +2734,7 @@ namespace LabelConnector
                                                             frm.Show();
                                                             frm.Hide();
                                                             Lableposx = Lableposx + (Convert.ToInt16(frm.valH) / (float)3.5);
+                                                            frm.Close();
                                                         }
 
                                                         foreach (string wordspstring in wordsplit)

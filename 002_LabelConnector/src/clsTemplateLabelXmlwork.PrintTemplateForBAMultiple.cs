@@ -2827,6 +2827,7 @@ namespace LabelConnector
                                             // posX is not reset between records, so each further
                                             // record shifts it again.
                                             posX = posX + (Convert.ToInt16(frmgetsize.valH) / 3.5f);
+                                            frmgetsize.Close();
                                         }
 
                                         foreach (var data in delimitedText)
@@ -2860,6 +2861,7 @@ namespace LabelConnector
                                             frmgetsize.Show();
                                             frmgetsize.Hide();
                                             posX = posX + (Convert.ToInt16(frmgetsize.valH) / 3.5f);
+                                            frmgetsize.Close();
                                         }
 
                                         foreach (var data in delimitedText)
@@ -2908,6 +2910,7 @@ namespace LabelConnector
                                             frmgetsize.Show();
                                             frmgetsize.Hide();
                                             string valheight = frmgetsize.valH;
+                                            frmgetsize.Close();
                                             posY = posY + Convert.ToInt16(valheight) / 4f;
                                         }
                                         foreach (var data in delimitedText)
@@ -2957,6 +2960,7 @@ namespace LabelConnector
                                             // With LabelAlign 1 and textAlign 3, the longest line
                                             // adds a second leftward shift.
                                             posX = posX - Convert.ToInt16(frmgetsize.valH) / 4f;
+                                            frmgetsize.Close();
                                         }
 
                                         foreach (var data in delimitedText)
@@ -3006,6 +3010,7 @@ namespace LabelConnector
                                             frmgetsize.Show();
                                             frmgetsize.Hide();
                                             string valheight = frmgetsize.valH;
+                                            frmgetsize.Close();
                                             posY = posY - Convert.ToInt16(valheight) / 4f;
                                         }
 
@@ -3040,6 +3045,7 @@ namespace LabelConnector
                                             frmgetsize.Show();
                                             frmgetsize.Hide();
                                             posX = posX + (Convert.ToInt16(frmgetsize.valH) / 3.5f);
+                                            frmgetsize.Close();
                                         }
 
 
@@ -3091,6 +3097,7 @@ namespace LabelConnector
                                             frmgetsize.Show();
                                             frmgetsize.Hide();
                                             posX = posX + (Convert.ToInt16(frmgetsize.valH) / 3.5f);
+                                            frmgetsize.Close();
                                         }
 
                                         foreach (var data in delimitedText)

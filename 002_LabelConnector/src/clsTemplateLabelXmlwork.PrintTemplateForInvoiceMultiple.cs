@@ -2364,6 +2364,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 xpos = xpos + Convert.ToInt16(frm1.valH) / 3.5f;
+                                                frm1.Close();
                                             }
                                             foreach (string line in mylines)
                                             {
@@ -2389,6 +2390,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 xpos = xpos + Convert.ToInt16(frm1.valH) / 3.5f;
+                                                frm1.Close();
                                             }
                                             foreach (string line in mylines)
                                             {
@@ -2426,6 +2428,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 string d = frm1.valH;
+                                                frm1.Close();
                                                 ypos = ypos + Convert.ToInt16(d) / 4f;
                                             }
 
@@ -2467,6 +2470,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 string d = frm1.valH;
+                                                frm1.Close();
                                                 xpos = xpos - Convert.ToInt16(d) / 4f;
                                             }
 
@@ -2506,6 +2510,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 string d = frm1.valH;
+                                                frm1.Close();
                                                 ypos = ypos - Convert.ToInt16(d) / 4f;
                                             }
 
@@ -2533,6 +2538,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 xpos = xpos + Convert.ToInt16(frm1.valH) / 3.5f;
+                                                frm1.Close();
                                             }
                                             foreach (string line in mylines)
                                             {
@@ -2570,6 +2576,7 @@ namespace LabelConnector
                                                 frm1.Show();
                                                 frm1.Hide();
                                                 xpos = xpos + Convert.ToInt16(frm1.valH) / 3.5f;
+                                                frm1.Close();
                                             }
 
                                             foreach (string line in mylines)

@@ -1996,6 +1996,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2023,6 +2024,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2302,6 +2304,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2408,6 +2411,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2435,6 +2439,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2476,6 +2481,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									string textHeight = sizeForm.valH;
+									sizeForm.Close();
 									y += Convert.ToInt16(textHeight) / 4f;
 								}
 								foreach (string line in lines)
@@ -2516,6 +2522,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x -= Convert.ToInt16(sizeForm.valH) / 4f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2557,6 +2564,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									string textHeight = sizeForm.valH;
+									sizeForm.Close();
 									y -= Convert.ToInt16(textHeight) / 4f;
 								}
 								foreach (string line in lines)
@@ -2584,6 +2592,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{
@@ -2624,6 +2633,7 @@ public partial class clsTemplateLabelXmlwork
 									sizeForm.Show();
 									sizeForm.Hide();
 									x += Convert.ToInt16(sizeForm.valH) / 3.5f;
+									sizeForm.Close();
 								}
 								foreach (string line in lines)
 								{

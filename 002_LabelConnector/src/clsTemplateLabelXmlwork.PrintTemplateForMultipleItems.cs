@@ -2559,6 +2559,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
 
@@ -2597,6 +2598,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -2900,6 +2902,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3022,6 +3025,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3051,6 +3055,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3094,6 +3099,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     string getwidth = lstfrmget.valH;
+                                                    lstfrmget.Close();
                                                     // This second shift adds to the one above when both
                                                     // textAlign 3 and LabelAlign 1 are set.
                                                     y = y + (Convert.ToInt16(getwidth) / 4.0f);
@@ -3142,6 +3148,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     // This shift also goes left and adds to the one
                                                     // above when LabelAlign is 1.
                                                     x = x - (Convert.ToInt16(lstfrmget.valH) / 4.0f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3185,6 +3192,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     string getwidth = lstfrmget.valH;
+                                                    lstfrmget.Close();
                                                     // A second downward shift for the longest line when
                                                     // LabelAlign is also 1.
                                                     y = y - (Convert.ToInt16(getwidth) / 4.0f);
@@ -3216,6 +3224,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3261,6 +3270,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     // With LabelAlign 1 as well, x moves right a second
                                                     // time, using the longest line.
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3304,6 +3314,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             foreach (string str in subs)
@@ -3330,6 +3341,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             foreach (string str in subs)
@@ -3565,6 +3577,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             foreach (string str in subs)
@@ -3670,6 +3683,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3698,6 +3712,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3740,6 +3755,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     string getwidth = lstfrmget.valH;
+                                                    lstfrmget.Close();
                                                     y = y + (Convert.ToInt16(getwidth) / 4.0f);
                                                 }
                                             }
@@ -3781,6 +3797,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x - (Convert.ToInt16(lstfrmget.valH) / 4.0f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3823,6 +3840,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     string getwidth = lstfrmget.valH;
+                                                    lstfrmget.Close();
                                                     y = y - (Convert.ToInt16(getwidth) / 4.0f);
                                                 }
                                             }
@@ -3852,6 +3870,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion
@@ -3894,6 +3913,7 @@ null && clsconfg.GetLabelConfigSettings("SubItemOfBarcode") == "1")
                                                     lstfrmget.Show();
                                                     lstfrmget.Hide();
                                                     x = x + (Convert.ToInt16(lstfrmget.valH) / 3.5f);
+                                                    lstfrmget.Close();
                                                 }
                                             }
                                             #endregion

@@ -2964,6 +2964,7 @@ namespace LabelConnector
                                                 // The shift changes Xcoordinate itself. Example:
                                                 // valH "35" moves the lines 10 to the right.
                                                 Xcoordinate += Convert.ToInt16(getsize.valH) / 3.5f;
+                                                getsize.Close();
                                             }
 
                                             foreach (string inneritem in lines)
@@ -2994,6 +2995,7 @@ namespace LabelConnector
                                                 // The same longest-line shift as at 30°. Example:
                                                 // valH "7" moves the lines 2 to the right.
                                                 Xcoordinate += Convert.ToInt16(getsize.valH) / 3.5f;
+                                                getsize.Close();
                                             }
                                             foreach (string inneritem in lines)
                                             {
@@ -3040,6 +3042,7 @@ namespace LabelConnector
                                                 getSize.Show();
                                                 getSize.Hide();
                                                 string valW1 = getSize.valH;
+                                                getSize.Close();
                                                 // This is added to the shift above when textAlign is
                                                 // 3 as well, so both quarters apply.
                                                 YTextCoordinate += Convert.ToInt16(valW1) / 4.0f;
@@ -3089,6 +3092,7 @@ namespace LabelConnector
                                                 // This is added to the textAlign 3 shift above.
                                                 // Example: valH "40" moves X a further 10 left.
                                                 Xcoordinate -= Convert.ToInt16(getsize.valH) / 4.0f;
+                                                getsize.Close();
                                             }
 
                                             foreach (string inneritem in lines)
@@ -3131,6 +3135,7 @@ namespace LabelConnector
                                                 getsize.Show();
                                                 getsize.Hide();
                                                 string valW1 = getsize.valH;
+                                                getsize.Close();
                                                 // This is added to the textAlign 3 shift above, so Y
                                                 // drops by both quarters.
                                                 YTextCoordinate -= Convert.ToInt16(valW1) / 4.0f;
@@ -3163,6 +3168,7 @@ namespace LabelConnector
                                                 getsize.Hide();
                                                 // The same shift as at 30°, divided by 3.5.
                                                 Xcoordinate += Convert.ToInt16(getsize.valH) / 3.5f;
+                                                getsize.Close();
                                             }
                                             foreach (string inneritem in lines)
                                             {
@@ -3208,6 +3214,7 @@ namespace LabelConnector
                                                 // This is added to the shift above when LabelAlign
                                                 // is 1, so X moves twice.
                                                 Xcoordinate += Convert.ToInt16(getsize.valH) / 3.5f;
+                                                getsize.Close();
                                             }
 
                                             foreach (string inneritem in lines)

@@ -2721,6 +2721,7 @@ namespace LabelConnector
                                                                 // this field, because xposition is recomputed only
                                                                 // at the next field.
                                                                 xposition += Convert.ToInt16(f2.valH) / 3.5f;
+                                                                f2.Close();
                                                             }
                                                         }
                                                     }
@@ -2753,6 +2754,7 @@ namespace LabelConnector
                                                                 f2.Show();
                                                                 f2.Hide();
                                                                 xposition += Convert.ToInt16(f2.valH) / 3.5f;
+                                                                f2.Close();
                                                             }
                                                         }
                                                     }
@@ -2805,6 +2807,7 @@ namespace LabelConnector
                                                                 f2.Show();
                                                                 f2.Hide();
                                                                 string value2 = f2.valH;
+                                                                f2.Close();
                                                                 // When LabelAlign is also 1, a further quarter of
                                                                 // the longest line's valH is added on top of the
                                                                 // textAlign 3 shift.
@@ -2863,6 +2866,7 @@ namespace LabelConnector
                                                                 f2.Show();
                                                                 f2.Hide();
                                                                 xposition -= Convert.ToInt16(f2.valH) / 4f;
+                                                                f2.Close();
                                                             }
                                                         }
                                                     }
@@ -2912,6 +2916,7 @@ namespace LabelConnector
                                                                 f2.Show();
                                                                 f2.Hide();
                                                                 string value2 = f2.valH;
+                                                                f2.Close();
                                                                 yposition -= Convert.ToInt16(value2) / 4f;
                                                             }
                                                         }
@@ -2944,6 +2949,7 @@ namespace LabelConnector
                                                                 f2.Show();
                                                                 f2.Hide();
                                                                 xposition += Convert.ToInt16(f2.valH) / 3.5f;
+                                                                f2.Close();
                                                             }
                                                         }
                                                     }
@@ -2991,6 +2997,7 @@ namespace LabelConnector
                                                                 f2.Show();
                                                                 f2.Hide();
                                                                 xposition += Convert.ToInt16(f2.valH) / 3.5f;
+                                                                f2.Close();
                                                             }
                                                         }
                                                     }

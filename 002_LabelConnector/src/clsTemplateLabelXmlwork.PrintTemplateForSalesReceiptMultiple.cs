@@ -2673,6 +2673,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             positionx += Convert.ToInt16(testform.valH) / 3.5f;
+                                                            testform.Close();
                                                         }
                                                     }
 
@@ -2701,6 +2702,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             positionx += Convert.ToInt16(testform.valH) / 3.5f;
+                                                            testform.Close();
                                                         }
                                                     }
 
@@ -2746,6 +2748,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             var wid = testform.valH;
+                                                            testform.Close();
                                                             positiony += Convert.ToInt16(wid) / 4f;
                                                         }
                                                     }
@@ -2794,6 +2797,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             var wid = testform.valH;
+                                                            testform.Close();
                                                             positionx -= Convert.ToInt16(wid) / 4f;
                                                         }
                                                     }
@@ -2838,6 +2842,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             var wid = testform.valH;
+                                                            testform.Close();
                                                             positiony -= Convert.ToInt16(wid) / 4f;
 
                                                         }
@@ -2871,6 +2876,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             positionx += Convert.ToInt16(testform.valH) / 3.5f;
+                                                            testform.Close();
                                                         }
                                                     }
 
@@ -2914,6 +2920,7 @@ namespace LabelConnector
                                                             testform.Show();
                                                             testform.Hide();
                                                             positionx += Convert.ToInt16(testform.valH) / 3.5f;
+                                                            testform.Close();
                                                         }
                                                     }
 

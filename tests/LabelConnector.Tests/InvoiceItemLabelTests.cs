@@ -100,13 +100,13 @@ namespace LabelConnector.Tests
             }
         }
 
-        private static List<clsTemplateLabelXmlwork> ItemTemplate() => LabelPdf.Template("Item", "item list", "4", "2",
+        private static List<clsTemplateLabelXmlwork> ItemTemplate(params clsTemplateLabelXmlwork[] more) => LabelPdf.Template("Item", "item list", "4", "2", new[] {
             LabelPdf.Text("Name", "itemname", "Sample", "0.1", "1.8"),
             LabelPdf.Text("Price", "salesprice", "1", "0.1", "1.6"),
             LabelPdf.Text("Color", "COLOR", "Red", "2", "1.8"),
             LabelPdf.Text("Lot", "lotno", "L", "2", "1.6"),
             LabelPdf.Barcode("Bars", "code128", "itemname", "Sample", "0.1", "0.2", "1", "0.4"),
-            LabelPdf.Barcode("Square", "qrcode", "description", "Sample", "2.8", "0.1", "0.8", "0.8"));
+            LabelPdf.Barcode("Square", "qrcode", "description", "Sample", "2.8", "0.1", "0.8", "0.8") }.Concat(more).ToArray());
 
         private static clsItemDetails Item(string name, string sub, string price, string color) =>
             new clsItemDetails { itemname = name, subitemof = sub, description = name + " desc", salesprice = price, CustomItem = new Dictionary<string, string> { { "COLOR", color } } };
@@ -132,8 +132,12 @@ namespace LabelConnector.Tests
         {
             using (var data = new AppData())
             {
-                work.PrintTemplateForMultipleItems("Item", "4", "2", "item list", 1, "LOT-9", "lotno", "", "", "5", "", "", ItemTemplate(),
+                var slanted = LabelPdf.Text("Desc", "description", "Sample", "1", "1", orientation: "30", wordwrap: "20");
+                slanted.LabelAlign = "1";
+                slanted.textAlign = "3";
+                work.PrintTemplateForMultipleItems("Item", "4", "2", "item list", 1, "LOT-9", "lotno", "", "", "5", "", "", ItemTemplate(slanted),
                     new ArrayList { Item("Widget", "Parts", "1234.5", "Green"), Item("Gadget", null, "7", "Red") }, "");
+                Assert.Empty(System.Windows.Forms.Application.OpenForms.OfType<frmgetsize>()); // each measuring form is closed
 
                 string pdf = Path.Combine(data.Data, "ZPLPrint", "Item.pdf");
                 Assert.Equal(1, LabelPdf.Pages(pdf));
