@@ -77,8 +77,9 @@ namespace LabelConnector.Tests
                 unaligned.LabelAlign = "";
                 var fields = LabelPdf.Template("PO", "", "4", "2", LabelPdf.Barcode("Qr", "qrcode", "PurchaseOrderLineDesc", "Sample", "2.5", "0.2", "1", "1"), centred, unaligned);
                 work.PrintTemplateForPOMultiple("PO", "4", "2", "PO", 1, fields, rows, NoExtension, null, "");
-                Assert.Contains("Bolt-10", LabelPdf.Text(Pdf(data, "PO")));
-                Assert.Contains("Steel bolt", LabelPdf.Text(Pdf(data, "PO")));
+                string text = LabelPdf.Text(Pdf(data, "PO"));
+                Assert.Contains("Bolt-10", text);
+                Assert.Contains("Steel bolt", text);
             }
         }
 
